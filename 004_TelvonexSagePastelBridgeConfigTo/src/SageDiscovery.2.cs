@@ -1,0 +1,5 @@
+using Microsoft.Data.SqlClient;
+
+namespace Telvonex.SagePastel.Bridge.ConfigTool
+{
+}
