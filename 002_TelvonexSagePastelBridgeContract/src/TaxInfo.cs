@@ -29,6 +29,7 @@ public sealed record TaxInfo
     public TaxComplianceFlags? ComplianceFlags { get; init; }
 }
 
+#if CONTRACTS_TAXINFO_COPIES // VatByRate.cs and VatByCategory.cs hold the copies that the callers use
 /// <summary>
 /// VAT amount grouped by rate.
 /// </summary>
@@ -75,6 +76,8 @@ public sealed record VatByCategory
     /// </summary>
     public decimal VatAmount { get; init; }
 }
+
+#endif
 
 /// <summary>
 /// Tax compliance flags for reporting and regulatory requirements.
