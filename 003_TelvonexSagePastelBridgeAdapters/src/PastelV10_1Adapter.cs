@@ -177,7 +177,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             try
             {
                 ErrorOr<bool> prepared = await ResolveReceiptAsync(probe, resolution, ct)
-                    .ConfigureAwait(false);
+                    .ConfigureAwait(true);
                 if (prepared.IsError)
                 {
                     Error error = prepared.FirstError;
@@ -315,7 +315,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             if (!CounterPosting.IsReceipt(request))
             {
                 ErrorOr<IReadOnlyList<BillingCodeEntry>> codes =
-                    await _sqlReader.GetBillingCodesAsync(request.Currency, ct).ConfigureAwait(false);
+                    await _sqlReader.GetBillingCodesAsync(request.Currency, ct).ConfigureAwait(true);
                 if (codes.IsError)
                 {
                     return codes.Errors;
@@ -337,7 +337,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
 
             SyreTra.TransactionCode txCode = SyreTra.TransactionCode.GetByCode(
                 route.TransactionCode,
-                SyreTra.Module.AccountsReceivable);
+                SyreTra.Module.AR);
             if (txCode == null)
             {
                 return Error.Validation(
@@ -370,10 +370,10 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             string settlementCurrency;
 
             // Conversion applies only when the tender currency differs from the comparison
-            // currency and the policy is ConvertToCouncilCurrency. With any other policy, a
+            // currency and the policy is ConvertAtTableRate. With any other policy, a
             // mismatched tender is booked as tendered.
             if (!string.Equals(request.Currency?.Trim(), effectiveCurrency, StringComparison.OrdinalIgnoreCase)
-                && _config.Pastel.CrossCurrencyTender == CrossCurrencyTenderPolicy.ConvertToCouncilCurrency)
+                && _config.Pastel.CrossCurrencyTender == CrossCurrencyTenderPolicy.ConvertAtTableRate)
             {
                 SageRateSelection tenderRate = null;
                 // Neither home-currency side looks up a rate, and the converter gets null for it.
@@ -495,7 +495,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 && ReceiptMatching.NeedsLedgerType(_config.Pastel, preFiscalised))
             {
                 ErrorOr<bool> bfResult =
-                    await _sqlReader.IsBalanceForwardAsync(request.AccountNumber, settlementCurrency, ct).ConfigureAwait(false);
+                    await _sqlReader.IsBalanceForwardAsync(request.AccountNumber, settlementCurrency, ct).ConfigureAwait(true);
                 if (bfResult.IsError)
                 {
                     return bfResult.Errors;
@@ -506,12 +506,12 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
 
             MatchingMode matching = CounterPosting.IsReceipt(request)
                 ? ReceiptMatching.Decide(_config.Pastel, balanceForward, preFiscalised)
-                : MatchingMode.None;
+                : MatchingMode.Unmatched;
 
             if (ReceiptMatching.NeedsOpenItems(matching))
             {
                 ErrorOr<IReadOnlyList<OpenItem>> openItemsResult =
-                    await _sqlReader.GetOpenItemsAsync(request.AccountNumber, settlementCurrency, ct).ConfigureAwait(false);
+                    await _sqlReader.GetOpenItemsAsync(request.AccountNumber, settlementCurrency, ct).ConfigureAwait(true);
                 if (openItemsResult.IsError)
                 {
                     return openItemsResult.Errors;
@@ -565,7 +565,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             resolution.Step("transaction-code", true, resolution.Route.TransactionCode + " resolved in Accounts Receivable");
             resolution.Step("currency", true, decision.Summary);
             resolution.Step("allocation", true,
-                matching == MatchingMode.None
+                matching == MatchingMode.Unmatched
                     ? "matching is off for this receipt (site mode None or a balance-forward account); it would be left on account"
                     : string.Format("{0} open item(s) matched ({1}), residual {2}",
                         plan.Allocations.Count, matching, plan.Residual));
@@ -584,7 +584,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             {
                 ReceiptResolution resolution = new ReceiptResolution();
                 ErrorOr<bool> resolved = await ResolveReceiptAsync(request, resolution, ct)
-                    .ConfigureAwait(false);
+                    .ConfigureAwait(true);
                 if (resolved.IsError)
                 {
                     return resolved.Errors;
@@ -709,7 +709,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                         postingRateDate,
                         settlementCurrency,
                         tenderConverted ? bookingAmount : (decimal?)null,
-                        ct).ConfigureAwait(false);
+                        ct).ConfigureAwait(true);
                 }
                 else
                 {
@@ -746,7 +746,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
         private async Task<ErrorOr<T>> ReadFromAnyDatabaseAsync<T>(Func<string, Task<ErrorOr<T>>> read)
         {
             // First try the default database.
-            ErrorOr<T> result = await read(null).ConfigureAwait(false);
+            ErrorOr<T> result = await read(null).ConfigureAwait(true);
             // Any success, and any error other than NotFound, ends the search at the default
             // database.
             if (!result.IsError || result.FirstError.Type != ErrorType.NotFound)
@@ -757,7 +757,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             // Not found in the default: try all mapped currency databases in turn.
             foreach (string mappedCurrency in _databases.MappedCurrencies)
             {
-                ErrorOr<T> mappedResult = await read(mappedCurrency).ConfigureAwait(false);
+                ErrorOr<T> mappedResult = await read(mappedCurrency).ConfigureAwait(true);
                 // A non-NotFound error from a mapped database is returned at once. The remaining
                 // databases are not tried.
                 if (mappedResult.IsError)
@@ -802,7 +802,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             {
                 ErrorOr<FullTransactionResponse> scoped = await _sqlReader
                     .GetFullTransactionByIdAsync(identity.NumericId, identity.Currency, ct)
-                    .ConfigureAwait(false);
+                    .ConfigureAwait(true);
                 return scoped.IsError
                     ? scoped
                     : scoped.Value with { ReceiptInfo = scoped.Value.ReceiptInfo with { TransactionId = identity.ToString() } };
@@ -812,7 +812,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             // a database that does not hold it returns NotFound and the next is tried.
             return await ReadFromAnyDatabaseAsync(
                     currency => _sqlReader.GetFullTransactionByIdAsync(identity.NumericId, currency, ct))
-                .ConfigureAwait(false);
+                .ConfigureAwait(true);
         }
 
         private async Task<ErrorOr<FullTransactionResponse>> FindTransactionByReferenceAcrossDatabasesAsync(
@@ -822,7 +822,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             // Try default first.
             ErrorOr<FullTransactionResponse> result = await _sqlReader
                 .FindTransactionByReferenceAsync(reference, null, ct)
-                .ConfigureAwait(false);
+                .ConfigureAwait(true);
             if (!result.IsError)
             {
                 // A hit in the default database is qualified with the default home currency, so
@@ -840,7 +840,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             {
                 ErrorOr<FullTransactionResponse> mappedResult = await _sqlReader
                     .FindTransactionByReferenceAsync(reference, currency, ct)
-                    .ConfigureAwait(false);
+                    .ConfigureAwait(true);
                 if (!mappedResult.IsError)
                 {
                     return QualifySqlTransaction(mappedResult.Value, currency);
@@ -890,7 +890,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                     // The fiscal snapshot is tried first; otherwise the transaction
                     // is read by id to confirm it exists.
                     string json = await _snapshots.TryGetByTransactionIdAsync(transactionId, ct)
-                        .ConfigureAwait(false);
+                        .ConfigureAwait(true);
                     string reference = null;
                     // A snapshot that is missing or does not deserialize falls through to the SQL
                     // read, which also confirms the transaction exists.
@@ -906,7 +906,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                     if (reference == null)
                     {
                         ErrorOr<FullTransactionResponse> read = await ReadTransactionByIdAsync(transactionId, ct)
-                            .ConfigureAwait(false);
+                            .ConfigureAwait(true);
                         if (read.IsError)
                         {
                             return read.Errors;
@@ -942,7 +942,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 {
                     // The snapshot comes first because it holds the exact fiscal lines. The SQL
                     // read by reference is the fallback when there is none.
-                    string json = await _snapshots.TryGetByUnipayIdAsync(unipayPaymentId, ct).ConfigureAwait(false);
+                    string json = await _snapshots.TryGetByUnipayIdAsync(unipayPaymentId, ct).ConfigureAwait(true);
                     if (json != null)
                     {
                         FullTransactionResponse snap = FiscalSnapshotJson.Deserialize(json);
@@ -953,7 +953,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                     }
 
                     ErrorOr<FullTransactionResponse> viaSql =
-                        await FindTransactionByReferenceAcrossDatabasesAsync(unipayPaymentId, ct).ConfigureAwait(false);
+                        await FindTransactionByReferenceAcrossDatabasesAsync(unipayPaymentId, ct).ConfigureAwait(true);
                     if (!viaSql.IsError)
                     {
                         return viaSql.Value;
@@ -978,7 +978,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             {
                 try
                 {
-                    string json = await _snapshots.TryGetByTransactionIdAsync(transactionId, ct).ConfigureAwait(false);
+                    string json = await _snapshots.TryGetByTransactionIdAsync(transactionId, ct).ConfigureAwait(true);
                     if (json != null)
                     {
                         FullTransactionResponse snap = FiscalSnapshotJson.Deserialize(json);
@@ -989,7 +989,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                     }
 
                     ErrorOr<FullTransactionResponse> viaSql = await ReadTransactionByIdAsync(transactionId, ct)
-                        .ConfigureAwait(false);
+                        .ConfigureAwait(true);
                     if (!viaSql.IsError)
                     {
                         return viaSql.Value;
@@ -1017,10 +1017,8 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             string homeCurrency,
             CancellationToken ct)
         {
-            // iCurrencyID is read by reflection. If the property is missing or not an int,
-            // idCurrency is 0 and the customer is treated as home-currency.
-            object value = customer.GetType().GetProperty("iCurrencyID")?.GetValue(customer);
-            int idCurrency = value is int id ? id : 0;
+            // CurrencyID carries the account's iCurrencyID; 0 means no currency is assigned.
+            int idCurrency = customer.CurrencyID;
             if (idCurrency == 0)
             {
                 // No assigned currency: the customer transacts in the home currency.
@@ -1029,7 +1027,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
 
             ErrorOr<string> codeResult = await _sqlReader
                 .GetCurrencyCodeAsync(idCurrency, requestCurrency, ct)
-                .ConfigureAwait(false);
+                .ConfigureAwait(true);
             // An unreadable currency code falls back to home rather than failing the receipt.
             return codeResult.IsError ? homeCurrency : codeResult.Value;
         }
@@ -1119,7 +1117,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 {
                     ErrorOr<IReadOnlyList<SourceInvoiceLine>> read = await _sqlReader
                         .GetInvoiceLinesAsync(allocation.TransactionId, settlementCurrency, ct)
-                        .ConfigureAwait(false);
+                        .ConfigureAwait(true);
                     if (read.IsError)
                     {
                         _logger.LogError(
@@ -1193,7 +1191,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                     transactionId,
                     request.UnipayPaymentId,
                     FiscalSnapshotJson.Serialize(snapshot),
-                    ct).ConfigureAwait(false);
+                    ct).ConfigureAwait(true);
             }
             catch (Exception ex)
             {
@@ -1363,7 +1361,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 }
 
                 SyreTra.TransactionCode transactionCode = new SyreTra.TransactionCode(
-                    SyreTra.Module.GLTransactions,
+                    SyreTra.Module.GL,
                     _config.Pastel.SettlementTransactionCode);
                 // Only the date part of the request's transaction date is kept, so every leg is
                 // booked on that calendar day.

@@ -249,6 +249,7 @@ internal static class Program
     private static IReadOnlyList<IPhase> DiagnosticPhases() => new IPhase[]
     {
         new PreflightPhase(),
+        new InstalledConfigPhase(),
         new AlreadyRunningPhase(),
         new SdkVerificationPhase(),
         new ReadPathPhase(),

@@ -387,11 +387,11 @@ GROUP   BY tc.Code, CASE WHEN p.iCurrencyID = 0 THEN NULL ELSE cur.CurrencyCode 
                 for (var i = 0; i < reader.FieldCount; i++)
                     columns.Add(reader.GetName(i));
                 var idColumn = FirstPresent(columns, "AgentID", "idAgents", "AgentLink", "ID");
-                var nameColumn = FirstPresent(columns, "AgentName", "Name", "cName", "Description");
+                var nameColumn = FirstPresent(columns, "cAgentName", "AgentName", "Name", "cName", "Description");
                 // A table with no recognised name column is skipped, and the next candidate is
                 // tried. sourceTable stays null unless a table is actually read.
                 if (nameColumn == null) continue;
-                var activeColumn = FirstPresent(columns, "bActive", "Active", "bInUse");
+                var activeColumn = FirstPresent(columns, "bAgentActive", "bActive", "Active", "bInUse");
                 while (reader.Read())
                 {
                     var name = reader[nameColumn] as string;
@@ -662,6 +662,7 @@ ORDER   BY Master_Sub_Account;";
     /// <summary>Candidate Evolution agent tables, tried in this order.</summary>
     private static readonly string[] AgentTables =
     {
+        "dbo._rtblAgents",
         "dbo._etblAgents",
         "dbo.Agents",
         "dbo._etblAgent",

@@ -29,7 +29,7 @@ namespace Telvonex.SagePastel.Bridge.V10_1;
 /// <see cref="Telvonex.SagePastel.Bridge.Host"/> plus every
 /// 10.1-specific seam from <see cref="Telvonex.SagePastel.Bridge.Adapters.V10_1"/>.
 ///
-/// runtime: net48, x64 only.
+/// runtime: net48, x86 (32-bit) only: the SDK is x86-only, and the preflight refuses a 64-bit process.
 /// </summary>
 internal static class Program
 {
@@ -236,7 +236,7 @@ internal static class Program
         cfg.Pastel.SdkLicenceKey1 = Decrypt("Pastel.SdkLicenceKey1", cfg.Pastel.SdkLicenceKey1);
         cfg.Pastel.SdkLicenceKey2 = Decrypt("Pastel.SdkLicenceKey2", cfg.Pastel.SdkLicenceKey2);
         cfg.Pastel.SqlPassword = Decrypt("Pastel.SqlPassword", cfg.Pastel.SqlPassword);
-        cfg.SyreTraPassword = Decrypt("SyreTraPassword", cfg.SyreTraPassword);
+        cfg.Pastel.EvolutionPassword = Decrypt("Pastel.EvolutionPassword", cfg.Pastel.EvolutionPassword);
 
         // Validate returns the names of the missing fields. An empty join result means every
         // required field is present. For example, two missing fields produce "A, B".

@@ -7,6 +7,8 @@ namespace SyreTra
     
     using SyreTra.Internal.Database;
 
+    // Copy of AttributeItemQuantityGroupCollection; the built copy is AttributeItemQuantityGroupCollection.cs.
+#if SDK_COPIES
     /// <summary>
     /// Summary description for AttributeItemQty.
     /// </summary>
@@ -365,6 +367,7 @@ namespace SyreTra
             return this.InnerList.GetEnumerator();
         }
     }
+#endif
 
     /// <summary>
     /// One attribute combination: the attribute sets it holds plus its quantities, each of which

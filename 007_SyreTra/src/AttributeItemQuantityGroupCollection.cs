@@ -12,7 +12,6 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 
-using IGReferenceData;
 
 
 namespace SyreTra

@@ -243,7 +243,7 @@ namespace SyreTra
                 foreach (SyreTra.Attributes.AttributeTxQuantity txQuantity in this.AttributeGroup.AttributeTxQuantityGroup.AttributeTxQuantity)
                 {
                     AttributeCollection attributeCollection = new AttributeCollection();
-                    foreach (SyreTra.Attribute attribute in txQuantity.Attribute)
+                    foreach (global::Attribute attribute in txQuantity.Attribute)
                         attributeCollection.Add(attribute);
                     // QtyPrevious is not part of the serialized data and starts at 0.
                     AttributeTxQuantityCollection attributeTxQuntityCollection = new AttributeTxQuantityCollection(this)

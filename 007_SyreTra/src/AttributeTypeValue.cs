@@ -310,6 +310,8 @@ namespace SyreTra
         #endregion
     }
 
+    // Copy of AttributeGroupType; the built copy is AttributeGroupType.cs.
+#if SDK_COPIES
     /// <summary>
     /// Represents an Attribute GroupType object
     /// </summary>
@@ -587,6 +589,7 @@ namespace SyreTra
         }
         #endregion
     }
+#endif
 
     /// <summary>
     /// Represents an Attribute Type. 
@@ -778,6 +781,8 @@ namespace SyreTra
         #endregion
     }
 
+    // Copy of AttributeValue; the built copy is AttributeValue.cs.
+#if SDK_COPIES
     /// <summary>
     /// Represents an Attribute Value.
     /// </summary>
@@ -1012,4 +1017,5 @@ namespace SyreTra
         }
         #endregion
     }
+#endif
 }

@@ -16,6 +16,8 @@ using SyreTra.Internal.Database;
 
 namespace SyreTra
 {
+    // Copy of AttributeWrappers; the built copy is AttributeWrappers.2.cs.
+#if SDK_COPIES
     /// <summary>
     /// AutoDual makes COM generate a dual class interface from this type's public members, so
     /// changing their order or signatures changes what COM clients bind to.
@@ -441,6 +443,7 @@ namespace SyreTra
 
 
 	}
+#endif
 
 
     /// <summary>

@@ -60,7 +60,7 @@ namespace SyreTra
 			{
 				Version = "1",
 				Entry = Convert.ToString((int)attTypeValue.EntryTypes),
-				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? pi_attribute.AttributeEntryType.Fixed : pi_attribute.AttributeEntryType.Expanded,
+				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? global::AttributeEntryType.Fixed : global::AttributeEntryType.Expanded,
 				TypeID = Convert.ToString(attTypeValue._typeID),
 				TypeName = (attTypeValue._typeName.Contains("_")) ? attTypeValue._typeName : "_" + attTypeValue._typeName,
 				ValueID = Convert.ToString(attTypeValue._valueID),
@@ -91,22 +91,22 @@ namespace SyreTra
 		/// Loads the group by ID through AttributeGroups and copies its ID, code, description and
 		/// module into a version-1 record. Any module other than Inventory is mapped to Customer.
 		/// </summary>
-		internal static xml.AttributeGroup AttributeGroup(int groupID)
+		internal static global::AttributeGroup AttributeGroup(int groupID)
 		{
 			var group = new AttributeGroups(groupID);
-			var attGroup = new xml.AttributeGroup
+			var attGroup = new global::AttributeGroup
 			{
 				Version = "1",
 				GroupID = Convert.ToString(group.ID),
 				GroupCode = group.Code,
 				GroupDescription = group.Description,
 				Module = Convert.ToString((int)group.ModuleType),
-				AttributeModule = (group.ModuleType == AttributeModule.Inventory) ? pi_attribute.AttributeModule.Inventory : pi_attribute.AttributeModule.Customer
+				AttributeModule = (group.ModuleType == AttributeModule.Inventory) ? global::AttributeModule.Inventory : global::AttributeModule.Customer
 			};
 			return attGroup;
 		}
 
-		internal static xml.AttributeGroup AttributeGroup(AttributeGroupType attGroupType)
+		internal static global::AttributeGroup AttributeGroup(AttributeGroupType attGroupType)
 		{
 			var groupID = attGroupType.AttributeGroup.ID;
 			var attGroup = AttributeGroup(groupID);
@@ -118,7 +118,7 @@ namespace SyreTra
 		/// is a fresh record loaded from the store, so quantity groups or attributes on the input
 		/// are not carried over.
 		/// </summary>
-		internal static xml.AttributeGroup AttributeGroup(xml.AttributeGroup attGroup)
+		internal static global::AttributeGroup AttributeGroup(global::AttributeGroup attGroup)
 		{
 			var groupID = Convert.ToInt32(attGroup.GroupID);
 			var attGrp = AttributeGroup(groupID);
@@ -129,7 +129,7 @@ namespace SyreTra
 		/// The header comes from the stored group and the attribute array from Attributes, so the
 		/// attributes carry underscore-prefixed type names.
 		/// </summary>
-		internal static xml.AttributeGroup AttributeGroupToXml(AttributeGroupType attGroupType)
+		internal static global::AttributeGroup AttributeGroupToXml(AttributeGroupType attGroupType)
 		{
 			var attGroup = AttributeGroup(attGroupType);
 			attGroup.Attribute = Attributes(attGroupType).ToArray();
@@ -171,7 +171,7 @@ namespace SyreTra
 			return attributes;
 		}
 
-		internal static IList<Attribute> Attributes(xml.AttributeTxQuantity attTxQuantity)
+		internal static IList<Attribute> Attributes(global::AttributeTxQuantity attTxQuantity)
 		{
 			IList<Attribute> attributes = new List<Attribute>();
 			foreach (var att in attTxQuantity.Attribute)
@@ -194,9 +194,9 @@ namespace SyreTra
 		/// QtyToProcess 4 gives Qty 4; when an IBT feeds a transaction, Qty takes QtyIssued. Any
 		/// source and group type pair not listed copies no quantities.
 		/// </summary>
-		internal static xml.AttributeTxQuantity AttributeTxQuantity(AttributeTxQuantityCollection attTxQuantity, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static global::AttributeTxQuantity AttributeTxQuantity(AttributeTxQuantityCollection attTxQuantity, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
-			var attQty = new xml.AttributeTxQuantity() { Version = null };
+			var attQty = new global::AttributeTxQuantity() { Version = null };
 			switch (qtySource)
 			{
 				case QuantitySource.InventoryTransaction:
@@ -253,9 +253,9 @@ namespace SyreTra
 		/// Builds one xml record per combination, in the collection's order, all with the same
 		/// source and group type.
 		/// </summary>
-		internal static IList<xml.AttributeTxQuantity> AttributeTxQuantities(AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static IList<global::AttributeTxQuantity> AttributeTxQuantities(AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
-			IList<xml.AttributeTxQuantity> attQtys = new List<xml.AttributeTxQuantity>();
+			IList<global::AttributeTxQuantity> attQtys = new List<global::AttributeTxQuantity>();
 			foreach (AttributeTxQuantityCollection txQty in txQtyGrp)
 			{
 				attQtys.Add(AttributeTxQuantity(txQty, qtySource, qtyGrpType));
@@ -269,9 +269,9 @@ namespace SyreTra
 		/// an IBT feeding a transaction takes TotalQtyIssued. For the InventoryTransaction source,
 		/// both group types copy TotalQty.
 		/// </summary>
-		internal static xml.AttributeTxQuantityGroup AttributeTxQuantityGroup(AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static global::AttributeTxQuantityGroup AttributeTxQuantityGroup(AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
-			var attQtyGrp = new xml.AttributeTxQuantityGroup { Version = null, AttributeTxQuantity = AttributeTxQuantities(txQtyGrp, qtySource, qtyGrpType).ToArray() };
+			var attQtyGrp = new global::AttributeTxQuantityGroup { Version = null, AttributeTxQuantity = AttributeTxQuantities(txQtyGrp, qtySource, qtyGrpType).ToArray() };
 			switch (qtySource)
 			{
 				case QuantitySource.InventoryTransaction:
@@ -336,7 +336,7 @@ namespace SyreTra
 		/// Reloads the header from the store using attGroup.GroupID. The quantity group built from
 		/// txQtyGrp is then set on that fresh record.
 		/// </summary>
-		internal static xml.AttributeGroup AttributeTxQuantityGroupToXml(xml.AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static global::AttributeGroup AttributeTxQuantityGroupToXml(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
 			var attGrp = AttributeGroup(attGroup);
 			attGrp.AttributeTxQuantityGroup = AttributeTxQuantityGroup(txQtyGrp, qtySource, qtyGrpType);
@@ -347,7 +347,7 @@ namespace SyreTra
 		/// Builds the same quantity group that AttributeTxQuantityGroupToXml attaches, but without
 		/// a group header.
 		/// </summary>
-		internal static xml.AttributeTxQuantityGroup ListAttributeQuantities(AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static global::AttributeTxQuantityGroup ListAttributeQuantities(AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
 			return AttributeTxQuantityGroup(txQtyGrp, qtySource, qtyGrpType);
 		}
@@ -356,11 +356,11 @@ namespace SyreTra
 
 		#endregion
 
-		#region Negative xml.AttributeTxQuantity
+		#region Negative global::AttributeTxQuantity
 
 		#region Internals
 
-		internal static void AttributeTxQuantityGroupInverse(xml.AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static void AttributeTxQuantityGroupInverse(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
 			var inverseGrp = AttributeTxQuantityGroupToXml(attGroup, txQtyGrp, qtySource, qtyGrpType);
 
@@ -400,7 +400,7 @@ namespace SyreTra
 		/// their totals keep the sign they were built with. Fields that the source and group type
 		/// left at zero stay zero.
 		/// </summary>
-		internal static xml.AttributeGroup AttributeTxQuantityGroupToXmlInverse(xml.AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static global::AttributeGroup AttributeTxQuantityGroupToXmlInverse(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
 			var attGrp = AttributeTxQuantityGroupToXml(attGroup, txQtyGrp, qtySource, qtyGrpType);
 
@@ -434,7 +434,7 @@ namespace SyreTra
 
 		#endregion
 
-		#endregion Negative xml.AttributeTxQuantity
+		#endregion Negative global::AttributeTxQuantity
 
 		#region Validations
 
@@ -710,7 +710,7 @@ namespace SyreTra
 		/// <summary>
 		/// Reloads the header by GroupID and attaches the IBT quantity group built for the action.
 		/// </summary>
-		internal static xml.AttributeGroup IBTItemAttributeQuantity(xml.AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, IBTAction ibtAction)
+		internal static global::AttributeGroup IBTItemAttributeQuantity(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, IBTAction ibtAction)
 		{
 			var attGrp = AttributeGroup(attGroup);
 			attGrp.AttributeQuantityGroup = AttributeQuantityGroup(txQtyGrp, ibtAction);
@@ -778,7 +778,7 @@ namespace SyreTra
 			return attQtyGrp;
 		}
 
-		internal static xml.AttributeGroup JobItemAttributeQuantity(xml.AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp)
+		internal static global::AttributeGroup JobItemAttributeQuantity(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp)
 		{
 			var attGrp = AttributeGroup(attGroup);
 			attGrp.AttributeQuantityGroup = AttributeQuantityGroup(txQtyGrp);
@@ -793,7 +793,7 @@ namespace SyreTra
 		/// attribute order. Transaction combinations with no matching item combination are ignored.
 		/// Nothing changes unless both sides hold at least one combination.
 		/// </summary>
-		internal static xml.AttributeGroup UpdateItemAttributeQtyJCWip(xml.AttributeGroup itemGroup, xml.AttributeGroup tranGroup)
+		internal static global::AttributeGroup UpdateItemAttributeQtyJCWip(global::AttributeGroup itemGroup, global::AttributeGroup tranGroup)
 		{
 			var attGrp = itemGroup;
 			var itemDict = new Dictionary<string, double>();
@@ -1011,7 +1011,7 @@ namespace SyreTra
 			{
 				Version = "1",
 				Entry = Convert.ToString((int)attTypeValue.EntryTypes),
-				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? pi_attribute.AttributeEntryType.Fixed : pi_attribute.AttributeEntryType.Expanded,
+				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? global::AttributeEntryType.Fixed : global::AttributeEntryType.Expanded,
 				TypeID = Convert.ToString(attTypeValue._typeID),
 				TypeName = attTypeValue._typeName.Replace("_", string.Empty),
 				ValueID = Convert.ToString(attTypeValue._valueID),

@@ -319,8 +319,8 @@ namespace SyreTra
                 // read. This value is not written to the record.
                 if (defaultModule == BatchModule.Unknown)
                 {
-                    defaultModule = (GetType() == typeof(CustomerBatch)) ? BatchModule.AR :
-                                    ((GetType() == typeof(SupplierBatch)) ? BatchModule.AP : BatchModule.Unknown);
+                    defaultModule = (GetType() == typeof(CustomerBatch)) ? BatchModule.AccountsReceivable :
+                                    ((GetType() == typeof(SupplierBatch)) ? BatchModule.AccountsPayable : BatchModule.Unknown);
                 }
                 return defaultModule;
             }

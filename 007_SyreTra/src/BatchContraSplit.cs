@@ -13,8 +13,6 @@ using System.Data.SqlTypes;
 using System.Runtime.InteropServices;
 using SyreTra.Internal;
 using SyreTra.Internal.Database;
-using SyreTra.Internal.UI;
-using COMAttributes;
 
 
 namespace SyreTra

@@ -313,9 +313,9 @@ namespace SyreTra
                     case "Journal Batch":
                         return DBJrBatches.GetID(String.Format("cBatchNo = '{0}'", batchRef));
                     case "Customer Batch":
-                        return DBARAPBatches.GetID(String.Format("cBatchNo = '{0}' and iDCModule = {1}", batchRef, (int)ArapDCModule.Debtors));
+                        return DBARAPBatches.GetID(String.Format("cBatchNo = '{0}' and iDCModule = {1}", batchRef, (int)DCModule.AccountsReceivable));
                     case "Supplier Batch":
-                        return DBARAPBatches.GetID(String.Format("cBatchNo = '{0}' and iDCModule = {1}", batchRef, (int)ArapDCModule.Creditors));
+                        return DBARAPBatches.GetID(String.Format("cBatchNo = '{0}' and iDCModule = {1}", batchRef, (int)DCModule.AccountsPayable));
                 }
             }
             return -1;

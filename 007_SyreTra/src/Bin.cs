@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using System.Runtime.InteropServices;
 
-using DbC = SyreTra.Constants.DBConstants;
 using Db = SyreTra.Internal.Database;
 
 namespace SyreTra
@@ -263,7 +262,7 @@ namespace SyreTra
             RecordBase.RejectEmpty(this.Name, "Bin location name cannot be empty.");
             // The name check runs before the insert or update. Its result is passed to
             // RejectDuplicate, which decides how a match on this bin's own ID is handled.
-            RecordBase.RejectDuplicate(FindByName(this.Name), new EvolutionException("Bin location '{0}' already exists.", this.Name));
+            RejectDuplicate(FindByName(this.Name), new EvolutionException("Bin location '{0}' already exists.", this.Name));
 
             if (ID == 0) 
             {
@@ -498,7 +497,7 @@ namespace SyreTra
                     record.iBinLocationID = bin.ID;
                     // The link takes its branch from the warehouse it belongs to. This assumes a
                     // warehouse with that WhseLink exists.
-                    if (warehouseID != 0) this.setBranchID(Evolution.Warehouse.Get(string.Format("WhseLink = {0}", warehouseID)).BranchID);
+                    if (warehouseID != 0) this.setBranchID(SyreTra.Warehouse.Get(string.Format("WhseLink = {0}", warehouseID)).BranchID);
                 }
                 else record.Get(id);
                 // Constructing a link saves it straight away, so the constructor always writes to
@@ -777,7 +776,7 @@ namespace SyreTra
         {
             RecordBase.RejectEmpty(this.Name, "Item category name cannot be empty.");
             // The duplicate check uses the name alone, so two categories cannot share a name.
-            RecordBase.RejectDuplicate(FindByName(this.Name), new EvolutionException("Item category '{0}' already exists.", this.Name));
+            RejectDuplicate(FindByName(this.Name), new EvolutionException("Item category '{0}' already exists.", this.Name));
 
             // A zero ID means the record has not been stored yet, so it is inserted; otherwise the
             // existing row is updated.

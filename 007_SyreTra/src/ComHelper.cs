@@ -98,7 +98,7 @@ namespace SyreTra
 		{
 			// The registration counts as standard only if the System module is present. With no
 			// modules registered the result is false.
-			foreach (Common.Registration.ModuleRegistration.Module module in Evolution.Internal.RegistrationUtil.ModulesRegistered)
+			foreach (Common.Registration.ModuleRegistration.Module module in SyreTra.Internal.RegistrationUtil.ModulesRegistered)
 			{
 				if (module == Common.Registration.ModuleRegistration.Module.System)
 				{
@@ -115,9 +115,9 @@ namespace SyreTra
 		/// <returns>True if the registration has warehousing; false otherwise.</returns>
 		public bool IsWarehousingRegistered()
 		{
-			foreach (Common.Registration.ModuleRegistration.Module module in Evolution.Internal.RegistrationUtil.ModulesRegistered)
+			foreach (Common.Registration.ModuleRegistration.Module module in SyreTra.Internal.RegistrationUtil.ModulesRegistered)
 			{
-				if (module == Common.Registration.ModuleRegistration.Module.Warehousing)
+				if (module == Common.Registration.ModuleRegistration.Module.Warehouse)
 				{
 					return true;
 				}
@@ -237,7 +237,7 @@ namespace SyreTra
 		/// </summary>
 		public void StartNewBatch()
 		{
-			Evolution.Defaults.StartNewBatch();
+			SyreTra.Defaults.StartNewBatch();
 		}
 		#endregion
 

@@ -2,10 +2,8 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Data;
 using System.Runtime.InteropServices;
-using SyreTra.Constants;
 
 using Db = SyreTra.Internal.Database;
-using DbC = SyreTra.Constants.DBConstants;
 
 namespace SyreTra
 {

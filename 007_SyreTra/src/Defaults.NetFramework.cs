@@ -1617,7 +1617,7 @@ namespace SyreTra
                     cmd.Parameters.AddWithValue("@AccountID", account.ID);
                     // Only documents in the Invoice state count, so an unprocessed order carrying
                     // the same number is not a duplicate.
-                    cmd.Parameters.AddWithValue("@DocState", (int)DocumentState.Invoice);
+                    cmd.Parameters.AddWithValue("@DocState", (int)DocumentState.Archived);
                     cmd.Parameters.AddWithValue("@ExtOrderNum", extOrdNum);
 
                     //Doc Type
@@ -1655,8 +1655,8 @@ namespace SyreTra
                 {
                     //Common
                     cmd.Parameters.AddWithValue("@AccountID", account.ID);
-                    cmd.Parameters.AddWithValue("@DocState", (int)DocumentState.Invoice);
-                    cmd.Parameters.AddWithValue("@DocFlag", (int)OrderFlags.Custom);
+                    cmd.Parameters.AddWithValue("@DocState", (int)DocumentState.Archived);
+                    cmd.Parameters.AddWithValue("@DocFlag", (int)PurchaseOrder.GrvPhase.SupplierInvoice);
                     cmd.Parameters.AddWithValue("@DeliveryNote", supInvNum);
 
                     //Doc Type

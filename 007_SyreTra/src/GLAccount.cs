@@ -12,7 +12,6 @@ using System.Data;
 using System.Runtime.InteropServices;
 using SyreTra.Internal;
 using SyreTra.Internal.Database;
-using Attribute = SyreTra.Attribute;
 
 
 namespace SyreTra

@@ -64,7 +64,7 @@ namespace SyreTra
 		{
 			// New incidents default to class Call, due one day from now, with the priority flagged
 			// as default.
-			m_record.iClassID = (int)IncidentClass.Call;
+			m_record.iClassID = 1; // class Call
 			DueBy = DateTime.Now.AddDays(1);
 
 			// Set this incident to the default priority
@@ -988,7 +988,7 @@ namespace SyreTra
 			if (ID == 0)
 			{
 				if (Reference.Length == 0)
-					Reference = Evolution.Defaults.GetNextIncidentReference();
+					Reference = SyreTra.Defaults.GetNextIncidentReference();
 				
 				if (Reference.Length == 0)
 					throw new EvolutionException("An incident cannot be posted without a reference.");

@@ -10,8 +10,6 @@ using System;
 using SyreTra.Internal.Database;
 using System.Data;
 using System.Collections;
-using SyreTra.Internal.Framework;
-using SyreTra.Internal.Enums;
 
 namespace SyreTra
 {

@@ -74,7 +74,7 @@ namespace SyreTra
       RecordBase.RejectEmpty(Description, "Description code cannot be empty.");            
       // owner may be null here, in which case building this message throws before the duplicate
       // check runs.
-      RecordBase.RejectDuplicate(InventoryImage.Find(criteria), new EvolutionException ("An inventory image with description : '{0}' already exists for item : '{1}'", this.Description, this.owner.Code));
+      RejectDuplicate(InventoryImage.Find(criteria), new EvolutionException ("An inventory image with description : '{0}' already exists for item : '{1}'", this.Description, this.owner.Code));
 
 			if (ID == 0)
         record.Insert();

@@ -12,7 +12,6 @@ using System.Collections;
 using System.Data;
 using SyreTra.Internal;
 using SyreTra.Internal.Database;
-using SyreTra.Common.Utilities;
 
 namespace SyreTra
 {

@@ -2093,7 +2093,7 @@ namespace SyreTra
 
 			DataTable
 				attrQty = AttributesHelper.ListItemAttributeQuantitiesGrouped(this.Quantity);
-			IEnumerable<b<double>>
+			IEnumerable<double>
 				onHandQuery;
 
             // Queries only when the table exists and has at least one row; otherwise 0 is
@@ -2111,12 +2111,12 @@ namespace SyreTra
 								(data.Field<int>("BinLocationID").Equals(binID))
 							   )
                               select
-                                new b<double>(data.Field<double>("QtyOnHand"));
+                                data.Field<double>("QtyOnHand");
                 // onHand is overwritten for each match, so it ends with the last matching row's
                 // quantity and stays 0 when nothing matches.
-                foreach (b<double> OnHand in onHandQuery)
+                foreach (double OnHand in onHandQuery)
                 {
-                    onHand = OnHand.QtyOnHand;
+                    onHand = OnHand;
                 }
             }
             return onHand;

@@ -84,8 +84,8 @@ namespace SyreTra
         Utils.GetEnumDescription(Module.AP),
         1));
 
-      foreach (DataRow row in DBStockLinks.List(string.Empty, string.Format("{0} = {1}", DBStockLinks.idStockLinksField, iStockLinkID), DBStockLinks.idStockLinksField).Rows)
-        return (int)row[DBStockLinks.iDCLinkField];
+      foreach (DataRow row in DBStockLinks.List(string.Empty, string.Format("{0} = {1}", DBStockLinks.IDSTOCKLINKS, iStockLinkID), DBStockLinks.IDSTOCKLINKS).Rows)
+        return (int)row[DBStockLinks.IDCLINK];
 
       return -1;
     }

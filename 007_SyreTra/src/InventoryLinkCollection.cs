@@ -13,7 +13,6 @@ using System.Runtime.InteropServices;
 using System.Collections;
 using SyreTra.Internal;
 using SyreTra.Internal.Database;
-using SyreTra.Common.Utilities;
 
 namespace SyreTra
 {

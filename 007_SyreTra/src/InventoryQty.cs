@@ -12,7 +12,6 @@ using System;
 using SyreTra.Internal.Database;
 using System.Data;
 using System.Collections;
-using SyreTra.Internal.Framework;
 using System.Collections.Generic;
 
 namespace SyreTra

@@ -802,7 +802,7 @@ namespace SyreTra
             {
                 foreach (JobDetail entry in this.Detail)
                 {
-                    if (entry.Status != JobDetailStatus.Quote)
+                    if (entry.Status != JobStatus.Quote)
                     {
                         this.Status = JobStatus.Active;
                         break;
@@ -855,7 +855,7 @@ namespace SyreTra
             {
                 foreach (JobDetail job in Detail)
                 {
-                    if (job.Status == JobDetailStatus.Quote)
+                    if (job.Status == JobStatus.Quote)
                     {
                         IsQuoteLinesPresent = true;
                     }
@@ -884,13 +884,13 @@ namespace SyreTra
 
             foreach (JobDetail job in Detail)
             {                
-                if (job.Status == JobDetailStatus.Quote)
+                if (job.Status == JobStatus.Quote)
                 {
                     quoteDetail = new JobInvoiceDetail();
                     quoteDetail.TransactionCode = job.TransactionCode;
                     quoteDetail.Account = job.Account;
                     // A warehouse is copied only for stock-sourced lines that have one.
-                    if(job.Source == JobCosting.JobSource.Stock && job.Warehouse != null)
+                    if(job.Source == JobDetail.TransactionSource.Inventory && job.Warehouse != null)
                     {
                         quoteDetail.Warehouse = job.Warehouse;                 
                     }
@@ -999,7 +999,9 @@ namespace SyreTra
         {
             Quote = 0,
             Active = 1,
-            Completed = 2
+            Completed = 2,
+            // A line not yet processed (still at Quote); JobDetail calls it Inactive.
+            Inactive = Quote
         }
 
     }

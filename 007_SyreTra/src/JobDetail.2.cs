@@ -781,7 +781,7 @@ namespace SyreTra
 			itran.JobCardID = this.jobCard.ID;
             itran.GLAccountID = TransactionCode.GLAccounts[jobCard.PostingMethod].StockAccountID;
 			
-			itran.Operation = this.Quantity < 0 ? InventoryOperation.Outgoing : InventoryOperation.Incoming;
+			itran.Operation = this.Quantity < 0 ? InventoryOperation.Decrease : InventoryOperation.Increase;
 
             // The serials are reset for the direction of this movement before the count checks
             // below run.
@@ -2238,7 +2238,7 @@ namespace SyreTra
 
             foreach (AttributeTypeValue kvp in args)
             {
-                Attribute observation = AttributesHelper.CreateAttribute(kvp);
+                global::Attribute observation = AttributesHelper.CreateAttribute(kvp);
                 attributeCollection.Add(observation);
             }
 
@@ -2298,7 +2298,7 @@ namespace SyreTra
                     // Attributes are sorted by type name, stripped of underscores and joined with
                     // ';'. This gives keys such as "Colour;Size" that can be compared as plain
                     // strings with the grouped stock rows below.
-                    foreach (Attribute attrib in row.Attribute.OrderBy(x => x.TypeName).ToArray())
+                    foreach (global::Attribute attrib in row.Attribute.OrderBy(x => x.TypeName).ToArray())
                     {
                         attribName += attrib.TypeName.Replace("_", string.Empty) + ";";
                         attribValue += attrib.Value.Replace("_", string.Empty) + ";";

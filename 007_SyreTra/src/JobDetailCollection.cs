@@ -167,7 +167,7 @@ namespace SyreTra
     {
       // Only a NotStarted line can be removed. The check runs before the list changes, so a
       // refused line stays in place.
-      if ( detailRecord.Status != JobDetailStatus.NotStarted )
+      if ( detailRecord.Status != JobCard.JobStatus.Inactive )
         throw new EvolutionException( "A confirmed (or partially cofirmed) line cannot be deleted." );
 
       InnerList.Remove( detailRecord );

@@ -12,10 +12,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Runtime.InteropServices;
 using SyreTra.Internal;
-using Codes = SyreTra.Internal.Codes;
 using Database = SyreTra.Internal.Database;
-using BizRules = SyreTra.Internal.BizRules;
-using SyreTra.BizUtils;
 
 namespace SyreTra
 {

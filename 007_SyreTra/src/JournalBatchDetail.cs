@@ -11,9 +11,7 @@ using System.Collections.Generic;
 using SyreTra.Internal;
 using System.Runtime.InteropServices;
 using System.Data;
-using Codes = SyreTra.Internal.Codes;
 using Database = SyreTra.Internal.Database;
-using SyreTra.BizUtils;
 
 namespace SyreTra
 {

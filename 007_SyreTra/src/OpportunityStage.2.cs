@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using System.Data;
 using SyreTra.Internal.Database;
 using SyreTra.Internal;
-using SyreTra.Collections;
 
 namespace SyreTra
 {

@@ -224,7 +224,7 @@ namespace SyreTra
         {
             get
             {
-                return Evolution.TaxMode.Exclusive;
+                return SyreTra.TaxMode.Exclusive;
             }
         }
 
@@ -2299,7 +2299,7 @@ namespace SyreTra
 						record.InvNumber = string.Empty;
                         if (!(this is PurchasesDocumentBase))
                             record.DeliveryNote = string.Empty;
-						record.DocState = (int)DocumentState.Outstanding;
+						record.DocState = (int)DocumentState.PartiallyProcessed;
 						record.OrigDocID = archID;
 					foreach (OrderDetail detailLine in detail)
 					{

@@ -5,7 +5,6 @@ using System.Data.SqlTypes;
 using System.Linq;
 using System.Runtime.InteropServices;
 using SyreTra.Internal.Database;
-using SyreTra.Common.DataAccess;
 
 namespace SyreTra
 {

@@ -399,13 +399,13 @@ namespace SyreTra
                 switch (owner.RetailDocumentType)
                 {
                     case RetailDocumentType.Quote:
-                        detailRecord.LineDocketMode = LineDocketMode.Quote;
+                        detailRecord.LineDocketMode = (int)RetailDocketMode.Quote;
                         break;
                     case RetailDocumentType.Invoice:
-                        detailRecord.LineDocketMode = LineDocketMode.Invoice;
+                        detailRecord.LineDocketMode = (int)RetailDocketMode.Invoice;
                         break;
                     case RetailDocumentType.Return:
-                        detailRecord.LineDocketMode = LineDocketMode.Return;
+                        detailRecord.LineDocketMode = (int)RetailDocketMode.Return;
                         break;
                     default:
                         throw new EvolutionException("The retail document type specified is not supported.");

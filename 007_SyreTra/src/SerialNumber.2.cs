@@ -372,7 +372,7 @@ using System.Text.RegularExpressions;
 
             var serialNos = string.Join(",", Array.ConvertAll(serialsInStock, x => x.ToString()));
 
-            if (stockMovement == InventoryOperation.Sales_OrderFilled && !string.IsNullOrEmpty(Code) && StockItem != null)
+            if (stockMovement == InventoryOperation.Decrease && !string.IsNullOrEmpty(Code) && StockItem != null)
             {
                 var allowDuplicateSerialNo = new InventoryItem(StockItem.ID).AllowDuplicateSerialNumber;
                 var criteria = string.Format("SerialNumber = '{0}' and SNStockLink = {1}", EscapeSqlLiteral(Code), StockItem.ID) ;

@@ -78,7 +78,10 @@ namespace SyreTra
             ReturnedWIP = 16,
             IssuedWIP = 17,
             IBTWarehouseFrom = 33,
-            IBTWarehouseTo = 34
+            IBTWarehouseTo = 34,
+            // Kit assembly and disassembly movements, which SerialNumber handles; nothing in this SDK sets them.
+            WIP_KitAssembly = 35,
+            WIP_KitDissassembly = 36
         }
         #endregion
 
@@ -263,8 +266,8 @@ namespace SyreTra
                 // first.
                 switch (value.Module)
                 {
-                    case Module.Receivables:
-                    case Module.Payables:
+                    case Module.AR:
+                    case Module.AP:
                         snTran.DrCrAccountID = value.ID;
                         break;
                     case Module.JobCosting:

@@ -104,6 +104,9 @@ namespace SyreTra
         Unknown = -1,
         AccountsReceivable = 0,
         AccountsPayable = 1,
+        // BatchBase names the two account kinds by their accounts.
+        Customer = AccountsReceivable,
+        Supplier = AccountsPayable,
     }
 
     public enum DenominationType

@@ -168,6 +168,8 @@ namespace SyreTra
 		}
 	}
 
+	// Copy of UserDefinedValue; the built copy is UserDefinedValue.cs.
+#if SDK_COPIES
 	// used for setting and getting UDF for AR accounts
 	[ClassInterface( ClassInterfaceType.AutoDual )]
 	public class UserDefinedValue : BranchedRecordBase
@@ -333,4 +335,5 @@ namespace SyreTra
 				record.Update();
 		}
 	}
+#endif
 }

@@ -13,10 +13,7 @@ using System.Data;
 using System.Runtime.InteropServices;
 
 using SyreTra.Internal;
-using SyreTra.Internal.Communication;
 using SyreTra.Internal.Database;
-using SyreTra.Internal.Database.InteropClasses;
-using SyreTra.Internal.Extensions;
 
 namespace SyreTra
 {

@@ -755,7 +755,7 @@ namespace SyreTra
             AttributeCollection attributes = new AttributeCollection();
             foreach (AttributeTypeValue attributeValue in args)
             {
-                Attribute attribute = AttributesHelper.CreateAttribute(attributeValue);
+                global::Attribute attribute = AttributesHelper.CreateAttribute(attributeValue);
                 attributes.Add(attribute);
             }
 

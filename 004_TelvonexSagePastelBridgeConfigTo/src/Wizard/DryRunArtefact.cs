@@ -153,13 +153,15 @@ public static class DryRunArtefact
         {
             t.AppendLine();
             t.AppendLine("DRY RUN");
+            // DryRunPhase nests the first fund's reply under "primary" and every fund's under "byFund".
+            var primary = dryRun["primary"];
             t.AppendLine("  account   " + state.DryRunAccount);
             t.AppendLine($"  amount    {state.DryRunAmount}");
-            t.AppendLine("  company   " + dryRun["companyDatabase"]?.GetValue<string>());
-            t.AppendLine("  evolution " + dryRun["evolutionVersion"]?.GetValue<string>());
+            t.AppendLine("  company   " + primary?["companyDatabase"]?.GetValue<string>());
+            t.AppendLine("  evolution " + primary?["evolutionVersion"]?.GetValue<string>());
             t.AppendLine();
 
-            if (dryRun["steps"] is JsonArray steps)
+            if (primary?["steps"] is JsonArray steps)
             {
                 foreach (var step in steps)
                 {
@@ -170,11 +172,11 @@ public static class DryRunArtefact
             }
 
             // A missing "wouldPost" counts as would not post.
-            var wouldPost = dryRun["wouldPost"]?.GetValue<bool>() ?? false;
+            var wouldPost = primary?["wouldPost"]?.GetValue<bool>() ?? false;
             t.AppendLine();
             t.AppendLine(wouldPost
                 ? "  RESULT  a receipt would post. Nothing was written."
-                : "  RESULT  a receipt would NOT post: " + dryRun["failureReason"]?.GetValue<string>());
+                : "  RESULT  a receipt would NOT post: " + primary?["failureReason"]?.GetValue<string>());
         }
 
         return t.ToString();

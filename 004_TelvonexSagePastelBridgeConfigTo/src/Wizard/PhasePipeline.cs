@@ -6,6 +6,7 @@ using Spectre.Console.Rendering;
 
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard;
 
+#if CONFIGTOOL_COPIES // IPhase and PhaseGate built from IPhase.cs and PhaseGate.cs
 /// <summary>
 /// One pass of the wizard: gather an identity, configure, rehearse, commit, verify. Each phase
 /// reads and writes the one <see cref="WizardState"/>, reports a typed outcome, and lets the
@@ -36,6 +37,7 @@ public enum PhaseGate
     /// <summary>Worth fixing, but one failing check must not hide the rest.</summary>
     Soft,
 }
+#endif
 
 /// <summary>The typed answer a phase leaves behind, so the run can be summarised at the end.</summary>
 public sealed class PhaseResult

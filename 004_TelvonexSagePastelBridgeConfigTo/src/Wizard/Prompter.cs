@@ -23,6 +23,7 @@ public sealed class MissingAnswerException : Exception
     public string Key { get; }
 }
 
+#if CONFIGTOOL_COPIES // IPrompt built from IPrompt.cs
 /// <summary>
 /// Every question the wizard asks goes through here. A production run reads a Spectre prompt
 /// per value; an unattended run reads a document of fixed answers; a test reads a queue it
@@ -39,3 +40,4 @@ public interface IPrompt
     string Choose(string key, string label, IReadOnlyList<Choice> choices, string preselected = "");
     bool IsInteractive { get; }
 }
+#endif

@@ -99,7 +99,8 @@ public sealed class UnattendedPrompt : IPrompt
                 $"Answers-file entry '{key}' is '{value}', which is not one of: {string.Join(", ", choices.Select(c => c.Value))}.");
         }
 
-        if (!string.IsNullOrEmpty(preselected))
+        // The preselected value stands in for an answer only when it is one of the choices.
+        if (!string.IsNullOrEmpty(preselected) && choices.Any(c => string.Equals(c.Value, preselected, StringComparison.OrdinalIgnoreCase)))
             return preselected;
         throw new MissingAnswerException(key, label);
     }

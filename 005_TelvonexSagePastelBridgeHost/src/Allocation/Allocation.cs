@@ -4,6 +4,8 @@ using System.Linq;
 
 namespace Telvonex.SagePastel.Bridge.Host.Allocation;
 
+// The built copy of OpenItem and PlannedAllocation is in AllocateReceiptHandler.cs.
+#if HOST_COPIES
 /// <summary>An open invoice as Pastel reports it, ordered for allocation.</summary>
 public sealed record OpenItem
 {
@@ -24,6 +26,8 @@ public sealed record PlannedAllocation
     public string Currency { get; init; } = string.Empty;
     public decimal ExchangeRate { get; init; }
 }
+
+#endif
 
 public sealed record AllocationPlan
 {

@@ -62,7 +62,7 @@ public static class FiscalSummary
                 BaseAmount = g.Sum(l => l.Amount - l.VatAmount),
                 VatAmount = g.Sum(l => l.VatAmount),
             })
-            .Select(c => { c.EffectiveRate = c.BaseAmount == 0 ? 0m : Math.Round(c.VatAmount / c.BaseAmount * 100m, 2); return c; })
+            .Select(c => c with { EffectiveRate = c.BaseAmount == 0 ? 0m : Math.Round(c.VatAmount / c.BaseAmount * 100m, 2) })
             .ToList();
 
         // This is the sum over all lines, so it equals the sum of either breakdown.

@@ -22,5 +22,5 @@ public interface ICurrencyProbe
     /// </summary>
     Task<IReadOnlyDictionary<int, DiscoveredCurrency>> ReadCurrencyTableAsync(ResolvedDatabase db, CancellationToken ct);
 
-    Task<CurrencyUsage> ReadCurrencyUsageAsync(ResolvedDatabase db, CancellationToken ct);
+    Task<CurrencyUsage?> ReadCurrencyUsageAsync(ResolvedDatabase db, CancellationToken ct);
 }

@@ -31,7 +31,7 @@ public static class CounterReadEndpoints
         var config  = sp.GetRequiredService<BridgeConfig>();
         var resolver = sp.GetRequiredService<ICompanyDatabaseResolver>();
 
-        var ledger = await sql.GetAccountLedgerAsync(accountNumber, ctx.Request.QueryString["currency"]).ConfigureAwait(false);
+        var ledger = await sql.GetAccountLedgerAsync(accountNumber, ctx.Request.QueryString["currency"], CancellationToken.None).ConfigureAwait(false);
         if (ledger.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, ledger.FirstError).ConfigureAwait(false); return; }
 
         // The matching mode is decided per account from the configured mode and whether the
@@ -90,7 +90,7 @@ public static class CounterReadEndpoints
             return;
         }
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
-        var result = await reader.GetChangedAccountsAsync(q).ConfigureAwait(false);
+        var result = await reader.GetChangedAccountsAsync(q, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false); return; }
         await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200, result.Value).ConfigureAwait(false);
     }
@@ -109,7 +109,7 @@ public static class CounterReadEndpoints
         }
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
         var config = sp.GetRequiredService<BridgeConfig>();
-        var page = await reader.GetDebtorsAsync(q).ConfigureAwait(false);
+        var page = await reader.GetDebtorsAsync(q, CancellationToken.None).ConfigureAwait(false);
         if (page.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, page.FirstError).ConfigureAwait(false); return; }
 
         // Fund is stamped bridge-side, row by row, from each row's own account number.
@@ -128,7 +128,7 @@ public static class CounterReadEndpoints
         var currency = ctx.Request.QueryString["currency"];
         var sql = sp.GetRequiredService<IEvolutionSqlReader>();
         var config = sp.GetRequiredService<BridgeConfig>();
-        var result = await sql.GetBillingCodesAsync(currency).ConfigureAwait(false);
+        var result = await sql.GetBillingCodesAsync(currency, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false); return; }
 
         // Tax classes are stamped bridge-side from the configured tax rules.

@@ -37,7 +37,7 @@ public static class CurrencyRatesEndpoint
                 distinct.Add(x);
 
         // An empty list still reaches the adapter when nothing is discovered or mapped.
-        var r = await pastel.GetCurrencyRatesAsync(distinct).ConfigureAwait(false);
+        var r = await pastel.GetCurrencyRatesAsync(distinct, CancellationToken.None).ConfigureAwait(false);
         // Every adapter failure becomes 503, whatever its error type, unlike the other calls which
         // go through WriteErrorAsync.
         if (r.IsError)

@@ -41,7 +41,7 @@ public static class DebtorBalancesEndpoint
         }
 
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
-        var result = await reader.GetDebtorBalancesAsync(q).ConfigureAwait(false);
+        var result = await reader.GetDebtorBalancesAsync(q, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError)
         {
             await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false);

@@ -37,7 +37,7 @@ public static class DryRunEndpoint
         }
 
         var pastel = sp.GetRequiredService<IPastelAdapter>();
-        var result = await pastel.DryRunAsync(request).ConfigureAwait(false);
+        var result = await pastel.DryRunAsync(request, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError)
         {
             await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false);

@@ -391,6 +391,89 @@ public sealed class BridgeConfig
                 $"Pastel.Funds.{fund}.ClearingGlAccounts.");
         }
 
+        /// <summary>
+        /// How receipts are matched to open bills. Left unset, the mode follows <see cref="AutoAllocate"/> and
+        /// <see cref="LedgerMode"/> (see <see cref="EffectiveMatchingMode"/>).
+        /// </summary>
+        public Telvonex.SagePastel.Bridge.Host.Hosting.MatchingMode? MatchingMode { get; set; }
+
+        /// <summary>
+        /// The mode receipts are matched under: the configured one, with OpenItems matched oldest first; when none
+        /// is configured, oldest-first matching if AutoAllocate is on in an open-item ledger, else unmatched.
+        /// </summary>
+        public Telvonex.SagePastel.Bridge.Host.Hosting.MatchingMode EffectiveMatchingMode => MatchingMode switch
+        {
+            null => AutoAllocate && LedgerMode == LedgerMode.OpenItem
+                ? Telvonex.SagePastel.Bridge.Host.Hosting.MatchingMode.SingleInvoice
+                : Telvonex.SagePastel.Bridge.Host.Hosting.MatchingMode.Unmatched,
+            Telvonex.SagePastel.Bridge.Host.Hosting.MatchingMode.OpenItems => Telvonex.SagePastel.Bridge.Host.Hosting.MatchingMode.SingleInvoice,
+            var configured => configured.Value,
+        };
+
+        /// <summary>
+        /// Counter receipt routes: a payment's fund, provider, location and currency to the transaction code it
+        /// posts through. A blank field matches anything; a row without a provider or a transaction code is ignored.
+        /// </summary>
+        public List<ReceiptRouteRow> ReceiptRoutes { get; set; } = [];
+
+        /// <summary>The GL transaction code settlement journal legs are posted under.</summary>
+        public string SettlementTransactionCode { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The route rows that match a payment most closely: every matching row with the most non-blank fields.
+        /// Empty when no row matches.
+        /// </summary>
+        public IReadOnlyList<ReceiptRouteRow> WinningRoutes(string? accountNumber, string? tenderCurrency, string? provider, string? location)
+        {
+            var fund = ExtractFund(accountNumber) ?? string.Empty;
+            static bool Fits(string? field, string? value) =>
+                string.IsNullOrWhiteSpace(field) || string.Equals(field!.Trim(), (value ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase);
+            static int Weight(ReceiptRouteRow r) =>
+                new[] { r.Fund, r.Provider, r.Location, r.Currency }.Count(f => !string.IsNullOrWhiteSpace(f));
+
+            var matching = ReceiptRoutes
+                .Where(r => r is not null && !string.IsNullOrWhiteSpace(r.Provider) && !string.IsNullOrWhiteSpace(r.TransactionCode))
+                .Where(r => Fits(r.Fund, fund) && Fits(r.Provider, provider) && Fits(r.Location, location) && Fits(r.Currency, tenderCurrency))
+                .ToList();
+            if (matching.Count == 0)
+            {
+                return matching;
+            }
+
+            var best = matching.Max(Weight);
+            return matching.Where(r => Weight(r) == best).ToList();
+        }
+
+        /// <summary>
+        /// The route a receipt posts through. A payment that names no provider is routed by fund (see the
+        /// two-argument overload); a counter payment, which names its provider, through <see cref="ReceiptRoutes"/>,
+        /// and is refused when no row matches or the closest rows name different transaction codes.
+        /// </summary>
+        public ReceiptRoute ResolveRoute(string? accountNumber, string? tenderCurrency, string? provider, string? location)
+        {
+            if (string.IsNullOrWhiteSpace(provider))
+            {
+                return ResolveRoute(accountNumber, tenderCurrency);
+            }
+
+            var fund = ExtractFund(accountNumber) ?? string.Empty;
+            var describe = $"provider '{provider!.Trim()}', location '{location?.Trim()}', currency '{tenderCurrency?.Trim()}', fund '{fund}'";
+            var winners = WinningRoutes(accountNumber, tenderCurrency, provider, location);
+            if (winners.Count == 0)
+            {
+                return ReceiptRoute.Refused(fund, $"No Pastel.ReceiptRoutes row matches {describe}. Add a route for it.");
+            }
+
+            var codes = winners.Select(r => r.TransactionCode.Trim()).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            if (codes.Count > 1)
+            {
+                return ReceiptRoute.Refused(fund,
+                    $"Pastel.ReceiptRoutes rows for {describe} name different transaction codes ({string.Join(", ", codes)}). Make them agree.");
+            }
+
+            return ReceiptRoute.Routed(fund, codes[0], string.Empty, $"receipt route for {describe}");
+        }
+
         public decimal OnAccountTaxRatePercent { get; set; }
 
         /// <summary>
@@ -470,6 +553,38 @@ public sealed class BridgeConfig
         /// Default 0.02 - round-off only.
         /// </summary>
         public decimal ReconciliationTolerance { get; set; } = 0.02m;
+
+        /// <summary>
+        /// The tax class and rate (percent) of a billing/service code: a VAT carrier code carries the lump VAT; otherwise the
+        /// rate configured for the code, else the "*" rate, with no configured rate at all leaving the code unrated.
+        /// </summary>
+        public (ServiceTaxClass Class, decimal RatePercent) ClassifyService(string? code)
+        {
+            var trimmed = (code ?? string.Empty).Trim();
+            if (trimmed.Length > 0 && VatCarrierCodes.Any(c => string.Equals(c?.Trim(), trimmed, StringComparison.OrdinalIgnoreCase)))
+            {
+                return (ServiceTaxClass.VatCarrier, 0m);
+            }
+
+            if ((trimmed.Length > 0 && ServiceRates.TryGetValue(trimmed, out var rate)) || ServiceRates.TryGetValue("*", out rate))
+            {
+                return (rate > 0m ? ServiceTaxClass.Standard : ServiceTaxClass.ZeroRated, rate);
+            }
+
+            return (ServiceTaxClass.Unrated, 0m);
+        }
+    }
+
+    /// <summary>One counter receipt route (see <see cref="PastelSection.ReceiptRoutes"/>).</summary>
+    public sealed class ReceiptRouteRow
+    {
+        public string Fund { get; set; } = string.Empty;
+        public string Provider { get; set; } = string.Empty;
+        public string Location { get; set; } = string.Empty;
+        public string Currency { get; set; } = string.Empty;
+        public string TransactionCode { get; set; } = string.Empty;
+        public string RefundTransactionCode { get; set; } = string.Empty;
+        public string Description { get; set; } = string.Empty;
     }
 
     /// <summary>
@@ -558,7 +673,42 @@ public sealed class BridgeConfig
 public enum CrossCurrencyTenderPolicy
 {
     Refuse = 0,
-    ConvertAtTableRate = 1
+    ConvertAtTableRate = 1,
+    ConvertToCouncilCurrency = ConvertAtTableRate
+}
+
+/// <summary>The tax class of a billing/service code (see <see cref="BridgeConfig.TaxSection.ClassifyService"/>).</summary>
+public enum ServiceTaxClass
+{
+    Unrated = 0,
+    Standard = 1,
+    ZeroRated = 2,
+    VatCarrier = 3
+}
+
+/// <summary>
+/// How a receipt is matched to open bills. The config tool's names are the same modes: None is
+/// DerivedOpenItems, Targeted is WorksheetTargeted, OldestFirst is SingleInvoice.
+/// </summary>
+public enum MatchingMode
+{
+    /// <summary>Receipts post on account; the counter shows the ledger's own outstanding amounts.</summary>
+    Unmatched = 0,
+
+    /// <summary>Open-item matching, kept even for balance-forward accounts (matched oldest first).</summary>
+    OpenItems = 1,
+
+    /// <summary>Each receipt is spread over the open bills, oldest first.</summary>
+    SingleInvoice = 2,
+    OldestFirst = SingleInvoice,
+
+    /// <summary>Each receipt is applied to the bills the caller names.</summary>
+    WorksheetTargeted = 3,
+    Targeted = WorksheetTargeted,
+
+    /// <summary>Receipts post on account; the counter derives what each bill still owes from the entries.</summary>
+    DerivedOpenItems = 4,
+    None = DerivedOpenItems
 }
 
 /// <summary>How the bridge reads the book. Deliberately a non-defaulted choice, so the bridge must be told the deployment shape and refuse if it is not (see BridgeConfig.Validate).</summary>
@@ -566,6 +716,9 @@ public enum CurrencyMode
 {
     /// <summary>Nothing was configured — distinct from a deliberately chosen shape, so setup can be required to state one.</summary>
     Unspecified = 0,
+
+    /// <summary>No mode constraint: the currencies alone decide (the resolver's default).</summary>
+    Resolve = Unspecified,
 
     /// <summary>One company database, one currency.</summary>
     SingleCurrency = 1,

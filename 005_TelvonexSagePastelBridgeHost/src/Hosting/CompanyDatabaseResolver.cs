@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telvonex.SagePastel.Bridge.Configuration;
 using Microsoft.Data.SqlClient;
 
 namespace Telvonex.SagePastel.Bridge.Host.Hosting;
@@ -78,7 +77,7 @@ public sealed class CompanyDatabaseResolver : ICompanyDatabaseResolver
 
     public int CommandTimeoutSeconds { get; }
 
-    public ResolvedDatabase Resolve(string currency)
+    public ResolvedDatabase Resolve(string? currency)
     {
         // Outside DatabasePerCurrency the currency never changes the database, and a blank
         // currency always means the default even in per-currency mode.
@@ -95,7 +94,7 @@ public sealed class CompanyDatabaseResolver : ICompanyDatabaseResolver
             _byCurrency.Keys.OrderBy(k => k));
     }
 
-    public string ResolveCurrencyCode(string symbol)
+    public string ResolveCurrencyCode(string? symbol)
     {
         // No symbol at all means the home currency; this returns null when HomeCurrencyCode is
         // unset.

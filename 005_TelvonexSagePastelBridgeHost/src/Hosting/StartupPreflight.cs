@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using Telvonex.SagePastel.Bridge.Contracts;
-using Telvonex.SagePastel.Bridge.Configuration;
 using Microsoft.Data.SqlClient;
 
 namespace Telvonex.SagePastel.Bridge.Host.Hosting;
@@ -105,11 +104,11 @@ public static class StartupPreflight
         // Only key 1 is tested, so a missing key 2 with a set user produces only the licence
         // warning above.
         if (!string.IsNullOrWhiteSpace(cfg.Pastel.SdkLicenceKey1)
-            && string.IsNullOrWhiteSpace(cfg.SyreTraUser))
+            && string.IsNullOrWhiteSpace(cfg.Pastel.EvolutionUser))
         {
             findings.Add(new PreflightFinding(
                 IsFatal: false,
-                Message: "SyreTraUser is blank, so the bridge runs licence-only: " +
+                Message: "EvolutionUser is blank, so the bridge runs licence-only: " +
                          "reads work, but posting has no Evolution operator and will fail. Set " +
                          "EvolutionUser/EvolutionPassword to an agent that exists in the company database."));
         }

@@ -128,7 +128,8 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                         {debitCol},
                         {creditCol},
                         p.Tax_Amount,
-                        tc.Code AS TrCode
+                        tc.Code AS TrCode,
+                        p.AutoIdx
                 FROM    PostAR p
                 {currencyJoin}
                 LEFT JOIN TrCodes tc ON tc.idTrCodes = p.TrCodeID
@@ -165,7 +166,7 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                     transactions.Add(new CreateTransactionResponse
                     {
                         Success = true,
-                        ErpTransactionId = SafeString(reader, 0),
+                        ErpTransactionId = EvolutionTransactionId.Create(Convert.ToInt64(reader.GetValue(8)), db.HomeCurrencyCode, _resolver.IsMultiDatabase),
                         ErpReference = SafeString(reader, 3),
                         IsPosted = true,
                         ProcessedAt = reader.IsDBNull(1) ? DateTimeOffset.UtcNow : new DateTimeOffset(reader.GetDateTime(1), TimeSpan.Zero),
@@ -1375,7 +1376,7 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                     Description = SafeString(reader, 3),
                     Amount = amount - tax,
                     VatAmount = tax,
-                    TaxRate = amount == 0m ? 0m : Math.Round(tax / amount * 100m, 2),
+                    TaxRate = amount - tax != 0m && tax != 0m ? Math.Round(tax / (amount - tax) * 100m, 2) : 0m,
                     LineNumber = 1,
                 },
             },

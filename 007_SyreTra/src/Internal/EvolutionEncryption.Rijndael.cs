@@ -161,6 +161,11 @@ namespace SyreTra.Internal
 
     }
 
+}
+
+// ModuleRegistration: callers name it SyreTra.Common.Registration.ModuleRegistration.
+namespace SyreTra.Common.Registration
+{
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public static class ModuleRegistration
     {

@@ -5,7 +5,7 @@ using System.Diagnostics;
 
 using SyreTra.Internal;
 
-namespace SyreTra.Internal
+namespace SyreTra.Common.Encryption
 {
     /// <summary>
     /// Utility methods for password encryption

@@ -15,8 +15,8 @@ namespace SyreTra.SqlServer
 			{
 				// The context connection runs inside the calling SQL Server session, so this
 				// posting joins the caller's work.
-				Evolution.Internal.DatabaseContext.CreateConnection("Context Connection=true");
-				Evolution.Internal.DatabaseContext.BeginTran();
+				SyreTra.DatabaseContext.CreateConnection("Context Connection=true");
+				SyreTra.DatabaseContext.BeginTran();
 				CustomerTransaction tran = new CustomerTransaction();
 				tran.Customer = new Customer(accountCode);
 				tran.Date = date;
@@ -28,13 +28,13 @@ namespace SyreTra.SqlServer
 				tran.Tax = taxAmount;
 				tran.Post();
 
-				Evolution.Internal.DatabaseContext.CommitTran();
+				SyreTra.DatabaseContext.CommitTran();
 			}
 			catch (Exception ex)
 			{
 				// Any failure rolls back every write from the post, so a half-posted transaction
 				// is never left behind.
-				Evolution.Internal.DatabaseContext.RollbackTran();
+				SyreTra.DatabaseContext.RollbackTran();
 				// Rethrowing with "throw ex" resets the stack trace to this line.
 				throw ex;
 			}

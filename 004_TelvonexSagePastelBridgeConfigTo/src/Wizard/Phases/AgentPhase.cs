@@ -75,14 +75,14 @@ public sealed class AgentPhase : IPhase
             choices.Add(new Choice("(type a name)", "(type a name)", ""));
             var picked = state.Prompt.Choose("agent.name", "Evolution agent:", choices, prior.Plaintext);
             name = picked == "(type a name)"
-                ? state.Prompt.Text("agent.name.typed", "  Agent name:", "", secret: false)
+                ? state.Prompt.Text("agent.name.typed", "  Agent name:", "")
                 : picked;
         }
         else
         {
             // Discovery found no list. The name is still accepted, but it cannot be
             // checked against anything and the report says so.
-            name = state.Prompt.Text("agent.name.typed", "  Evolution agent name:", prior.Plaintext, secret: false);
+            name = state.Prompt.Text("agent.name.typed", "  Evolution agent name:", prior.Plaintext);
         }
 
         // A blank or whitespace name sets nothing, and the settings keep whatever was there

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.ServiceProcess;
+using Spectre.Console;
 using Telvonex.SagePastel.Bridge.ConfigTool;
 
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases;

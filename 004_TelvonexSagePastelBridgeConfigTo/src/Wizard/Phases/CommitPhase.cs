@@ -61,7 +61,7 @@ public sealed class CommitPhase : IPhase
             : "Keep this configuration?";
         // The default answer is yes, so a non-interactive run that takes defaults keeps the
         // configuration.
-        var keep = state.Prompt.Confirm("commit.keep", question, defaultYes: true);
+        var keep = state.Prompt.Confirm("commit.keep", question, defaultValue: true);
 
         if (keep)
         {

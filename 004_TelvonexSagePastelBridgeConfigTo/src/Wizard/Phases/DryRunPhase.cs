@@ -33,7 +33,7 @@ public sealed class DryRunPhase : IPhase
 
         string account = state.Prompt.Text("dryrun.account",
             "  A real customer account to rehearse against:",
-            state.DryRunAccount, required: true).Trim();
+            state.DryRunAccount, allowEmpty: false).Trim();
         if (account.Length == 0)
             return PhaseResult.Skip("No account given, so there was nothing to resolve. The configuration is written but unproven against a real customer.");
 

@@ -52,6 +52,9 @@ public sealed class InstalledConfigPhase : IPhase
         // by default.
         settings.IntegratedSecurity = state.Root["Pastel"]?["IntegratedSecurity"]?.GetValue<bool>() ?? false;
         settings.SqlUser = Text(pastel, "SqlUser");
+        // Written back by the funds step, so read here or a --funds run would reset them.
+        settings.FundCodeLength = pastel["FundCodeLength"]?.GetValue<int>() ?? settings.FundCodeLength;
+        settings.AllowUnroutedFunds = pastel["AllowUnroutedFunds"]?.GetValue<bool>() ?? false;
 
         // Discovery needs both values; failing here stops a blank server from turning into an
         // empty chart later.
@@ -179,11 +182,11 @@ public sealed class InstalledConfigPhase : IPhase
 
             state.Currencies.Add(new CurrencyReadiness(
                 IsoCode: iso,
-                Symbol: symbol,
+                SageSymbol: symbol,
                 IsHome: string.Equals(iso, home, StringComparison.OrdinalIgnoreCase),
-                Resolutions: 0,
-                Disagrees: null,
-                InstallWideAccount: InstallWideAccount(pastel, iso)));
+                CustomerAccounts: 0,
+                RateOnDate: null,
+                ClearingAccount: InstallWideAccount(pastel, iso)));
         }
     }
 

@@ -53,9 +53,9 @@ public sealed class LicencePhase : IPhase
             default:
                 settings.LicenceCaptured = true;
                 settings.SdkLicenceKey1 = state.Prompt.Secret(
-                    "licence.serial", "  Serial number:", required: true);
+                    "licence.serial", "  Serial number:", allowEmpty: false);
                 settings.SdkLicenceKey2 = state.Prompt.Secret(
-                    "licence.authkey", "  Auth key:", required: true);
+                    "licence.authkey", "  Auth key:", allowEmpty: false);
 
                 // Only an empty serial is caught; an auth key left blank still passes here and is
                 // found out only after the restart.

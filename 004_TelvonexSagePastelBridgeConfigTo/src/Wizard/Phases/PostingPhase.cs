@@ -1,3 +1,5 @@
+using Spectre.Console;
+
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using Spectre.Console;
+
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases;
 
 /// <summary>
@@ -27,7 +29,7 @@ public sealed class ReadPathPhase : IPhase
         var lines = new List<string>();
         var failures = 0;
 
-        var version = client.Get("/version", authenticate: true);
+        var version = client.Get("/version", authenticated: true);
         lines.Add(version.Ok ? "/version    " + Summarise(version.Json) : "/version    " + version.Describe());
         if (!version.Ok) failures++;
 
@@ -43,7 +45,7 @@ public sealed class ReadPathPhase : IPhase
         {
             // Called with no currency only to check that authentication works; it is counted the
             // same way as a call made with a currency.
-            var bare = client.Get("/billing-periods", authenticate: true);
+            var bare = client.Get("/billing-periods", authenticated: true);
             lines.Add("/billing-periods  " + (bare.Ok ? Count(bare.Json) : bare.Describe()));
             if (!bare.Ok) failures++;
         }
@@ -51,7 +53,7 @@ public sealed class ReadPathPhase : IPhase
         {
             foreach (var currency in currencies)
             {
-                var periods = client.Get($"/billing-periods?currency={Uri.EscapeDataString(currency)}", authenticate: true);
+                var periods = client.Get($"/billing-periods?currency={Uri.EscapeDataString(currency)}", authenticated: true);
                 lines.Add($"/billing-periods  {currency,-6} {(periods.Ok ? Count(periods.Json) : periods.Describe())}");
                 if (!periods.Ok) failures++;
             }
@@ -79,7 +81,7 @@ public sealed class ReadPathPhase : IPhase
     }
 
     private static string Summarise(System.Text.Json.Nodes.JsonNode? body) =>
-        body is null ? "200" : "200 " + (body["version"]?.GetValue<string>() ?? body.ToJsonString());
+        body is null ? "200" : "200 " + (body["bridgeVersion"]?.GetValue<string>() ?? body.ToJsonString());
 
     private static string Count(System.Text.Json.Nodes.JsonNode? body) =>
         body is System.Text.Json.Nodes.JsonArray arr ? $"200, {arr.Count} period(s)" : "200";

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Spectre.Console;
-using Telvonex.SagePastel.Bridge.Configuration;
 
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases;
 

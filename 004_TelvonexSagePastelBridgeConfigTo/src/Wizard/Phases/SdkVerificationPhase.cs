@@ -131,7 +131,7 @@ public sealed class SdkVerificationPhase : IPhase
             yield break;
         }
 
-        var response = bridge.Get("/currency-rates", requireAuth: true);
+        var response = bridge.Get("/currency-rates", authenticated: true);
         if (!response.Ok)
         {
             // A failed read is reported as unknown coverage, and state.Currencies is left
@@ -183,7 +183,7 @@ public sealed class SdkVerificationPhase : IPhase
         foreach (var delay in Backoff)
         {
             attempts++;
-            last = bridge.Get("/healthz", requireAuth: false);
+            last = bridge.Get("/healthz", authenticated: false);
             if (last.Reached)
             {
                 return last;
@@ -195,7 +195,7 @@ public sealed class SdkVerificationPhase : IPhase
         }
 
         attempts++;
-        return bridge.Get("/healthz", requireAuth: false);
+        return bridge.Get("/healthz", authenticated: false);
     }
 
     private static PhaseResult Warned(string summary, string remedy, IEnumerable<string> details)

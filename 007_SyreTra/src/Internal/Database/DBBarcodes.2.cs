@@ -113,7 +113,7 @@ namespace SyreTra.Internal.Database
 
 		///<Summary>
 		/// Retrieve one row from the [_etblBarcodes] table matching the specified primary key value.
-		/// <seealso cref="SyreTra.Internal.Database.RecordWrapperBase.Get(int id)"/> 
+		/// <seealso cref="SyreTra.Internal.RecordWrapperBase.Get(int id)"/> 
 		///</Summary>
 		public override void Get(int idBarcode)
 		{
@@ -128,7 +128,7 @@ namespace SyreTra.Internal.Database
 
 		///<Summary>
 		/// Retrieve one row from the database matching the specified criteria.
-		/// <seealso cref="SyreTra.Internal.Database.RecordWrapperBase.Get(string criteria)"/> 
+		/// <seealso cref="SyreTra.Internal.RecordWrapperBase.Get(string criteria)"/> 
 		///</Summary>
 		public override void Get(string criteria)
 		{

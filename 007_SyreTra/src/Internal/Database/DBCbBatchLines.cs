@@ -232,7 +232,7 @@ namespace SyreTra.Internal.Database
 			// The criteria is appended after "where ", so it must be a complete SQL condition on
 			// the table's columns. Any matching row may be returned because there is no order by.
 			SqlCommand dbCmd = new SqlCommand("select top 1 * from [_btblCbBatchLines] where ", dbConn);
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
             
 			// Null or empty criteria would leave the statement ending in "where ", so it is
 			// refused before the text is appended.
@@ -252,8 +252,8 @@ namespace SyreTra.Internal.Database
 			// ADO.NET rejects a command run on a connection that has a pending local transaction
 			// unless the command is given that transaction, so every method here attaches it when
 			// present.
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
 			SqlDataReader dbReader = dbCmd.ExecuteReader(CommandBehavior.SingleRow);
 			// The reader is closed before throwing, so the shared connection is not left holding
@@ -308,7 +308,7 @@ namespace SyreTra.Internal.Database
 			// 7 order by idBatchLines". Null arguments fail at .Length, so callers pass
 			// string.Empty instead.
 			SqlCommand dbCmd = new SqlCommand("select top 1 idBatchLines from [_btblCbBatchLines] core " + joins + (filters.Length > 0 ? " where " + filters : string.Empty) + (order.Length > 0 ? " order by " + order : string.Empty), dbConn);
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
 			if (dbConn == null)
 				throw new EvolutionDatabaseException("Record cannot be retrieved: database connection has not been initialised.");
@@ -318,8 +318,8 @@ namespace SyreTra.Internal.Database
 			if (dbConn.State == ConnectionState.Closed)
 				dbConn.Open();
 			
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
 			// ExecuteScalar returns null when the query yields no row. That case becomes -1, which
 			// cannot clash with the 0 that GetRecord forbids or with a real key.
@@ -354,15 +354,15 @@ namespace SyreTra.Internal.Database
 			// Built in the same way as the GetID query, but it returns every selected column and
 			// every matching row.
 			SqlCommand dbCmd = new SqlCommand("select * from [_btblCbBatchLines] core " + joins + (filters.Length > 0 ? " where " + filters : string.Empty) + (order.Length > 0 ? " order by " + order : string.Empty), dbConn);
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
 			SqlDataAdapter dbAdapter = new SqlDataAdapter();
 			DataTable dBTable = new DataTable();
 
 			dbAdapter.SelectCommand = dbCmd;
 
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
 			// Fill opens the connection itself if it is closed and restores that state afterwards,
 			// so this method does no open of its own.
@@ -438,10 +438,10 @@ namespace SyreTra.Internal.Database
 			if (dbConn.State == ConnectionState.Closed)
 				dbConn.Open();
 
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
 			// scope_identity() comes back as a decimal, so Convert.ToInt32 is needed where a plain
 			// cast would throw. Storing it gives the object the key of the row just inserted,
@@ -461,7 +461,7 @@ namespace SyreTra.Internal.Database
 			if (modifiedFields.Count == 0)
                 return;
 
-			SqlConnection dbConn = SyreTra.Internal.Database.DatabaseContext.DBConnection;
+			SqlConnection dbConn = SyreTra.DatabaseContext.DBConnection;
 			SqlCommand dbCmd = new SqlCommand("", dbConn);	
 
 			StringBuilder sqlUpdate = new StringBuilder();
@@ -502,10 +502,10 @@ namespace SyreTra.Internal.Database
 			// the set list.
 			dbCmd.Parameters.AddWithValue("@idBatchLines", fields[IDBATCHLINES]);
 			
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
 			if (dbConn == null)
 				throw new EvolutionDatabaseException("Record cannot be updated: database connection has not been initialised.");
@@ -566,10 +566,10 @@ namespace SyreTra.Internal.Database
 			if (dbConn.State == ConnectionState.Closed)
 				dbConn.Open();
 
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
             // Same streaming and rows-affected rule as Update: a row already gone raises an error
             // unless the command is only being recorded.
@@ -604,10 +604,10 @@ namespace SyreTra.Internal.Database
 			if (dbConn.State == ConnectionState.Closed)
 				dbConn.Open();
 
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				dbCmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if (SyreTra.DatabaseContext.DBTransaction != null)
+				dbCmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
-			dbCmd.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			dbCmd.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
             if (Defaults.OutputSqlToStream)
                 Defaults.AddCommandToStream(dbCmd);

@@ -15,7 +15,7 @@ namespace SyreTra.Internal.Database
 	/// Each instance field maps a column by the same name.
 	/// </para>
 	/// </remarks>
-	internal class DBClient : SyreTra.Internal.Database.RecordWrapperBase, SyreTra.Internal.ICacheable
+	internal class DBClient : SyreTra.Internal.RecordWrapperBase, SyreTra.Internal.ICacheable
 	{
 		#region type
 	
@@ -2594,7 +2594,7 @@ namespace SyreTra.Internal.Database
 		public override object Clone()
 		{
 			SyreTra.Internal.Database.DBClient clone = this.MemberwiseClone() as SyreTra.Internal.Database.DBClient;
-			clone.fieldManager = (SyreTra.Internal.Database.FieldCollectionManager)this.fieldManager.Clone();
+			clone.fieldManager = (SyreTra.FieldCollectionManager)this.fieldManager.Clone();
 			clone.mapFieldManager();
 			return clone;
 		}

@@ -13,7 +13,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Text;
 using System.Collections.Generic;
-using Pastel.SystemUtils;
 
 namespace SyreTra.Internal.Database
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SyreTra.Internal.Core;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Data;

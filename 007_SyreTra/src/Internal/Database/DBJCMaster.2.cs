@@ -78,7 +78,7 @@ namespace SyreTra.Internal.Database
 				
 		public DBJCMaster()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Creating JCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Creating JCMaster");
 			//	initialise the field values
 			this.fieldManager.Declare(IDJCMASTER, System.Convert.ToInt32(0));
 			// Strings start as empty rather than null, matching the setters, which turn null into
@@ -158,7 +158,7 @@ namespace SyreTra.Internal.Database
 
 		public static DBJCMaster GetRecord(int idJCMaster)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Creating JCMaster from PK");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Creating JCMaster from PK");
 			// Zero is the value IdJCMaster holds before a record is inserted, so it can never name
 			// a stored row. It is rejected before any query is sent.
 			if (idJCMaster == 0) {
@@ -183,14 +183,14 @@ namespace SyreTra.Internal.Database
 		
 		public override void Get(string criteria)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, 
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, 
 				"Getting _btblJCMaster");
 			System.Data.SqlClient.SqlConnection conn = dbConn;
 			// The statement is completed by appending the criteria after "where". The criteria
 			// must therefore be a bare SQL condition, such as "IdJCMaster = 5".
 			System.Data.SqlClient.SqlCommand comm = new System.Data.SqlClient.SqlCommand("select top 1 * from " + 
 				"[_btblJCMaster] where ", conn);
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			// A missing criteria would leave the statement ending in "where", so it is rejected
 			// before execution.
 			if (string.IsNullOrEmpty(criteria)) {
@@ -206,7 +206,7 @@ namespace SyreTra.Internal.Database
 				// When a context-wide transaction is active, the command must join it. SqlClient
 				// refuses to run a command on a connection with a pending transaction unless the
 				// command is enlisted in it.
-				if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
+				if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
 			//	execute the command
 			System.Data.SqlClient.SqlDataReader dataReader = comm.ExecuteReader(System.Data.CommandBehavior.SingleRow);
 			// The reader is closed before throwing so the shared connection is not left holding an
@@ -238,7 +238,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough]
 		public static int GetID(string joins, string filters, string order)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Getting ID from _btblJCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Getting ID from _btblJCMaster");
 			//	start SQL
 			System.Data.SqlClient.SqlConnection conn = dbConn;
 			// The table is aliased as "core", so joins and filters can qualify its columns as
@@ -248,7 +248,7 @@ namespace SyreTra.Internal.Database
 					+ joins + (filters.Length > 0 ? " where " + filters : String.Empty)
 					+ (order.Length > 0 ? " order by " + order : String.Empty), 
 				conn );
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			//	open the connection if needed
 			if (conn == null) {
 				throw new EvolutionDatabaseException("Record cannot be retrieved: database connection has not been initialised.");
@@ -257,7 +257,7 @@ namespace SyreTra.Internal.Database
 			// The connection is opened only if it is closed. It is not closed again afterwards, so
 			// it stays as it was left.
 			if (conn.State == System.Data.ConnectionState.Closed) {conn.Open();}
-				if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
+				if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
 			//	execute the command
 			result = comm.ExecuteScalar();
 			//	return the result of the query, or -1 if there was nothing found
@@ -274,7 +274,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough]
 		public static System.Data.DataTable List(string joins, string filters, string order)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Listing _btblJCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Listing _btblJCMaster");
 			//	start SQL
 			System.Data.SqlClient.SqlConnection conn = dbConn;
 			// The table is aliased "core" here too, so the same joins and filters strings work for
@@ -282,14 +282,14 @@ namespace SyreTra.Internal.Database
 			System.Data.SqlClient.SqlCommand comm = new System.Data.SqlClient.SqlCommand( "select *" + " from " + "[_btblJCMaster] core " + joins 
 				+ (filters.Length > 0 ? " where " + filters : String.Empty)
 				+ (order.Length > 0 ? " order by " + order : String.Empty) , conn );
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			// SqlDataAdapter.Fill opens a closed connection itself and closes it again afterwards.
 			// That is why no explicit Open is done here.
 			System.Data.SqlClient.SqlDataAdapter comm_adpt = new System.Data.SqlClient.SqlDataAdapter();
 			System.Data.DataTable comm_data = new System.Data.DataTable();
 			comm_adpt.SelectCommand = comm;
 			//	check transaction
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
+			if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
 			//	execute SQL
 			comm_adpt.Fill(comm_data);
 			//	return data
@@ -299,7 +299,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough]
 		public void Insert()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Inserting into _btblJCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Inserting into _btblJCMaster");
 			//	start ADO.NET
 			System.Data.SqlClient.SqlConnection conn = dbConn;
 			System.Data.SqlClient.SqlCommand comm = new System.Data.SqlClient.SqlCommand("", conn);
@@ -342,7 +342,7 @@ namespace SyreTra.Internal.Database
 			foreach (string fieldname in this.writableFields.FieldNames) {
 				// Defaults.NullDate marks an unset date in memory. It is sent as DBNull so the
 				// column is stored as NULL rather than as that sentinel value.
-				if ((this.fields[fieldname] is DateTime) && (DateTime)this.fields[fieldname] == SyreTra.Internal.Database.Defaults.NullDate) {
+				if ((this.fields[fieldname] is DateTime) && (DateTime)this.fields[fieldname] == SyreTra.Defaults.NullDate) {
 					comm.Parameters.AddWithValue("@" + fieldname, DBNull.Value);
 				} else {
 					comm.Parameters.AddWithValue("@" + fieldname, this.fields[fieldname]);
@@ -353,8 +353,8 @@ namespace SyreTra.Internal.Database
 				throw new EvolutionDatabaseException("Record (_btblJCMaster) cannot be inserted: database connection has not been initialised.");
 			}
 			if (conn.State == System.Data.ConnectionState.Closed) {conn.Open();}
-				if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+				if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			// scope_identity() returns the identity value generated by the insert above, in the
 			// same scope. It is written to rawFields so the new key is stored without going
 			// through the property setter.
@@ -364,7 +364,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough]
 		public void Update()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Updating _btblJCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Updating _btblJCMaster");
 			// An object with no modified fields sends nothing to the server. Because of this
 			// return, the "no records affected" check below is never reached for an unchanged
 			// record.
@@ -396,7 +396,7 @@ namespace SyreTra.Internal.Database
 			comm.CommandText = query.ToString();
 			// As in Insert(), a date equal to Defaults.NullDate is written as NULL.
 			foreach (string fieldname in this.modifiedFields.FieldNames) {
-				if ((this.fields[fieldname] is DateTime) && (DateTime)this.fields[fieldname] == SyreTra.Internal.Database.Defaults.NullDate) {
+				if ((this.fields[fieldname] is DateTime) && (DateTime)this.fields[fieldname] == SyreTra.Defaults.NullDate) {
 					comm.Parameters.AddWithValue("@" + fieldname, System.DBNull.Value);
 				} else {
 					comm.Parameters.AddWithValue("@" + fieldname, this.fields[fieldname]);
@@ -405,8 +405,8 @@ namespace SyreTra.Internal.Database
 			// The key is bound separately from the modified fields. This keeps the row identified
 			// even when IdJCMaster itself is not among the modified fields.
 			comm.Parameters.AddWithValue("@IdJCMaster", this.fields[IDJCMASTER]);
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 
 			//	open the connection if needed
 			if (conn == null) {
@@ -430,7 +430,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough]
 		public void Delete()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Deleting from _btblJCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Deleting from _btblJCMaster");
 			//	start ADO.NET
 			System.Data.SqlClient.SqlConnection conn = dbConn;
 			System.Data.SqlClient.SqlCommand comm = new System.Data.SqlClient.SqlCommand("", conn);
@@ -455,8 +455,8 @@ namespace SyreTra.Internal.Database
 				throw new EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
 			}
 			if (conn.State == System.Data.ConnectionState.Closed) {conn.Open();}
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			// As in Update(), redirected SQL output queues the command instead of deleting, and
 			// returns without a row count check.
 			if (Defaults.OutputSqlToStream)
@@ -474,7 +474,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough]
 		public static void Delete(int idJCMaster)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Deleting from _btblJCMaster");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Deleting from _btblJCMaster");
 			//	start ADO.NET
 			System.Data.SqlClient.SqlConnection conn = dbConn;
 			System.Data.SqlClient.SqlCommand comm = new System.Data.SqlClient.SqlCommand("", conn);
@@ -488,8 +488,8 @@ namespace SyreTra.Internal.Database
 				throw new EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
 			}
 			if (conn.State == System.Data.ConnectionState.Closed) {conn.Open();}
-			if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction; }
-			comm.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			if (SyreTra.DatabaseContext.DBTransaction != null) { comm.Transaction = SyreTra.DatabaseContext.DBTransaction; }
+			comm.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			// Under redirected SQL output this delete is queued rather than run.
 			if (Defaults.OutputSqlToStream)
 			{

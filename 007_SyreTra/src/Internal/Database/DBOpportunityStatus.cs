@@ -65,8 +65,8 @@ namespace SyreTra.Internal.Database {
             if (conn == null)
                 throw new EvolutionDatabaseException("Record (_rtblOpportunityStatus) cannot be retrieved: database connection has not been initialised.");
             if (conn.State == System.Data.ConnectionState.Closed) conn.Open();
-            if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-               cmd.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+            if (SyreTra.DatabaseContext.DBTransaction != null)
+               cmd.Transaction = SyreTra.DatabaseContext.DBTransaction;
 
             SqlDataReader dataReader = cmd.ExecuteReader(CommandBehavior.SingleRow);
 

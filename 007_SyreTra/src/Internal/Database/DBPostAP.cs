@@ -411,7 +411,7 @@ namespace SyreTra.Internal.Database
 			
 			SqlConnection myConnection = RecordWrapperBase.dbConn;
 			SqlCommand myCommand = new SqlCommand("select top 1 * from [PostAP] where ", myConnection);
-			myCommand.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			myCommand.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			if (String.IsNullOrEmpty(criteria))
 				throw new EvolutionException("Cannot retrieve PostAP record without criteria");
 			myCommand.CommandText+= criteria;
@@ -422,8 +422,8 @@ namespace SyreTra.Internal.Database
 			if (myConnection.State == ConnectionState.Closed)
 				myConnection.Open();
 			
-			if(SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				myCommand.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if(SyreTra.DatabaseContext.DBTransaction != null)
+				myCommand.Transaction = SyreTra.DatabaseContext.DBTransaction;
 				
 			SqlDataReader myReader = myCommand.ExecuteReader(System.Data.CommandBehavior.SingleRow);
 			if (!myReader.HasRows)
@@ -467,7 +467,7 @@ namespace SyreTra.Internal.Database
 		    SqlConnection myConnection = RecordWrapperBase.dbConn;
 			string criteria = "select top 1 AutoIdx from [PostAP] core " + joins + (filters.Length > 0 ? " where " + filters : string.Empty) + (order.Length > 0 ? " order by " + order : string.Empty);
 			SqlCommand myCommand = new SqlCommand(criteria, myConnection);
-			myCommand.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			myCommand.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			if (myConnection == null) 
 				throw new EvolutionDatabaseException("Record cannot be retrieved: " 
 					+ "database connection has not been initialised.");
@@ -476,8 +476,8 @@ namespace SyreTra.Internal.Database
 			if(myConnection.State == ConnectionState.Closed)
 				myConnection.Open();
 			
-			if(SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				myCommand.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if(SyreTra.DatabaseContext.DBTransaction != null)
+				myCommand.Transaction = SyreTra.DatabaseContext.DBTransaction;
 				
 			returnVal = myCommand.ExecuteScalar();
 			if (returnVal == null)
@@ -498,12 +498,12 @@ namespace SyreTra.Internal.Database
             SqlConnection myConnection = RecordWrapperBase.dbConn;
             string criteria = "select * from [PostAP] core " + joins + (filters.Length > 0 ? " where " + filters : string.Empty) + (order.Length > 0 ? " order by " + order : string.Empty);
             SqlCommand myCommand = new SqlCommand(criteria, myConnection);
-            myCommand.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+            myCommand.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
             SqlDataAdapter myAdapter = new SqlDataAdapter();
             DataTable result = new DataTable();
             myAdapter.SelectCommand = myCommand;
-            if (SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-                myCommand.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+            if (SyreTra.DatabaseContext.DBTransaction != null)
+                myCommand.Transaction = SyreTra.DatabaseContext.DBTransaction;
             myAdapter.Fill(result);
             return result;
         }
@@ -519,7 +519,7 @@ namespace SyreTra.Internal.Database
 
 			if (this.modifiedFields.Count == 0) return;
 			
-			SqlConnection myConnection = SyreTra.Internal.Database.DatabaseContext.DBConnection;
+			SqlConnection myConnection = SyreTra.DatabaseContext.DBConnection;
 			SqlCommand myCommand = new SqlCommand("", myConnection);
 			System.Text.StringBuilder fieldsClause = new System.Text.StringBuilder();
 			fieldsClause.Append("update [PostAP] set\n");
@@ -550,10 +550,10 @@ namespace SyreTra.Internal.Database
 
 			myCommand.Parameters.AddWithValue("@AutoIdx", fields[AUTOIDX]);
 			
-			if(SyreTra.Internal.Database.DatabaseContext.DBTransaction != null)
-				myCommand.Transaction = SyreTra.Internal.Database.DatabaseContext.DBTransaction;
+			if(SyreTra.DatabaseContext.DBTransaction != null)
+				myCommand.Transaction = SyreTra.DatabaseContext.DBTransaction;
 			
-			myCommand.CommandTimeout = SyreTra.Internal.Database.DatabaseContext.DefaultCommandTimeout;
+			myCommand.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
 			if (myConnection == null) 
 				throw new EvolutionDatabaseException("Record cannot be updated: " 
 					+ "database connection has not been initialised.");

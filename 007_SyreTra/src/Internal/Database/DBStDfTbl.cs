@@ -15,7 +15,6 @@ using System.Data.SqlClient;
 using System.Text;
 
 using SyreTra;
-using SyreTra.Database;
 
 namespace SyreTra.Internal.Database 
 {

@@ -21,7 +21,7 @@ namespace SyreTra.Internal.Database
 
 		public DBStatistics()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Creating Statistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Creating Statistics");
 
 			//	Declare the fields...
 			fieldManager.Declare(IDSTATS, (long)0);
@@ -37,7 +37,7 @@ namespace SyreTra.Internal.Database
 
 		public static DBStatistics GetRecord(long idStats)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Creating Statistics from PK");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Creating Statistics from PK");
 			//	Retrieve the requested record.
 			if (idStats == 0)
 			{
@@ -63,7 +63,7 @@ namespace SyreTra.Internal.Database
 
 		public override void Get(string criteria)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Getting _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Getting _etblStatistics");
 			//	Get a shortcut to the connection
 			SqlConnection conn = commConn;
 
@@ -123,7 +123,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough()]
 		public static long GetID(string joins, string filters, string order)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Getting ID from _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Getting ID from _etblStatistics");
 			//	Get a shortcut to the connection
 			SqlConnection conn = commConn;
 
@@ -177,7 +177,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough()]
 		public static DataTable List(string joins, string filters, string order)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Listing _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Listing _etblStatistics");
 			//	Get a shortcut to the connection
 			SqlConnection conn = commConn;
 
@@ -215,7 +215,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough()]
 		public void Insert()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Inserting into _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Inserting into _etblStatistics");
 			//	Get a shortcut to the connection
 			SqlConnection conn = commConn;
 
@@ -296,7 +296,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough()]
 		public void Update()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Updating _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Updating _etblStatistics");
 			//	If there is nothing to update, just return...
 			if (modifiedFields.Count == 0)
 			{
@@ -378,7 +378,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough()]
 		public void Delete()
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Deleting from _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Deleting from _etblStatistics");
 			//	Get a shortcut to the connection
 			SqlConnection conn = commConn;
 
@@ -441,7 +441,7 @@ namespace SyreTra.Internal.Database
 		[System.Diagnostics.DebuggerStepThrough()]
 		public static void Delete(long idStats)
 		{
-			System.Diagnostics.Trace.WriteLineIf(SyreTra.Internal.Database.Defaults.TraceSwitch.TraceVerbose, "Deleting from _etblStatistics");
+			System.Diagnostics.Trace.WriteLineIf(SyreTra.Defaults.TraceSwitch.TraceVerbose, "Deleting from _etblStatistics");
 			//	Get a shortcut to the connection
 			SqlConnection conn = commConn;
 

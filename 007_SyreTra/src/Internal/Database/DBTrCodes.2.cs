@@ -876,7 +876,7 @@ namespace SyreTra.Internal.Database
 		#endregion
 		
 		/// <summary>
-		/// Overriden. See <see cref="SyreTra.Internal.Database.RecordWrapperBase.Clone()"/>
+		/// Overriden. See <see cref="SyreTra.Internal.RecordWrapperBase.Clone()"/>
 		/// </summary>
 		/// <returns>Newly created copy of this object</returns>
 		public override object Clone()

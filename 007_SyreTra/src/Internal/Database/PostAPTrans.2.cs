@@ -4,7 +4,7 @@ namespace SyreTra.Internal.Database
     /// <summary>
     /// Executes the stored procedure '_bspPostAPTrans'.
     /// </summary>
-    internal class PostAPTrans : SyreTra.Internal.Database.SprocWrapperBase, System.ICloneable
+    internal class PostAPTrans : SyreTra.Internal.SprocWrapperBase, System.ICloneable
     {
         // Instance Parameter Variables
         protected int _returnValue;

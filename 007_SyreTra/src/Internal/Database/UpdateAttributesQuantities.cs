@@ -13,7 +13,6 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Xml;
 using System.Xml.Serialization;
-using SyreTra.Internal.Sql;
 using System.Diagnostics;
 
 namespace SyreTra.Internal.Database

@@ -1,0 +1,40 @@
+using System;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using Telvonex.SagePastel.Bridge.Contracts.Models;
+using Telvonex.SagePastel.Bridge.Host.Http;
+using Telvonex.SagePastel.Bridge.Host.Sql;
+
+namespace Telvonex.SagePastel.Bridge.Host.Endpoints;
+
+/// <summary>Customer statements: one account's month, and the statement headers of many.</summary>
+public static class StatementsEndpoint
+{
+    /// <summary>One account's statement for PeriodYear/PeriodMonth, from a <see cref="StatementsQueryRequest"/> body.</summary>
+    public static async Task GenerateAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
+    {
+        var q = await EndpointHelpers.ReadJsonBodyAsync<StatementsQueryRequest>(ctx.Request).ConfigureAwait(false);
+        if (q is null || string.IsNullOrWhiteSpace(q.AccountNumber) || q.PeriodYear <= 0 || q.PeriodMonth is < 1 or > 12)
+        {
+            await EndpointHelpers.WriteValidationAsync(ctx,
+                "Request body required with accountNumber, periodYear and periodMonth (1–12).").ConfigureAwait(false);
+            return;
+        }
+
+        var reader = sp.GetRequiredService<IEvolutionSqlReader>();
+        var result = await reader.GenerateStatementAsync(q.AccountNumber!.Trim(), q.PeriodYear, q.PeriodMonth, q.Currency, CancellationToken.None)
+            .ConfigureAwait(false);
+        await TransactionsEndpoint.WriteAsync(ctx, result).ConfigureAwait(false);
+    }
+
+    public static async Task QueryAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
+    {
+        var q = await EndpointHelpers.ReadJsonBodyAsync<StatementsQueryRequest>(ctx.Request).ConfigureAwait(false)
+                ?? new StatementsQueryRequest();
+        var reader = sp.GetRequiredService<IEvolutionSqlReader>();
+        var result = await reader.GetStatementsAsync(q, CancellationToken.None).ConfigureAwait(false);
+        await TransactionsEndpoint.WriteAsync(ctx, result).ConfigureAwait(false);
+    }
+}
