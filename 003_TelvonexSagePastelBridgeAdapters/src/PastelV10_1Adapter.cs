@@ -883,7 +883,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             CancellationToken ct)
         {
             // Runs inside the serialized SDK context.
-            return _serializer.RunAsync(async () =>
+            return _serializer.RunAsync<ErrorOr<PostTransactionResponse>>(async () =>
             {
                 try
                 {
@@ -936,7 +936,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
         {
             // Runs inside the serialized SDK context, together with the SQL gateway
             // lookup below.
-            return _serializer.RunAsync(async () =>
+            return _serializer.RunAsync<ErrorOr<FullTransactionResponse>>(async () =>
             {
                 try
                 {
@@ -974,7 +974,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             CancellationToken ct)
         {
             // Runs inside the serialized SDK context, together with the read by id below.
-            return _serializer.RunAsync(async () =>
+            return _serializer.RunAsync<ErrorOr<FullTransactionResponse>>(async () =>
             {
                 try
                 {

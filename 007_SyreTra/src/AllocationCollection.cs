@@ -491,7 +491,7 @@ namespace SyreTra
 					exchangeGLAcc.Description = allocation.BalancingDescription;
 				// A non-taxable exchange code clears the tax rate copied from the cloned
 				// transaction.
-				if (!exchangeGLAcc.TransactionCode.Taxable) exchangeGLAcc.TaxRate = null;
+				if (!exchangeGLAcc.TransactionCode.AsTransactionCode.Taxable) exchangeGLAcc.TaxRate = null;
 				exchangeGLAcc.Date = DateTime.Today;
 				allocation.BalancingTransaction = exchangeGLAcc;
 			}

@@ -60,7 +60,7 @@ namespace SyreTra
 			{
 				Version = "1",
 				Entry = Convert.ToString((int)attTypeValue.EntryTypes),
-				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? global::AttributeEntryType.Fixed : global::AttributeEntryType.Expanded,
+				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? global::AttributeEntryType.Fixed : global::AttributeEntryType.Variable,
 				TypeID = Convert.ToString(attTypeValue._typeID),
 				TypeName = (attTypeValue._typeName.Contains("_")) ? attTypeValue._typeName : "_" + attTypeValue._typeName,
 				ValueID = Convert.ToString(attTypeValue._valueID),
@@ -101,7 +101,7 @@ namespace SyreTra
 				GroupCode = group.Code,
 				GroupDescription = group.Description,
 				Module = Convert.ToString((int)group.ModuleType),
-				AttributeModule = (group.ModuleType == AttributeModule.Inventory) ? global::AttributeModule.Inventory : global::AttributeModule.Customer
+				AttributeModule = (group.ModuleType == AttributeModule.Inventory) ? global::AttributeModule.Inventory : global::AttributeModule.GeneralLedger
 			};
 			return attGroup;
 		}
@@ -1011,7 +1011,7 @@ namespace SyreTra
 			{
 				Version = "1",
 				Entry = Convert.ToString((int)attTypeValue.EntryTypes),
-				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? global::AttributeEntryType.Fixed : global::AttributeEntryType.Expanded,
+				AttributeEntryType = (attTypeValue.EntryTypes == AttributeEntryType.Fixed) ? global::AttributeEntryType.Fixed : global::AttributeEntryType.Variable,
 				TypeID = Convert.ToString(attTypeValue._typeID),
 				TypeName = attTypeValue._typeName.Replace("_", string.Empty),
 				ValueID = Convert.ToString(attTypeValue._valueID),

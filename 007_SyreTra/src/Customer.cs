@@ -482,7 +482,7 @@ namespace SyreTra
                 {
                     // Only terms whose Module is AR may be linked. A term from another module
                     // throws before the ID is stored.
-                    if (value.Module != Module.AR) throw new EvolutionException("A Supplier Aging Term cannot be assigned to a Customer");
+                    if (value.Module != AgingModule.AR) throw new EvolutionException("A Supplier Aging Term cannot be assigned to a Customer");
                     this.record.iAgeingTermID = value.ID;
                 }
                 // The cache is set last, so the next read returns this object and not a reload.

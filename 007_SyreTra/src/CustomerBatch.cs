@@ -138,7 +138,7 @@ namespace SyreTra
 			// auto-number, the prefixes and the pad lengths. When reference auto-numbering is on,
 			// a new Reference is generated on every save, including saves of batches already
 			// stored. A batch number is generated only for a new batch whose number is blank.
-			DBARAPBatchDefaults defaults = this.Defaults.ARBatchDefaults;
+			DBARAPBatchDefaults defaults = Defaults.ARBatchDefaults;
 
 			// values for reference and batch number autogeneration
 			this.CODE_BASE = @"NextARBatch";

@@ -62,7 +62,7 @@ namespace SyreTra
         {
             Int32 id = FindByCode(code);
             if (id == -1)
-                throw new Exeptions.EvolutionException(String.Format("Customer group '{0}' not found", code));
+                throw new EvolutionException(String.Format("Customer group '{0}' not found", code));
 
             record.Get(id);            
         }
@@ -136,7 +136,7 @@ namespace SyreTra
             {
                 //check for duplicate codes
                 if (FindByCode(Code) != -1)
-                    throw new Evolution.Exeptions.EvolutionException("AR Group with code '{0}' already exists.", Code);
+                    throw new EvolutionException("AR Group with code '{0}' already exists.", Code);
                 record.Insert();
             }
             else record.Update();

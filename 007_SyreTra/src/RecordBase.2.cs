@@ -17,11 +17,19 @@ namespace SyreTra
         /// <summary>
         /// Saves the changes or new record to the database.
         /// </summary>
-        protected internal abstract void OnSave();
+        protected internal virtual void OnSave()
+        {
+            // Record types that save nothing through the SDK keep this.
+            throw new NotSupportedException(GetType().Name + " records cannot be saved through the SDK.");
+        }
         /// <summary>
         /// Deletes the existing record from the database.
         /// </summary>
-        protected internal abstract void OnDelete();
+        protected internal virtual void OnDelete()
+        {
+            // Record types that delete nothing through the SDK keep this.
+            throw new NotSupportedException(GetType().Name + " records cannot be deleted through the SDK.");
+        }
         
         /// <summary>
         /// Gets the record ID, which defaults to zero if this is a new object that has not been saved to disk.

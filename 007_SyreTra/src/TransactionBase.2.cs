@@ -445,6 +445,11 @@ namespace SyreTra
 
 		#endregion
 
+		// The record checks of RecordBase and BranchedRecordBase, in scope for the subclasses.
+		internal static void RejectUnsaved(RecordBase record) { RecordBase.RejectUnsaved(record); }
+		internal static void RejectNull(object val, string message) { RecordBase.RejectNull(val, message); }
+		internal static void ValidateTransactionCompatibility(BranchedRecordBase record, IBranched tran) { BranchedRecordBase.ValidateTransactionCompatibility(record, tran); }
+
 		/// <summary>
 		/// Subclasses call this from branch setters where the branch cannot be overridden.
 		/// </summary>

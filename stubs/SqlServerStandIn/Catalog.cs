@@ -84,11 +84,8 @@ public sealed class Catalog
             {
                 using var conn = Open(name);
                 using var tx = conn.BeginTransaction();
-                foreach (var stmt in Parser.ParseBatch(SchemaSql))
-                {
-                    if (stmt is not SqlStmt s || s.Toks.Count == 0) continue;
-                    ExecuteDdl(conn, tx, s.Toks, name);
-                }
+                foreach (var toks in MergedSchema())
+                    ExecuteDdl(conn, tx, toks, name);
                 tx.Commit();
             }
             catch
@@ -99,6 +96,46 @@ public sealed class Catalog
             }
         }
         Invalidate(name);
+    }
+
+    /// <summary>schema.sql's statements, with each table named more than once made one CREATE TABLE
+    /// holding the columns of all its definitions (the first definition of a column wins).</summary>
+    List<List<Tok>> MergedSchema()
+    {
+        var list = new List<List<Tok>>();
+        var tables = new Dictionary<string, (int index, List<List<Tok>> parts, List<Tok> head)>(StringComparer.OrdinalIgnoreCase);
+        foreach (var stmt in Parser.ParseBatch(SchemaSql))
+        {
+            if (stmt is not SqlStmt s || s.Toks.Count == 0) continue;
+            var t = s.Toks;
+            var open = t.FindIndex(k => k.Kind == TK.LParen);
+            if (!(t.Count > 3 && t[0].Is("CREATE") && t[1].Is("TABLE")) || open < 0) { list.Add(t); continue; }
+            var close = Lexer.Match(t, open);
+            var name = t[open - 1].Text;
+            var parts = Lexer.SplitTop(t, open + 1, close).Where(p => p.Count > 0).ToList();
+            if (!tables.TryGetValue(name, out var known))
+            {
+                tables[name] = (list.Count, parts, t.Take(open).ToList());
+                list.Add(t);
+                continue;
+            }
+            foreach (var p in parts)
+            {
+                var isColumn = !(p[0].Kind == TK.Word && (IsConstraintWord(p[0].Text) || p[0].Is("INDEX")));
+                if (isColumn && known.parts.Any(k => k[0].Text.Equals(p[0].Text, StringComparison.OrdinalIgnoreCase))) continue;
+                if (!isColumn) continue;
+                known.parts.Add(p);
+            }
+            var merged = new List<Tok>(known.head) { new(TK.LParen, "(") };
+            for (var i = 0; i < known.parts.Count; i++)
+            {
+                if (i > 0) merged.Add(new Tok(TK.Comma, ","));
+                merged.AddRange(known.parts[i]);
+            }
+            merged.Add(new Tok(TK.RParen, ")"));
+            list[known.index] = merged;
+        }
+        return list;
     }
 
     public void DropDatabase(string name)
@@ -224,7 +261,7 @@ public sealed class Catalog
             if (i < part.Count && part[i].Kind == TK.LParen) { var cl = Lexer.Match(part, i); typeToks.AddRange(part.GetRange(i, cl - i + 1)); i = cl + 1; }
         }
         c.Type = Lexer.Join(typeToks.Select(k => k.Is("MAX") ? new Tok(TK.Num, "-1") : k.Kind == TK.Quoted ? new Tok(TK.Word, k.Text) : k)).Replace(" (", "(");
-        var isText = TypeDesc.Parse(c.Type)?.IsString == true;
+        var isText = TypeDesc.Parse(c.Type) is { IsString: true } or { Kind: TypeKind.Guid };
         var rest = new List<Tok>(); var hasCollate = false;
         for (; i < part.Count; i++)
         {
@@ -315,6 +352,14 @@ public sealed class Catalog
         }
         else
         {
+            // A table of this name dropped earlier may have left its IDENTITY column on record.
+            using (var del = conn.CreateCommand())
+            {
+                del.Transaction = tx;
+                del.CommandText = "DELETE FROM __identity WHERE tbl = $t";
+                del.Parameters.AddWithValue("$t", name);
+                del.ExecuteNonQuery();
+            }
             Exec(conn, tx, $"CREATE TABLE {Q(name)} ({string.Join(", ", cols.Select(c => c.Sql).Concat(constraints))})");
         }
         var all = AllColumns(conn, tx, name);
@@ -457,7 +502,10 @@ public sealed class Catalog
                 {
                     Run("DROP TABLE IF EXISTS temp.__sys_columns; DROP TABLE IF EXISTS temp.__information_schema_columns;");
                     var name = view == "sys.columns" ? "__sys_columns" : "__information_schema_columns";
-                    Run($"CREATE TEMP TABLE {name} (object_id int, column_id int, name nvarchar(128) COLLATE NOCASE, TABLE_CATALOG nvarchar(128), TABLE_SCHEMA nvarchar(128), TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, ORDINAL_POSITION int, DATA_TYPE nvarchar(128), CHARACTER_MAXIMUM_LENGTH int, NUMERIC_PRECISION tinyint, NUMERIC_SCALE int, IS_NULLABLE varchar(3), max_length smallint, precision tinyint, scale tinyint, is_nullable bit, is_identity bit)");
+                    var sys = view == "sys.columns";
+                    Run(sys
+                        ? $"CREATE TEMP TABLE {name} (object_id int, column_id int, name nvarchar(128) COLLATE NOCASE, type_name nvarchar(128), max_length smallint, precision tinyint, scale tinyint, is_nullable bit, is_identity bit)"
+                        : $"CREATE TEMP TABLE {name} (TABLE_CATALOG nvarchar(128), TABLE_SCHEMA nvarchar(128), TABLE_NAME nvarchar(128) COLLATE NOCASE, COLUMN_NAME nvarchar(128) COLLATE NOCASE, ORDINAL_POSITION int, DATA_TYPE nvarchar(128), CHARACTER_MAXIMUM_LENGTH int, NUMERIC_PRECISION tinyint, NUMERIC_SCALE int, IS_NULLABLE varchar(3))");
                     foreach (var ti in Tables(db).Values)
                         for (var i = 0; i < ti.Columns.Count; i++)
                         {
@@ -465,7 +513,7 @@ public sealed class Catalog
                             var td = TypeDesc.Parse(ct);
                             var dt = ct.Contains('(') ? ct[..ct.IndexOf('(')] : ct;
                             var ord = i + 1;
-                            Run($"INSERT INTO {name} VALUES ($o, $ord, $n, $db, 'dbo', $t, $n, $ord, $dt, $len, $p, $s, 'YES', $ml, $p, $s, 1, 0)", c =>
+                            Run(sys ? $"INSERT INTO {name} VALUES ($o, $ord, $n, $dt, $ml, $p, $s, 1, 0)" : $"INSERT INTO {name} VALUES ($db, 'dbo', $t, $n, $ord, $dt, $len, $p, $s, 'YES')", c =>
                             {
                                 c.Parameters.AddWithValue("$o", ti.Id); c.Parameters.AddWithValue("$ord", ord); c.Parameters.AddWithValue("$n", cn);
                                 c.Parameters.AddWithValue("$db", db); c.Parameters.AddWithValue("$t", ti.Name); c.Parameters.AddWithValue("$dt", dt.ToLowerInvariant());

@@ -13,9 +13,15 @@ public static class Functions
 
     public static void Register(SqliteConnection c, Catalog catalog)
     {
-        void F(string name, Func<object?[], object?> f, bool det = true) => c.CreateFunction<object?>(name, a => f(a), det);
+        // A T-SQL error raised inside a function crosses SQLite as text; Executor.MapError reads its number back.
+        void F(string name, Func<object?[], object?> f, bool det = true) => c.CreateFunction<object?>(name, a =>
+        {
+            try { return f(a); }
+            catch (TsqlException e) { throw new InvalidOperationException($"#{e.Number}#{e.Message}"); }
+        }, det);
 
-        F("TSQL_DT", a => Null(a[0]) ? null : a[0] is string s ? (Dates.Parse(s) is { } d ? Dates.Format(d) : s) : a[0]);
+        F("TSQL_DT", a => Null(a[0]) ? null : a[0] is string s ? (Dates.Parse(s) is { } d ? Dates.Format(d) : s)
+            : a[0] is long l && l is >= 17530101 and <= 99991231 ? Dates.Format(TypeDesc.ToDateTime(l)) : a[0]);
         F("TSQL_LEN", a => Null(a[0]) ? null : (long)TypeDesc.ToText(a[0]!).TrimEnd(' ').Length);
         F("TSQL_DATALENGTH", a => Null(a[0]) ? null : a[0] is byte[] b ? b.Length : a[0] is string s ? (long)s.Length * 2 : 8L);
         F("TSQL_LEFT", a => Null(a[0]) || Null(a[1]) ? null : Left(TypeDesc.ToText(a[0]!), (int)TypeDesc.ToLong(a[1]!)));
@@ -171,7 +177,9 @@ public static class Functions
                         if (v is string vs && Dates.LooksCanonical(vs) && st >= 0 && Dates.Parse(vs) is { } d) s = FormatDate(d, st);
                         else if (v is double dbl) s = dbl.ToString("0.############", Inv);
                         else s = TypeDesc.ToText(v!);
-                        if (t.Length > 0 && s.Length > t.Length) s = s[..t.Length];
+                        // CAST(x AS varchar) with no length means 30 characters.
+                        var max = typeName.Contains('(') ? t.Length : 30;
+                        if (max > 0 && s.Length > max) s = s[..max];
                         return s;
                     }
                 case TypeKind.DateTime: case TypeKind.SmallDateTime: case TypeKind.DateTime2: case TypeKind.DateTimeOffset:

@@ -30,10 +30,10 @@ public sealed partial class Session : IDisposable
     readonly Dictionary<string, SqliteConnection> _conns = new(StringComparer.OrdinalIgnoreCase);
     TdsBuffer _out = new();
 
-    public Session(TcpClient client, Catalog catalog, ServerSettings settings, int spid)
+    public Session(TcpClient? client, Catalog catalog, ServerSettings settings, int spid)
     {
-        _client = client; _s = client.GetStream(); _catalog = catalog; _settings = settings; Spid = spid;
-        client.NoDelay = true;
+        _client = client!; _s = client?.GetStream() ?? Stream.Null; _catalog = catalog; _settings = settings; Spid = spid;
+        if (client is not null) client.NoDelay = true;
     }
 
     void Log(string msg) { if (_settings.Verbose) Console.Error.WriteLine($"[{Spid}] {msg}"); }
@@ -56,7 +56,7 @@ public sealed partial class Session : IDisposable
                 var msg = TdsPackets.ReadMessage(_s);
                 if (msg is null) return;
                 _out = new TdsBuffer();
-                if (msg.ResetConnection) ResetConnection();
+                if (msg.ResetConnection) ResetConnection(msg.ResetKeepsTransaction);
                 switch (msg.Type)
                 {
                     case PacketType.SqlBatch: SqlBatch(msg.Payload); break;
@@ -83,7 +83,7 @@ public sealed partial class Session : IDisposable
         _tx = null;
         foreach (var c in _conns.Values) { try { c.Dispose(); } catch { } }
         _conns.Clear();
-        _client.Dispose();
+        _client?.Dispose();
     }
 
     // ------------------------------------------------------------------ PRELOGIN / LOGIN7
@@ -170,9 +170,9 @@ public sealed partial class Session : IDisposable
         return true;
     }
 
-    void ResetConnection()
+    void ResetConnection(bool keepTransaction = false)
     {
-        if (_tx is not null) { try { _tx.Rollback(); } catch { } _tx = null; _tranCount = 0; }
+        if (_tx is not null && !keepTransaction) { try { _tx.Rollback(); } catch { } _tx = null; _tranCount = 0; }
         _noCount = false;
         _prepared.Clear();
         if (!Database.Equals(_loginDb, StringComparison.OrdinalIgnoreCase))
@@ -308,9 +308,11 @@ public sealed partial class Session : IDisposable
             }
             return true;
         }
-        catch (Exception e) when (e is TsqlException or SqliteException or ReturnSignal)
+        catch (Exception e)
         {
             if (e is ReturnSignal) return true;
+            if (e is SentError) return false;
+            if (e is not (TsqlException or SqliteException)) Console.Error.WriteLine($"[{Spid}] unexpected: {e}");
             SendError(e);
             return false;
         }
@@ -397,7 +399,7 @@ public sealed partial class Session : IDisposable
             }
             _out.Done(TdsBuffer.TokDone, (ushort)(_tranCount > 0 ? TdsBuffer.DoneInXact : 0), 0, 0);
         }
-        catch (Exception e) when (e is TsqlException or SqliteException)
+        catch (Exception e)
         {
             SendError(e);
             _out.Done(TdsBuffer.TokDone, TdsBuffer.DoneError, 0, 0);

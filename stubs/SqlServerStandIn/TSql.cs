@@ -300,7 +300,7 @@ public static class Parser
                                 cont = (first == "WITH" && !seenMain) || prev is "ON" or "FOR" or "AFTER" or "INSTEAD" || prev == ",";
                                 if (first == "WITH") seenMain = true;
                                 break;
-                            case "WITH": cont = i + 1 < t.Count && t[i + 1].Kind == TK.LParen || prev is "TIES"; break;
+                            case "WITH": cont = i + 1 < t.Count && (t[i + 1].Kind == TK.LParen || t[i + 1].Is("TIES")); break;
                             case "IF": cont = first is "DROP" or "CREATE"; break;
                             case "EXEC": case "EXECUTE": cont = first == "INSERT" && !seenValues && !seenSelect; break;
                             default: cont = false; break;
@@ -545,8 +545,13 @@ public static class Rewriter
             if (k.IsIdent && next.Kind == TK.Dot && i + 2 < to)
             {
                 if (k.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase)) { i++; continue; }
-                if (t[i + 2].Kind == TK.Dot) { i += 2; continue; }
-                if (i + 3 < to && t[i + 2].IsIdent && t[i + 2].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 3].Kind == TK.Dot) { i += 3; continue; }
+                var threePart = t[i + 2].Kind == TK.Dot || (i + 3 < to && t[i + 2].IsIdent && t[i + 2].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 3].Kind == TK.Dot);
+                if (threePart)
+                {
+                    if (!k.Text.Equals(ctx.Database, StringComparison.OrdinalIgnoreCase))
+                        throw new TsqlException(50000, $"The stand-in reads no other database from here ('{k.Text}'): connect to it instead.");
+                    i += t[i + 2].Kind == TK.Dot ? 2 : 3; continue;
+                }
                 // catalogue views
                 var two = k.Text.ToLowerInvariant() + "." + t[i + 2].Text.ToLowerInvariant();
                 if (two is "sys.databases" or "sys.objects" or "sys.tables" or "sys.columns" or "information_schema.tables" or "information_schema.columns" or "sys.procedures" or "sys.views")
@@ -628,11 +633,28 @@ public static class Rewriter
             // UPDATE ... SET alias.col = → SET col =
             if (k.IsIdent && next.Kind == TK.Dot && i + 3 < to && t[i + 2].IsIdent && t[i + 3].Kind == TK.Op && t[i + 3].Text == "=" && IsInSetList(t, i))
             { i++; continue; }
+            // A date literal compared with a date column takes the form dates are kept in.
+            if (k.Kind == TK.Str && LooksLikeDate(k.Text) && (IsDateComparison(t, i - 1, i - 2, ctx) || IsDateComparison(t, i + 1, i + 2, ctx)))
+            { o.Add(new Tok(TK.Str, Dates.Format(Dates.Parse(k.Text)!.Value))); continue; }
             if (k.Kind == TK.Quoted && k.Text.StartsWith('#')) { o.Add(new Tok(TK.Quoted, k.Text)); continue; }
             if (k.Kind == TK.Word && k.Text.StartsWith('#')) { o.Add(new Tok(TK.Quoted, k.Text)); continue; }
             o.Add(k);
         }
         return o;
+    }
+
+    static bool LooksLikeDate(string s) =>
+        System.Text.RegularExpressions.Regex.IsMatch(s, @"^\d{4}-\d{2}-\d{2}([ T]\d{2}:\d{2}(:\d{2}(\.\d{1,7})?)?)?$|^\d{8}( \d{2}:\d{2}(:\d{2}(\.\d{1,3})?)?)?$") && Dates.Parse(s) is not null;
+
+    static bool IsDateComparison(List<Tok> t, int op, int other, IRewriteContext ctx)
+    {
+        if (op < 0 || other < 0 || op >= t.Count || other >= t.Count) return false;
+        if (t[op].Kind != TK.Op || t[op].Text is not ("=" or "<" or ">" or "<=" or ">=" or "<>" or "!=")) return false;
+        var o = t[other];
+        if (!o.IsIdent) return false;
+        // for the right-hand side of a.b, the column is the last part
+        if (other > op) { var j = other; while (j + 2 < t.Count && t[j + 1].Kind == TK.Dot && t[j + 2].IsIdent) j += 2; o = t[j]; }
+        return ctx.ColumnType(o.Text)?.Kind is TypeKind.DateTime or TypeKind.Date or TypeKind.SmallDateTime or TypeKind.DateTime2;
     }
 
     static bool IsInSetList(List<Tok> t, int i)

@@ -13,6 +13,8 @@ public static class PacketType
 public sealed record TdsMessage(byte Type, byte Status, byte[] Payload)
 {
     public bool ResetConnection => (Status & 0x18) != 0;
+    /// <summary>RESETCONNECTIONSKIPTRAN: reset, but keep the open transaction.</summary>
+    public bool ResetKeepsTransaction => (Status & 0x10) != 0;
 }
 
 public static class TdsPackets
@@ -113,6 +115,7 @@ public sealed class TdsBuffer
     public void BVarChar(string s) { U8((byte)s.Length); Bytes(Encoding.Unicode.GetBytes(s)); }
     public void UsVarChar(string s) { U16((ushort)s.Length); Bytes(Encoding.Unicode.GetBytes(s)); }
     public byte[] ToArray() => _ms.ToArray();
+    public void Append(TdsBuffer other) => other._ms.WriteTo(_ms);
 
     /// <summary>Writes a token whose body is length-prefixed with 2 bytes.</summary>
     public void Token16(byte token, Action<TdsBuffer> body)

@@ -177,6 +177,8 @@ public sealed class TypeDesc
         DateTimeOffset o => o.DateTime,
         string s => Dates.Parse(s) ?? throw new FormatException(),
         double d2 => new DateTime(1900, 1, 1).AddDays(d2),
+        // 'yyyyMMdd' text stored in a date column reads back as a number
+        long l when l is >= 17530101 and <= 99991231 && DateTime.TryParseExact(l.ToString(CultureInfo.InvariantCulture), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var ymd) => ymd,
         long l => new DateTime(1900, 1, 1).AddDays(l),
         _ => throw new InvalidCastException(),
     };
@@ -418,7 +420,8 @@ public sealed class TypeDesc
                     var off = TimeSpan.FromMinutes(BitConverter.ToInt16(data, tl + 3));
                     return new DateTimeOffset(utc.Add(off), off);
                 }
-            case TypeKind.NVarChar: case TypeKind.Xml: return Encoding.Unicode.GetString(data);
+            case TypeKind.NVarChar: return Encoding.Unicode.GetString(data);
+            case TypeKind.Xml: return Encoding.Unicode.GetString(data).TrimStart('\uFEFF');
             case TypeKind.VarChar: return Encoding.Latin1.GetString(data);
             case TypeKind.VarBinary: return data;
         }

@@ -294,6 +294,33 @@ CREATE TABLE Client (
     iTaxCountryID                      int
 );
 
+-- Customer.Group (its control account takes the AR side of a receipt's GL posting) (record class dbCliClass.2.cs)
+CREATE TABLE CliClass (
+    IdCliClass                         int IDENTITY(1,1) PRIMARY KEY,
+    Code                               varchar(255),
+    Description                        varchar(255),
+    DiscMtrxRow                        int,
+    dGroupTimeStamp                    datetime,
+    iAccountsIDControlAcc              int,
+    iAccountsIDProfitAcc               int,
+    iAccountsIDLossAcc                 int,
+    iTaxControlAccID                   int,
+    iRevProfitAcc                      int,
+    iRevLossAcc                        int,
+    iProvForRevAcc                     int,
+    iInvoiceDocProfileID               int,
+    iSOInvoiceDocProfileID             int,
+    iCreditNoteDocProfileID            int,
+    iJCInvoiceDocProfileID             int,
+    CliClass_iBranchID                 int,
+    CliClass_dCreatedDate              datetime,
+    CliClass_dModifiedDate             datetime,
+    CliClass_iCreatedBranchID          int,
+    CliClass_iModifiedBranchID         int,
+    CliClass_iCreatedAgentID           int,
+    CliClass_iModifiedAgentID          int
+);
+
 -- TransactionCode.GetByCode / new TransactionCode(id) (record class DBTrCodes.2.cs)
 CREATE TABLE TrCodes (
     idTrCodes                          int IDENTITY(1,1) PRIMARY KEY,
@@ -902,6 +929,29 @@ CREATE TABLE _etblPostDatedCheques (
     _etblPostDatedCheques_iModifiedBranchID int,
     _etblPostDatedCheques_iCreatedAgentID int,
     _etblPostDatedCheques_iModifiedAgentID int
+);
+
+-- GL balances per account/period/project/branch/currency, kept by _bspPostGLTrans; read by GLAccount (record class DBAccBlnc.cs)
+CREATE TABLE _etblAccBlnc (
+    idAccBlnc                          int IDENTITY(1,1) PRIMARY KEY,
+    iAccBlncAccountID                  int,
+    iAccBlncProjectID                  int,
+    iAccBlncPeriodID                   int,
+    iAccBlncTxBranchID                 int,
+    iAccBlncAccountType                int,
+    fActualDebit                       float,
+    fActualCredit                      float,
+    fActualForeignDebit                float,
+    fActualForeignCredit               float,
+    iAccBlncCurrencyID                 int,
+    xAttribute                         xml,
+    _etblAccBlnc_iBranchID             int,
+    _etblAccBlnc_dCreatedDate          datetime,
+    _etblAccBlnc_dModifiedDate         datetime,
+    _etblAccBlnc_iCreatedBranchID      int,
+    _etblAccBlnc_iModifiedBranchID     int,
+    _etblAccBlnc_iCreatedAgentID       int,
+    _etblAccBlnc_iModifiedAgentID      int
 );
 
 

@@ -65,7 +65,7 @@ internal static class ConfigTool
             ["Listen"] = new JsonObject { ["Url"] = listenUrl, ["SharedSecret"] = sharedSecret },
             ["Pastel"] = new JsonObject
             {
-                ["SqlServer"] = "127.0.0.1,14339",
+                ["SqlServer"] = "127.0.0.1,1",
                 ["CommonDatabase"] = "EvolutionCommon",
                 ["CompanyDatabase"] = "DemoCo",
                 ["CurrencyMode"] = "SingleCurrency",
@@ -428,5 +428,72 @@ public sealed class ConfigToolPartsTests
 
         Assert.Contains(findings, f => f.Severity == RouteSeverity.Error && f.Code == "HSEC" && f.Message.Contains("WAT"));
         Assert.Contains(findings, f => f.Severity == RouteSeverity.Error && f.Code == "NOPE");
+    }
+}
+
+/// <summary>The modes that read SQL, against the SQL Server stand-in loaded with the sample company.</summary>
+[Collection("ConfigTool console")]
+public sealed class ConfigToolStandInTests
+{
+    [Fact]
+    public void Unattended_full_wizard_writes_the_answers_into_bridge_config_json()
+    {
+        using var sql = new StandIn.SqlStandIn(StandIn.SqlStandIn.SampleCompanyScript);
+        var dir = ConfigTool.TempDir();
+        var config = ConfigTool.WriteConfig(dir, "http://127.0.0.1:1/");
+        var answers = Path.Combine(dir, "answers.json");
+        File.WriteAllText(answers, new JsonObject
+        {
+            ["answers"] = new JsonObject
+            {
+                ["sql.server"] = sql.Server, ["sql.auth"] = "sql", ["sql.user"] = "sa",
+                ["sql.password"] = "env:TEST_CONFIGTOOL_SQL_PASSWORD", ["common.database"] = "Common",
+                ["licence.enter"] = "false", ["currency.mode"] = "MultiCurrencyModule", ["companies.database"] = "SampleCo",
+                ["currency.iso.SampleCo"] = "ZAR", ["agent.action"] = "replace", ["agent.name"] = "Admin",
+                ["agent.password"] = "env:TEST_CONFIGTOOL_AGENT_PASSWORD", ["posting.trcode"] = "PM", ["posting.perfund"] = "false",
+            },
+        }.ToJsonString());
+        Environment.SetEnvironmentVariable("TEST_CONFIGTOOL_SQL_PASSWORD", "standin");
+        Environment.SetEnvironmentVariable("TEST_CONFIGTOOL_AGENT_PASSWORD", "agent-pw");
+
+        var (_, output) = ConfigTool.Run("--answers", answers, config);
+
+        var pastel = JsonNode.Parse(File.ReadAllText(config))!["Pastel"]!;
+        Assert.True(pastel["SqlServer"]?.GetValue<string>() == sql.Server, output);
+        Assert.Equal("SampleCo", pastel["CompanyDatabase"]!.GetValue<string>());
+        Assert.Equal("MultiCurrencyModule", pastel["CurrencyMode"]!.GetValue<string>());
+        Assert.Equal("ZAR", pastel["HomeCurrencyCode"]!.GetValue<string>());
+        Assert.Equal("PM", pastel["ReceiptTransactionCode"]!.GetValue<string>());
+        Assert.Equal("standin", DpapiSecret.Decrypt(pastel["SqlPassword"]!.GetValue<string>()));
+        Assert.Equal("agent-pw", DpapiSecret.Decrypt(pastel["EvolutionPassword"]!.GetValue<string>()));
+        // The agent list comes from the SDK's agents table.
+        Assert.Contains("read from dbo._rtblAgents", output);
+    }
+
+    [Fact]
+    public void Browse_and_counter_read_the_ledger_and_change_nothing()
+    {
+        using var sql = new StandIn.SqlStandIn(StandIn.SqlStandIn.SampleCompanyScript);
+        var config = ConfigTool.WriteConfig(ConfigTool.TempDir(), "http://127.0.0.1:1/");
+        var root = JsonNode.Parse(File.ReadAllText(config))!;
+        root["Pastel"]!["SqlServer"] = sql.Server;
+        root["Pastel"]!["CompanyDatabase"] = "SampleCo";
+        root["Pastel"]!["IntegratedSecurity"] = false;
+        root["Pastel"]!["SqlUser"] = "sa";
+        root["Pastel"]!["SqlPassword"] = DpapiSecret.Encrypt("standin");
+        File.WriteAllText(config, root.ToJsonString());
+        var before = File.ReadAllText(config);
+
+        var (browseCode, browse) = ConfigTool.Run("--browse", "--unattended", config);
+        var (counterCode, counter) = ConfigTool.Run("--counter", "--unattended", config);
+
+        Assert.True(browseCode == 0, browse);
+        Assert.Contains("Funds in SampleCo", browse);
+        Assert.Contains("│ SCH ", browse);
+        Assert.Contains("│ BUS ", browse);
+        Assert.True(counterCode == 0, counter);
+        Assert.Contains("Receipt codes in use that no route names", counter);
+        Assert.Contains("│ PM ", counter);
+        Assert.Equal(before, File.ReadAllText(config));
     }
 }
