@@ -131,6 +131,16 @@ public sealed class BridgeEndToEndTests : IDisposable
         return rows;
     }
 
+    private void Execute(string sql, params (string Name, object Value)[] parameters)
+    {
+        using var conn = new SqlConnection(_sql.ConnectionString("SampleCo"));
+        conn.Open();
+        using var cmd = conn.CreateCommand();
+        cmd.CommandText = sql;
+        foreach (var (name, value) in parameters) cmd.Parameters.AddWithValue(name, value);
+        cmd.ExecuteNonQuery();
+    }
+
     [Fact]
     public async Task A_real_start_answers_every_route_and_the_SDK_routes_with_the_licence_refusal()
     {
@@ -194,6 +204,8 @@ public sealed class BridgeEndToEndTests : IDisposable
     {
         // No keys: SetLicense refuses on its own, and the licence state comes from the test alone.
         var cfg = Config(string.Empty, string.Empty);
+        cfg.Pastel.EvolutionUser = "Bridge";
+        Execute("INSERT INTO _rtblAgents (cAgentName, cDisplayName, bAgentActive) VALUES (@n, @n, 1)", ("@n", "Bridge"));
         var services = Start(cfg);
         var sdk = (SdkSerializer)services.GetService(typeof(SdkSerializer))!;
         await sdk.RunAsync(() =>
@@ -211,13 +223,14 @@ public sealed class BridgeEndToEndTests : IDisposable
         Assert.True(receipt.Body.GetProperty("success").GetBoolean());
         var receiptId = receipt.Body.GetProperty("erpTransactionId").GetString();
 
-        var posted = Rows("SELECT AutoIdx, AccountLink, Credit, Debit, TrCodeID, Outstanding, cAllocs FROM PostAR WHERE Reference = @r", ("@r", "UP-9001")).Single();
+        var posted = Rows("SELECT AutoIdx, AccountLink, Credit, Debit, TrCodeID, Outstanding, cAllocs, UserName FROM PostAR WHERE Reference = @r", ("@r", "UP-9001")).Single();
         Assert.Equal(receiptId, Convert.ToString(posted["AutoIdx"]));
         Assert.Equal(1, Convert.ToInt32(posted["AccountLink"]));
         Assert.Equal(2300m, Convert.ToDecimal(posted["Credit"]));
         Assert.Equal(2, Convert.ToInt32(posted["TrCodeID"]));
         Assert.Equal(0m, Convert.ToDecimal(posted["Outstanding"]));
         Assert.False(string.IsNullOrEmpty(Convert.ToString(posted["cAllocs"])));
+        Assert.Equal("Bridge", Convert.ToString(posted["UserName"]));
 
         var settled = Rows("SELECT Outstanding, cAllocs FROM PostAR WHERE AutoIdx = @id", ("@id", invoice["AutoIdx"]!)).Single();
         Assert.Equal(0m, Convert.ToDecimal(settled["Outstanding"]));
@@ -250,6 +263,24 @@ public sealed class BridgeEndToEndTests : IDisposable
         var again = await Send(cfg, HttpMethod.Post, "/settlements", Settlement("ST-9001"));
         Assert.All(again.Body.GetProperty("legs").EnumerateArray(), l => Assert.True(l.GetProperty("alreadyPosted").GetBoolean()));
         Assert.Equal(4, Rows("SELECT AutoIdx FROM PostGL WHERE Reference LIKE @r", ("@r", "ST-9001-%")).Count);
+    }
+
+    [Fact]
+    public async Task Behind_the_licence_gate_a_foreign_currency_customer_is_resolved_in_its_own_currency()
+    {
+        var cfg = Config(string.Empty, string.Empty);
+        var sdk = (SdkSerializer)Start(cfg).GetService(typeof(SdkSerializer))!;
+        await sdk.RunAsync(() =>
+        {
+            SyreTra.Internal.EvoSqlApiBase.Legit = true;
+            return Task.FromResult(true);
+        }, CancellationToken.None);
+
+        // SCH003 keeps its account in USD (Client.iCurrencyID 1), so a rand receipt is refused as another currency.
+        var dryRun = await Send(cfg, HttpMethod.Post, "/dry-run", new { accountNumber = "SCH003", amount = 100m, currency = "ZAR" });
+        Assert.Equal(HttpStatusCode.OK, dryRun.Status);
+        Assert.False(dryRun.Body.GetProperty("wouldPost").GetBoolean());
+        Assert.Contains("customer account's currency 'USD'", dryRun.Body.GetProperty("failureReason").GetString());
     }
 
     private static int FreePort()

@@ -78,6 +78,20 @@ internal static class ConfigTool
         return path;
     }
 
+    /// <summary>A configured install whose SQL settings point at the stand-in's sample company.</summary>
+    public static string WriteConfig(string dir, string listenUrl, StandIn.SqlStandIn sql, string sharedSecret = "")
+    {
+        var path = WriteConfig(dir, listenUrl, sharedSecret);
+        var root = JsonNode.Parse(File.ReadAllText(path))!;
+        root["Pastel"]!["SqlServer"] = sql.Server;
+        root["Pastel"]!["CompanyDatabase"] = "SampleCo";
+        root["Pastel"]!["IntegratedSecurity"] = false;
+        root["Pastel"]!["SqlUser"] = "sa";
+        root["Pastel"]!["SqlPassword"] = DpapiSecret.Encrypt("standin");
+        File.WriteAllText(path, root.ToJsonString());
+        return path;
+    }
+
     public static int FreePort()
     {
         var l = new TcpListener(IPAddress.Loopback, 0);
@@ -198,18 +212,21 @@ public sealed class ConfigToolModeTests
             ["/healthz"] = "{\"status\":\"healthy\",\"sqlReachable\":true,\"sdkLicenceValid\":true,\"currencyMode\":\"SingleCurrency\",\"homeCurrency\":\"USD\"}",
             ["/version"] = "{\"bridgeVersion\":\"9.8.7\",\"evolutionVersion\":\"10.1\",\"adapter\":\"v10_1\"}",
             ["/billing-periods"] = "[]",
-            ["/dry-run"] = "{\"wouldPost\":true,\"posted\":false,\"steps\":[{\"name\":\"resolve-account\",\"ok\":true,\"detail\":\"HSE001\"}]," +
-                           "\"failureReason\":null,\"companyDatabase\":\"DemoCo\",\"evolutionVersion\":\"10.1\"}",
+            ["/dry-run"] = "{\"wouldPost\":true,\"posted\":false,\"steps\":[{\"name\":\"resolve-account\",\"ok\":true,\"detail\":\"SCH001\"}]," +
+                           "\"failureReason\":null,\"companyDatabase\":\"SampleCo\",\"evolutionVersion\":\"10.1\"}",
         });
+        using var sql = new StandIn.SqlStandIn(StandIn.SqlStandIn.SampleCompanyScript);
         var dir = ConfigTool.TempDir();
-        var config = ConfigTool.WriteConfig(dir, bridge.Url, DpapiSecret.Encrypt("bridge-secret-value"));
+        var config = ConfigTool.WriteConfig(dir, bridge.Url, sql, DpapiSecret.Encrypt("bridge-secret-value"));
         var answers = Path.Combine(dir, "answers.json");
-        File.WriteAllText(answers, "{ \"dryrun.account\": \"HSE001\", \"dryrun.amount\": \"12.50\" }");
+        File.WriteAllText(answers, "{ \"dryrun.account\": \"SCH001\", \"dryrun.amount\": \"12.50\" }");
 
         var (code, output) = ConfigTool.Run("--dry-run", "--answers", answers, config);
 
         Assert.True(code == 0, output);
-        Assert.Contains("POST /dry-run", bridge.Requests);
+        // The operator's account, then one sample account from the sample company's other fund.
+        Assert.Equal(2, bridge.Requests.Count(r => r == "POST /dry-run"));
+        Assert.Contains("All 2 funds would post", output);
         Assert.All(bridge.Secrets.Where((_, i) => !bridge.Requests[i].Contains("/healthz")), s => Assert.Equal("bridge-secret-value", s));
         Assert.Contains("200 9.8.7", output);
         // The declared mode comes from the installed file, so the bound one agrees with it.
@@ -474,14 +491,7 @@ public sealed class ConfigToolStandInTests
     public void Browse_and_counter_read_the_ledger_and_change_nothing()
     {
         using var sql = new StandIn.SqlStandIn(StandIn.SqlStandIn.SampleCompanyScript);
-        var config = ConfigTool.WriteConfig(ConfigTool.TempDir(), "http://127.0.0.1:1/");
-        var root = JsonNode.Parse(File.ReadAllText(config))!;
-        root["Pastel"]!["SqlServer"] = sql.Server;
-        root["Pastel"]!["CompanyDatabase"] = "SampleCo";
-        root["Pastel"]!["IntegratedSecurity"] = false;
-        root["Pastel"]!["SqlUser"] = "sa";
-        root["Pastel"]!["SqlPassword"] = DpapiSecret.Encrypt("standin");
-        File.WriteAllText(config, root.ToJsonString());
+        var config = ConfigTool.WriteConfig(ConfigTool.TempDir(), "http://127.0.0.1:1/", sql);
         var before = File.ReadAllText(config);
 
         var (browseCode, browse) = ConfigTool.Run("--browse", "--unattended", config);

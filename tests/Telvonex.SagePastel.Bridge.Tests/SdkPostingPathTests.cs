@@ -1,7 +1,8 @@
 // The SDK's posting paths (issue 10), through the SDK's own code (007 SyreTra) against the SQL Server stand-in
-// loaded with the sample company: a customer receipt with an allocation and a two-leg GL journal, read back
-// through the SDK and from the rows the stand-in's procedures wrote; and the licence gate in force when no
-// registration is held. Behind the gate only the SDK's own licence state is set, from here.
+// loaded with the sample company: a receipt whose allocation is refused rolls back whole; a foreign receipt
+// allocated at another rate books the exchange difference; with no registration the licence gate refuses.
+// (The receipt and settlement through the bridge's routes: BridgeEndToEndTests.) Behind the gate only the
+// SDK's own licence state is set, from here.
 using System.Data;
 using Microsoft.Data.SqlClient;
 using SyreTra;
@@ -36,24 +37,52 @@ public sealed class SdkPostingPathTests
         return table;
     }
 
+    /// <summary>
+    /// Opens the SDK on this thread behind the licence gate: only its own per-thread licence state is set
+    /// (licensed, and no serial left from an earlier SetLicense on this thread for the login to validate again).
+    /// </summary>
+    static void OpenBehindTheGate(SqlStandIn sql)
+    {
+        DatabaseContext.CreateCommonDBConnection(Classic(sql, "Common"));
+        SetLicenceState(true);
+        DatabaseContext.CreateConnection(Classic(sql, "SampleCo"));
+    }
+
+    static void SetLicenceState(bool legit)
+    {
+        SyreTra.Internal.EvoSqlApiBase.Legit = legit;
+        SyreTra.Internal.EvoSqlApiBase.LicenseCode = "";
+        SyreTra.Internal.EvoSqlApiBase.LicenseKey = "";
+    }
+
+    static CustomerTransaction Receipt(string account, string code, string reference) => new()
+    {
+        Customer = Customer.GetByCode(account),
+        TransactionCode = TransactionCode.GetByCode(code, Module.AR),
+        Date = new DateTime(2026, 12, 18), Description = "Receipt " + reference, Reference = reference, Reference2 = "",
+    };
+
     [Fact]
-    public void A_receipt_with_an_allocation_and_a_two_leg_journal_post_their_AR_and_GL_rows()
+    public void A_receipt_whose_allocation_is_refused_is_rolled_back_with_its_GL_lines_and_the_next_one_posts()
     {
         using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
-        DatabaseContext.CreateCommonDBConnection(Classic(sql, "Common"));
-        SyreTra.Internal.EvoSqlApiBase.Legit = true;
         try
         {
-            DatabaseContext.CreateConnection(Classic(sql, "SampleCo"));
+            OpenBehindTheGate(sql);
             var invoiceId = Convert.ToInt64(Rows(sql, "SELECT AutoIdx FROM PostAR WHERE Reference = 'INV1003'").Rows[0][0]);
-            var date = new DateTime(2026, 12, 18);
 
-            var receipt = new CustomerTransaction
-            {
-                Customer = Customer.GetByCode("SCH002"),
-                TransactionCode = TransactionCode.GetByCode("PM", Module.AR),
-                Date = date, Description = "Unipay receipt P-77", Reference = "P-77", Reference2 = "",
-            };
+            var refused = Receipt("SCH002", "PM", "P-78");
+            refused.Amount = 2000;
+            DatabaseContext.BeginTran();
+            Assert.True(refused.Post());
+            Assert.Throws<EvolutionException>(() => refused.Allocations.Add(new CustomerTransaction(invoiceId), 2500d));
+            DatabaseContext.RollbackTran();
+
+            Assert.Equal(0, Rows(sql, "SELECT AutoIdx FROM PostAR WHERE Reference = 'P-78'").Rows.Count);
+            Assert.Equal(0, Rows(sql, "SELECT AutoIdx FROM PostGL").Rows.Count);
+            Assert.Equal(6500d, Rows(sql, "SELECT DCBalance FROM Client WHERE Account = 'SCH002'").Rows[0][0]);
+
+            var receipt = Receipt("SCH002", "PM", "P-79");
             receipt.Amount = 2000;
             DatabaseContext.BeginTran();
             Assert.True(receipt.Post());
@@ -61,50 +90,52 @@ public sealed class SdkPostingPathTests
             receipt.Allocations.Save();
             DatabaseContext.CommitTran();
 
-            var journalCode = new TransactionCode(Module.GL, "JNL");
-            DatabaseContext.BeginTran();
-            foreach (var (account, debit, credit) in new[] { ("8400>001", 150d, 0d), ("SCH100", 0d, 150d) })
-            {
-                var leg = new GLTransaction
-                {
-                    Account = new GLAccount(GLAccount.FindByCode(account)), Date = date,
-                    Description = "Settlement S-1", Reference = "S-1", TransactionCode = journalCode,
-                };
-                if (debit != 0) leg.Debit = debit; else leg.Credit = credit;
-                Assert.True(leg.Post());
-            }
-            DatabaseContext.CommitTran();
-
-            // Through the SDK: the invoice is 2000 less outstanding, the journal's legs are listed.
             Assert.Equal(6500 - 2000, new CustomerTransaction(invoiceId).Outstanding);
-            var legs = GLTransaction.List("Reference = 'S-1'");
-            Assert.Equal(2, legs.Rows.Count);
-
-            // The rows written: the receipt on the customer, allocated against the invoice and back.
-            var ar = Rows(sql, $"SELECT AccountLink, Credit, Outstanding, cAllocs FROM PostAR WHERE AutoIdx = {receipt.ID}").Rows[0];
-            Assert.Equal(2, Convert.ToInt32(ar["AccountLink"]));
-            Assert.Equal(2000d, ar["Credit"]);
-            Assert.Equal(0d, ar["Outstanding"]);
-            Assert.StartsWith($"I={invoiceId};A=2000;", (string)ar["cAllocs"]);
-            var invoice = Rows(sql, $"SELECT cAllocs FROM PostAR WHERE AutoIdx = {invoiceId}").Rows[0];
-            Assert.StartsWith($"I={receipt.ID};A=2000;", (string)invoice["cAllocs"]);
-            Assert.Equal(4500d, Rows(sql, "SELECT DCBalance FROM Client WHERE Account = 'SCH002'").Rows[0][0]);
-
-            // GL: the receipt debits the code's bank and credits the customer group's control account;
-            // the journal's two legs carry one audit number.
-            var gl = Rows(sql, "SELECT a.Master_Sub_Account, g.Debit, g.Credit, g.Reference, g.cAuditNumber FROM PostGL g " +
-                               "JOIN Accounts a ON a.AccountLink = g.AccountLink ORDER BY g.AutoIdx");
-            Assert.Equal(4, gl.Rows.Count);
-            Assert.Equal(("8400>001", 2000d, 0d, "P-77"), ((string)gl.Rows[0][0], (double)gl.Rows[0][1], (double)gl.Rows[0][2], (string)gl.Rows[0][3]));
-            Assert.Equal(("SCH100", 0d, 2000d, "P-77"), ((string)gl.Rows[1][0], (double)gl.Rows[1][1], (double)gl.Rows[1][2], (string)gl.Rows[1][3]));
-            Assert.Equal(("8400>001", 150d, 0d, "S-1"), ((string)gl.Rows[2][0], (double)gl.Rows[2][1], (double)gl.Rows[2][2], (string)gl.Rows[2][3]));
-            Assert.Equal(("SCH100", 0d, 150d, "S-1"), ((string)gl.Rows[3][0], (double)gl.Rows[3][1], (double)gl.Rows[3][2], (string)gl.Rows[3][3]));
-            Assert.Equal(gl.Rows[2][4], gl.Rows[3][4]);
-            Assert.NotEqual(gl.Rows[0][4], gl.Rows[2][4]);
+            var gl = Rows(sql, "SELECT AccountLink, Debit, Credit, cAuditNumber FROM PostGL WHERE Reference = 'P-79' ORDER BY AutoIdx");
+            Assert.Equal(2, gl.Rows.Count);
+            Assert.Equal(gl.Rows[0]["cAuditNumber"], Rows(sql, "SELECT cAuditNumber FROM PostAR WHERE Reference = 'P-79'").Rows[0][0]);
         }
         finally
         {
-            SyreTra.Internal.EvoSqlApiBase.Legit = false;
+            SetLicenceState(false);
+        }
+    }
+
+    [Fact(Skip = "The SQL Server stand-in compares isNull(CliDef_iBranchID, 0) = '0' as text, so the SDK finds no AR defaults (issue 6).")]
+    public void A_foreign_receipt_allocated_at_another_rate_posts_the_exchange_difference_to_the_customer_and_the_GL()
+    {
+        using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
+        try
+        {
+            OpenBehindTheGate(sql);
+            // INV1004: USD 1000 booked at 18.5 (R18 500). USD 500 received at 18.2 settles USD 500 of it.
+            var invoiceId = Convert.ToInt64(Rows(sql, "SELECT AutoIdx FROM PostAR WHERE Reference = 'INV1004'").Rows[0][0]);
+            var receipt = Receipt("SCH003", "UPU", "P-USD1");
+            receipt.ExchangeRate = 18.2;
+            receipt.ForeignAmount = 500;
+            DatabaseContext.BeginTran();
+            Assert.True(receipt.Post());
+            receipt.Allocations.Add(new CustomerTransaction(invoiceId), 500d);
+            receipt.Allocations.Save();
+            DatabaseContext.CommitTran();
+
+            var invoice = new CustomerTransaction(invoiceId);
+            Assert.Equal(500, invoice.ForeignOutstanding);
+            Assert.Equal(18500 - 500 * 18.2 - 500 * (18.5 - 18.2), invoice.Outstanding, 2);
+            // The difference, R150, is booked on the customer and to the exchange difference account.
+            var ar = Rows(sql, "SELECT Debit, Credit FROM PostAR WHERE Reference = 'P-USD1' ORDER BY AutoIdx");
+            Assert.Equal(2, ar.Rows.Count);
+            Assert.Equal(150d, (double)ar.Rows[1]["Credit"], 2);
+            var gl = Rows(sql, "SELECT a.Master_Sub_Account, g.Debit, g.Credit FROM PostGL g JOIN Accounts a ON a.AccountLink = g.AccountLink " +
+                               "WHERE g.Reference = 'P-USD1' ORDER BY g.AutoIdx");
+            Assert.Equal(("8410>001", 9100d), ((string)gl.Rows[0][0], Math.Round((double)gl.Rows[0][1], 2)));
+            Assert.Equal(("SCH100", 9100d), ((string)gl.Rows[1][0], Math.Round((double)gl.Rows[1][2], 2)));
+            Assert.Equal(("4550>000", 150d), ((string)gl.Rows[2][0], Math.Round((double)gl.Rows[2][1], 2)));
+            Assert.Equal(("SCH100", 150d), ((string)gl.Rows[3][0], Math.Round((double)gl.Rows[3][2], 2)));
+        }
+        finally
+        {
+            SetLicenceState(false);
         }
     }
 
@@ -112,12 +143,18 @@ public sealed class SdkPostingPathTests
     public void With_no_registration_in_the_common_database_the_licence_and_the_company_connection_are_refused()
     {
         using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
-        SyreTra.Internal.EvoSqlApiBase.Legit = false;
+        SetLicenceState(false);
         DatabaseContext.CreateCommonDBConnection(Classic(sql, "Common"));
-
-        var refused = Assert.Throws<EvolutionException>(() => DatabaseContext.SetLicense("DE12345678", "ABCDEFGHIJKLMN"));
-        Assert.Contains("registration", refused.Message, StringComparison.OrdinalIgnoreCase);
-        var closed = Assert.Throws<EvolutionException>(() => DatabaseContext.CreateConnection(Classic(sql, "SampleCo")));
-        Assert.Contains("SetLicense", closed.Message);
+        try
+        {
+            var refused = Assert.Throws<EvolutionException>(() => DatabaseContext.SetLicense("DE12345678", "ABCDEFGHIJKLMN"));
+            Assert.Contains("registration", refused.Message, StringComparison.OrdinalIgnoreCase);
+            var closed = Assert.Throws<EvolutionException>(() => DatabaseContext.CreateConnection(Classic(sql, "SampleCo")));
+            Assert.Contains("SetLicense", closed.Message);
+        }
+        finally
+        {
+            SetLicenceState(false);
+        }
     }
 }
