@@ -84,9 +84,10 @@ GO
 -- the system rows its connection reads (product version 12, company ID, head-office branch), the
 -- company's commencement date and exchange-rate precision, the financial year of the periods above,
 -- the system, AR and tax defaults, tax types, customer groups with their debtors control accounts,
--- exchange-rate history and a GL journal transaction code; on the rows above it marks the GL accounts
--- active, puts the customers in their groups and sets the receipt codes' two legs. Rows made by hand;
--- no licence registration anywhere.
+-- the administrator agent, exchange-rate history, exchange profit/loss accounts and codes, and a GL journal
+-- transaction code; on the rows above it marks the GL accounts active, puts the customers in their groups
+-- with their ledger balances, sets the receipt codes' two legs and the foreign invoices' foreign outstanding.
+-- Rows made by hand; no licence registration anywhere.
 USE SampleCo;
 IF EXISTS (SELECT 1 FROM _etblSystemDefaults) RETURN;   -- loaded already
 
