@@ -479,11 +479,14 @@ public sealed partial class Session : IRewriteContext
         }
         if (!Procedures.All.TryGetValue(name, out var sp))
             throw new TsqlException(2812, $"Could not find stored procedure '{name}'.");
+        // Positional arguments (EXEC proc 'x', @y) take the procedure's parameter names where their order is known ...
+        if (Procedures.SdkParameterOrder.TryGetValue(name, out var order))
+            for (var k = 0; k < args.Count && k < order.Length; k++) if (args[k].name is null) args[k] = args[k] with { name = "@" + order[k] };
         var input = new Dictionary<string, object?>(StringComparer.OrdinalIgnoreCase);
         var n = 0;
         foreach (var a in args)
         {
-            // Positional arguments (EXEC proc 'x', @y) reach the procedure as "#1", "#2" ...
+            // ... and otherwise reach it as "#1", "#2" ...
             n++;
             input[a.name is null ? "#" + n : a.name.TrimStart('@')] = ValueOf(a.value);
         }

@@ -23,6 +23,8 @@ namespace Telvonex.SagePastel.Bridge.Tests;
 /// currency reconciliation, router, shared secret, listener) against the SQL Server stand-in's
 /// sample company, and driven over HTTP.
 /// </summary>
+// The SDK keeps process-wide commands and defaults: its tests run one at a time.
+[Collection("SyreTra SDK posting")]
 public sealed class BridgeEndToEndTests : IDisposable
 {
     private const string Secret = "e2e-secret";

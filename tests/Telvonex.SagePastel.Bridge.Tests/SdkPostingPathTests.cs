@@ -101,7 +101,7 @@ public sealed class SdkPostingPathTests
         }
     }
 
-    [Fact(Skip = "The SQL Server stand-in compares isNull(CliDef_iBranchID, 0) = '0' as text, so the SDK finds no AR defaults (issue 6).")]
+    [Fact]
     public void A_foreign_receipt_allocated_at_another_rate_posts_the_exchange_difference_to_the_customer_and_the_GL()
     {
         using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);

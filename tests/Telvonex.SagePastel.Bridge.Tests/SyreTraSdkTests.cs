@@ -60,6 +60,8 @@ GO
     public void Dispose() => Sql.Dispose();
 }
 
+// The SDK keeps process-wide commands and defaults: its tests run one at a time.
+[Collection("SyreTra SDK posting")]
 public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
 {
     readonly SyreTraSdkDatabase _db;
