@@ -565,7 +565,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             resolution.Step("transaction-code", true, resolution.Route.TransactionCode + " resolved in Accounts Receivable");
             resolution.Step("currency", true, decision.Summary);
             resolution.Step("allocation", true,
-                matching == MatchingMode.Unmatched
+                matching is MatchingMode.Unmatched or MatchingMode.None
                     ? "matching is off for this receipt (site mode None or a balance-forward account); it would be left on account"
                     : string.Format("{0} open item(s) matched ({1}), residual {2}",
                         plan.Allocations.Count, matching, plan.Residual));

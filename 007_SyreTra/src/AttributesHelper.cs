@@ -50,7 +50,7 @@ namespace SyreTra
 
 		/// <summary>
 		/// Builds a full version-1 attribute with entry type and tracking flags. Entry holds the
-		/// numeric enum value as text, and any entry type other than Fixed maps to Expanded. A type
+		/// numeric enum value as text, and any entry type other than Fixed maps to Variable. A type
 		/// name with no underscore anywhere gets one prepended, so "Size" becomes "_Size", while
 		/// "_Size" and "Shoe_Size" are kept as given.
 		/// </summary>
@@ -89,7 +89,7 @@ namespace SyreTra
 
 		/// <summary>
 		/// Loads the group by ID through AttributeGroups and copies its ID, code, description and
-		/// module into a version-1 record. Any module other than Inventory is mapped to Customer.
+		/// module into a version-1 record. Any module other than Inventory is mapped to GeneralLedger.
 		/// </summary>
 		internal static global::AttributeGroup AttributeGroup(int groupID)
 		{

@@ -1615,7 +1615,7 @@ namespace SyreTra
                 {
                     //Common
                     cmd.Parameters.AddWithValue("@AccountID", account.ID);
-                    // Only documents in the Invoice state count, so an unprocessed order carrying
+                    // Only processed (Archived) documents count, so an unprocessed order carrying
                     // the same number is not a duplicate.
                     cmd.Parameters.AddWithValue("@DocState", (int)DocumentState.Archived);
                     cmd.Parameters.AddWithValue("@ExtOrderNum", extOrdNum);
@@ -1647,7 +1647,7 @@ namespace SyreTra
             if (!string.IsNullOrEmpty(supInvNum))
             {
                 // Supplier invoice numbers are matched against the DeliveryNote column and only on
-                // documents flagged OrderFlags.Custom.
+                // documents flagged as supplier invoices (PurchaseOrder.GrvPhase.SupplierInvoice).
                 string sql =
                     string.Format(
                     @"select top 1 AutoIndex from InvNum where ((AccountID = @AccountID)) and ((DocState in (@DocState))) and ((DocType in ({0}))) and (DocFlag = @DocFlag) and ((DeliveryNote = @DeliveryNote))", DocTypeParams(orderBase));

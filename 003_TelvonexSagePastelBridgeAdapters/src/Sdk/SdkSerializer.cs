@@ -86,28 +86,6 @@ namespace Telvonex.SagePastel.Bridge.Host.Sdk
                 _owner.Post(d, state);
             }
 
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (Thread.CurrentThread == _owner._thread)
-                {
-                    d(state);
-                    return;
-                }
-
-                using (ManualResetEventSlim done = new ManualResetEventSlim())
-                {
-                    Exception error = null;
-                    _owner.Post(s =>
-                    {
-                        try { d(s); }
-                        catch (Exception ex) { error = ex; }
-                        finally { done.Set(); }
-                    }, state);
-                    done.Wait();
-                    if (error != null) throw error;
-                }
-            }
-
             public override SynchronizationContext CreateCopy() => this;
         }
     }

@@ -54,6 +54,12 @@ internal static class EndpointHelpers
             ctx.Request.RawUrl);
     }
 
+    /// <summary>Writes a result: its value as 200 JSON, or its first error as problem+json.</summary>
+    public static Task WriteResultAsync<T>(HttpListenerContext ctx, ErrorOr<T> result) =>
+        result.IsError
+            ? WriteErrorAsync(ctx, result.FirstError)
+            : ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, result.Value);
+
     /// <summary>Writes a Validation error without an ErrorOr (for pre-flight request-body checks).</summary>
     public static Task WriteValidationAsync(HttpListenerContext ctx, string detail) =>
         ProblemDetailsWriter.WriteAsync(

@@ -23,7 +23,7 @@ public static class SettlementsEndpoint
 
         var adapter = sp.GetRequiredService<IPastelAdapter>();
         var result = await adapter.PostSettlementJournalAsync(request, CancellationToken.None).ConfigureAwait(false);
-        await TransactionsEndpoint.WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 
     /// <summary><c>GET /settlements/legs/{reference}?currency=USD</c> — the leg posted under that reference, or 404.</summary>
@@ -32,6 +32,6 @@ public static class SettlementsEndpoint
         var adapter = sp.GetRequiredService<IPastelAdapter>();
         var result = await adapter.FindSettlementLegAsync(values.Get("reference"), ctx.Request.QueryString["currency"] ?? string.Empty, CancellationToken.None)
             .ConfigureAwait(false);
-        await TransactionsEndpoint.WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 }

@@ -26,7 +26,7 @@ public static class StatementsEndpoint
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
         var result = await reader.GenerateStatementAsync(q.AccountNumber!.Trim(), q.PeriodYear, q.PeriodMonth, q.Currency, CancellationToken.None)
             .ConfigureAwait(false);
-        await TransactionsEndpoint.WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 
     public static async Task QueryAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
@@ -35,6 +35,6 @@ public static class StatementsEndpoint
                 ?? new StatementsQueryRequest();
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
         var result = await reader.GetStatementsAsync(q, CancellationToken.None).ConfigureAwait(false);
-        await TransactionsEndpoint.WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 }

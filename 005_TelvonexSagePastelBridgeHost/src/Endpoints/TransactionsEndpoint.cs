@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
@@ -21,7 +20,7 @@ namespace Telvonex.SagePastel.Bridge.Host.Endpoints;
 /// </summary>
 public static class TransactionsEndpoint
 {
-    private static readonly ConcurrentDictionary<string, SemaphoreSlim> Gates = new(StringComparer.Ordinal);
+    private static readonly SemaphoreSlim Gate = new(1, 1);
 
     /// <summary>What the idempotency store keeps for one payment id.</summary>
     internal sealed record StoredResult(string RequestHash, CreateTransactionResponse Response);
@@ -40,26 +39,19 @@ public static class TransactionsEndpoint
         var store = sp.GetRequiredService<IIdempotencyStore>();
         var adapter = sp.GetRequiredService<IPastelAdapter>();
         var outcome = await CreateOnceAsync(request, store, adapter, CancellationToken.None).ConfigureAwait(false);
-        if (outcome.IsError)
-        {
-            await EndpointHelpers.WriteErrorAsync(ctx, outcome.FirstError).ConfigureAwait(false);
-            return;
-        }
-
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, outcome.Value).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, outcome).ConfigureAwait(false);
     }
 
     /// <summary>
-    /// Posts <paramref name="request"/> unless its payment id already holds a stored result. Requests for one payment id
-    /// are served one at a time, so two concurrent retries cannot both post.
+    /// Posts <paramref name="request"/> unless its payment id already holds a stored result. Creates are served one at a
+    /// time (the SDK posts one at a time anyway), so two concurrent retries cannot both post.
     /// </summary>
     internal static async Task<ErrorOr.ErrorOr<CreateTransactionResponse>> CreateOnceAsync(
         CreateTransactionRequest request, IIdempotencyStore store, IPastelAdapter adapter, CancellationToken ct)
     {
         var key = request.UnipayPaymentId.Trim();
         var hash = Hash(request);
-        var gate = Gates.GetOrAdd(key, _ => new SemaphoreSlim(1, 1));
-        await gate.WaitAsync(ct).ConfigureAwait(false);
+        await Gate.WaitAsync(ct).ConfigureAwait(false);
         try
         {
             var stored = await store.TryGetAsync(key, ct).ConfigureAwait(false);
@@ -81,7 +73,7 @@ public static class TransactionsEndpoint
         }
         finally
         {
-            gate.Release();
+            Gate.Release();
         }
     }
 
@@ -96,25 +88,20 @@ public static class TransactionsEndpoint
     {
         var adapter = sp.GetRequiredService<IPastelAdapter>();
         var result = await adapter.PostTransactionAsync(values.Get("id"), CancellationToken.None).ConfigureAwait(false);
-        await WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 
     public static async Task FindByUnipayIdAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues values)
     {
         var adapter = sp.GetRequiredService<IPastelAdapter>();
         var result = await adapter.FindTransactionByUnipayIdAsync(values.Get("unipayPaymentId"), CancellationToken.None).ConfigureAwait(false);
-        await WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 
     public static async Task GetFullAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues values)
     {
         var adapter = sp.GetRequiredService<IPastelAdapter>();
         var result = await adapter.GetFullTransactionAsync(values.Get("id"), CancellationToken.None).ConfigureAwait(false);
-        await WriteAsync(ctx, result).ConfigureAwait(false);
+        await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
-
-    internal static Task WriteAsync<T>(HttpListenerContext ctx, ErrorOr.ErrorOr<T> result) =>
-        result.IsError
-            ? EndpointHelpers.WriteErrorAsync(ctx, result.FirstError)
-            : ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, result.Value);
 }

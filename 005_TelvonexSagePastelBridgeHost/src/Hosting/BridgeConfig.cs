@@ -673,8 +673,7 @@ public sealed class BridgeConfig
 public enum CrossCurrencyTenderPolicy
 {
     Refuse = 0,
-    ConvertAtTableRate = 1,
-    ConvertToCouncilCurrency = ConvertAtTableRate
+    ConvertAtTableRate = 1
 }
 
 /// <summary>The tax class of a billing/service code (see <see cref="BridgeConfig.TaxSection.ClassifyService"/>).</summary>

@@ -393,7 +393,7 @@ public static class SdkProcedures
         var cmd = c.Db.CreateCommand();
         cmd.Transaction = tx;
         cmd.CommandText = sql;
-        foreach (var (name, value) in args) cmd.Parameters.AddWithValue(name, Store(value));
+        foreach (var (name, value) in args) cmd.Parameters.AddWithValue(name, SqlValues.ToSqlite(value));
         return cmd;
     }
 
@@ -428,18 +428,6 @@ public static class SdkProcedures
         Exec(c, tx, $"UPDATE {table} SET {sets} WHERE {keyCol} = @key",
             row.Select((r, i) => ("@p" + i, r.Value)).Append(("@key", (object?)key)).ToArray());
     }
-
-    /// <summary>A value as the stand-in keeps it in SQLite: dates as canonical text, bits as 0/1.</summary>
-    static object Store(object? v) => v switch
-    {
-        null or DBNull => DBNull.Value,
-        DateTime d => Dates.Format(d),
-        bool b => b ? 1L : 0L,
-        Guid g => g.ToString("D").ToUpperInvariant(),
-        float f => (double)f,
-        decimal m => (double)m,
-        _ => v,
-    };
 
     // ------------------------------------------------------------------ parameters (names without '@')
 
