@@ -623,6 +623,8 @@ public static class Rewriter
                             if (u == "COUNT_BIG" && args.Count == 1 && args[0].Count == 1 && args[0][0].Text == "*") rep = Lexer.Lex("COUNT(*)");
                             // ISNULL's result has its first argument's type: a numeric one keeps NUMERIC affinity, so isNull(intCol, 0) = '0' compares as numbers.
                             if (u == "ISNULL" && HintOf(args[0], ctx)?.Kind is >= TypeKind.TinyInt and <= TypeKind.Decimal) rep = [new(TK.Word, "CAST"), new(TK.LParen, "("), .. rep, new(TK.Word, "AS"), new(TK.Word, "NUMERIC"), new(TK.RParen, ")")];
+                            // A text one keeps the case-insensitive comparison its column has.
+                            else if (u == "ISNULL" && HintOf(args[0], ctx)?.Kind is TypeKind.NVarChar or TypeKind.VarChar) rep = [.. rep, new(TK.Word, "COLLATE"), new(TK.Word, "NOCASE")];
                         }
                         break;
                 }
