@@ -614,7 +614,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 {
                     Customer = customer,
                     TransactionCode = txCode,
-                    Date = request.TransactionDate.UtcDateTime,
+                    Date = request.TransactionDate.Date,
                     Description = string.IsNullOrEmpty(request.Description)
                         ? "Unipay receipt " + request.UnipayPaymentId
                         : request.Description,
@@ -1062,8 +1062,9 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
             SyreTra.ExchangeRate rate;
             try
             {
-                // The rate is indexed by the calendar date of the transaction offset. A throw and
-                // a null both become the same MissingRate error.
+                // The rate is indexed by the calendar date of the transaction offset. A throw, a
+                // null, and no stored rate on or before the date all become the same MissingRate
+                // error (the indexer answers that last case with a new 1.0 entry).
                 rate = currencyObj.Rates[rateDate];
             }
             catch (Exception ex)
@@ -1076,7 +1077,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 return SageExchangeRates.MissingRate(normalisedCode, rateDate);
             }
 
-            if (rate == null)
+            if (rate == null || SyreTra.ExchangeRate.FindLatest(currencyObj.ID, rateDate) <= 0)
             {
                 return SageExchangeRates.MissingRate(normalisedCode, rateDate);
             }

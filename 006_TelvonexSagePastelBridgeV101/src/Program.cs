@@ -223,7 +223,7 @@ internal static class Program
             throw new ConfigError(64,
                 $"bridge-config.json is not valid JSON: {ex.Message} If a value contains " +
                 "a backslash — a named SQL instance such as HOST\\SQLEXPRESS — it must be " +
-                "doubled in JSON: \"SqlServer\": \"HOST\\SQLEXPRESS\".");
+                "doubled in JSON: \"SqlServer\": \"HOST\\\\SQLEXPRESS\".");
         }
 
         var cfg = new BridgeConfig();

@@ -143,6 +143,17 @@ public sealed class BridgeEndToEndTests : IDisposable
         cmd.ExecuteNonQuery();
     }
 
+    /// <summary>Starts the bridge with no keys and sets the SDK's licence state from the test alone.</summary>
+    private async Task StartBehindTheLicenceGate(BridgeConfig cfg)
+    {
+        var sdk = (SdkSerializer)Start(cfg).GetService(typeof(SdkSerializer))!;
+        await sdk.RunAsync(() =>
+        {
+            SyreTra.Internal.EvoSqlApiBase.Legit = true;
+            return Task.FromResult(true);
+        }, CancellationToken.None);
+    }
+
     [Fact]
     public async Task A_real_start_answers_every_route_and_the_SDK_routes_with_the_licence_refusal()
     {
@@ -208,13 +219,7 @@ public sealed class BridgeEndToEndTests : IDisposable
         var cfg = Config(string.Empty, string.Empty);
         cfg.Pastel.EvolutionUser = "Bridge";
         Execute("INSERT INTO _rtblAgents (cAgentName, cDisplayName, bAgentActive) VALUES (@n, @n, 1)", ("@n", "Bridge"));
-        var services = Start(cfg);
-        var sdk = (SdkSerializer)services.GetService(typeof(SdkSerializer))!;
-        await sdk.RunAsync(() =>
-        {
-            SyreTra.Internal.EvoSqlApiBase.Legit = true;
-            return Task.FromResult(true);
-        }, CancellationToken.None);
+        await StartBehindTheLicenceGate(cfg);
 
         // SCH001 owes 2300.00 on INV1002; a receipt of 2300.00 settles it.
         var invoice = Rows("SELECT AutoIdx, Outstanding FROM PostAR WHERE Reference = @r", ("@r", "INV1002")).Single();
@@ -271,18 +276,68 @@ public sealed class BridgeEndToEndTests : IDisposable
     public async Task Behind_the_licence_gate_a_foreign_currency_customer_is_resolved_in_its_own_currency()
     {
         var cfg = Config(string.Empty, string.Empty);
-        var sdk = (SdkSerializer)Start(cfg).GetService(typeof(SdkSerializer))!;
-        await sdk.RunAsync(() =>
-        {
-            SyreTra.Internal.EvoSqlApiBase.Legit = true;
-            return Task.FromResult(true);
-        }, CancellationToken.None);
+        await StartBehindTheLicenceGate(cfg);
 
         // SCH003 keeps its account in USD (Client.iCurrencyID 1), so a rand receipt is refused as another currency.
         var dryRun = await Send(cfg, HttpMethod.Post, "/dry-run", new { accountNumber = "SCH003", amount = 100m, currency = "ZAR" });
         Assert.Equal(HttpStatusCode.OK, dryRun.Status);
         Assert.False(dryRun.Body.GetProperty("wouldPost").GetBoolean());
         Assert.Contains("customer account's currency 'USD'", dryRun.Body.GetProperty("failureReason").GetString());
+    }
+
+    [Fact]
+    public async Task Behind_the_licence_gate_a_receipt_posts_on_the_date_of_its_own_offset()
+    {
+        var cfg = Config(string.Empty, string.Empty);
+        await StartBehindTheLicenceGate(cfg);
+
+        // 00:30 at +02:00 is still 30 November in UTC; the receipt belongs to 1 December.
+        var receipt = await Send(cfg, HttpMethod.Post, "/transactions", new
+        {
+            unipayPaymentId = "UP-9101", transactionId = "UP-9101", accountNumber = "SCH001", amount = 100m, currency = "ZAR",
+            transactionDate = new DateTimeOffset(2026, 12, 1, 0, 30, 0, TimeSpan.FromHours(2)),
+        });
+        Assert.True(receipt.Status < HttpStatusCode.BadRequest, receipt.Body.ToString());
+
+        var posted = Rows("SELECT TxDate FROM PostAR WHERE Reference = @r", ("@r", "UP-9101")).Single();
+        Assert.Equal(new DateTime(2026, 12, 1), Convert.ToDateTime(posted["TxDate"]).Date);
+    }
+
+    [Fact]
+    public async Task Behind_the_licence_gate_a_currency_with_no_rate_on_or_before_the_date_is_refused_and_never_taken_at_1_to_1()
+    {
+        // EUR is defined with no rates at all, CHF with one rate; a customer keeps its account in each.
+        Execute("INSERT INTO Currency (CurrencyCode, cCurrencySymbol) VALUES (N'EUR', N'E'), (N'CHF', N'F')");
+        Execute("INSERT INTO CurrencyHist (iCurrencyID, dRateDate, fBuyRate, fSellRate, CurrencyHist_iBranchID) VALUES (4, '2026-01-01', 20.5, 20.5, 0)");
+        Execute("INSERT INTO Client (Account, Name, BFOpenType, iCurrencyID) VALUES (N'EUR001', N'Euro Trust', 0, 3), (N'CHF001', N'Swiss Trust', 0, 4)");
+        var cfg = Config(string.Empty, string.Empty);
+        cfg.Pastel.CurrencySymbolMap["E"] = "EUR";
+        cfg.Pastel.CurrencySymbolMap["F"] = "CHF";
+        await StartBehindTheLicenceGate(cfg);
+
+        object Receipt(string paymentId, string account, string currency) => new
+        {
+            unipayPaymentId = paymentId, transactionId = paymentId, accountNumber = account, amount = 100m, currency,
+            transactionDate = new DateTimeOffset(2026, 12, 1, 10, 0, 0, TimeSpan.Zero),
+        };
+        var refused = await Send(cfg, HttpMethod.Post, "/transactions", Receipt("UP-9201", "EUR001", "EUR"));
+        Assert.Equal("Sage.RateMissing", refused.Body.GetProperty("type").GetString());
+        Assert.Empty(Rows("SELECT AutoIdx FROM PostAR WHERE Reference = @r", ("@r", "UP-9201")));
+
+        var posted = await Send(cfg, HttpMethod.Post, "/transactions", Receipt("UP-9202", "CHF001", "CHF"));
+        Assert.True(posted.Status < HttpStatusCode.BadRequest, posted.Body.ToString());
+        var row = Rows("SELECT Credit, fForeignCredit FROM PostAR WHERE Reference = @r", ("@r", "UP-9202")).Single();
+        Assert.Equal(100m, Convert.ToDecimal(row["fForeignCredit"]));
+        Assert.Equal(2050m, Convert.ToDecimal(row["Credit"]));
+
+        var dryRun = await Send(cfg, HttpMethod.Post, "/dry-run", new { accountNumber = "EUR001", amount = 100m, currency = "EUR" });
+        Assert.False(dryRun.Body.GetProperty("wouldPost").GetBoolean());
+        Assert.Contains("no 'EUR' rate", dryRun.Body.GetProperty("failureReason").GetString());
+
+        var rates = await Send(cfg, HttpMethod.Get, "/currency-rates");
+        var listed = rates.Body.GetProperty("rates").EnumerateArray().Select(r => r.GetProperty("currencyCode").GetString()).ToList();
+        Assert.Contains("CHF", listed);
+        Assert.DoesNotContain("EUR", listed);
     }
 
     private static int FreePort()
