@@ -5,8 +5,6 @@
  * counterpart of SalesOrder: where an invoice credits sales, a credit note debits them.
  */
 using System;
-using System.ComponentModel;
-using System.Data;
 using SyreTra.Internal.Database;
 
 namespace SyreTra
@@ -17,17 +15,7 @@ namespace SyreTra
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
 	public class CreditNote : SalesDocumentBase
 	{
-		public CreditNote()
-		{
-			setLotRequirements();
-		}
-
 		public CreditNote(long id) : base(id)
-		{
-			setLotRequirements();
-		}
-
-		public CreditNote(string orderNumber) : base(orderNumber, DocumentType.CreditNote)
 		{
 			setLotRequirements();
 		}
@@ -38,22 +26,6 @@ namespace SyreTra
 			RequiresExistingLot = true;
 			RequiresUnexpiredLot = false;
 			RequiresSellingLot = false;
-		}
-
-		/// <summary>
-		/// The ID of the first unprocessed credit note matching the criteria (SQL 'where' format), or -1.
-		/// </summary>
-		public static long Find(string criteria)
-		{
-			return OrderBase.Find(string.Format("DocType = {0} and DocState in ({1}, {2})", (int)DocumentType.CreditNote, (int)DocumentState.Unprocessed, (int)DocumentState.PartiallyProcessed)
-				+ (string.IsNullOrEmpty(criteria) ? string.Empty : " and " + criteria));
-		}
-
-		public static DataTable List(string criteria)
-		{
-			return DBInvNum.List("join client customer on AccountID = customer.dclink",
-				"DocType = " + (int)DocumentType.CreditNote + " and DocState in (" + (int)DocumentState.Unprocessed + ", " + (int)DocumentState.PartiallyProcessed + ") " +
-				(string.IsNullOrEmpty(criteria) ? string.Empty : "and " + criteria));
 		}
 
 		public override OrderBase OriginalDocument
@@ -142,18 +114,6 @@ namespace SyreTra
 				glBatch.Add((GLTransaction)e.GLTransaction.Clone(), true, false);
 				e.Posted = true;
 			}
-		}
-
-		protected override void BeforePostLedger(OrderBase orderBase, CancelEventArgs e)
-		{
-		}
-
-		protected override void BeforePostGLBatch(OrderBase orderBase, CancelEventArgs e)
-		{
-		}
-
-		protected override void BeforePostInventory(OrderBase orderBase, CancelEventArgs e)
-		{
 		}
 	}
 }

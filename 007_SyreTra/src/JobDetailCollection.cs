@@ -160,12 +160,12 @@ namespace SyreTra
     /// <para>Removes the given detail record.</para>
     /// </summary>
     /// <exception cref="EvolutionException">
-    ///   <para>The detail's status property is other than 'JobDetailStatus.NotStarted'.</para>
+    ///   <para>The detail's status property is other than 'JobCard.JobStatus.Inactive'.</para>
     ///   <para>Any errors from accessing the Accounting System.</para>
     /// </exception>
     public void Remove( JobDetail detailRecord )
     {
-      // Only a NotStarted line can be removed. The check runs before the list changes, so a
+      // Only an Inactive line can be removed. The check runs before the list changes, so a
       // refused line stays in place.
       if ( detailRecord.Status != JobCard.JobStatus.Inactive )
         throw new EvolutionException( "A confirmed (or partially cofirmed) line cannot be deleted." );
@@ -183,7 +183,7 @@ namespace SyreTra
     /// <para>Removes the detail record at the given index.</para>
     /// </summary>
     /// <exception cref="EvolutionException">
-    ///   <para>The detail's status property is other than 'JobDetailStatus.NotStarted'.</para>
+    ///   <para>The detail's status property is other than 'JobCard.JobStatus.Inactive'.</para>
     ///   <para>Any errors from accessing the Accounting System.</para>
     /// </exception>
     public void RemoveAt( int index )

@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 using SyreTra.Internal.Database;
 
@@ -38,8 +39,14 @@ namespace SyreTra
         void loadOrderDetail()
         {
             InnerList.Clear();
-            DataTable lines = DBInvoiceLines.List(String.Empty, string.Format("iInvoiceID = {0}", owner.ID), "core.iLineID");
-            foreach (DataRow row in lines.Select(String.Empty, "iLineID"))
+            SqlCommand command = new SqlCommand("select idInvoiceLines from [_btblInvoiceLines] where iInvoiceID = @iInvoiceID order by iLineID", DatabaseContext.DBConnection);
+            command.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
+            command.Parameters.AddWithValue("@iInvoiceID", owner.ID);
+            if (DatabaseContext.DBTransaction != null)
+                command.Transaction = DatabaseContext.DBTransaction;
+            DataTable lines = new DataTable();
+            new SqlDataAdapter(command).Fill(lines);
+            foreach (DataRow row in lines.Rows)
             {
                 OrderDetail line = new OrderDetail(Convert.ToInt64(row["idInvoiceLines"]));
                 line.IsLoading = true;

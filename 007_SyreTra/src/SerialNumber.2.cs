@@ -362,7 +362,7 @@ using System.Text.RegularExpressions;
 		}
 
         /// <summary>
-        /// This only acts on a filled sales order whose serial has a code and a stock item. It
+        /// This only acts on a stock decrease (InventoryOperation.Decrease) whose serial has a code and a stock item. It
         /// rebinds this object to the stored record found. serialInStock is -1 when nothing matched
         /// or when the movement does not apply.
         /// </summary>

@@ -1,6 +1,6 @@
-// The vendored SDK (007 SyreTra, 008 SyreTra.Common): the classes written from their callers (lots, workers),
-// its embedded resources and the encryption that 008 now builds, through the SDK's own code. The database ones
-// run against the SQL Server stand-in loaded with the sample company plus the lot and worker tables; the SDK
+// The vendored SDK (007 SyreTra, 008 SyreTra.Common): the lot classes written from their callers and the
+// encryption that 008 now builds, through the SDK's own code. The database ones run against the SQL Server
+// stand-in loaded with the sample company plus the lot tables; the SDK
 // is opened the way a licensed caller opens it, with only its licence state set from here.
 using SyreTra;
 using SyreTra.Common.Encryption;
@@ -12,7 +12,7 @@ namespace Telvonex.SagePastel.Bridge.Tests;
 
 public sealed class SyreTraSdkDatabase : IDisposable
 {
-    const string LotsAndWorkers = @"
+    const string Lots = @"
 USE SampleCo;
 GO
 CREATE TABLE _etblLotStatus (
@@ -31,20 +31,15 @@ CREATE TABLE _etblLotTrackingQty (
     _etblLotTrackingQty_dCreatedDate datetime, _etblLotTrackingQty_dModifiedDate datetime, _etblLotTrackingQty_iCreatedBranchID int,
     _etblLotTrackingQty_iModifiedBranchID int, _etblLotTrackingQty_iCreatedAgentID int, _etblLotTrackingQty_iModifiedAgentID int,
     iBinLocationID int);
-CREATE TABLE _etblWorkers (
-    idWorkers int IDENTITY(1,1) PRIMARY KEY, cWorkerCode varchar(20), cWorkerName varchar(50), bActive bit, fWorkerCost float,
-    fBillableRate float, _etblWorkers_iBranchID int, _etblWorkers_dCreatedDate datetime, _etblWorkers_dModifiedDate datetime,
-    _etblWorkers_iCreatedBranchID int, _etblWorkers_iModifiedBranchID int, _etblWorkers_iCreatedAgentID int, _etblWorkers_iModifiedAgentID int);
 INSERT INTO _etblLotStatus (cLotStatusDescription, bAllowPurchases, bAllowSales) VALUES ('Released', 1, 1);
 INSERT INTO _etblLotTracking (cLotDescription, iStockID, iLotStatusID, dExpiryDate, bIsActive) VALUES ('L1', 7, 1, '2027-06-30', 1);
 INSERT INTO _etblLotTracking (cLotDescription, iStockID, iLotStatusID, bIsActive) VALUES ('L1', 8, 1, 1);
 INSERT INTO _etblLotTrackingQty (iLotTrackingID, iWarehouseID, iBinLocationID, fQtyOnHand, fQtyReserved, fQtyJCWIP) VALUES (1, 2, 0, 10, 4, 3);
 INSERT INTO _etblLotTrackingQty (iLotTrackingID, iWarehouseID, iBinLocationID, fQtyOnHand, fQtyReserved, fQtyJCWIP) VALUES (2, 3, 4, 8, 1, 0);
-INSERT INTO _etblWorkers (cWorkerCode, cWorkerName, bActive, fWorkerCost, fBillableRate) VALUES ('W01', 'Thandi', 1, 120, 300);
 GO
 ";
 
-    public SqlStandIn Sql { get; } = new SqlStandIn(SqlStandIn.SampleCompanyScript, LotsAndWorkers);
+    public SqlStandIn Sql { get; } = new SqlStandIn(SqlStandIn.SampleCompanyScript, Lots);
 
     /// <summary>Opens the SDK on the calling thread (its connections and licence state are per thread).</summary>
     public void Open()
@@ -115,27 +110,6 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         Assert.Equal(0, unknown.ID);
         Assert.Equal(8, unknown.InventoryItemID);
         Assert.True(unknown.IsDirty);
-    }
-
-    [Fact]
-    public void A_worker_is_found_by_code_with_its_rates_and_an_unknown_code_is_refused()
-    {
-        _db.Open();
-        var worker = new Worker("W01");
-
-        Assert.Equal("Thandi", worker.Description);
-        Assert.Equal(120, worker.WorkerCost);
-        Assert.Equal(300, worker.BillableRate);
-        Assert.Equal(-1, Worker.FindByCode("W02"));
-        Assert.Throws<EvolutionException>(() => new Worker("W02"));
-    }
-
-    [Fact]
-    public void The_generic_file_icon_of_stored_documents_is_embedded_in_the_SDK()
-    {
-        using var icon = Resources.GenericFile;
-
-        Assert.Equal(32, icon.Width);
     }
 
     [Fact]

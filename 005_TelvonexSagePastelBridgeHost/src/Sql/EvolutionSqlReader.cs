@@ -128,8 +128,7 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                         {debitCol},
                         {creditCol},
                         p.Tax_Amount,
-                        tc.Code AS TrCode,
-                        p.AutoIdx
+                        tc.Code AS TrCode
                 FROM    PostAR p
                 {currencyJoin}
                 LEFT JOIN TrCodes tc ON tc.idTrCodes = p.TrCodeID
@@ -166,7 +165,7 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                     transactions.Add(new CreateTransactionResponse
                     {
                         Success = true,
-                        ErpTransactionId = EvolutionTransactionId.Create(Convert.ToInt64(reader.GetValue(8)), db.HomeCurrencyCode, _resolver.IsMultiDatabase),
+                        ErpTransactionId = SafeString(reader, 0),
                         ErpReference = SafeString(reader, 3),
                         IsPosted = true,
                         ProcessedAt = reader.IsDBNull(1) ? DateTimeOffset.UtcNow : new DateTimeOffset(reader.GetDateTime(1), TimeSpan.Zero),

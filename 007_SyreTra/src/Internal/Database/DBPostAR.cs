@@ -106,7 +106,7 @@ namespace SyreTra.Internal.Database
 		/// <param name="autoIdx">The AUTOIDX key identifying the PostAR row that should be retrieved.</param>
 		public override void Get(long autoIdx)
 		{
-			this.Get(String.Format("AutoIdx = {0}", autoIdx));
+			this.Get("AutoIdx = @AutoIdx", new SqlParameter("@AutoIdx", autoIdx));
 		}
 
 		/// <summary>
@@ -114,6 +114,12 @@ namespace SyreTra.Internal.Database
 		/// </summary>
 		/// <param name="criteria">The where clause to filter PostAR records.</param>
 		public override void Get(String criteria)
+		{
+			this.Get(criteria, null);
+		}
+
+		// Runs the criteria with the parameter that it names, if any.
+		private void Get(String criteria, SqlParameter parameter)
 		{
 			System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Getting PostAR");
 
@@ -126,6 +132,8 @@ namespace SyreTra.Internal.Database
 
 			SqlCommand myCommand = new SqlCommand("select top 1 * from [PostAR] where " + criteria, myConnection);
 			myCommand.CommandTimeout = SyreTra.DatabaseContext.DefaultCommandTimeout;
+			if (parameter != null)
+				myCommand.Parameters.Add(parameter);
 			if (myConnection.State == ConnectionState.Closed)
 				myConnection.Open();
 			if (SyreTra.DatabaseContext.DBTransaction != null)
