@@ -80,7 +80,7 @@ public static class BridgeConfigFile
 
         if (!string.IsNullOrWhiteSpace(s.ReceiptTransactionCode))
             pastel["ReceiptTransactionCode"] = s.ReceiptTransactionCode;
-        if (!string.IsNullOrWhiteSpace(s.ReceiptTransactionCode))
+        if (!string.IsNullOrWhiteSpace(s.ReceiptTransactionCode) || s.FundsCaptured)
         {
             // File codes are legacy; remove so they cannot be read back alongside fund codes.
             pastel.Remove("ClearingGlAccountCode");
