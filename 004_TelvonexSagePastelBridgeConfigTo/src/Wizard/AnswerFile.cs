@@ -53,10 +53,11 @@ public static class AnswerFile
         var flat = new JsonObject();
         // Sorted so repeated saves of the same answers produce files that compare cleanly.
         foreach (var pair in answers.OrderBy(k => k.Key, StringComparer.OrdinalIgnoreCase))
-            flat[pair.Key] = pair.Value;
+            if (!SecretKeys.ContainsKey(pair.Key))
+                flat[pair.Key] = pair.Value;
 
-        // Written after the answers so any secret value already in them is overwritten by its
-        // reference, and every secret key appears even when the run never asked for it.
+        // Secret values in the answers are skipped above, whatever their case, and every secret
+        // key is written as its reference even when the run never asked for it.
         foreach (var secret in SecretKeys)
             flat[secret.Key] = "env:" + secret.Value;
 
