@@ -43,7 +43,8 @@ public static class DryRunArtefact
         var record = BuildJson(state, dryRun);
         // Scrubbing runs on the serialized text, so it also catches secrets inside dry-run details
         // and phase messages.
-        File.WriteAllText(jsonPath, Scrub(record.ToJsonString(new JsonSerializerOptions { WriteIndented = true }), scrubbedSecrets), System.Text.Encoding.UTF8);
+        File.WriteAllText(jsonPath, Scrub(record.ToJsonString(new JsonSerializerOptions { WriteIndented = true }),
+            scrubbedSecrets.Concat(scrubbedSecrets.Select(s => JsonSerializer.Serialize(s)[1..^1]))), System.Text.Encoding.UTF8);
         File.WriteAllText(txtPath, Scrub(BuildTranscript(state, dryRun), scrubbedSecrets), System.Text.Encoding.UTF8);
 
         return new[] { jsonPath, txtPath };
