@@ -112,11 +112,12 @@ public sealed class ApplyPhase : IPhase
     {
         using var sc = new ServiceController(ServiceName);
 
-        // A service that is already stopping is not stopped a second time; Start below is called
-        // on it directly.
-        if (sc.Status != ServiceControllerStatus.Stopped && sc.Status != ServiceControllerStatus.StopPending)
+        // A service that is already stopping is not stopped a second time; it is only waited on
+        // until it has stopped.
+        if (sc.Status != ServiceControllerStatus.Stopped)
         {
-            sc.Stop();
+            if (sc.Status != ServiceControllerStatus.StopPending)
+                sc.Stop();
             sc.WaitForStatus(ServiceControllerStatus.Stopped, ServiceTimeout);
         }
 
