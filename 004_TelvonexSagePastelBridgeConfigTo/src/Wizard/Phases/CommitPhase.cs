@@ -123,9 +123,10 @@ public sealed class CommitPhase : IPhase
     {
         using var sc = new ServiceController(ServiceName);
 
-        if (sc.Status != ServiceControllerStatus.Stopped && sc.Status != ServiceControllerStatus.StopPending)
+        if (sc.Status != ServiceControllerStatus.Stopped)
         {
-            sc.Stop();
+            if (sc.Status != ServiceControllerStatus.StopPending)
+                sc.Stop();
             sc.WaitForStatus(ServiceControllerStatus.Stopped, ServiceTimeout);
         }
 
