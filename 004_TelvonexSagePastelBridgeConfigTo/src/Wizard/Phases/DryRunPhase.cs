@@ -159,16 +159,17 @@ public sealed class DryRunPhase : IPhase
     {
         // Fund codes are compared case-insensitively below, so "abc-001" and fund "ABC" count as
         // the same fund and are not rehearsed twice.
-        var targets = new List<Target> { new(FundOf(account), account) };
-
         PastelSettings pastel = state.Settings;
+        string fund = FundOf(account, pastel.FundCodeLength);
+        var targets = new List<Target> { new(fund, account) };
+
         // Only funds with a control account and a sample account can be rehearsed; others are
         // dropped silently rather than reported.
         var others = SageDiscovery.ListFunds(pastel.SqlServer, state.DefaultCompany,
                 pastel.IntegratedSecurity, pastel.SqlUser, pastel.SqlPassword,
                 pastel.FundCodeLength)
             .Where(f => f.HasControlAccount)
-            .Where(f => !string.Equals(f.Code, FundOf(account), StringComparison.OrdinalIgnoreCase))
+            .Where(f => !string.Equals(f.Code, fund, StringComparison.OrdinalIgnoreCase))
             .Where(f => !string.IsNullOrEmpty(f.SampleAccount))
             .OrderBy(f => f.Code, StringComparer.OrdinalIgnoreCase)
             .ToList();
@@ -277,14 +278,14 @@ public sealed class DryRunPhase : IPhase
     }
 
     /// <summary>
-    /// The first three characters, which is what Pastel's fund code is — the
-    /// leading segment of a hyphen-joined account, or the whole account for a
-    /// company that doesn't use that convention.
+    /// The first <paramref name="length"/> characters (the configured fund code length), which
+    /// is what Pastel's fund code is — the leading segment of a hyphen-joined account, or the
+    /// whole account for a company that doesn't use that convention or turns funds off.
     /// </summary>
-    private static string FundOf(string account) =>
+    private static string FundOf(string account, int length) =>
         string.IsNullOrEmpty(account)
             ? string.Empty
-            : (account.Length <= 3 ? account : account.Substring(0, 3)).ToUpperInvariant();
+            : (length <= 0 || account.Length <= length ? account : account.Substring(0, length)).ToUpperInvariant();
 
     /// <summary>The same redaction set the config artefacts use, so a live config cannot leak through the JSON.</summary>
     private static IEnumerable<string> Secrets(WizardState state) =>
