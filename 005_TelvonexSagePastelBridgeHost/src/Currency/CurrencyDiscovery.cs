@@ -173,7 +173,7 @@ public sealed class CurrencyDiscovery
             {
                 currencyTable = await _probe.ReadCurrencyTableAsync(db, ct).ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is OperationCanceledException && ct.IsCancellationRequested))
             {
                 // The Currency enquiries table is the preferred source but not
                 // guaranteed present; schema variation must not abort startup.
@@ -191,7 +191,7 @@ public sealed class CurrencyDiscovery
             {
                 homeSymbol = await _probe.ReadHomeCurrencySymbolAsync(db, ct).ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is OperationCanceledException && ct.IsCancellationRequested))
             {
                 _logger.LogWarning(ex, "Home-currency discovery failed for database {Database}; skipping reconciliation for it.", db.CompanyDatabase);
                 homeSymbol = null;
@@ -209,7 +209,7 @@ public sealed class CurrencyDiscovery
             {
                 usage = await _probe.ReadCurrencyUsageAsync(db, ct).ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is OperationCanceledException && ct.IsCancellationRequested))
             {
                 _logger.LogWarning(ex, "Currency-usage discovery failed for database {Database}; skipping mode reconciliation for it.", db.CompanyDatabase);
                 usage = null;
