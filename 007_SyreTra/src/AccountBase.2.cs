@@ -39,7 +39,7 @@ namespace SyreTra
         // open, the caller that opened it owns the commit.
         bool beginNew = DatabaseContext.BeginTran();
 
-        this.OnSave();
+        base.OnSave();
 
         // Commit only when this call opened the transaction, so a save nested inside a larger
         // operation commits or fails with that operation.
@@ -66,7 +66,7 @@ namespace SyreTra
         bool beginNew = DatabaseContext.BeginTran();
 
         // Same transaction ownership rules as the save path.
-        this.OnDelete();
+        base.OnDelete();
 
         if (beginNew)
           DatabaseContext.CommitTran();
