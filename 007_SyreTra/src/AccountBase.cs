@@ -42,7 +42,7 @@ namespace SyreTra
 				// runs only in that case, so an enclosing transaction is left for its owner to
 				// commit.
 				bool beganTran = DatabaseContext.BeginTran();
-				OnSave();
+				base.OnSave();
 
 				if (beganTran)
 					DatabaseContext.CommitTran();
@@ -59,7 +59,7 @@ namespace SyreTra
 			try
 			{
 				bool beganTran = DatabaseContext.BeginTran();
-				OnDelete();
+				base.OnDelete();
 
 				if (beganTran)
 					DatabaseContext.CommitTran();
