@@ -218,6 +218,8 @@ namespace SyreTra
 			if (value.Length > 5)
 				address.PostalCode = value[5];
 
+			address.Line6 = this.Line6;
+
 			// The setters above marked the copy dirty, so the flag is cleared only after they have
 			// all run.
 			address.IsDirty = false;
