@@ -374,7 +374,7 @@ namespace SyreTra
                 // replaces the cache and the stored ID together.
                 if (this.record.iDefRepID != value)
                 {
-                    this.defaultSalesRep = new SalesRepresentative(value);
+                    this.defaultSalesRep = value > 0 ? new SalesRepresentative(value) : null;
                     this.record.iDefRepID = value;
                 }
             }
@@ -574,6 +574,7 @@ namespace SyreTra
                 agentCmd.Parameters.Add(new SqlParameter("@agentName", agentName));
                 agentCmd.Parameters.Add(new SqlParameter("@agentActive", true));
                 object encryptedPassword = DatabaseContext.ExecuteCommandScalar(agentCmd);
+                if (encryptedPassword == null) return false;
                 // A DBNull result is treated as an empty stored password before it is decrypted
                 // and compared. The comparison is case-sensitive.
                 string encPwd = (encryptedPassword != DBNull.Value) ? Convert.ToString(encryptedPassword) : string.Empty;
