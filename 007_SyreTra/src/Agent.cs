@@ -345,7 +345,7 @@ namespace SyreTra
 			{
 				if (record.iDefRepID != value)
 				{
-					defaultSalesRep = new SalesRepresentative(value);
+					defaultSalesRep = value > 0 ? new SalesRepresentative(value) : null;
 					record.iDefRepID = value;
 				}
 			}
@@ -533,6 +533,7 @@ namespace SyreTra
                 cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@agentActive", true));
 
                 object result = DatabaseContext.ExecuteCommandScalar(cmd);
+                if (result == null) return false;
                 string actual = result != System.DBNull.Value ? System.Convert.ToString(result) : string.Empty;
                 return string.Compare(EvolutionEncryption.Decrypt(actual), password, false) == 0;
             }
