@@ -38,7 +38,7 @@ public class AgentSession : BranchedRecordBase
 	public AgentSession(bool cashedUp)
 	{
 		// The branch filter uses IsNull(...,0) so rows without a branch match branch 0.
-		var id = DBRetailAgentSession.GetID(string.Format("bCashedUp = '{0}' and IsNull(_retTradingSession_iBranchID,0) = {1}",cashedUp,DatabaseContext._ContextBranch.ID));
+		var id = DBRetailAgentSession.GetID(string.Format("bCashedUp = '{0}' and IsNull(_retAgentSession_iBranchID,0) = {1}",cashedUp,DatabaseContext._ContextBranch.ID));
 
 		if (id == -1)
 			throw new EvolutionException(
@@ -170,6 +170,7 @@ public class AgentSession : BranchedRecordBase
 			return;
 		
 		this.RetailTillID = -1;
+		this.retailTill = null;
 		this.record.Update();
 	}
 
@@ -288,7 +289,11 @@ public class AgentSession : BranchedRecordBase
 	public int AgentID
 	{
 		get => this.record.iAgentID;
-		set => this.record.iAgentID = value;
+		set
+		{
+			this.record.iAgentID = value;
+			this.agent = null;
+		}
 	}
 
 	private double agentFloat;
