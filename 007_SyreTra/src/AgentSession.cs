@@ -89,7 +89,7 @@ namespace SyreTra {
         public AgentSession(bool cashedUp) {
             // The bool is formatted as True or False in the criteria. IsNull(...,0) makes rows
             // with no branch compare as branch 0.
-            int id = DBRetailAgentSession.GetID(string.Format("bCashedUp = {0} and IsNull(_retTradingSession_iBranchID,0) = {1}", cashedUp, DatabaseContext._ContextBranch.ID));
+            int id = DBRetailAgentSession.GetID(string.Format("bCashedUp = '{0}' and IsNull(_retAgentSession_iBranchID,0) = {1}", cashedUp, DatabaseContext._ContextBranch.ID));
             if (id == -1) throw new EvolutionException("Agent session with cashedup status '{0}' does not exist.", cashedUp);
             record.Get(id);
         }
@@ -190,8 +190,9 @@ namespace SyreTra {
             // An unsaved session has no row to change, so nothing happens.
             if (ID != 0){
                 // Writes -1 to the record and updates the row at once. A RetailTill object that
-                // was already read and cached is kept.
+                // was already read and cached is dropped.
                 RetailTillID = -1;
+                retailTill = null;
                 record.Update();
             }
         }
@@ -318,9 +319,9 @@ namespace SyreTra {
         /// </summary>
         public int AgentID {
             get { return record.iAgentID; }
-            // Setting the id alone does not reset the cached agent, so Agent can still return the
-            // object read earlier.
-            set { record.iAgentID = value; }
+            // Setting the id also clears the cached agent, so Agent is built again from the new
+            // id.
+            set { record.iAgentID = value; agent = null; }
         }
 
         public RetailTill RetailTill {
