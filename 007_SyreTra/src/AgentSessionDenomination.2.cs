@@ -26,7 +26,7 @@ public class AgentSessionDenomination : BranchedRecordBase
 		// where both match are found.
 		var id = DBRetailAgentSessionDenomination.GetID(
 			string.Format(
-				"iFloatCountFinalised = '{0}' and iCashCountFinalised = '{1}' and _retTradingSession_iBranchID = {2}",status,status,DatabaseContext._ContextBranch.ID));
+				"iFloatCountFinalised = '{0}' and iCashCountFinalised = '{1}' and _retAgentSessionDenomination_iBranchID = {2}",status,status,DatabaseContext._ContextBranch.ID));
 
 		if (id == -1)
 			throw new EvolutionException(
