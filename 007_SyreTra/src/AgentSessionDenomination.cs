@@ -63,8 +63,8 @@ namespace SyreTra {
             // only rows where the two agree can match.
             int status = (int)cashupStatus;
             // For status 1 in branch 4 the criteria read iFloatCountFinalised = '1' and
-            // iCashCountFinalised = '1' and _retTradingSession_iBranchID = 4.
-            int id = DBRetailAgentSessionDenomination.GetID(string.Format("iFloatCountFinalised = '{0}' and iCashCountFinalised = '{1}' and _retTradingSession_iBranchID = {2}", status, status, DatabaseContext._ContextBranch.ID));
+            // iCashCountFinalised = '1' and _retAgentSessionDenomination_iBranchID = 4.
+            int id = DBRetailAgentSessionDenomination.GetID(string.Format("iFloatCountFinalised = '{0}' and iCashCountFinalised = '{1}' and _retAgentSessionDenomination_iBranchID = {2}", status, status, DatabaseContext._ContextBranch.ID));
             if (id == -1) throw new EvolutionException("Agent session denomination with status '{0}' does not exist.", status);
             record.Get(id);
         }
