@@ -23,9 +23,9 @@ namespace SyreTra
     {
       record.iModule = 0;
       record.iAgeTypeOption = 0;
-      // Only the option number is set here, so the description strings stay unfilled until
-      // TermDescriptionOption is assigned a different value.
+      // The option number is set directly, so the 30-day description strings are filled here too.
       record.iTermDescOption = (int)AgingIntervalOption.ThirtyDays;
+      SetTermDesc(30);
       record.dStateCloseDate1 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
       // Each date is one calendar month before the one above it, which keeps the strictly
       // descending order that OnSave checks.
