@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -88,9 +89,9 @@ namespace SyreTra
                 throw new EvolutionException("Allocation string is invalid: {0}", match.Value);
             // The ID is parsed as int then widened to long, so IDs above int.MaxValue fail to
             // parse.
-            AllocationEntry allocation = new AllocationEntry((long)int.Parse(match.Groups["id"].Value), double.Parse(match.Groups["amount"].Value), DateTime.ParseExact(match.Groups["date"].Value, ALLOC_DATE_FMT, null));
+            AllocationEntry allocation = new AllocationEntry((long)int.Parse(match.Groups["id"].Value), double.Parse(match.Groups["amount"].Value, CultureInfo.InvariantCulture), DateTime.ParseExact(match.Groups["date"].Value, ALLOC_DATE_FMT, null));
             if (match.Groups["famount"].Success)
-                allocation.ForeignAmount = double.Parse(match.Groups["famount"].Value);
+                allocation.ForeignAmount = double.Parse(match.Groups["famount"].Value, CultureInfo.InvariantCulture);
             if (match.Groups["balid"].Success)
                 allocation.BalancingTransactionID = int.Parse(match.Groups["balid"].Value);
             return allocation;
@@ -130,6 +131,8 @@ namespace SyreTra
                 allocation.BalancingTransaction.Reference = balancingReference;
             if (balancingDescription != null && allocation.BalancingTransaction != null)
                 allocation.BalancingTransaction.Description = balancingDescription;
+            if (allocation.BalancingTransaction != null)
+                allocation.BalancingTransaction.Date = balancingDate;
             return allocation;
         }
 
@@ -700,10 +703,10 @@ namespace SyreTra
             {
                 if (data.Length > 0)
                     data.Append("|");
-                // Same layout ALLOC_REGEX parses; the numbers use the current culture's format.
-                data.AppendFormat("I={0};A={1};D={2:yyyyMMdd}", allocation.TransactionID, allocation.Amount, allocation.Date);
+                // Same layout ALLOC_REGEX parses; the numbers use the invariant culture's format.
+                data.AppendFormat(CultureInfo.InvariantCulture, "I={0};A={1};D={2:yyyyMMdd}", allocation.TransactionID, allocation.Amount, allocation.Date);
                 if (allocation.ForeignAmount != 0)
-                    data.AppendFormat(";F={0}", allocation.ForeignAmount);
+                    data.AppendFormat(CultureInfo.InvariantCulture, ";F={0}", allocation.ForeignAmount);
                 // L is written only when the balancing transaction opposes the owner, matching
                 // where the balancing allocation was placed.
                 if (allocation.BalancingTransaction != null && allocation.BalancingTransaction.IsOpposite(owner))
