@@ -13,6 +13,7 @@ using System.Text;
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Globalization;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
@@ -127,12 +128,12 @@ namespace SyreTra
 			if (!m.Success) throw new EvolutionException("Allocation string is invalid: {0}", m.Value);
 			AllocationEntry ae = new AllocationEntry(
 				(long) System.Int32.Parse(m.Groups["id"].Value),
-				double.Parse(m.Groups["amount"].Value),
+				double.Parse(m.Groups["amount"].Value, CultureInfo.InvariantCulture),
 				DateTime.ParseExact(m.Groups["date"].Value, ALLOC_DATE_FMT, null));
 			// The optional groups are read only when they matched, so strings written without F or
 			// L leave ForeignAmount and BalancingTransactionID at zero.
 			if (m.Groups["famount"].Success)
-				ae.ForeignAmount = double.Parse(m.Groups["famount"].Value);
+				ae.ForeignAmount = double.Parse(m.Groups["famount"].Value, CultureInfo.InvariantCulture);
 			if (m.Groups["balid"].Success)
 				ae.BalancingTransactionID = System.Int32.Parse(m.Groups["balid"].Value);
 			return ae;
@@ -181,6 +182,8 @@ namespace SyreTra
 				ae.BalancingTransaction.Reference = balancingReference;
 			if (balancingDescription != null && ae.BalancingTransaction != null)
 				ae.BalancingTransaction.Description = balancingDescription;
+			if (ae.BalancingTransaction != null)
+				ae.BalancingTransaction.Date = balancingDate;
 
 			return ae;
 		}
@@ -851,11 +854,11 @@ namespace SyreTra
 			{
 				// Segments are joined with a pipe, matching the Split('|') in the constructor.
 				if (newAllocData.Length>0) newAllocData.Append("|");
-				newAllocData.AppendFormat("I={0};A={1};D={2:yyyyMMdd}", allocation.TransactionID, allocation.Amount, allocation.Date);
+				newAllocData.AppendFormat(CultureInfo.InvariantCulture, "I={0};A={1};D={2:yyyyMMdd}", allocation.TransactionID, allocation.Amount, allocation.Date);
 				// The F part is written only for a non-zero foreign amount, and L only when the
 				// balancing transaction is opposite the owner, so each link is stored on one side.
 				if (allocation.ForeignAmount != 0)
-					newAllocData.AppendFormat(";F={0}", allocation.ForeignAmount);
+					newAllocData.AppendFormat(CultureInfo.InvariantCulture, ";F={0}", allocation.ForeignAmount);
 				if (allocation.BalancingTransaction != null && allocation.BalancingTransaction.IsOpposite(owner))
 					newAllocData.AppendFormat(";L={0}", allocation.BalancingTransactionID);
 			}
