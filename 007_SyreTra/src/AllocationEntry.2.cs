@@ -210,9 +210,9 @@ namespace SyreTra
           {
 						if (!object.ReferenceEquals(entry, this) && (entry.transactionID == balancingTransactionID))
 						{
-							if (entry.BalancingTransaction == null)
+							if (entry.transaction == null)
 								break;
-							balancingTransaction = entry.BalancingTransaction;
+							balancingTransaction = entry.transaction;
 							break;
 						}
 					}
@@ -224,9 +224,9 @@ namespace SyreTra
             {
               if (!object.ReferenceEquals(removedEntry, this) && (removedEntry.transactionID == balancingTransactionID))
               {
-                if (removedEntry.balancingTransaction == null)
+                if (removedEntry.transaction == null)
                   break;
-                balancingTransaction = removedEntry.balancingTransaction;
+                balancingTransaction = removedEntry.transaction;
                 break;
               }
             }
@@ -361,6 +361,9 @@ namespace SyreTra
 			{
 				break;
 			}
+
+          if ((long)dr["Autoidx"] == transaction.ID)
+            continue;
 
           // A module other than AR or AP leaves order as null, or as the one from the previous
           // row, so that row is not matched by its own ID.
