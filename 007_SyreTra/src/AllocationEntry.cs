@@ -62,7 +62,7 @@ namespace SyreTra
 
 			// A fully settled transaction has nothing left to allocate, so no query is run.
 			if (transaction.Outstanding == 0) return;
-			else if (transaction.Outstanding > 0) crit += " and Outstanding  0";
+			else if (transaction.Outstanding > 0) crit += " and Outstanding < 0";
 
 			DataTable tbl = module == Module.AR 
 				? CustomerTransaction.List(transaction.Account, crit)
@@ -78,6 +78,9 @@ namespace SyreTra
 					{
 						break;
 					}
+					// The transaction's own row can match too; it is skipped.
+					if ((long) dr["Autoidx"] == transaction.ID)
+						continue;
 					// For modules other than AR and AP, extran stays null and the row is skipped.
 					switch (module)
 					{
@@ -250,8 +253,8 @@ namespace SyreTra
 						} // == compare ref.
 						else if (al.transactionID == balancingTransactionID)
 						{
-							if (al.BalancingTransaction != null)
-								balancingTransaction = al.BalancingTransaction;
+							if (al.transaction != null)
+								balancingTransaction = al.transaction;
 							break;
 						}
 					}
@@ -264,8 +267,8 @@ namespace SyreTra
 							} // == compare ref.
 							else if (al.transactionID == balancingTransactionID)
 							{
-								if (al.balancingTransaction != null)
-									balancingTransaction = al.balancingTransaction;
+								if (al.transaction != null)
+									balancingTransaction = al.transaction;
 								break;
 							}
 						}
