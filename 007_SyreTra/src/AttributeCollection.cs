@@ -49,8 +49,8 @@ namespace SyreTra
 			get { return stockItem; }
 			set
 			{
-				// While attributes exist, only a stock item with the same ID is accepted.
-				if (InnerList.Count != 0)
+				// While attributes exist and a stock item is set, only a stock item with the same ID is accepted.
+				if (InnerList.Count != 0 && stockItem != null)
 					if (value == null || value.ID != stockItem.ID) throw new EvolutionException("The attribute collection's stock item cannot be changed while there are attributes in the collection.");
 				stockItem = value;
 			}
@@ -61,7 +61,7 @@ namespace SyreTra
 			get { return account; }
 			set
 			{
-				if (InnerList.Count != 0)
+				if (InnerList.Count != 0 && account != null)
 					if (value == null || value.ID != account.ID) throw new EvolutionException("The attribute collection's ledger account cannot be changed while there are attributes in the collection.");
 				account = value;
 			}
