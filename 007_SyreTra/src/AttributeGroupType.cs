@@ -107,8 +107,7 @@ namespace SyreTra
                     throw new EvolutionException(string.Format("Attribute Group Code '{0}' is invalid", value));
                 }
 
-                // Save looks the group up by this copy of the code, so a group loaded from the
-                // database without setting Code saves with an empty code.
+                // Save looks the group up by this copy of the code.
                 this._groupCode = recordGroups.cGroupCode = value;
             }
         }
@@ -268,6 +267,7 @@ namespace SyreTra
             }
 
             this._groupID = this._typeID = this._typeGroupID = this._defaultTypeID = 0;
+            this._groupCode = this.recordGroups.cGroupCode;
             // Check if Group already exists
             this._groupExists = (AttributeGroups.FindByCode(this._groupCode) == -1 ? false : true);
 
@@ -317,6 +317,7 @@ namespace SyreTra
                     // Update
                     // Get the existing attribute
                     this._attributeGroupLinks = new AttributeGroupLinks(_typeGroupID);
+                    this.recordGroupTypes.Get(this._typeGroupID);
 
                     // On an existing link, only a non-zero default is written, so saving never
                     // clears a default that is already stored.
