@@ -266,9 +266,9 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Rebuilds the combinations from the owner's serialized attribute string and appends them
-        /// to the list. The list is not cleared first, so calling Load twice duplicates every
-        /// combination and doubles every total.
+        /// Rebuilds the combinations from the owner's serialized attribute string, replacing any
+        /// combinations already in the list, so calling Load again does not duplicate them or
+        /// change the totals.
         /// </summary>
         public void Load()
         {
@@ -302,6 +302,7 @@ namespace SyreTra
             // collection unchanged instead of failing.
             if (attributeGroup.AttributeQuantityGroup != null && attributeGroup.AttributeQuantityGroup.AttributeQuantity != null)
             {
+                this.InnerList.Clear();
                 foreach (AttributeQuantity quantity in attributeGroup.AttributeQuantityGroup.AttributeQuantity)
                 {
                     AttributeCollection collection = new AttributeCollection();
@@ -411,12 +412,12 @@ namespace SyreTra
                 return this.owner;
             }
 
-            // Any owner can be assigned while attribute sets are present, and null is only refused
-            // when the collection is non-empty.
+            // While attribute sets are present, moving to a different owner, or clearing it to null,
+            // is refused.
             set
             {
                 // Only allow changes if the collection is empty to prevent data integrity issues.
-                if (this.InnerList.Count != 0 && value == null)
+                if (this.InnerList.Count != 0 && value != this.owner)
                 {
                     throw new EvolutionException("The attribute quantity collection's stock item cannot be changed while there "
                         + "are quantities in the collection.");
