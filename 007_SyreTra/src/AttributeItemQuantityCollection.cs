@@ -81,11 +81,11 @@ namespace SyreTra
             get { return _Owner; }
             set
             {
-                // Once attribute sets are present, only clearing the owner to null is refused;
-                // moving the entry to any other non-null group is allowed.
+                // Once attribute sets are present, moving the entry to a different group, or
+                // clearing the owner to null, is refused.
                 if (InnerList.Count != 0)
                 {
-                    if (value == null)
+                    if (value != _Owner)
                         throw new EvolutionException("The attribute quantity collection's stock item cannot be changed while there are quantities in the collection.");
                 }
                 _Owner = value;
