@@ -398,7 +398,7 @@ namespace SyreTra
             {
                  // Get the existing attribute
                 this._attributeValueTypeLinks = new AttributeValueTypeLinks(this._valueTypeID);
-                this.recordValues.Update();
+                this.recordValueTypes.Update();
             }
         }
         #endregion Protected Methods
