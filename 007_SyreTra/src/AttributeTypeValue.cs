@@ -141,7 +141,7 @@ namespace SyreTra
             get
             {
                 // The default wrapper is looked up by its value text rather than by an ID.
-                if (_attributeDefaultValues == null && String.Compare(_defaultValue, string.Empty, false) != 0)
+                if (_attributeDefaultValues == null && !String.IsNullOrEmpty(_defaultValue))
                     _attributeDefaultValues = new AttributeValues(_defaultValue);
                 return _attributeDefaultValues;
             }
@@ -266,7 +266,7 @@ namespace SyreTra
             else
             {
                 _attributeValueTypeLinks = new AttributeWrappers.AttributeValueTypeLinks(_valueTypeID);
-                recordValues.Update();
+                recordValueTypes.Update();
             }
         }
 
@@ -340,7 +340,8 @@ namespace SyreTra
         /// </summary>
         private int _defaultTypeID;
         /// <summary>
-        /// Set only by the Code setter; Save finds and inserts the group by this code.
+        /// Set by the Code setter and taken from the group record at Save; Save finds and inserts
+        /// the group by this code.
         /// </summary>
         private string _groupCode;
         private bool _groupExists;
@@ -504,7 +505,8 @@ namespace SyreTra
                 _attributeTypeValue.Save();
             }
             _groupID = _typeID = _typeGroupID = _defaultTypeID = 0;
-            // The group is looked up by _groupCode, which is set only through Code.
+            _groupCode = recordGroups.cGroupCode;
+            // The group is looked up by _groupCode, which matches the group record's code.
             _groupExists = !(AttributeWrappers.AttributeGroups.FindByCode(_groupCode) == -1);
             // A new group row is inserted with the code as its description and module type
             // AttributeGroup; otherwise the existing group is re-read by code.
@@ -553,6 +555,7 @@ namespace SyreTra
                     // An existing link is re-read, and only a nonzero default triggers an Update;
                     // the flags of an existing link are not rewritten here.
                     _attributeGroupLinks = new AttributeWrappers.AttributeGroupLinks(_typeGroupID);
+                    recordGroupTypes.Get(_typeGroupID);
                     if (_defaultTypeID != 0)
                     {
                         recordGroupTypes.iDefaultAttributeValueID = _defaultTypeID;
@@ -817,6 +820,7 @@ namespace SyreTra
         public AttributeValue(int id)
 		{
 			this.record.Get(id);
+			this.LoadLinkedRecord();
 		}
 
         /// <summary>
@@ -826,6 +830,7 @@ namespace SyreTra
 		{
 			// Loads the record using the ID returned by the code lookup.
 			this.record.Get(FindByCode(code));
+			this.LoadLinkedRecord();
 		}
 
         #endregion
@@ -964,8 +969,18 @@ namespace SyreTra
             if (valueID != 0 && typeID != 0)
             {
                 this.recordLinks.iAttributeValueLinkID = valueID;
-                this.recordLinks.idAttributeValueTypeLink = typeID;
+                this.recordLinks.iAttributeTypeLinkID = typeID;
             }
+        }
+
+        /// <summary>
+        /// Loads the link record of a stored value, so its type can be read and updated.
+        /// </summary>
+        private void LoadLinkedRecord()
+        {
+            int linkID = DBAttributeValueTypeLinks.GetID(String.Format("iAttributeValueLinkID = {0}", this.record.idAttributeValue));
+            if (linkID > 0)
+                this.recordLinks.Get(linkID);
         }
 
         /// <summary>
@@ -1002,7 +1017,16 @@ namespace SyreTra
                 recordLinks.Insert();
             }
             else
+            {
                 record.Update();
+                if (recordLinks.idAttributeValueTypeLink > 0)
+                    recordLinks.Update();
+                else if (recordLinks.iAttributeTypeLinkID > 0)
+                {
+                    recordLinks.iAttributeValueLinkID = record.idAttributeValue;
+                    recordLinks.Insert();
+                }
+            }
         }
 
         internal override int getBranchID()
