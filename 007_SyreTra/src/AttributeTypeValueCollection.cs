@@ -48,12 +48,13 @@ namespace SyreTra
 
 		/// <summary>
 		/// The entry is added before Validate runs because the duplicate check counts the new entry
-		/// itself. If validation throws, the rejected entry stays in the list.
+		/// itself. If validation throws, the rejected entry is taken out of the list again.
 		/// </summary>
 		public void Add (string type, string value, bool isDefault, AttributeEntryType entryType, bool isColumnEntry, bool isForceEntry, bool isTrackBalances, bool isTrackQty, bool isTrackCost)
 		{
 			Add(new AttributeTypeValue(type, value, isDefault, entryType, isColumnEntry, isForceEntry, isTrackBalances, isTrackQty, isTrackCost));
-			Validate(type, value, isDefault, isColumnEntry);
+			try { Validate(type, value, isDefault, isColumnEntry); }
+			catch { InnerList.RemoveAt(InnerList.Count - 1); throw; }
 		}
 
 		internal void Add (string type, string value, bool isDefault, AttributeEntryType entryType, bool isColumnEntry, bool isForceEntry, bool isTrackBalances, bool isTrackQty, bool isTrackCost, bool validate)
