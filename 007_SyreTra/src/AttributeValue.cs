@@ -47,6 +47,7 @@ namespace SyreTra
         public AttributeValue(int id)
         {
             this.record.Get(id);
+            this.LoadLinkedRecord();
         }
 
         /// <summary>
@@ -57,6 +58,7 @@ namespace SyreTra
         {
             // An unknown code passes -1 to Get.
             this.record.Get(FindByCode(code));
+            this.LoadLinkedRecord();
         }
         #region Public Properties
 
@@ -214,7 +216,16 @@ namespace SyreTra
             if (valueID != 0 && typeID != 0)
             {
                 recordLinks.iAttributeValueLinkID = valueID;
-                recordLinks.idAttributeValueTypeLink = typeID;
+                recordLinks.iAttributeTypeLinkID = typeID;
+            }
+        }
+
+        private void LoadLinkedRecord()
+        {
+            int linkID = DBAttributeValueTypeLinks.GetID(string.Format("iAttributeValueLinkID = {0}", this.record.idAttributeValue));
+            if (linkID > 0)
+            {
+                this.recordLinks.Get(linkID);
             }
         }
 
@@ -257,6 +268,15 @@ namespace SyreTra
             else
             {
                 this.record.Update();
+                if (this.recordLinks.idAttributeValueTypeLink > 0)
+                {
+                    this.recordLinks.Update();
+                }
+                else if (this.recordLinks.iAttributeTypeLinkID > 0)
+                {
+                    this.recordLinks.iAttributeValueLinkID = this.record.idAttributeValue;
+                    this.recordLinks.Insert();
+                }
             }
         }
 
