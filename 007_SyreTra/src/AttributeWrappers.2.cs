@@ -178,9 +178,9 @@ namespace SyreTra
 						attributeGroup = new AttributeGroups(record.iAttributeGroupID);
 					return attributeGroup;
 				}
-				// The setter changes only the stored id and leaves any cached object in place, so
-				// the getter can return the previous object until the instance is rebuilt.
-				set { record.iAttributeGroupID = value.ID; }
+				// The setter changes the stored id and replaces any cached object, so the getter
+				// returns the object that was last assigned.
+				set { attributeGroup = value; record.iAttributeGroupID = value.ID; }
 			}
 			public AttributeTypes AttributeType { 
 				get {
@@ -188,7 +188,7 @@ namespace SyreTra
 						attributeType = new AttributeTypes(record.iAttributeTypeID);
 					return attributeType;
 				}
-				set { record.iAttributeTypeID = value.ID; } 
+				set { attributeType = value; record.iAttributeTypeID = value.ID; } 
 			}
 			public AttributeValues DefaultValue { 
 				get {
@@ -196,7 +196,7 @@ namespace SyreTra
 						defaultValue = new AttributeValues(record.iDefaultAttributeValueID);
 					return defaultValue;
 				}
-				set { record.iDefaultAttributeValueID = value.ID; } 
+				set { defaultValue = value; record.iDefaultAttributeValueID = value.ID; } 
 			}
 			public AttributeEntryType EntryType { get { return (AttributeEntryType)record.iEntryType; } set { record.iEntryType = (int)value; } }
 			public bool ColumnEntry { get { return record.bColumnEntry; } }
@@ -268,9 +268,9 @@ namespace SyreTra
 						attributeType = new AttributeTypes(record.iAttributeTypeLinkID);
 					return attributeType;
 				}
-				// Like the other setters, this updates only the id and not the cached
+				// Like the other setters, this updates both the id and the cached
 				// AttributeType.
-				set { record.iAttributeTypeLinkID = value.ID; }
+				set { attributeType = value; record.iAttributeTypeLinkID = value.ID; }
 			}
 			public AttributeValues AttributeValue { 
 				get {
@@ -278,7 +278,7 @@ namespace SyreTra
 						attributeValue = new AttributeValues(record.iAttributeValueLinkID);
 					return attributeValue;
 				}
-				set { record.iAttributeValueLinkID = value.ID; }
+				set { attributeValue = value; record.iAttributeValueLinkID = value.ID; }
 			}
 
 			public static int Find(string criteria) { return DBAttributeValueTypeLinks.GetID(criteria); }
