@@ -251,8 +251,8 @@ namespace SyreTra
                             attributeGroup = new AttributeWrappers.AttributeGroups(record.iAttributeGroupID);
                     return attributeGroup;
                 }
-                // Stores only the ID of the given group, so value must be non-null.
-                set { record.iAttributeGroupID = value.ID; }
+                // Stores the ID of the given group and keeps it as the cached wrapper, so value must be non-null.
+                set { record.iAttributeGroupID = value.ID; attributeGroup = value; }
             }
             public AttributeWrappers.AttributeTypes AttributeType
             {
@@ -264,7 +264,7 @@ namespace SyreTra
                             attributeType = new AttributeWrappers.AttributeTypes(record.iAttributeTypeID);
                     return attributeType;
                 }
-                set { record.iAttributeTypeID = value.ID; }
+                set { record.iAttributeTypeID = value.ID; attributeType = value; }
             }
             public AttributeWrappers.AttributeValues DefaultValue
             {
@@ -276,7 +276,7 @@ namespace SyreTra
                             defaultValue = new AttributeWrappers.AttributeValues(record.iDefaultAttributeValueID);
                     return defaultValue;
                 }
-                set { record.iDefaultAttributeValueID = value.ID; }
+                set { record.iDefaultAttributeValueID = value.ID; defaultValue = value; }
             }
             public AttributeEntryType EntryType
             {
@@ -391,7 +391,7 @@ namespace SyreTra
                             attributeType = new AttributeWrappers.AttributeTypes(record.iAttributeTypeLinkID);
                     return attributeType;
                 }
-                set { record.iAttributeTypeLinkID = value.ID; }
+                set { record.iAttributeTypeLinkID = value.ID; attributeType = value; }
             }
             public AttributeWrappers.AttributeValues AttributeValue
             {
@@ -402,7 +402,7 @@ namespace SyreTra
                             attributeValue = new AttributeWrappers.AttributeValues(record.iAttributeValueLinkID);
                     return attributeValue;
                 }
-                set { record.iAttributeValueLinkID = value.ID; }
+                set { record.iAttributeValueLinkID = value.ID; attributeValue = value; }
             }
 
 
@@ -511,7 +511,15 @@ namespace SyreTra
             // The entry is added before Validate runs, so the checks see it in the list; Duplicate
             // relies on this by counting it as one of its own matches.
             Add(new AttributeTypeValue(type, value, isDefault, entryType, isColumnEntry, isForceEntry, isTrackBalances, isTrackQty, isTrackCost));
-            Validate(type, value, isDefault, isColumnEntry);
+            try
+            {
+                Validate(type, value, isDefault, isColumnEntry);
+            }
+            catch
+            {
+                InnerList.RemoveAt(InnerList.Count - 1);
+                throw;
+            }
         }
         /// <summary>
         /// Internal variant that lets callers skip the checks.
