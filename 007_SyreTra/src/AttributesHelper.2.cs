@@ -678,9 +678,9 @@ namespace SyreTra
                     attTxQuantity.TotalQtyIBTToReceive = attTxQuantity.TotalQtyIBTReceived = attTxQuantity.TotalQtyIBTToIssue = 0;
                     break;
                 case IBTAction.ShipStock:
-                    // At group level, ShipStock takes the received total, while the per-line
-                    // ShipStock branch uses the issued quantity for the same field.
-                    attTxQuantity.TotalQtyIBTToReceive = txQtyGrp.TotalQtyReceived;
+                    // At group level, ShipStock takes the issued total, matching the per-line
+                    // ShipStock branch for the same field.
+                    attTxQuantity.TotalQtyIBTToReceive = txQtyGrp.TotalQtyIssued;
                     attTxQuantity.TotalQtyIBTIssued = attTxQuantity.TotalQtyIBTReceived = attTxQuantity.TotalQtyIBTToIssue = 0;
                     break;
             }
