@@ -699,7 +699,7 @@ namespace SyreTra
 					attQtyGrp.TotalQtyIBTToIssue = attQtyGrp.TotalQtyIBTToReceive = attQtyGrp.TotalQtyIBTReceived = 0.0;
 					break;
 				case IBTAction.ShipStock:
-					attQtyGrp.TotalQtyIBTToReceive = txQtyGrp.TotalQtyReceived;
+					attQtyGrp.TotalQtyIBTToReceive = txQtyGrp.TotalQtyIssued;
 					attQtyGrp.TotalQtyIBTIssued = attQtyGrp.TotalQtyIBTToIssue = attQtyGrp.TotalQtyIBTReceived = 0.0;
 					break;
 			}
