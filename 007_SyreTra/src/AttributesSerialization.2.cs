@@ -26,16 +26,15 @@ namespace SyreTra
     public class AttributesSerialization : AttributeWrappers
     {
         /// <summary>
-        /// Parses stored attribute-group XML back into an AttributeGroup. Every underscore anywhere
-        /// in the text is stripped before parsing, so element names and values lose any underscore,
-        /// including the leading one that InsertLeadingChar adds to TypeName values.
+        /// Parses stored attribute-group XML back into an AttributeGroup. One leading underscore is
+        /// removed from each TypeName value, undoing the prefix that InsertLeadingChar adds. Other
+        /// underscores in element names and values are kept.
         /// </summary>
         internal static AttributeGroup DeserializeGroup(string xmlString)
         {
-            // The replace covers the whole string, tags and data alike: a value "A_B" comes back
-            // as "AB". Text that needs to keep an underscore cannot round-trip through this
-            // method.
-            string xqXml = xmlString.Replace("_", string.Empty);
+            // Only the leading underscore of TypeName values is removed: a value "A_B" comes back
+            // as "A_B".
+            string xqXml = RemoveLeadingChar(xmlString);
             
             XmlSerializer serializer = new XmlSerializer(typeof(AttributeGroup));
            
@@ -87,12 +86,12 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Same rules as DeserializeGroup, for a single AttributeQuantity: every underscore is
-        /// stripped before parsing and DTDs are rejected.
+        /// Same rules as DeserializeGroup, for a single AttributeQuantity: the leading underscore
+        /// of TypeName values is removed before parsing and DTDs are rejected.
         /// </summary>
         internal static AttributeQuantity DeserializeQuantity(string xmlString)
         {
-            string xqXml = xmlString.Replace("_", string.Empty);
+            string xqXml = RemoveLeadingChar(xmlString);
 
             XmlSerializer serializer = new XmlSerializer(typeof(AttributeQuantity));
 
@@ -103,6 +102,29 @@ namespace SyreTra
             memoryStream.Close();
 
             return deserializedQty;
+        }
+
+        /// <summary>
+        /// Removes one leading underscore from each TypeName value. DTDs are rejected.
+        /// </summary>
+        private static string RemoveLeadingChar(string xmlString)
+        {
+            XElement root;
+            XmlReaderSettings readerSettings = new XmlReaderSettings() { DtdProcessing = DtdProcessing.Prohibit };
+            using (XmlReader reader = XmlReader.Create(new StringReader(xmlString), readerSettings))
+            {
+                root = XElement.Load(reader, LoadOptions.PreserveWhitespace);
+            }
+
+            foreach (var el in root.DescendantsAndSelf("TypeName"))
+            {
+                if (el.Value.StartsWith("_"))
+                {
+                    el.Value = el.Value.Substring(1);
+                }
+            }
+
+            return root.ToString(SaveOptions.DisableFormatting);
         }
 
         /// <summary>
@@ -507,9 +529,8 @@ namespace SyreTra
                                 select elemet;
                             foreach (var el in toAdd)
                             {
-                                // An empty TypeName value throws IndexOutOfRangeException here,
-                                // because the code reads its first character.
-                                if (!(el.Value[0]).Equals(str[0]))
+                                // An empty TypeName value also gets the prefix.
+                                if (el.Value.Length == 0 || !(el.Value[0]).Equals(str[0]))
                                 {
                                     el.Value = str + el.Value;
                                 }
