@@ -5,8 +5,8 @@
  * declaration or namespace attributes. Finally one of the two Parse methods reparses that text and
  * drops zero-valued quantity and total elements, together with each attribute's entry-type and
  * tracking flags. InsertLeadingChar prefixes each attribute TypeName with an underscore, and the
- * Deserialize methods strip every underscore before reading, so text produced that way reads back
- * without the prefix.
+ * Deserialize methods strip that leading underscore from each TypeName before reading, so text
+ * produced that way reads back without the prefix.
  */
 #region Using Directives
 using SyreTra.Internal.Database;
@@ -39,10 +39,9 @@ namespace SyreTra
         /// <returns>Returns a re-constituted instance of the AttributeGroup class.</returns>
         internal static AttributeGroup DeserializeGroup(String xmlString)
         {
-            // Every underscore in the whole text is removed, not just the TypeName prefix added by
-            // InsertLeadingChar, so any value containing an underscore is read back without it;
-            // for example "_Size" becomes "Size".
-            string stringToRemove = xmlString.Replace("_", string.Empty);
+            // Only the leading TypeName underscore added by InsertLeadingChar is removed, so other
+            // text keeps its underscores; for example "_Size" becomes "Size".
+            string stringToRemove = RemoveLeadingChar(xmlString);
             XmlSerializer XMLSerialisor = new XmlSerializer(typeof(AttributeGroup));
             byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(stringToRemove);
             MemoryStream stream = new MemoryStream(byteArray);
@@ -54,6 +53,20 @@ namespace SyreTra
             AttributeGroup instanceAttribute = (AttributeGroup)XMLSerialisor.Deserialize(xmlReader);
             stream.Close();
             return instanceAttribute;
+        }
+
+        /// <summary>
+        /// Removes the single leading underscore from each TypeName value.
+        /// </summary>
+        private static string RemoveLeadingChar(string xmlString)
+        {
+            XElement xml = XElement.Parse(xmlString, LoadOptions.PreserveWhitespace);
+            foreach (XElement par in xml.DescendantsAndSelf("TypeName"))
+            {
+                if (par.Value.StartsWith("_", StringComparison.Ordinal))
+                    par.Value = par.Value.Substring(1);
+            }
+            return xml.ToString(SaveOptions.DisableFormatting);
         }
 
         /// <summary>
@@ -92,9 +105,9 @@ namespace SyreTra
         /// <returns>Returns a re-constituted instance of the AttributeQuantity class.</returns>
         internal static AttributeQuantity DeserializeQuantity(String xmlString)
         {
-            // Same steps as DeserializeGroup but for a single AttributeQuantity: underscores are
-            // stripped everywhere and external resolution is turned off.
-            string stringToRemove = xmlString.Replace("_", string.Empty);
+            // Same steps as DeserializeGroup but for a single AttributeQuantity: the leading
+            // TypeName underscore is stripped and external resolution is turned off.
+            string stringToRemove = RemoveLeadingChar(xmlString);
             XmlSerializer XMLSerialisor = new XmlSerializer(typeof(AttributeQuantity));
             byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(stringToRemove);
             MemoryStream stream = new MemoryStream(byteArray);
