@@ -110,7 +110,7 @@ namespace SyreTra
 			get 
 			{ 
 				// Loads the item lazily from the stored ID and caches it. Setting StockItemID
-				// afterwards does not clear this cached object.
+				// afterwards clears this cached object.
 				if ((this.stockItem == null) && (this.record.StockID != 0))
 					this.stockItem = new InventoryItem(this.record.StockID);
 
@@ -125,7 +125,7 @@ namespace SyreTra
 		public int StockItemID
 		{
 			get { return this.record.StockID; }
-			set { this.record.StockID = value; }
+			set { this.record.StockID = value; this.stockItem = null; }
 		}
 		public Warehouse Warehouse
 		{
@@ -145,7 +145,7 @@ namespace SyreTra
 		public int WarehouseID
 		{
 			get { return this.record.WhseID; }
-			set { this.record.WhseID = value; }
+			set { this.record.WhseID = value; this.warehouse = null; }
 		}
 		public Unit UnitOfMeasure
 		{
@@ -165,7 +165,7 @@ namespace SyreTra
 		public int UnitOfMeasureID
 		{
 			get { return this.record.UOMID; }
-			set { this.record.UOMID = value; }
+			set { this.record.UOMID = value; this.uom = null; }
 		}
 		internal bool SetDefault
 		{
