@@ -166,7 +166,7 @@ namespace SyreTra
 		public int StockItemID
 		{
 			get { return record.StockID; }
-			set { record.StockID = value; }
+			set { record.StockID = value; if (stockItem != null && stockItem.ID != value) stockItem = null; }
 		}
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace SyreTra
 		public int WarehouseID
 		{
 			get { return record.WhseID; }
-			set { record.WhseID = value; }
+			set { record.WhseID = value; if (warehouse != null && warehouse.ID != value) warehouse = null; }
 		}
 
 		/// <summary>
@@ -222,7 +222,7 @@ namespace SyreTra
 		public int UnitOfMeasureID
 		{
 			get { return record.UOMID; }
-			set { record.UOMID = value;	}
+			set { record.UOMID = value; if (uom != null && uom.ID != value) uom = null; }
 		}
 
 		internal bool SetDefault
