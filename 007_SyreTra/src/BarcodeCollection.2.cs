@@ -64,7 +64,7 @@ namespace SyreTra
 		/// <param name="warehouse">The warehouse.</param>
 		/// <param name="uom">The uom.</param>
 		public BarcodeCollection(InventoryItem stockItem, Warehouse warehouse, Unit uom)
-			: this(stockItem.ID, warehouse.ID, uom.ID)
+			: this()
 		{
 			this.InventoryItem = stockItem;
 			this.Warehouse = warehouse;
