@@ -601,15 +601,23 @@ namespace SyreTra
 
             ClearAfterPost = clearAfterPost;
             IsProcessing = true;
-            // The duplicate check runs before Save, so a rejected batch writes nothing in this
-            // call.
-            if (DuplicateReferences())
+            try
             {
-                throw new EvolutionException("Batch cannot be processed. Duplicate reference(s) found.");
+                // The duplicate check runs before Save, so a rejected batch writes nothing in this
+                // call.
+                if (DuplicateReferences())
+                {
+                    throw new EvolutionException("Batch cannot be processed. Duplicate reference(s) found.");
+                }
+                // The batch is saved before any detail is posted, so header and lines exist in the
+                // database and history can be written against the batch ID.
+                Save();
             }
-            // The batch is saved before any detail is posted, so header and lines exist in the
-            // database and history can be written against the batch ID.
-            Save();
+            catch
+            {
+                IsProcessing = false;
+                throw;
+            }
             try
             {
                 CancelEventArgs args = new CancelEventArgs();
@@ -696,7 +704,14 @@ namespace SyreTra
             // which blanks Reference and only updates the header row. BeforeSave, detail saving
             // and history recording are skipped there.
             action = BatchHistoryAction.Post;
-            Save();
+            try
+            {
+                Save();
+            }
+            finally
+            {
+                action = BatchHistoryAction.Unknown;
+            }
         }
 
         #endregion
