@@ -608,10 +608,18 @@ namespace SyreTra
 
 			IsProcessing = true;
 
-			if (DuplicateReferences())
-				throw new EvolutionException("Batch cannot be processed. Duplicate reference(s) found.");
+			try
+			{
+				if (DuplicateReferences())
+					throw new EvolutionException("Batch cannot be processed. Duplicate reference(s) found.");
 
-			Save();
+				Save();
+			}
+			catch
+			{
+				IsProcessing = false;
+				throw;
+			}
 
 			try
 			{
@@ -687,10 +695,17 @@ namespace SyreTra
 
 		private void ClearBatchReference()
 		{
-			// Leaves action at Post for this instance, so every later Save call on it takes the
-			// post branch.
+			// Post sends this one Save down the post branch, which clears the reference; the action
+			// is then reset, so later Save calls on this instance save the header and lines again.
 			action = BatchHistoryAction.Post;
-			Save();
+			try
+			{
+				Save();
+			}
+			finally
+			{
+				action = BatchHistoryAction.Unknown;
+			}
 			// When batch.Save is run after processing, it clears the reference to protect
 			// against accidentally running Save again before a new Batch is generated.
 		}
