@@ -48,8 +48,8 @@ namespace SyreTra
 		private double amountExclForeign = 0.0;
 		private double amountInclForeign = 0.0;
 		/// <summary>
-		/// Percentage rate, set only by the TaxType setter and CalculateLineTax; a split loaded by
-		/// ID keeps 0 until one of these runs.
+		/// Percentage rate, set by the TaxType setter, CalculateLineTax and, for a split loaded by
+		/// ID, the constructor.
 		/// </summary>
 		private double taxRate = 0.0;
 
@@ -62,6 +62,8 @@ namespace SyreTra
 			// Fetched through the record cache; no owner is set, so SetOwner is needed before
 			// saving.
 			this.record = (DBARAPBatchContraSplit)RecordCacheManager.Fetch(typeof(DBARAPBatchContraSplit), id);
+			if (record.iTaxTypeID > 0)
+				taxRate = TaxType.Rate;
 		}
 
 		// Base properties
@@ -244,9 +246,9 @@ namespace SyreTra
 			}
 			set
 			{
-				// Caches the rate, or 0 when cleared, then passes the stored exclusive amount to
-				// CalculateLineTax, which applies it under the current tax mode. With no tax type,
-				// the amounts are left as they are.
+				// Caches the rate, or 0 when cleared, then passes the stored amount matching the
+				// current tax mode to CalculateLineTax, which applies it under that mode. With no tax type,
+				// the amounts are recalculated at a rate of 0.
 				taxType = value;
 
 				if (value != null)
@@ -260,7 +262,7 @@ namespace SyreTra
 					taxRate = 0.0;
 				}
 
-				CalculateLineTax(this.AmountExclusive);
+				CalculateLineTax(taxMode == TaxMode.Inclusive ? this.AmountInclusive : this.AmountExclusive);
 			}
 		}
 
@@ -455,15 +457,10 @@ namespace SyreTra
 
 		internal void CalculateLineTax(double amount)
 		{
-			if (TaxType == null && TaxType == null)
-			{
-				taxRate = 0.0;
-				return;
-			}
-
-			// Refreshes the rate from the tax type, then recalculates the local amounts and the
-			// foreign amounts from the same value converted at the line's exchange rate.
-			taxRate = TaxType.Rate;
+			// Refreshes the rate from the tax type, or 0 without one, then recalculates the local
+			// amounts and the foreign amounts from the same value converted at the line's exchange
+			// rate.
+			taxRate = TaxType != null ? TaxType.Rate : 0.0;
 			CalculateLineAmounts(amount);
 			CalculateLineAmountsForeign(getForeignValue(amount));
 		}
