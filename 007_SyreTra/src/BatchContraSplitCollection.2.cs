@@ -45,7 +45,17 @@ namespace SyreTra
         public BatchContraSplit this[int index]
         {
             get { return (BatchContraSplit)this.InnerList[index]; }
-            set { this.InnerList[index] = value; }
+            set
+            {
+                RecordBase.RejectNull(value, "Null contra split reference passed to batch contra split collection indexer.");
+                this.Validate(value);
+                BatchContraSplit oldRecord = (BatchContraSplit)this.InnerList[index];
+                this.InnerList[index] = value;
+                if (oldRecord.ID > 0 && oldRecord != value)
+                    deletedItems.Add(oldRecord);
+                OnCollectionChanged(new BatchContraSplitCollectionChangedEventArgs(oldRecord, BatchContraSplitChangeAction.Deleted));
+                OnCollectionChanged(new BatchContraSplitCollectionChangedEventArgs(value, BatchContraSplitChangeAction.Added));
+            }
         }
 
         /// <summary>
@@ -242,8 +252,9 @@ namespace SyreTra
         internal void Delete()
         {
             // Items still in the list are only flagged as deleted here. Records already queued by
-            // Remove are discarded without a final delete.
+            // Remove are deleted for good.
             foreach (object item in InnerList) ((BatchContraSplit)item).Delete();
+            foreach (object item in deletedItems) ((BatchContraSplit)item).DeleteFinal();
             InnerList.Clear();
             deletedItems.Clear();
         }
