@@ -24,8 +24,8 @@ namespace SyreTra
 		private BatchBase batchOwner;
 		private BatchDetail detailOwner;
 		/// <summary>
-		/// Holds removed lines that have an ID above zero until Save deletes them for good or
-		/// Delete discards the list.
+		/// Holds removed lines that have an ID above zero until Save or Delete deletes them for
+		/// good.
 		/// </summary>
 		private System.Collections.ArrayList deletedItems = new System.Collections.ArrayList();
 
@@ -80,8 +80,8 @@ namespace SyreTra
 		}
 
 		/// <summary>
-		/// The setter writes straight into InnerList, without owner assignment, validation or a
-		/// CollectionChanged event.
+		/// The setter validates and owns the new line like Add, queues a replaced saved line for
+		/// deletion like Remove, and raises CollectionChanged for both.
 		/// </summary>
 		public BatchContraSplit this[int index]
 		{
@@ -91,7 +91,14 @@ namespace SyreTra
 			}
 			set
 			{
+				RecordBase.RejectNull(value, "Null contra split reference passed to batch contra split collection indexer.");
+				Validate(value);
+				BatchContraSplit oldRecord = (BatchContraSplit)InnerList[index];
 				InnerList[index] = value;
+				if (oldRecord.ID > 0 && oldRecord != value)
+					deletedItems.Add(oldRecord);
+				OnCollectionChanged(new BatchContraSplitCollectionChangedEventArgs(oldRecord, BatchContraSplitChangeAction.Deleted));
+				OnCollectionChanged(new BatchContraSplitCollectionChangedEventArgs(value, BatchContraSplitChangeAction.Added));
 			}
 		}
 
@@ -333,14 +340,18 @@ namespace SyreTra
 		}
 
 		/// <summary>
-		/// Calls Delete on every line still held, then empties both lists, so removed lines waiting
-		/// in deletedItems get no DeleteFinal.
+		/// Calls Delete on every line still held and DeleteFinal on every removed line waiting in
+		/// deletedItems, then empties both lists.
 		/// </summary>
 		internal void Delete()
 		{
 			foreach (BatchContraSplit bcs in InnerList)
 			{
 				bcs.Delete();
+			}
+			foreach (BatchContraSplit bcs in deletedItems)
+			{
+				bcs.DeleteFinal();
 			}
 			InnerList.Clear();
 			deletedItems.Clear();
