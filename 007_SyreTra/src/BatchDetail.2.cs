@@ -62,6 +62,7 @@ namespace SyreTra
 
 			SetOwner(batch);
 			_Get(id);
+			if(TaxType != null) taxRate = TaxType.Rate;
 		}
 
 		public override int ID
@@ -183,11 +184,11 @@ namespace SyreTra
 			{
 				this.ValidateBranchRelation(value);
 				
-				// Clearing the account leaves record.iAccountID and LineModule as they were. Only
-				// the cached object is dropped, so the getter reloads it by the old ID.
+				// Clearing the account also clears record.iAccountID, but LineModule stays as it was.
 				if(value == null)
 				{
 					account = null;
+					record.iAccountID = 0;
 					//leave line module as is
 					return;
 				}
@@ -567,10 +568,9 @@ namespace SyreTra
 					record.iTaxTypeID = 0;
 					taxRate = 0;
 				}
-				// This always passes the exclusive amount, so whatever taxMode is current treats
-				// it as the base. In Inclusive mode that means the stored exclusive value is read
-				// as an inclusive figure.
-				CalculateLineTax(AmountExclusive);
+				// In Inclusive mode the inclusive amount is passed as the base, otherwise the
+				// exclusive amount.
+				CalculateLineTax(taxMode == SyreTra.TaxMode.Inclusive ? AmountInclusive : AmountExclusive);
 			}
 		}
 
@@ -608,6 +608,7 @@ namespace SyreTra
 				else
 				{
 					record.iProjectID = 0;
+					project = null;
 				}
 			}
 		}
@@ -678,11 +679,22 @@ namespace SyreTra
 
 				if(value != null)
 				{
-					// ValidateSettlementTerm checks the current term before the new one is
-					// assigned, so the first term set on a line is not validated.
-					ValidateSettlementTerm();
+					// The new term is assigned first so ValidateSettlementTerm checks it; the
+					// previous term is restored if it is rejected.
+					int oldTermID = record.iBatchSettlementTermsID;
+					SettlementTerms oldTerm = term;
 					record.iBatchSettlementTermsID = value.ID;
 					term = value;
+					try
+					{
+						ValidateSettlementTerm();
+					}
+					catch
+					{
+						record.iBatchSettlementTermsID = oldTermID;
+						term = oldTerm;
+						throw;
+					}
 				}
 				else
 				{
@@ -936,17 +948,18 @@ namespace SyreTra
 
 		/// <summary>
 		/// Recomputes both home and foreign amounts when the tax rate changes. When TaxType is
-		/// null, the rate is zeroed and the stored amounts are left untouched, so exclusive and
-		/// inclusive may still differ until an amount setter runs.
+		/// null, the rate is zeroed and the amounts are recalculated without tax.
 		/// </summary>
 		internal void CalculateLineTax(double amount)
 		{
 			if(TaxType == null)
 			{
 				taxRate = 0;
-				return;
 			}
-			taxRate = TaxType.Rate;
+			else
+			{
+				taxRate = TaxType.Rate;
+			}
 			CalculateLineAmounts(amount);
 			CalculateLineAmountsForeign(getForeignValue(amount));
 		}
