@@ -135,6 +135,7 @@ namespace SyreTra
             Defaults.UniqueIDList.Add(this.record.idLinePermanent);
             SetOwner(batch);
             _Get(id);
+            if (this.TaxType != null) this.taxRate = this.TaxType.Rate;
         }
         #endregion
 
@@ -275,12 +276,13 @@ namespace SyreTra
             }
             set
             {
-                // Assigning null drops only the cached object. record.iAccountID and LineModule
-                // keep their current values.
+                // Assigning null drops the cached object and clears record.iAccountID. LineModule
+                // keeps its current value.
                 this.ValidateBranchRelation(value);
                 if (value == null)
                 {
                     this.account = null;
+                    this.record.iAccountID = 0;
                 }
                 else
                 {
@@ -641,9 +643,9 @@ namespace SyreTra
             set
             {
                 // Storing the tax type copies its Rate into taxRate, or zero for null. It then
-                // calls CalculateLineTax with the stored exclusive amount under the current
-                // TaxMode. With no tax type, that call only zeroes the rate and leaves the amounts
-                // untouched.
+                // calls CalculateLineTax with the stored inclusive amount in inclusive mode, or the
+                // stored exclusive amount otherwise, under the current TaxMode. With no tax type,
+                // the amounts are recalculated at a rate of zero.
                 this.taxType = value;
                 if (value != null)
                 {
@@ -655,7 +657,7 @@ namespace SyreTra
                     this.record.iTaxTypeID = 0;
                     this.taxRate = 0;
                 }
-                CalculateLineTax(this.AmountExclusive);
+                CalculateLineTax(this.TaxMode == TaxMode.Inclusive ? this.AmountInclusive : this.AmountExclusive);
             }
         }
 
@@ -747,9 +749,12 @@ namespace SyreTra
                 this.ValidateBranchRelation(value);
                 if (value != null)
                 {
-                    ValidateSettlementTerm();
+                    SettlementTerms oldTerm = this.term;
+                    int oldTermID = this.record.iBatchSettlementTermsID;
                     this.record.iBatchSettlementTermsID = value.ID;
                     this.term = value;
+                    try { ValidateSettlementTerm(); }
+                    catch { this.record.iBatchSettlementTermsID = oldTermID; this.term = oldTerm; throw; }
                 }
                 else
                 {
@@ -1016,12 +1021,14 @@ namespace SyreTra
         }
         internal void CalculateLineTax(double amount)
         {
-            // Refreshes taxRate from TaxType. When a tax type exists, it recalculates the local
-            // amounts from the given amount and the foreign amounts from that amount converted
-            // with getForeignValue.
+            // Refreshes taxRate from TaxType, or zero when there is none. It then recalculates the
+            // local amounts from the given amount and the foreign amounts from that amount
+            // converted with getForeignValue.
             if (this.TaxType == null)
             {
                 this.taxRate = 0;
+                CalculateLineAmounts(amount);
+                CalculateLineAmountsForeign(getForeignValue(amount));
             }
             else
             {
