@@ -307,10 +307,10 @@ namespace SyreTra
             switch (lockType)
             {
                 case BatchLockType.Application:
-                    // Application matches a lock on this batch whose machine and agent both differ
-                    // from the current ones; a lock held on this machine under another agent does
-                    // not match.
-                    typeString = "iBatchID = {0} and cBatchClass = '{1}' and cNetworkUser != '{2}' and cAgentName != '{3}'";
+                    // Application matches a lock on this batch whose machine or agent differs
+                    // from the current ones; a lock held on this machine under another agent also
+                    // matches.
+                    typeString = "iBatchID = {0} and cBatchClass = '{1}' and (cNetworkUser != '{2}' or cAgentName != '{3}')";
                     break;
                 case BatchLockType.API:
                     // API matches only this machine and agent. Example: SalesOrder, id 42, machine
