@@ -285,7 +285,7 @@ namespace SyreTra
 
         public DataTable List(string criteria)
         {
-            return Db.DBItemCategory.List(string.Empty, criteria, "cBinLocationName");
+            return Db.DBBinLocation.List(string.Empty, criteria, "cBinLocationName");
         }
 
         public override int ID
@@ -563,7 +563,7 @@ namespace SyreTra
         {
             get
             {
-                if (warehouse == null) warehouse = new Warehouse(record.iBinLevelWarehouseID);
+                if (warehouse == null && record.iBinLevelWarehouseID != 0) warehouse = new Warehouse(record.iBinLevelWarehouseID);
                 return warehouse;
             }
         }
