@@ -70,7 +70,7 @@ namespace SyreTra
 
             // The lookup needs a stored item and warehouse. If either is unsaved, no existing row
             // is searched for.
-            if ((item.ID > 0) && (warehouse.ID > 0))
+            if ((item.ID > 0) && (warehouse != null) && (warehouse.ID > 0))
             {
                 // Stock, warehouse and bin together identify one stock bin row, so any existing
                 // row is loaded here.
@@ -158,7 +158,7 @@ namespace SyreTra
             {
                 // A null value is ignored. The record's BinID changes only when the new bin
                 // differs from the current one.
-                if (value != null && !this.binLocation.Equals(value))
+                if (value != null && (this.binLocation == null || !this.binLocation.Equals(value)))
                 {
                     this.binLocation = value;
                     this.@record.BinID = value.ID;
@@ -336,6 +336,7 @@ namespace SyreTra
             {
                 @record.StockID = this.stockItem.ID;
                 @record.WhseID = this.warehouse.ID;
+                @record.BinID = this.binLocation.ID;
                 // The IDs are copied before the unsaved check, but an unsaved item or warehouse
                 // still stops the save before any write.
                 RecordBase.RejectUnsaved(this.stockItem);
