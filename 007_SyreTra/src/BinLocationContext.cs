@@ -68,6 +68,7 @@ namespace SyreTra
                 throw new EvolutionException("One or more invalid arguments were passed to BinLocationContext constructor.");
 
             this.stockItem = item;
+            record.BinID = binlocationID;
             // The warehouse and bin are resolved through their Get lookups, which return null when
             // no row matches.
             this.warehouse = Warehouse.Get(string.Format("WhseLink = {0}", warehouseID));
@@ -75,7 +76,7 @@ namespace SyreTra
 
             // A matching row is sought only when both the item and the warehouse are stored. An
             // unsaved item with ID 0 leaves the record new.
-            if (item.ID > 0 && this.warehouse.ID > 0)
+            if (item.ID > 0 && this.warehouse != null && this.warehouse.ID > 0)
             {
                 int recAddress = DBStockBinLocations.GetID(string.Format("StockID = {0} and WhseID = {1} and BinID = {2}", item.ID, warehouseID, binlocationID));
 
@@ -164,7 +165,7 @@ namespace SyreTra
                 // A null value, or one equal to the current bin, changes nothing. Otherwise the
                 // cache and the record's BinID are both replaced, so OnSave matches and writes the
                 // new bin.
-                if (value != null && !binLocation.Equals(value))
+                if (value != null && (binLocation == null || !binLocation.Equals(value)))
                 {
                     binLocation = value;
                     record.BinID = value.ID;
