@@ -52,7 +52,10 @@ namespace SyreTra
             {
                 // Null moves the record to the global branch without validation.
                 if (value == null)
+                {
                     BranchID = 0;
+                    branch = null;
+                }
                 else
                 {
                     ValidateSetBranch(value);
