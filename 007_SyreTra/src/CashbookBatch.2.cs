@@ -18,10 +18,10 @@ namespace SyreTra
 	{
 		#region Data record.
 		/// <summary>
-		/// This is one instance shared by all batches. Each save overwrites its fields before
+		/// This is one instance per batch. Each save overwrites its fields before
 		/// Execute runs.
 		/// </summary>
-		private static readonly BatchPermissionsNew newBatchPermission= new BatchPermissionsNew();
+		private readonly BatchPermissionsNew newBatchPermission= new BatchPermissionsNew();
 		internal SyreTra.Internal.Database.DBCbBatches record = new SyreTra.Internal.Database.DBCbBatches();
 		private TransactionCode tranCode;
 		private GLAccount bankAccount;
@@ -431,7 +431,7 @@ namespace SyreTra
 			RejectNull(Owner, "A cashbook batch requires an owner.");
 			
 			// Foreign currency code must be the same as that of the Bank Ledger Account.
-			if (this.Currency != null && this.Currency.Code != this.BankAccount.Currency.Code)
+			if (this.Currency != null && (this.BankAccount == null || this.BankAccount.Currency == null || this.Currency.Code != this.BankAccount.Currency.Code))
 				throw new EvolutionNullReferenceException("The foreign currency of a cashbook batch must be the same as the foreign currency of the Bank Ledger Account");
 
 			// Auto-numbering runs only for an unsaved batch with an empty Code. Code and Reference
