@@ -453,7 +453,7 @@ namespace SyreTra
 
             // The currencies are compared by code, so a batch with a currency also needs a bank
             // account whose currency has the same code.
-            if (this.Currency != null && this.Currency.Code != this.BankAccount.Currency.Code)
+            if (this.Currency != null && (this.BankAccount == null || this.BankAccount.Currency == null || this.Currency.Code != this.BankAccount.Currency.Code))
                 throw new EvolutionNullReferenceException("The foreign currency of a cashbook batch must be the same as the foreign currency of the Bank Ledger Account");
 
             // Auto-numbering applies only to a batch that has not been saved and whose Code is an
@@ -509,6 +509,8 @@ namespace SyreTra
 
         private void AddNewBatchPermissions()
         {            
+            lock (newBatchPermission)
+            {
             newBatchPermission.BatchID = ID;
             // The batch type is recorded as "C", the owner is recorded as the creator, and AgentID
             // and PermissionType are written as 0.
@@ -517,6 +519,7 @@ namespace SyreTra
             newBatchPermission.AgentID = 0;
             newBatchPermission.PermissionType = 0;
             newBatchPermission.Execute();
+            }
         }
 
         protected internal override void OnDelete()
