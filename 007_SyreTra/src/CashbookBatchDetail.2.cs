@@ -61,9 +61,9 @@ namespace SyreTra
 			amount = Debit != 0 ? Debit : - System.Math.Abs (Credit);
 			foreignAmount = ForeignDebit != 0 ? ForeignDebit : - System.Math.Abs (ForeignCredit);
 
-			 // Only supplier and customer lines take the account currency here; a ledger line
-			 // loaded from the database has no account currency until Account is assigned again.
-			 accountCurrency = LineModule == Module.Payables ? Supplier.Currency : (LineModule == Module.Receivables ? Customer.Currency : null);
+			 // Supplier, customer and ledger lines take the account currency here from the
+			 // loaded account.
+			 accountCurrency = LineModule == Module.Payables ? Supplier.Currency : (LineModule == Module.Receivables ? Customer.Currency : GLAccount?.Currency);
 		}
 
 		/// <summary>
@@ -123,6 +123,11 @@ namespace SyreTra
 			{
 				ValidateBranchRelation (value);
 
+				// An equal account returns early, so the exchange rates set below are not read
+				// again from the currency tables.
+				if (value != null && AreEqual (account, value))
+					return;
+
 				// Split headers keep their module when the account is cleared, so a header still
 				// knows which ledger its split lines belong to.
 				if (SplitType != SplitLineType.SplitHeader)
@@ -140,11 +145,6 @@ namespace SyreTra
 					account = null;
 					return;
 				}
-
-				// An equal account returns early, so the exchange rates set below are not read
-				// again from the currency tables.
-				if (AreEqual (account, value))
-					return;
 
 				// The account must already have an ID, because only the ID is written to the
 				// record.
@@ -1223,7 +1223,7 @@ namespace SyreTra
 		{
 			owner = batch;
 			// A line with no tax account yet takes the batch's tax account.
-			if (owner != null && taxAccount== null)
+			if (owner != null && TaxAccount == null)
 			{
 				TaxAccount = new GLAccount(owner.TaxAccountID);
 			}
@@ -1232,9 +1232,10 @@ namespace SyreTra
 
 		public CashbookBatchDetail Clone ()
 		{
-			// The clone is shallow, so cached objects such as the split collection and the
-			// currency queues are shared with the source line.
+			// The clone is shallow, so cached objects such as the currency queues are shared with
+			// the source line; the clone builds its own split collection.
 			CashbookBatchDetail realClone = (CashbookBatchDetail) this.MemberwiseClone ();
+			realClone.splits = null;
 
 			// cloning the db
 			realClone.record = (Internal.Database.DBCbBatchLines) record.Clone ();
