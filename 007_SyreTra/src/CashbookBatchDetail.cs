@@ -183,6 +183,8 @@ namespace SyreTra
 			set
 			{
 				ValidateBranchRelation(value);
+				if (value != null && AreEqual(account, value))
+					return;
 				// Split headers keep their module. Other lines have both the module and the
 				// account ID reset before the new account is applied, and each branch below sets
 				// them again.
@@ -194,7 +196,7 @@ namespace SyreTra
 					account = null;
 				else
 				{
-					// Assigning the account already held returns here.
+					// Assigning the account already held returns before any reset.
 					if (AreEqual(account, value))
 						return;
 
@@ -594,7 +596,9 @@ namespace SyreTra
 					if (LineModule == Module.Ledger)
 					{
 						record.iTaxTypeID = value;
-						TaxType = null;
+						taxRate = null;
+						foreignOriginalTax = originalTax = 0;
+						CalcTaxValues();
 					}
 			}
 		}
@@ -1037,7 +1041,7 @@ namespace SyreTra
 			// are then pointed at the same owner. Called from the collection's Add and
 			// updateOwner.
 			owner = batch;
-			if (owner != null && taxAccount == null)
+			if (owner != null && TaxAccount == null)
 				TaxAccount = new GLAccount(owner.TaxAccountID);
 			SplitLines.updateOwner(owner);
 		}
@@ -1051,10 +1055,11 @@ namespace SyreTra
 		/// <returns>A new , unsaved object with the same values as this record</returns>
 		public CashbookBatchDetail Clone()
 		{
-			// MemberwiseClone shares the cached related objects, the owner and the splits
-			// reference with the original. Only the row is copied, and its ID and batch ID are
-			// zeroed so the clone saves as a new line.
+			// MemberwiseClone shares the cached related objects and the owner with the original;
+			// the clone builds its own splits collection. Only the row is copied, and its ID and
+			// batch ID are zeroed so the clone saves as a new line.
 			var clone = (CashbookBatchDetail)MemberwiseClone();
+			clone.splits = null;
 			clone.record = (DBCbBatchLines)record.Clone();
 			clone.record.idBatchLines = 0;
 			clone.record.iBatchesID = 0;
