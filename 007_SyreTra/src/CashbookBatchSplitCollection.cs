@@ -126,6 +126,7 @@ namespace SyreTra
 				foreach (DataRow r in detailTable.Rows)
 				{
 					CashbookBatchDetail detailRecord = new CashbookBatchDetail((int)r["idBatchLines"]);
+					if (detailRecord.SplitGroup != owner.SplitGroup) continue;
 					detailRecord.IsLoading=true;
 					InnerList.Add(detailRecord);
 					detailRecord.IsLoading=false;
