@@ -297,15 +297,15 @@ namespace SyreTra
                     // e.g. lines of 300 and 700 sharing a cost of 50 get 15 and 35. Lines whose
                     // value is zero or negative keep their existing additional cost.
                     orderDetail.TotalAdditionalCost = (orderDetail.TotalToProcessExcl / totalExcl) * fcost;
-                    orderDetail.TotalAdditionalCostForeign = (orderDetail.TotalToProcessExclForeign / totalExclf) * fcostf;
+                    orderDetail.TotalAdditionalCostForeign = totalExclf == 0 ? 0 : (orderDetail.TotalToProcessExclForeign / totalExclf) * fcostf;
+                    // The running totals shrink after every line that takes a share, so each later
+                    // line is measured against the value and cost still left, not against the
+                    // original totals. The lines are therefore handled strictly in detail order.
+                    totalExcl -= orderDetail.TotalToProcessExcl;
+                    totalExclf -= orderDetail.TotalToProcessExclForeign;
+                    fcost -= orderDetail.TotalAdditionalCost;
+                    fcostf -= orderDetail.TotalAdditionalCostForeign;
                 }
-                // The running totals shrink after every line, so each later line is measured
-                // against the value and cost still left, not against the original totals. The
-                // lines are therefore handled strictly in detail order.
-                totalExcl -= orderDetail.TotalToProcessExcl;
-                totalExclf -= orderDetail.TotalToProcessExclForeign;
-                fcost -= orderDetail.TotalAdditionalCost;
-                fcostf -= orderDetail.TotalAdditionalCostForeign;
             }
 
             // The fixed split amounts are set from pcost and pcostf, the totals taken before the
@@ -363,11 +363,11 @@ namespace SyreTra
                 if (value == null) record.iGrvSplitVendorID = 0;
                 else record.iGrvSplitVendorID = value.ID;
                 this.account = value;
-                // This reads value.IsForeignCurrencyAccount, so null is only accepted here if
-                // RejectUnsaved rejects it first. The supplier's currency and current rate are
+                // This reads value.IsForeignCurrencyAccount only when a supplier is given. The
+                // supplier's currency and current rate are
                 // only pulled in while no foreign amount has been recorded, so values already
                 // entered are not replaced.
-                if (value.IsForeignCurrencyAccount && record.fForexAmount == 0) 
+                if (value != null && value.IsForeignCurrencyAccount && record.fForexAmount == 0) 
                     this.SetForeignSupplierVariables();
             }
         }
