@@ -264,13 +264,13 @@ namespace SyreTra
                 if (detailLine.TotalToProcessExcl > 0)
                 {
                     detailLine.TotalAdditionalCost = (detailLine.TotalToProcessExcl / totalValueLeft) * costLeft;
-                    detailLine.TotalAdditionalCostForeign = (detailLine.TotalToProcessExclForeign / totalValueLeftForeign) * costLeftForeign;
-                }
+                    detailLine.TotalAdditionalCostForeign = totalValueLeftForeign == 0 ? 0 : (detailLine.TotalToProcessExclForeign / totalValueLeftForeign) * costLeftForeign;
 
-                totalValueLeft -= detailLine.TotalToProcessExcl;
-                totalValueLeftForeign -= detailLine.TotalToProcessExclForeign;
-                costLeft -= detailLine.TotalAdditionalCost;
-                costLeftForeign -= detailLine.TotalAdditionalCostForeign;           
+                    totalValueLeft -= detailLine.TotalToProcessExcl;
+                    totalValueLeftForeign -= detailLine.TotalToProcessExclForeign;
+                    costLeft -= detailLine.TotalAdditionalCost;
+                    costLeftForeign -= detailLine.TotalAdditionalCostForeign;           
+                }
             }
 
             // The distributed totals are recorded on the owner as a fixed split amount.
