@@ -17,13 +17,14 @@ namespace SyreTra
     {
         /// <summary>
         /// Reloads the row and drops every cached related object, so each one is rebuilt from the
-        /// fresh IDs. agingterm and defaultPriceList are not cleared here.
+        /// fresh IDs.
         /// </summary>
         public void _Refresh()
         {
             record.Get(ID);
             mainAccount = null;
             physicalAddress = postalAddress = null;
+            LoadExistingAddresses();
             deliveryAddresses = null;
             busType = null;
             busClass = null;
@@ -35,6 +36,8 @@ namespace SyreTra
             settlementTerms = null;
             defaultTaxRate = null;
             discMatrixRow = null;
+            agingterm = null;
+            defaultPriceList = null;
         }
         private DBClient record = new DBClient();
         private Customer mainAccount;
@@ -200,9 +203,8 @@ namespace SyreTra
             }
             else
             {
-                // A null address sets all five lines to the current postal-code value, not to
-                // empty.
-                record.Physical1 = record.Physical2 = record.Physical3 = record.Physical4 = record.Physical5 = record.PhysicalPC;
+                // A null address clears all five lines and the postal code.
+                record.Physical1 = record.Physical2 = record.Physical3 = record.Physical4 = record.Physical5 = record.PhysicalPC = string.Empty;
             }
         }
 
@@ -266,8 +268,8 @@ namespace SyreTra
             }
             else
             {
-                // A null address copies PostPC into every line.
-                record.Post1 = record.Post2 = record.Post3 = record.Post4 = record.Post5 = record.PostPC;
+                // A null address clears every line and the postal code.
+                record.Post1 = record.Post2 = record.Post3 = record.Post4 = record.Post5 = record.PostPC = string.Empty;
             }
         }
 
@@ -704,6 +706,7 @@ namespace SyreTra
                 if (value == null)
                 {
                     record.MainAccLink = 0;
+                    mainAccount = null;
                 }
                 else
                 {
@@ -1244,7 +1247,7 @@ namespace SyreTra
         }
         /// <summary>
         /// Rows are loaded straight from the list result with no per-row query. The addresses are
-        /// not preloaded, but the getters read them from the row anyway.
+        /// loaded from each row.
         /// </summary>
         public static Customer[] _Select(string criteria)
         {
@@ -1258,6 +1261,7 @@ namespace SyreTra
             {
                 Customer cus = new Customer();
                 cus.record.Get(dt.Rows[i]);
+                cus.LoadExistingAddresses();
                 result[i] = cus;
             }
             return result;
