@@ -193,7 +193,7 @@ namespace SyreTra
             }
             else
             {
-                this.record.Physical1 = this.record.Physical2 = this.record.Physical3 = this.record.Physical4 = this.record.Physical5 = this.record.PhysicalPC;
+                this.record.Physical1 = this.record.Physical2 = this.record.Physical3 = this.record.Physical4 = this.record.Physical5 = this.record.PhysicalPC = string.Empty;
             }
         }
 
@@ -252,7 +252,7 @@ namespace SyreTra
             }
             else
             {
-                this.record.Post1 = this.record.Post2 = this.record.Post3 = this.record.Post4 = this.record.Post5 = this.record.PostPC;
+                this.record.Post1 = this.record.Post2 = this.record.Post3 = this.record.Post4 = this.record.Post5 = this.record.PostPC = string.Empty;
             }
         }
 
@@ -613,9 +613,13 @@ namespace SyreTra
             }
             set 
             {
-                // Null only clears the link field. The other cases require a saved main account.
+                // Null clears the link field and the cached account. The other cases require a
+                // saved main account.
                 if (value == null)
+                {
                     record.MainAccLink = 0;
+                    mainAccount = null;
+                }
                 else
                 {
                     // ? Evolution does not seem to allow changing of the main account
@@ -1153,9 +1157,10 @@ namespace SyreTra
 			{
 				Customer _c = new Customer();
 				// Each customer is filled straight from its row, without a second query per ID.
-				// The address getters still read from the record, so the addresses show the row's
+				// The addresses are then loaded from the record, so a later save keeps the row's
 				// values.
 				_c.record.Get(dt.Rows[i]);
+				_c.LoadExistingAddresses();
 					c[i] = _c;
 			}
 			return c;
@@ -1327,6 +1332,7 @@ namespace SyreTra
             // Clearing both addresses makes their getters build new objects from the reloaded
             // record.
             physicalAddress = postalAddress = null;
+            LoadExistingAddresses();
             deliveryAddresses = null;
             busType = null;
             busClass = null;
@@ -1338,6 +1344,8 @@ namespace SyreTra
             settlementTerms = null;
             defaultTaxRate = null;
             discMatrixRow = null;
+            agingterm = null;
+            defaultPriceList = null;
         }
 
         private void LoadExistingAddresses()
