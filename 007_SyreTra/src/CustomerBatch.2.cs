@@ -128,10 +128,9 @@ namespace SyreTra
             // and auto-numbering is off.
             RejectEmpty(this.BatchNo, "A customer batch requires a batch number.");
 
-            // A blank original takes the current value; one already set is cleared instead, so on
-            // every second save this field is empty again.
-            OriginalBatchNo = String.IsNullOrEmpty(OriginalBatchNo) ? this.BatchNo : String.Empty;
-            OriginalDescription = String.IsNullOrEmpty(OriginalDescription) ? this.Description : String.Empty;
+            // A blank original takes the current value; one already set is kept as it is.
+            OriginalBatchNo = String.IsNullOrEmpty(OriginalBatchNo) ? this.BatchNo : OriginalBatchNo;
+            OriginalDescription = String.IsNullOrEmpty(OriginalDescription) ? this.Description : OriginalDescription;
 
             // Split lines follow the batch tax mode only when both contra split and tax entry on
             // the split are allowed; otherwise they are always entered exclusive.
