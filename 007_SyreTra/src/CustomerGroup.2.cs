@@ -211,7 +211,7 @@ namespace SyreTra
         public Int32 DiscountMatrixRow
         {
             get { return record.DiscMtrxRow; }
-            set { record.DiscMtrxRow = value; }
+            set { if (record.DiscMtrxRow != value) discMatrixRow = null; record.DiscMtrxRow = value; }
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace SyreTra
         public Int32 ControlAccountID
         {
             get { return record.iAccountsIDControlAcc; }
-            set { record.iAccountsIDControlAcc = value; }
+            set { if (record.iAccountsIDControlAcc != value) controlAccount = null; record.iAccountsIDControlAcc = value; }
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace SyreTra
         public Int32 TaxControlAccountID
         {
             get { return record.iTaxControlAccID; }
-            set { record.iTaxControlAccID = value; }
+            set { if (record.iTaxControlAccID != value) taxControlAccount = null; record.iTaxControlAccID = value; }
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace SyreTra
         public Int32 DiscMtrxID
         {
             get { return record.DiscMtrxRow; }
-            set { record.DiscMtrxRow = value; }
+            set { if (record.DiscMtrxRow != value) discMatrixRow = null; record.DiscMtrxRow = value; }
         }
 
         public CustomerDiscMatrixHeader DiscountMatrix
