@@ -422,7 +422,7 @@ namespace SyreTra
 					{
 						gls.Description = sa.Description;
 					}
-					if (!onPostingGLCredit(gls))
+					if (!onPostingGLDebit(gls))
 					{
 						gls.Post();
 					}
@@ -705,7 +705,11 @@ namespace SyreTra
 			foreach (SplitAllocation sa in SplitAllocations)
 			{
 				// Split amounts exclude tax, so each split's tax is added on top. For example, 100
-				// at 15% adds 15. This reads TaxType.Rate for every split.
+				// at 15% adds 15. Splits without a tax type add no tax.
+				if (sa.TaxType == null)
+				{
+					continue;
+				}
 				Tax += Utils.CalcTaxFromExcl(sa.Amount, sa.TaxType.Rate);
 				ForeignTax += Utils.CalcTaxFromExcl(sa.ForeignAmount, sa.TaxType.Rate);
 			}
@@ -749,6 +753,7 @@ namespace SyreTra
 				if (value == null)
 				{
 					tran.AccountLink = 0;
+					account = null;
 					return;
 				}
 				tran.AccountLink = value.ID;
@@ -1555,12 +1560,12 @@ namespace SyreTra
 			// An empty allocation string is stored as NULL, not as an empty string.
 			if (string.IsNullOrEmpty(allocData))
 			{
-			sql = String.Format( "update PostAR set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}",
+			sql = String.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAR set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}",
 				allocData, outstanding, foreignOutstanding, ID);
 			}
 			else
 			{
-			sql = String.Format( "update PostAR set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}",
+			sql = String.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAR set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}",
 				allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
 			}
 
@@ -1698,15 +1703,16 @@ namespace SyreTra
 
 		public override object Clone()
 		{
-			// The flag is cleared on this object before copying, so both the source and the copy
-			// become writable.
-			readOnly = false;
+			// The flag is cleared on the copy only, so the copy becomes writable while the source
+			// keeps its state.
 			CustomerTransaction o = (CustomerTransaction)this.MemberwiseClone();
+			o.readOnly = false;
 			o.tran = (PostARTrans)tran.Clone();
 			// The copy gets fresh allocation collections and AutoIdx 0, so it posts as a new entry
 			// and does not share splits with the source.
 			o.allocations = null;
 			o.splitAllocations = null;
+			o.splitTaxAllocations = null;
 			o.tran.AutoIdx = 0;
 			return o;
 		}
