@@ -360,7 +360,7 @@ namespace SyreTra
                     if (split.IsDescriptionSet)
                         splitGL.Description = split.Description;
 
-                    if (!onPostingGLCredit(splitGL))
+                    if (!onPostingGLDebit(splitGL))
                         splitGL.Post();
                 }
             }
@@ -593,7 +593,7 @@ namespace SyreTra
                     else
                         this.ForeignTax = this.ForeignTax + (Utils.CurrencyRound(Utils.CalcTaxFromExcl(split.ForeignAmount, split.TaxType.Rate)));
 
-                    this.Tax = this.Tax + Utils.FromCurrencyRounded(this.ForeignTax, this.ExchangeRate);
+                    this.Tax = Utils.FromCurrencyRounded(this.ForeignTax, this.ExchangeRate);
                 }
                 else
                 {
@@ -602,7 +602,7 @@ namespace SyreTra
                     else
                         this.Tax = this.Tax + (Utils.CurrencyRound(Utils.CalcTaxFromExcl(split.Amount, split.TaxType.Rate)));
 
-                    this.ForeignTax = this.ForeignTax + Utils.ToCurrencyRounded(this.Tax, this.ExchangeRate);
+                    this.ForeignTax = Utils.ToCurrencyRounded(this.Tax, this.ExchangeRate);
                 }
             }
         }
@@ -646,6 +646,7 @@ namespace SyreTra
                 if (value == null)
                 {
                     tran.AccountLink = 0;
+                    account = null;
                 }
                 else
                 {
@@ -1393,9 +1394,9 @@ namespace SyreTra
             string sql = string.Empty;
 
             if (string.IsNullOrEmpty(allocData))
-                sql = string.Format("update PostAR set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData, outstanding, foreignOutstanding, ID);
+                sql = string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAR set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData, outstanding, foreignOutstanding, ID);
             else
-                sql = string.Format("update PostAR set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
+                sql = string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAR set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
 
             DatabaseContext.ExecuteCommandScalar(sql);
         }
@@ -1539,12 +1540,12 @@ namespace SyreTra
         /// <returns>A new object with the same property values.</returns>
         public override object Clone()
         {
-            readOnly = false;
-
             CustomerTransaction trn = (CustomerTransaction)this.MemberwiseClone();
+            trn.readOnly = false;
             trn.tran = (PostARTrans)this.tran.Clone();
             trn.allocations = null;
             trn.splitAllocations = null;
+            trn.splitTaxAllocations = null;
             trn.tran.AutoIdx = 0;
             return trn;
         }
