@@ -71,6 +71,12 @@ namespace SyreTra
         [ThreadStatic]
         private static bool isTransactionRequired = true;
 
+        /// <summary>
+        /// True once isTransactionRequired has been assigned on the current thread.
+        /// </summary>
+        [ThreadStatic]
+        private static bool isTransactionRequiredSet;
+
 
 
         /// <summary>
@@ -91,6 +97,12 @@ namespace SyreTra
         /// </summary>
         [ThreadStatic]
         private static int defaultCommandTimeout = 30;
+
+        /// <summary>
+        /// True once defaultCommandTimeout has been assigned on the current thread.
+        /// </summary>
+        [ThreadStatic]
+        private static bool defaultCommandTimeoutSet;
 
         /// <summary>
         /// Stores the current trace switch for the framework.
@@ -150,16 +162,17 @@ namespace SyreTra
         {
             get
             {
-                return defaultCommandTimeout;
+                return defaultCommandTimeoutSet ? defaultCommandTimeout : 30;
             }
             set
             {
                 // No range check is applied. The value is copied onto every command, and ADO.NET
                 // treats a command timeout of 0 as no limit.
-                if (defaultCommandTimeout == value)
+                if (DefaultCommandTimeout == value)
                     return;
 
                 defaultCommandTimeout = value;
+                defaultCommandTimeoutSet = true;
             }
         }
 
@@ -315,7 +328,7 @@ namespace SyreTra
 
             // Whole-string, case-insensitive comparison. Any string other than exactly this text
             // receives the added keys.
-            if (string.Compare("Context Connection=true", connectionString, true) != 0)
+            if (string.Compare("Context Connection=true;", connectionString, true) != 0)
             {
                 // Only checks whether the key text appears anywhere in the string. A value the
                 // caller already supplied is kept as it is.
@@ -391,8 +404,10 @@ namespace SyreTra
             }
             else
             {                
-                b.AppendFormat("user={0};", login);
-                b.AppendFormat("password={0};", password);
+                System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(b, "user", login);
+                b.Append(";");
+                System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(b, "password", password);
+                b.Append(";");
                 // Only SQL-authentication strings get a Connection Timeout. It reuses the command
                 // timeout value, so 30 seconds by default.
                 b.Append(string.Format("Connection Timeout={0};", DefaultCommandTimeout));
@@ -432,7 +447,7 @@ namespace SyreTra
             if (!Utils.LastCharString(connectionString, 1).Equals(";"))
                 connectionString += ";";
 
-            if (string.Compare("Context Connection=true", connectionString, true) != 0)
+            if (string.Compare("Context Connection=true;", connectionString, true) != 0)
             {
                 if (!System.Text.RegularExpressions.Regex.IsMatch(connectionString, "Application Name=", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                     connectionString += "Application Name=SyreTra SDK;";
@@ -476,8 +491,10 @@ namespace SyreTra
             }
             else
             {
-                b.AppendFormat("user={0};", login);
-                b.AppendFormat("password={0};", password);
+                System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(b, "user", login);
+                b.Append(";");
+                System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(b, "password", password);
+                b.Append(";");
                 // Same rule as the company connection: the timeout is only added for SQL
                 // authentication.
                 b.Append(string.Format("Connection Timeout={0};", DefaultCommandTimeout));
@@ -1019,7 +1036,7 @@ namespace SyreTra
         /// <summary>
         /// If true, all transactions must be performed after calling BeginTran to open a db connection transaction or an error will occur.
         /// </summary>
-        internal static bool IsTransactionRequired { get { return isTransactionRequired; } set { isTransactionRequired = value; } }
+        internal static bool IsTransactionRequired { get { return isTransactionRequiredSet ? isTransactionRequired : true; } set { isTransactionRequired = value; isTransactionRequiredSet = true; } }
         #endregion
         
         #region "Execute Command Functions"
