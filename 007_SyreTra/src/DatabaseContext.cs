@@ -74,10 +74,11 @@ namespace SyreTra
         private static SqlTransaction commonDBTransaction = null;
 
         /// <summary>
-        /// Whether transaction iss all or nothing (Rolleback).
+        /// Whether transaction iss all or nothing (Rolleback). Null, as on every thread before a
+        /// value is set, means true.
         /// </summary>
         [ThreadStatic]
-        private static bool isTransactionRequired = true;
+        private static bool? isTransactionRequired;
 
         /// <summary>
         /// Whether the current branch is considered a branch office
@@ -88,10 +89,11 @@ namespace SyreTra
         /// <summary>
         /// <para>Command timeout in seconds used by SqlCommand instances unless
         /// the timeout has been set in the command manually.</para>
-        /// <para>The default value is 30 seconds.</para>
+        /// <para>The default value is 30 seconds; null, as on every thread before a value is set,
+        /// means 30.</para>
         /// </summary>
         [ThreadStatic]
-        private static int defaultCommandTimeout = 30;
+        private static int? defaultCommandTimeout;
 
         /// <summary>
         /// Whether the current branch is considered a branch office
@@ -148,13 +150,13 @@ namespace SyreTra
         /// <value></value>
         public static int DefaultCommandTimeout
         {
-            get { return defaultCommandTimeout; }
+            get { return defaultCommandTimeout ?? 30; }
             set
             {
                 // Equal values return early; otherwise the value is stored for this thread only
                 // and is copied onto every command the Execute helpers run, and into Connection
                 // Timeout when a SQL-login connection string is built.
-                if (defaultCommandTimeout == value) return;
+                if (DefaultCommandTimeout == value) return;
                 defaultCommandTimeout = value;
             }
         }
@@ -343,10 +345,10 @@ namespace SyreTra
             if (!Utils.LastCharString(connectionString, 1).Equals(";"))
                 connectionString += ";";
 
-            // The comparison ignores case and must match the whole string; any other string gets
-            // Application Name and Workstation ID added when they are absent, while an exact match
-            // is stored as given.
-            if (string.Compare("Context Connection=true", connectionString, true) != 0)
+            // The comparison ignores case and trailing semicolons and must match the whole string;
+            // any other string gets Application Name and Workstation ID added when they are absent,
+            // while an exact match is stored as given.
+            if (string.Compare("Context Connection=true", connectionString.TrimEnd(';'), true) != 0)
             {
                 // The regex is only a case-insensitive substring test, so a caller's own
                 // Application Name key, in any letter case, is kept and no second one is appended.
@@ -420,6 +422,15 @@ namespace SyreTra
         }
 
         /// <summary>
+        /// Wraps a connection string value in double quotes when it holds a semicolon or quote.
+        /// </summary>
+        private static string QuoteConnectionValue(string value)
+        {
+            if (value == null || value.IndexOfAny(new char[] { ';', '\'', '"' }) < 0) return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>
         /// Create the (state-less) Evolution database connection using Windows authentication.
         /// </summary>
         /// <param name="server">SQL server instance name.</param>
@@ -446,7 +457,7 @@ namespace SyreTra
 
             // Builds e.g. "data source=srv;initial catalog=Demo;integrated security=SSPI;" for
             // trusted auth, or user, password and Connection Timeout pairs otherwise; values are
-            // inserted as given.
+            // inserted as given, except a password holding ';' or a quote, which is quoted.
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat("data source={0};", server);
             builder.AppendFormat("initial catalog={0};", database);
@@ -457,7 +468,7 @@ namespace SyreTra
             else
             {
                 builder.AppendFormat("user={0};", login);
-                builder.AppendFormat("password={0};", password);
+                builder.AppendFormat("password={0};", QuoteConnectionValue(password));
                 // Connection Timeout reuses DefaultCommandTimeout, so with the default 30 a SQL
                 // login waits up to 30 seconds to connect, while trusted connections keep the
                 // SqlClient default.
@@ -503,7 +514,7 @@ namespace SyreTra
 
             // Same whole-string, case-insensitive test as the company connection; any other string
             // gets the two keys appended when absent.
-            if (string.Compare("Context Connection=true", connectionString, true) != 0)
+            if (string.Compare("Context Connection=true", connectionString.TrimEnd(';'), true) != 0)
             {
                 if (!System.Text.RegularExpressions.Regex.IsMatch(connectionString, "Application Name=", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                 {
@@ -1175,7 +1186,7 @@ namespace SyreTra
         {
             get
             {
-                return isTransactionRequired;
+                return isTransactionRequired ?? true;
             }
             set
             {
@@ -1490,9 +1501,9 @@ namespace SyreTra
         /// <returns></returns>
         internal static Int32 Coalesce(Object value, Int32 defaultVal)
         {
-            // Null, or an INullable whose IsNull is true such as SqlInt32.Null, gives defaultVal;
+            // Null, DBNull, or an INullable whose IsNull is true such as SqlInt32.Null, gives defaultVal;
             // anything else goes through Convert.ToInt32, e.g. 5L gives 5 and "7" gives 7.
-            if ((value == null) || ((value is INullable) && ((INullable)value).IsNull))
+            if ((value == null) || (value is DBNull) || ((value is INullable) && ((INullable)value).IsNull))
             {
                 return defaultVal;
             }
