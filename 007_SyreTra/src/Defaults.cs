@@ -180,16 +180,22 @@ namespace SyreTra
         {
             // These are shared command objects, so setting the parameter and executing the command
             // must not interleave across threads.
-            cmdGetNextIncidentReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
-            return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextIncidentReference);
+            lock (cmdGetNextIncidentReference)
+            {
+                cmdGetNextIncidentReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
+                return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextIncidentReference);
+            }
         }
         /// <summary>
         /// Increments the its system-wide unique document reference number and returns it.
         /// </summary>
         public static string GetNextOpportunityReference()
         {
-            cmdGetNextOpportunityReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
-            return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextOpportunityReference);
+            lock (cmdGetNextOpportunityReference)
+            {
+                cmdGetNextOpportunityReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
+                return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextOpportunityReference);
+            }
         }
 
         /// <summary>
@@ -493,15 +499,19 @@ namespace SyreTra
             arBatchDefaults = null;
             apBatchDefaults = null;
 
-            // The retail transaction codes are not cleared here, so they keep values from the
-            // earlier branch context.
+            // The retail transaction codes are cleared here as well, so they reload for the
+            // current branch context.
+            retailInvoiceTranCode = null;
+            retailIssueStockTranCode = null;
+            retailReturnTranCode = null;
+            retailReceiveStockTranCode = null;
             purchInvTranCode = null;
             purchGrvTranCode = null;
             purchCrnTranCode = null;
             saleInvTranCode = null;
             saleCrnTranCode = null;
-            // whseTrfTranCode and purchCrnTranCode are not thread-static. Clearing them here
-            // affects every thread.
+            // whseTrfTranCode and purchCrnTranCode are thread-static. Clearing them here
+            // affects only the current thread.
             whseTrfTranCode = null;
             defaultPriceList = null;
             debtorsZeroTaxRate = null;
@@ -985,23 +995,27 @@ namespace SyreTra
         /// </summary>
         public static int GetGLPeriod(DateTime tranDate, bool errorIfBlocked)
         {
-            // Only the date part is sent, so the time of day never moves a transaction into
-            // another period.
-            cmdSelectPeriod.Parameters["@TxDate"].Value = tranDate.Date;
-            cmdCommencementDate.Parameters["@TxDate"].Value = tranDate.Date;
-            cmdPurgedFinYear.Parameters["@TxDate"].Value = tranDate.Date;
-            cmdArcFinYear.Parameters["@TxDate"].Value = tranDate.Date;
+            DataRow row, rowCommencement, rowPurged, rowArc;
+            lock (cmdSelectPeriod)
+            {
+                // Only the date part is sent, so the time of day never moves a transaction into
+                // another period.
+                cmdSelectPeriod.Parameters["@TxDate"].Value = tranDate.Date;
+                cmdCommencementDate.Parameters["@TxDate"].Value = tranDate.Date;
+                cmdPurgedFinYear.Parameters["@TxDate"].Value = tranDate.Date;
+                cmdArcFinYear.Parameters["@TxDate"].Value = tranDate.Date;
 
-            // Only the period command is enlisted in the current transaction. The other three run
-            // without the Transaction property set.
-            if (DatabaseContext.DBTransaction != null)
-                cmdSelectPeriod.Transaction = DatabaseContext.DBTransaction;
+                // Only the period command is enlisted in the current transaction. The other three run
+                // without the Transaction property set.
+                if (DatabaseContext.DBTransaction != null)
+                    cmdSelectPeriod.Transaction = DatabaseContext.DBTransaction;
 
-            //Execute select period query
-            DataRow row = DatabaseContext.ExecuteCommandSingleRow(cmdSelectPeriod);
-            DataRow rowCommencement = DatabaseContext.ExecuteCommandSingleRow(cmdCommencementDate);
-            DataRow rowPurged = DatabaseContext.ExecuteCommandSingleRow(cmdPurgedFinYear);
-            DataRow rowArc = DatabaseContext.ExecuteCommandSingleRow(cmdArcFinYear);
+                //Execute select period query
+                row = DatabaseContext.ExecuteCommandSingleRow(cmdSelectPeriod);
+                rowCommencement = DatabaseContext.ExecuteCommandSingleRow(cmdCommencementDate);
+                rowPurged = DatabaseContext.ExecuteCommandSingleRow(cmdPurgedFinYear);
+                rowArc = DatabaseContext.ExecuteCommandSingleRow(cmdArcFinYear);
+            }
 
             // The checks run in a fixed order: past the last period, then before commencement,
             // then purged, then archived. The first failure found is the one reported.
@@ -1028,25 +1042,31 @@ namespace SyreTra
                 {
                     object blockedOverride = null;
 
-                    if (DatabaseContext.DBTransaction != null)
-                        cmdAgentPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
+                    lock (cmdAgentPeriodPermissions)
+                    {
+                        if (DatabaseContext.DBTransaction != null)
+                            cmdAgentPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
 
-                    //Get period permission for user for current period
-                    cmdAgentPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
-                    cmdAgentPeriodPermissions.Parameters["@PeriodID"].Value = (int)row["PerID"];
-                    blockedOverride = DatabaseContext.ExecuteCommandScalar(cmdAgentPeriodPermissions);
+                        //Get period permission for user for current period
+                        cmdAgentPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
+                        cmdAgentPeriodPermissions.Parameters["@PeriodID"].Value = (int)row["PerID"];
+                        blockedOverride = DatabaseContext.ExecuteCommandScalar(cmdAgentPeriodPermissions);
+                    }
 
                     // A null scalar means no permission row exists at this level, so the lookup
                     // falls through to the next level.
                     if (blockedOverride == null)
                     {
-                        if (DatabaseContext.DBTransaction != null)
-                            cmdAgentGroupPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
+                        lock (cmdAgentGroupPeriodPermissions)
+                        {
+                            if (DatabaseContext.DBTransaction != null)
+                                cmdAgentGroupPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
 
-                        //Get period permission for the agent user belongs to for current period
-                        cmdAgentGroupPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
-                        cmdAgentGroupPeriodPermissions.Parameters["@PeriodID"].Value = (int)row["PerID"];
-                        blockedOverride = DatabaseContext.ExecuteCommandScalar(cmdAgentGroupPeriodPermissions);
+                            //Get period permission for the agent user belongs to for current period
+                            cmdAgentGroupPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
+                            cmdAgentGroupPeriodPermissions.Parameters["@PeriodID"].Value = (int)row["PerID"];
+                            blockedOverride = DatabaseContext.ExecuteCommandScalar(cmdAgentGroupPeriodPermissions);
+                        }
 
                         if (blockedOverride == null)
                         {
@@ -1236,9 +1256,11 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// These two cached codes are shared by all threads, unlike the thread-static codes below.
+        /// These two cached codes are thread-static, like the codes below.
         /// </summary>
+        [ThreadStatic]
         static TransactionCode purchCrnTranCode = null;
+        [ThreadStatic]
         static TransactionCode whseTrfTranCode = null;
 
         [ThreadStatic]
@@ -1574,9 +1596,13 @@ namespace SyreTra
         }
         #endregion
 
+        [ThreadStatic]
         static TransactionCode retailInvoiceTranCode;
+        [ThreadStatic]
         static TransactionCode retailIssueStockTranCode;
+        [ThreadStatic]
         static TransactionCode retailReturnTranCode;
+        [ThreadStatic]
         static TransactionCode retailReceiveStockTranCode;
 
         public static TransactionCode RetailInvoiceTransactionCode
