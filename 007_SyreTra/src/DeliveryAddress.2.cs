@@ -265,6 +265,13 @@ namespace SyreTra
 			// Code and account are required before the duplicate check, which reads both ids.
 			RejectNull(Code, "A delivery address requires a code.");
 			RejectNull(Account, "A delivery address requires an account.");
+			// Covers an account assigned before it was saved; it must be saved by now and its
+			// real id is taken before the duplicate check reads it.
+			if (AccountID == 0)
+			{
+				RejectUnsaved(account);
+				record.iAccountID = account.ID;
+			}
 			// One address per code is allowed for each account and module.
 			RejectDuplicate(DeliveryAddress.Find(AccountID,
 				(DeliveryAddress.Module)record.iDCModule, CodeID),
@@ -286,13 +293,6 @@ namespace SyreTra
 
 			if (ID == 0)
 			{
-				// Covers an account assigned before it was saved; it must be saved by now and its
-				// real id is taken.
-				if (AccountID == 0)
-				{
-					RejectUnsaved(account);
-					record.iAccountID = account.ID;
-				}
 				record.Insert();
 			}
 			else
