@@ -252,6 +252,12 @@ namespace SyreTra
 			if(string.IsNullOrEmpty(this.PhysicalName) && string.IsNullOrEmpty(this.copyFileLocation))
 				throw new EvolutionException("A document record cannot be saved without being linked to a physical file.  Try calling the Save(string) method.");
 
+			// Another row with the same description blocks the save; a match on this document's
+			// own ID lets an existing document be saved again.
+			int idNumber = Document.FindByDescription(this.Description);
+			if(idNumber != -1 && idNumber != this.ID)
+				throw new EvolutionException("A document with description '{0}' already exists.", this.Description);
+
 			// Notes whether this save is generating the name so the failure paths below can clear
 			// it again; otherwise a failed save would leave a name with no file behind it, and a
 			// later save without a source file would pass the check above.
@@ -271,10 +277,11 @@ namespace SyreTra
 				System.IO.MemoryStream stream = null;
 				try
 				{
-					// Copies to Path, which now uses the generated name; File.Copy without an
-					// overwrite flag fails if that target already exists. When no Name was given,
-					// the source's file name, such as report.pdf from its full path, is used.
-					File.Copy(copyFileLocation, this.Path);
+					// Copies to Path, which now uses the generated name; an existing stored file of
+					// this document is replaced, while a newly generated name is never overwritten.
+					// When no Name was given, the source's file name, such as report.pdf from its
+					// full path, is used.
+					File.Copy(copyFileLocation, this.Path, !resetName);
 					if(string.IsNullOrEmpty(this.Name))
 						this.Name = new System.IO.FileInfo(copyFileLocation).Name;
 					//get the icon
@@ -303,12 +310,6 @@ namespace SyreTra
 
 			record.dModified = DateTime.Now;
 
-			// Another row with the same description blocks the save; a match on this document's
-			// own ID lets an existing document be saved again.
-			int idNumber = Document.FindByDescription(this.Description);
-			if(idNumber != -1 && idNumber != this.ID)
-				throw new EvolutionException("A document with description '{0}' already exists.", this.Description);
-
 			// ID 0 marks a record that was never stored, so it is inserted; loaded records are
 			// updated.
 			if(this.ID == 0)
@@ -319,6 +320,7 @@ namespace SyreTra
 			{
 				record.Update();
 			}
+			copyFileLocation = string.Empty;
 		}
 
 		/// <summary>
@@ -403,8 +405,7 @@ namespace SyreTra
 		/// <param name="path"></param>
 		public void Save(string path)
 		{
-			// OnSave reads this location while saving, and it stays set on the object after the
-			// call.
+			// OnSave reads this location while saving, and clears it once the save succeeds.
 			this.copyFileLocation = path;
 			this.Save();
 		}
