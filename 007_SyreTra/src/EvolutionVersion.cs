@@ -45,7 +45,7 @@ namespace SyreTra
     /// The index of each value must match the value of the corresponding enum member.
     /// This array is used to convert a character value in the specified build field to a special build stream enum field value.
     /// </summary>
-    String[] SpecialBuildIndicators = new String[] { "", "ß", "æ" };  //sharp s symbol and danish ash symbol
+    String[] SpecialBuildIndicators = new String[] { "ß", "æ" };  //sharp s symbol and danish ash symbol
 
     public EvolutionVersion.SpecialBuilds Special { get; internal set; }
 
