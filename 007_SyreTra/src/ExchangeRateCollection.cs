@@ -65,7 +65,7 @@ namespace SyreTra
 						}
 					}
 					// The constructor may load an existing stored row for this exact date.
-					ExchangeRate rate = new ExchangeRate(owner.ID, date);
+					ExchangeRate rate = new ExchangeRate(owner.ID, searchDate);
 					InnerList.Add(rate);
 					if (latestRate != null)
 					{
