@@ -260,9 +260,12 @@ namespace SyreTra
 
 		public object Clone()
 		{
-			// MemberwiseClone shares the three name lists with the original. Only the value table
-			// is copied, and that copy is shallow.
+			// The three name lists and the value table are copied, and the value table copy is
+			// shallow.
 			FieldCollectionManager f = (FieldCollectionManager)MemberwiseClone();
+			f.modifiedFields = new List<string>(modifiedFields);
+			f.readOnlyFields = new List<string>(readOnlyFields);
+			f.definedFields = new List<string>(definedFields);
 			f.fields = (Hashtable)fields.Clone();
 			f.initCollections();
 			return f;
