@@ -264,6 +264,7 @@ namespace SyreTra
             FieldCollectionManager fcm = (FieldCollectionManager)MemberwiseClone();
             // replace hashtable with cloned version
             fcm.fields = (System.Collections.Hashtable)fields.Clone();
+            fcm.modifiedFields = new List<string>(modifiedFields);
             // rebind field collection to new instance of FieldCollectionManager
             fcm.initCollections();
 
