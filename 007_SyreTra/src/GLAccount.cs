@@ -701,7 +701,8 @@ namespace SyreTra
 		{
 			// Runs on every save. With a group type, it validates forced fixed values, appends
 			// attributes, converts the type into an attribute group (which sets the group ID) and
-			// stores its XML. Without one, the XML is set to an empty string.
+			// stores its XML. Without one, the XML is set to an empty string unless the account
+			// already has an attribute group.
 			if (attributeGroupType != null)
 			{
 				ValidateFixedAttributes(attributeGroupType);
@@ -710,7 +711,7 @@ namespace SyreTra
 				AttributeGroup = AttributesHelper.AttributeGroupToXml(attributeGroupType);
 				xAttribute = AttributesSerialization.SerializeGroup(AttributeGroup);
 			}
-			else
+			else if (!IsAttribute)
 				xAttribute = string.Empty;
 		}
 
