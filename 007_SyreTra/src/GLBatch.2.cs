@@ -203,7 +203,7 @@ namespace SyreTra
 					}
 				}
 			}
-			Add(transaction);
+			InnerList.Add(transaction);
 			OnCollectionChanged(new BatchCollectionChangedEventArgs(transaction , BatchChangeAction.Added));
 		}
 
