@@ -202,7 +202,6 @@ namespace SyreTra
             }
             // Reached when consolidation is off or no line matched.
             this.Add(transaction);
-            OnCollectionChanged(new BatchCollectionChangedEventArgs(transaction, BatchChangeAction.Added));
         }
 
         /// <summary>
