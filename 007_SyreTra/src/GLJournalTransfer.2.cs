@@ -93,7 +93,7 @@ namespace SyreTra
 
 			// Cloned before the accounts are set, so both sides share date, code, references and
 			// amount.
-			InventoryTransaction creditTran = (InventoryTransaction) debitTran.Clone();
+			GLTransaction creditTran = (GLTransaction) debitTran.Clone();
 	
 			debitTran.Account	= debitAccount;
 			creditTran.Account	= creditAccount;
