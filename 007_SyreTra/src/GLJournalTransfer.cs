@@ -77,7 +77,7 @@ namespace SyreTra
             }
             // Cloned before the accounts are assigned, so the clone carries the shared fields and
             // then receives its own account.
-            InventoryTransaction creditTran = (InventoryTransaction)debitTran.Clone();
+            GLTransaction creditTran = (GLTransaction)debitTran.Clone();
             debitTran.Account = debitAccount;
             creditTran.Account = creditAccount;
             // The credit equals the debit's net debit, so the pair balances; for example, Amount
