@@ -55,6 +55,7 @@ namespace SyreTra
 			tran.Get(id);
 
 			this.tran = new PostGLTrans();
+			this.userFields = new UserDefinedFieldCollection();
 
 			this.tran.AutoIdx = tran.AutoIdx;
 			this.tran.AccountLink = tran.AccountLink;
@@ -151,15 +152,17 @@ namespace SyreTra
 				tran.ForeignCredit = Credit;
 				tran.ForeignTaxAmount = System.Math.Abs(Tax);
 			}
-			else
+			else if (tran.CurrencyID > 0)
 			{
-				// At any rate other than 1, posting stops when a home amount exists but its
-				// foreign counterpart is zero and converts to a nonzero value.
-				if (Debit != 0 && ForeignDebit == 0 && (Utils.ToCurrency(ForeignDebit, ExchangeRate)) != 0)
+				// At any rate other than 1, a line in a foreign currency stops posting when a home
+				// amount exists but its foreign counterpart is zero and converts to a nonzero value.
+				// A home-only line (no currency, such as an exchange difference at rate 0) carries
+				// no foreign amounts.
+				if (Debit != 0 && ForeignDebit == 0 && (Utils.ToCurrency(Debit, ExchangeRate)) != 0)
 					throw new EvolutionException("No foreign GL debit amount specified");
-				if (Credit != 0 && ForeignCredit == 0 && (Utils.ToCurrency(ForeignCredit, ExchangeRate)) != 0)
+				if (Credit != 0 && ForeignCredit == 0 && (Utils.ToCurrency(Credit, ExchangeRate)) != 0)
 					throw new EvolutionException("No foreign GL credit amount specified");
-				if ((Tax != 0 && Tax == 0) && (Utils.ToCurrency(Tax, ExchangeRate)) != 0)
+				if ((Tax != 0 && ForeignTax == 0) && (Utils.ToCurrency(Tax, ExchangeRate)) != 0)
 					throw new EvolutionException("No foreign GL tax amount specified");
 			}
 
@@ -630,7 +633,7 @@ namespace SyreTra
 				{
 					// Returns null until the branch id is above 0. It is set from the context
 					// branch during OnPost.
-					if (tran.TxBranchID.Value > 0)
+					if (!tran.TxBranchID.IsNull && tran.TxBranchID.Value > 0)
 						branch = new Branch(tran.TxBranchID.Value);
 				}
 
@@ -725,10 +728,9 @@ namespace SyreTra
 		/// <summary>Creates a cloned copy of the current instance in a saved and writable state.</summary>
 		public object Clone()
 		{
-			// Reset readonly cloning state
-			readOnly = false;
-
 			GLTransaction clone = (GLTransaction)this.MemberwiseClone();
+			// Reset readonly cloning state
+			clone.readOnly = false;
 			// The posting record is cloned separately, so changes to the copy don't reach this
 			// instance's record. Its ReturnValue starts at 0.
 			clone.tran = (PostGLTrans)this.tran.Clone();
