@@ -104,6 +104,7 @@ namespace SyreTra
             transaction.Get(id);
 
             tran = new PostGLTrans();
+            userFields = new UserDefinedFieldCollection();
 
             tran.AutoIdx = transaction.AutoIdx;
             tran.AccountLink = transaction.AccountLink;
@@ -212,14 +213,15 @@ namespace SyreTra
                 tran.ForeignCredit = Credit;
                 tran.ForeignTaxAmount = Math.Abs(Tax);
             }
-            else
+            else if (tran.CurrencyID > 0)
             {
-                // preventative transaction salvation to avoid nasty corruption
-                if (Debit != 0D && ForeignDebit == 0D && !(0 == ForeignDebit.ToCurrency(ExchangeRate)))
+                // preventative transaction salvation to avoid nasty corruption; a home-only line
+                // (no currency, such as an exchange difference at rate 0) carries no foreign amounts
+                if (Debit != 0D && ForeignDebit == 0D && !(0 == Debit.ToCurrency(ExchangeRate)))
                     throw new EvolutionException("No foreign GL debit amount specified");
-                if (Credit != 0D && ForeignCredit == 0D && !(0 == ForeignCredit.ToCurrency(ExchangeRate)))
+                if (Credit != 0D && ForeignCredit == 0D && !(0 == Credit.ToCurrency(ExchangeRate)))
                     throw new EvolutionException("No foreign GL credit amount specified");
-                if (Tax != 0D && Tax == 0D && !(0 == Tax.ToCurrency(ExchangeRate)))
+                if (Tax != 0D && ForeignTax == 0D && !(0 == Tax.ToCurrency(ExchangeRate)))
                     throw new EvolutionException("No foreign GL tax amount specified");
             }
 
@@ -977,7 +979,7 @@ namespace SyreTra
             get
             {
                 if (branch == null)
-                    if (tran.TxBranchID.Value > 0)
+                    if (!tran.TxBranchID.IsNull && tran.TxBranchID.Value > 0)
                         branch = new Branch(tran.TxBranchID.Value);
 
                 return branch;
@@ -1099,15 +1101,15 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Clears readOnly on this object before copying, so both it and the clone are writable
-        /// afterwards. MemberwiseClone copies the fields, including the cached objects, userFields
+        /// Clears readOnly on the clone only, so a loaded line stays read-only and its copy is
+        /// writable. MemberwiseClone copies the fields, including the cached objects, userFields
         /// and fcQueue, by reference, so only the record is cloned so that the two lines do not
         /// share column values.
         /// </summary>
         public object Clone()
         {
-            readOnly = false;
             GLTransaction newGL = (GLTransaction)MemberwiseClone();
+            newGL.readOnly = false;
 
             newGL.tran = (PostGLTrans)tran.Clone();
             newGL.tran.ReturnValue = 0;
