@@ -108,7 +108,7 @@ namespace SyreTra
 			if (DatabaseContext._ContextBranch.IsGlobal)
 				BranchedRecordBase.ValidateBranchIsLocal(association);
 			else
-				BranchedRecordBase.ValidateBranchRelation(m_branch, GetType().Name, association);
+				BranchedRecordBase.ValidateBranchRelation(Branch, GetType().Name, association);
 		}
 		#endregion
 
@@ -377,7 +377,7 @@ namespace SyreTra
 			get
 			{
 				if (m_contract == null && m_record.iContractID > 0)
-					this.Contract = new Contract(m_record.iContractID);
+					m_contract = new Contract(m_record.iContractID);
 				return m_contract;
 			}
 			set
@@ -1076,7 +1076,7 @@ namespace SyreTra
 		/// <returns>A list of all the incidents in the current Branch.</returns>
         public static DataTable _ListCurrentBranch(string criteria, Boolean activeOnly)
         {
-            return List(BranchedRecordBase.CombineBranchFilter(criteria, "_rtblIncidents_iBranchID"));
+            return List(BranchedRecordBase.CombineBranchFilter(criteria, "_rtblIncidents_iBranchID"), activeOnly);
         }
 
 		/// <summary>
