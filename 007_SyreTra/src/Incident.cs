@@ -100,7 +100,7 @@ namespace SyreTra
 			if (DatabaseContext._ContextBranch.IsGlobal)
 				BranchedRecordBase.ValidateBranchIsLocal(association);
 			else
-				BranchedRecordBase.ValidateBranchRelation(branch, GetType().Name, association);
+				BranchedRecordBase.ValidateBranchRelation(Branch, GetType().Name, association);
 		}
 
 		public e.Branch Branch
@@ -365,7 +365,7 @@ namespace SyreTra
 			get
 			{
 				if (contract == null) 
-					if (record.iContractID > 0) Contract = new e.Contract(record.iContractID);
+					if (record.iContractID > 0) contract = new e.Contract(record.iContractID);
 				return contract;
 			}
 			set
