@@ -200,7 +200,7 @@ namespace SyreTra
 		/// the specified criteria.</returns>
 		public static int Find(String criteria)
 		{
-			return Internal.Database.DBClient.GetID(criteria);
+			return Internal.Database.DBIncidentLog.GetID(criteria);
 		}
 
 		/// <summary>
@@ -337,15 +337,18 @@ namespace SyreTra
 		/// <returns>ID of the first matching record.</returns>
 		public static int Find(String criteria)
 		{
-			return Internal.Database.DBClient.GetID(criteria);
+			return Internal.Database.DBNotify.GetID(criteria);
 		}
 
 		internal void Save()
 		{
 			// The incident and log IDs are read at save time, because both exist only after their
 			// own inserts. Save the notification last.
-			m_record.iIncidentID = logEntry.Incident.ID;
-			m_record.iIncidentLogID = logEntry.ID;
+			if (logEntry != null)
+			{
+				m_record.iIncidentID = logEntry.Incident.ID;
+				m_record.iIncidentLogID = logEntry.ID;
+			}
 
 			// A notification loaded by ID is updated; a new one is inserted.
 			if (m_record.idNotify != 0)
