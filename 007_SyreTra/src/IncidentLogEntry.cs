@@ -214,7 +214,7 @@ namespace SyreTra
 		/// </summary><returns>Unique Identifier of an Incident Log Entry (see <see cref="SyreTra.IncidentLogEntry.ID"></see>).</returns>
 		public static int Find(string criteria)
 		{
-			return i.DBClient.GetID(criteria);
+			return i.DBIncidentLog.GetID(criteria);
 		}
 
 		/// <summary>
