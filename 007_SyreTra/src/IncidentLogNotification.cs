@@ -48,7 +48,7 @@ namespace SyreTra
 		/// <returns>ID of an Incident Log Notification.</returns>
 		public static int Find(string criteria)
 		{
-			return e.Internal.Database.DBClient.GetID(criteria);
+			return e.Internal.Database.DBNotify.GetID(criteria);
 		}
 
 
@@ -56,8 +56,11 @@ namespace SyreTra
 		{
 			// Incident and log IDs are copied at save time, since they exist only after both have
 			// been inserted; an already stored notification is updated instead.
-			record.iIncidentID = logEntry.Incident.ID;
-			record.iIncidentLogID = logEntry.ID;
+			if (logEntry != null)
+			{
+				record.iIncidentID = logEntry.Incident.ID;
+				record.iIncidentLogID = logEntry.ID;
+			}
 			if (record.idNotify != 0)
 				record.Update();
 			else
