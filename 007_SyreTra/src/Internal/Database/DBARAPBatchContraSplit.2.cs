@@ -691,7 +691,7 @@ values (
       {
         if (value == null)
         {
-          fields[CDESCRIPTION] = string.Empty;
+          value = string.Empty;
         }
         else if (value.Length > 40)
         { 
@@ -853,7 +853,7 @@ values (
       {
         if (value == null)
         {
-          fields[CTAXCOMPANYNAME] = string.Empty;
+          value = string.Empty;
         }
         else if (value.Length > 150)
         { 
@@ -873,7 +873,7 @@ values (
       {
         if (value == null)
         {
-          fields[CTAXCOMPANYREGISTRATION] = string.Empty;
+          value = string.Empty;
         }
         else if (value.Length > 50)
         { 
@@ -893,7 +893,7 @@ values (
       {
         if (value == null)
         {
-          fields[CTAXREGISTRATION] = string.Empty;
+          value = string.Empty;
         }
         else if (value.Length > 50)
         { 
