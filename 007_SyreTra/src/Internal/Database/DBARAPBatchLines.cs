@@ -174,7 +174,7 @@ namespace SyreTra.Internal.Database {
 				if ((value == null)) {
 					fields[CREFERENCE] = string.Empty;
 				} else if ((value.Length > 50)) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cReference' in table '_etblARAPBatchLines' accepts a maximum character length of 50.");
-				fields[CREFERENCE] = value;
+				fields[CREFERENCE] = value ?? string.Empty;
 			}
 		}
 
@@ -184,7 +184,7 @@ namespace SyreTra.Internal.Database {
 				if ((value == null)) {
 					fields[CDESCRIPTION] = string.Empty;
 				} else if ((value.Length > 100)) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDescription' in table '_etblARAPBatchLines' accepts a maximum character length of 100.");
-				fields[CDESCRIPTION] = value;
+				fields[CDESCRIPTION] = value ?? string.Empty;
 			}
 		}
 
@@ -194,7 +194,7 @@ namespace SyreTra.Internal.Database {
 				if ((value == null)) {
 					fields[CORDERNUMBER] = string.Empty;
 				} else if ((value.Length > 20)) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cOrderNumber' in table '_etblARAPBatchLines' accepts a maximum character length of 20.");
-				fields[CORDERNUMBER] = value;
+				fields[CORDERNUMBER] = value ?? string.Empty;
 			}
 		}
 
@@ -378,7 +378,7 @@ namespace SyreTra.Internal.Database {
 				if ((value == null)) {
 					fields[CTAXCOMPANYNAME] = string.Empty;
 				} else if ((value.Length > 150)) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTaxCompanyName' in table '_etblARAPBatchLines' accepts a maximum character length of 150.");
-				fields[CTAXCOMPANYNAME] = value;
+				fields[CTAXCOMPANYNAME] = value ?? string.Empty;
 			}
 		}
 
@@ -388,7 +388,7 @@ namespace SyreTra.Internal.Database {
 				if ((value == null)) {
 					fields[CTAXCOMPANYREGISTRATION] = string.Empty;
 				} else if ((value.Length > 50)) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTaxCompanyRegistration' in table '_etblARAPBatchLines' accepts a maximum character length of 50.");
-				fields[CTAXCOMPANYREGISTRATION] = value;
+				fields[CTAXCOMPANYREGISTRATION] = value ?? string.Empty;
 			}
 		}
 
@@ -398,7 +398,7 @@ namespace SyreTra.Internal.Database {
 				if ((value == null)) {
 					fields[CTAXREGISTRATION] = string.Empty;
 				} else if ((value.Length > 50)) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTaxRegistration' in table '_etblARAPBatchLines' accepts a maximum character length of 50.");
-				fields[CTAXREGISTRATION] = value;
+				fields[CTAXREGISTRATION] = value ?? string.Empty;
 			}
 		}
 		#endregion
