@@ -466,7 +466,7 @@ get{ return (string) fields[CBATCHNO];}
 set{ 
 	if (value == null)
 	{
-	fields[CBATCHNO] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 50) throw new EvolutionDatabaseException(
@@ -481,7 +481,7 @@ get{ return (string) fields[CBATCHDESC];}
 set{ 
 	if (value == null)
 	{
-	fields[CBATCHDESC] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 50) throw new EvolutionDatabaseException(
@@ -496,7 +496,7 @@ get{ return (string) fields[CBATCHREF];}
 set{ 
 	if (value == null)
 	{
-	fields[CBATCHREF] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 50) throw new EvolutionDatabaseException(
@@ -555,7 +555,7 @@ get{ return (string) fields[CNEWLINEREFDEF];}
 set{ 
 	if (value == null)
 	{
-	fields[CNEWLINEREFDEF] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 20) throw new EvolutionDatabaseException(
@@ -582,7 +582,7 @@ get{ return (string) fields[CNEWLINEDESCDEF];}
 set{ 
 	if (value == null)
 	{
-	fields[CNEWLINEDESCDEF] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 40) throw new EvolutionDatabaseException(
@@ -621,7 +621,7 @@ get{ return (string) fields[CORIGINALBATCHNO];}
 set{ 
 	if (value == null)
 	{
-	fields[CORIGINALBATCHNO] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 50) throw new EvolutionDatabaseException(
@@ -636,7 +636,7 @@ get{ return (string) fields[CORIGINALBATCHDESC];}
 set{ 
 	if (value == null)
 	{
-	fields[CORIGINALBATCHDESC] = string.Empty;
+	value = string.Empty;
 	}
 	else
 		if (value.Length > 50) throw new EvolutionDatabaseException(
