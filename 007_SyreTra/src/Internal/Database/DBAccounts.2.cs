@@ -574,7 +574,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[MASTER_SUB_ACCOUNT] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 91)
@@ -609,7 +609,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[ACCOUNT] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 91)
@@ -656,7 +656,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[DEPT] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 10)
@@ -679,7 +679,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[BRCH] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 10)
@@ -714,7 +714,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[DESCRIPTION] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 255)
@@ -737,7 +737,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CASEACC] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 10)
@@ -788,7 +788,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CNEXTCHEQUENUM] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 20)
@@ -955,7 +955,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CEXTDESCRIPTION] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 255)
@@ -1241,7 +1241,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CBANKNAME] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 40)
@@ -1264,7 +1264,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CBANKACCOUNTNAME] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 50)
@@ -1287,7 +1287,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CBANKCODE] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 15)
@@ -1310,7 +1310,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CBANKACCOUNTNUMBER] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 40)
@@ -1333,7 +1333,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CBRANCHNAME] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 30)
@@ -1356,7 +1356,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CSEPABRANCHCODE] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 30)
@@ -1379,7 +1379,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CBANKREFNR] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 30)
@@ -1512,7 +1512,7 @@ namespace SyreTra.Internal.Database
             set {
                 if (value == null) {
                 
-                    fields[CSBFBANKACCOUNTID] = string.Empty;
+                    value = string.Empty;
                     
                 }
                 else if (value.Length > 100)
