@@ -452,7 +452,7 @@ namespace SyreTra.Internal.Database
 		}
 		public string Master_Sub_Account{
 			get	{return (string)fields[MASTER_SUB_ACCOUNT];}
-			set	{if (value == null) fields[MASTER_SUB_ACCOUNT] = string.Empty;else if (value.Length > 91) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Master_Sub_Account' in table 'Accounts' accepts a maximum character length of 91.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 91) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Master_Sub_Account' in table 'Accounts' accepts a maximum character length of 91.");
 				fields[MASTER_SUB_ACCOUNT] = value;}
 		}
 		public int AccountLevel{
@@ -461,7 +461,7 @@ namespace SyreTra.Internal.Database
 		}
 		public string Account{
 			get	{return (string)fields[ACCOUNT];}
-			set	{if (value == null) fields[ACCOUNT] = string.Empty;else if (value.Length > 91) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Account' in table 'Accounts' accepts a maximum character length of 91.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 91) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Account' in table 'Accounts' accepts a maximum character length of 91.");
 				fields[ACCOUNT] = value;}
 		}
 		public int iAccountType{
@@ -474,12 +474,12 @@ namespace SyreTra.Internal.Database
 		}
 		public string Dept{
 			get	{return (string)fields[DEPT];}
-			set	{if (value == null) fields[DEPT] = string.Empty;else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Dept' in table 'Accounts' accepts a maximum character length of 10.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Dept' in table 'Accounts' accepts a maximum character length of 10.");
 				fields[DEPT] = value;}
 		}
 		public string Brch{
 			get	{return (string)fields[BRCH];}
-			set	{if (value == null) fields[BRCH] = string.Empty;else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Brch' in table 'Accounts' accepts a maximum character length of 10.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Brch' in table 'Accounts' accepts a maximum character length of 10.");
 				fields[BRCH] = value;}
 		}
 		public bool Jr{
@@ -488,12 +488,12 @@ namespace SyreTra.Internal.Database
 		}
 		public string Description{
 			get	{return (string)fields[DESCRIPTION];}
-			set	{if (value == null) fields[DESCRIPTION] = string.Empty;else if (value.Length > 255) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Description' in table 'Accounts' accepts a maximum character length of 255.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 255) throw new EvolutionDatabaseException("Property value could not be set. Database field 'Description' in table 'Accounts' accepts a maximum character length of 255.");
 				fields[DESCRIPTION] = value;}
 		}
 		public string CaseAcc{
 			get	{return (string)fields[CASEACC];}
-			set	{if (value == null) fields[CASEACC] = string.Empty;else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'CaseAcc' in table 'Accounts' accepts a maximum character length of 10.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'CaseAcc' in table 'Accounts' accepts a maximum character length of 10.");
 				fields[CASEACC] = value;}
 		}
 		public bool ActiveAccount{
@@ -506,7 +506,7 @@ namespace SyreTra.Internal.Database
 		}
 		public string cNextChequeNum{
 			get	{return (string)fields[CNEXTCHEQUENUM];}
-			set	{if (value == null) fields[CNEXTCHEQUENUM] = string.Empty;else if (value.Length > 20) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cNextChequeNum' in table 'Accounts' accepts a maximum character length of 20.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 20) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cNextChequeNum' in table 'Accounts' accepts a maximum character length of 20.");
 				fields[CNEXTCHEQUENUM] = value;}
 		}
 		public int iGLSegment0ID{
@@ -559,7 +559,7 @@ namespace SyreTra.Internal.Database
 		}
 		public string cExtDescription{
 			get	{return (string)fields[CEXTDESCRIPTION];}
-			set	{if (value == null) fields[CEXTDESCRIPTION] = string.Empty;else if (value.Length > 255) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExtDescription' in table 'Accounts' accepts a maximum character length of 255.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 255) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExtDescription' in table 'Accounts' accepts a maximum character length of 255.");
 				fields[CEXTDESCRIPTION] = value;}
 		}
 		public int iTaxTypeINVID{
@@ -652,37 +652,37 @@ namespace SyreTra.Internal.Database
 		}
 		public string cBankName{
 			get	{return (string)fields[CBANKNAME];}
-			set	{if (value == null) fields[CBANKNAME] = string.Empty;else if (value.Length > 40) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankName' in table 'Accounts' accepts a maximum character length of 40.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 40) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankName' in table 'Accounts' accepts a maximum character length of 40.");
 				fields[CBANKNAME] = value;}
 		}
 		public string cBankAccountName{
 			get	{return (string)fields[CBANKACCOUNTNAME];}
-			set	{if (value == null) fields[CBANKACCOUNTNAME] = string.Empty;else if (value.Length > 50) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankAccountName' in table 'Accounts' accepts a maximum character length of 50.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 50) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankAccountName' in table 'Accounts' accepts a maximum character length of 50.");
 				fields[CBANKACCOUNTNAME] = value;}
 		}
 		public string cBankCode{
 			get	{return (string)fields[CBANKCODE];}
-			set	{if (value == null) fields[CBANKCODE] = string.Empty;else if (value.Length > 15) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankCode' in table 'Accounts' accepts a maximum character length of 15.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 15) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankCode' in table 'Accounts' accepts a maximum character length of 15.");
 				fields[CBANKCODE] = value;}
 		}
 		public string cBankAccountNumber{
 			get	{return (string)fields[CBANKACCOUNTNUMBER];}
-			set	{if (value == null) fields[CBANKACCOUNTNUMBER] = string.Empty;else if (value.Length > 40) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankAccountNumber' in table 'Accounts' accepts a maximum character length of 40.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 40) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankAccountNumber' in table 'Accounts' accepts a maximum character length of 40.");
 				fields[CBANKACCOUNTNUMBER] = value;}
 		}
 		public string cBranchName{
 			get	{return (string)fields[CBRANCHNAME];}
-			set	{if (value == null) fields[CBRANCHNAME] = string.Empty;else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBranchName' in table 'Accounts' accepts a maximum character length of 30.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBranchName' in table 'Accounts' accepts a maximum character length of 30.");
 				fields[CBRANCHNAME] = value;}
 		}
 		public string cSEPABranchCode{
 			get	{return (string)fields[CSEPABRANCHCODE];}
-			set	{if (value == null) fields[CSEPABRANCHCODE] = string.Empty;else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSEPABranchCode' in table 'Accounts' accepts a maximum character length of 30.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSEPABranchCode' in table 'Accounts' accepts a maximum character length of 30.");
 				fields[CSEPABRANCHCODE] = value;}
 		}
 		public string cBankRefNr{
 			get	{return (string)fields[CBANKREFNR];}
-			set	{if (value == null) fields[CBANKREFNR] = string.Empty;else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankRefNr' in table 'Accounts' accepts a maximum character length of 30.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cBankRefNr' in table 'Accounts' accepts a maximum character length of 30.");
 				fields[CBANKREFNR] = value;}
 		}
 		public int iAttributeGroupID{
@@ -721,7 +721,7 @@ namespace SyreTra.Internal.Database
 		}
 		public string cSBFBankAccountID{
 			get	{return (string)fields[CSBFBANKACCOUNTID];}
-			set	{if (value == null) fields[CSBFBANKACCOUNTID] = string.Empty;else if (value.Length > 100) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSBFBankAccountID' in table 'Accounts' accepts a maximum character length of 100.");
+			set	{if (value == null) value = string.Empty;else if (value.Length > 100) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSBFBankAccountID' in table 'Accounts' accepts a maximum character length of 100.");
 				fields[CSBFBANKACCOUNTID] = value;}
 		}
 	
