@@ -381,10 +381,13 @@ namespace SyreTra.Internal.Database
                 sqlCommand.Transaction = DatabaseContext.DBTransaction;
             }sqlCommand.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
-            // The value of select scope_identity() lands in iGroupID, the first key column, and
-            // the agent ID is left as set; scope_identity() is SQL NULL when the insert made no
-            // identity value, and Convert.ToInt32 then turns that DBNull into 0.
-            rawFields[IGROUPID] = Convert.ToInt32(sqlCommand.ExecuteScalar());
+            // Both key columns are written as set; scope_identity() is SQL NULL when the insert
+            // made no identity value, and then iGroupID keeps the value it was given.
+            object identityValue = sqlCommand.ExecuteScalar();
+            if (identityValue != null && identityValue != DBNull.Value)
+            {
+                rawFields[IGROUPID] = Convert.ToInt32(identityValue);
+            }
 
 
         }
