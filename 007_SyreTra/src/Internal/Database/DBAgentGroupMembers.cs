@@ -259,10 +259,10 @@ values (
 ");
 				firstField = false;
 				}
-			// select scope_identity() runs in the same batch right after the insert, so
-			// ExecuteScalar returns its value.
+			// The key pair is supplied with the record, so no identity value is read back after
+			// the insert.
 			statementBuilder.Append(@")
-select scope_identity() ");
+");
 			comm.CommandText = statementBuilder.ToString();
 			// loop over the fields again, but now add the param values...
 			foreach (string fieldName in writableFields.FieldNames) {
@@ -286,9 +286,8 @@ select scope_identity() ");
 			}
 			comm.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
-			// The scalar from scope_identity() is converted to int and stored in rawFields under
-			// iGroupID.
-			rawFields[IGROUPID] =  Convert.ToInt32(comm.ExecuteScalar());
+			// The record's iGroupID is kept as set, since the table has no identity column.
+			comm.ExecuteNonQuery();
 		}
 		
 		[System.Diagnostics.DebuggerStepThrough]
