@@ -652,9 +652,8 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare( IPOAUTHTYPE, 0);
 			fieldManager.Declare( IPOINCIDENTTYPEID, 0);
 			fieldManager.Declare( BPOEXCLUSIVE, false);
-			// fPOLimit is declared with the double 0.0 because its getter unboxes with (double).
-			// Declaring it with an integer 0 would make the getter throw on any record that has
-			// not yet been loaded from a row.
+			// fPOLimit is declared with the double 0.0; its getter converts with Convert.ToDouble,
+			// so a DEC column that a row loads as decimal also reads back as a double.
 			fieldManager.Declare( FPOLIMIT, 0.0);
 			fieldManager.Declare( BPOUSEGRPDEFAULTS, false);
 			// Each access list pairs an ID-list text column (limited to 1024 characters by its
@@ -675,7 +674,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare( CACCESSREPIDLST, string.Empty);
 			fieldManager.Declare( CACCESSREPCHKLSTIND, string.Empty);
 			// Max_LDisc and Max_Disc are FLOAT columns read through (double), so their defaults
-			// must be 0.0 for the same unboxing reason as fPOLimit.
+			// must be 0.0 because their getters unbox with (double).
 			fieldManager.Declare( MAX_LDISC, 0.0);
 			fieldManager.Declare( MAX_DISC, 0.0);
 			// The operator code and the two operator password columns each accept up to 50
@@ -1862,7 +1861,7 @@ namespace SyreTra.Internal.Database
 		/// Access: Read/write
 		/// Validation rules:
 		/// </summary>
-        public double fPOLimit { get { return (double)fields[FPOLIMIT]; } set { fields[FPOLIMIT] = value; }}
+        public double fPOLimit { get { return Convert.ToDouble(fields[FPOLIMIT]); } set { fields[FPOLIMIT] = value; }}
 		
         /// <summary>
 		/// Database field: bPOUseGrpDefaults
