@@ -632,7 +632,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CCODE] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -648,7 +648,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CDESCRIPTION] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -669,7 +669,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -685,7 +685,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -701,7 +701,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC3] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -717,7 +717,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC4] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -733,7 +733,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC5] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -749,7 +749,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC6] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -765,7 +765,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CTERMDESC7] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 50)
 				{
@@ -915,7 +915,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE1MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -931,7 +931,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE1MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -947,7 +947,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE2MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -963,7 +963,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE2MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -979,7 +979,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE3MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -995,7 +995,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE3MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1011,7 +1011,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE4MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1027,7 +1027,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE4MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1043,7 +1043,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE5MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1059,7 +1059,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE5MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1075,7 +1075,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE6MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1091,7 +1091,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE6MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1107,7 +1107,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE7MESSAGE1] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
@@ -1123,7 +1123,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					this.fields[DBAgingTerm.CAGE7MESSAGE2] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 100)
 				{
