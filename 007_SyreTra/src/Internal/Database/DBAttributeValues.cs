@@ -446,7 +446,7 @@ internal class DBAttributeValues : RecordWrapperBase, ICacheable {
 		// changes.
 		set {
 			if (value == null) {
-				fields[CATTRIBUTECODE] = string.Empty;
+				value = string.Empty;
 			} else if (value.Length > 20)
 				throw new EvolutionDatabaseException(@"Property value could not be set. Database field 'cAttributeCode' in table '_etblAttributeValues' accepts a maximum character length of 20.");
 
@@ -467,7 +467,7 @@ internal class DBAttributeValues : RecordWrapperBase, ICacheable {
 		// 501-character one throws.
 		set {
 			if (value == null) {
-				fields[CATTRIBUTEVALUE] = string.Empty;
+				value = string.Empty;
 			} else if (value.Length > 500)
 				throw new EvolutionDatabaseException(@"Property value could not be set. Database field 'cAttributeValue' in table '_etblAttributeValues' accepts a maximum character length of 500.");
 
