@@ -492,7 +492,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CATTENDEETYPE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -515,7 +515,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CATTENDEENAME] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 255)
                 {
@@ -553,7 +553,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CCOMMENT] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 255)
                 {
@@ -641,7 +641,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CALARMWAVPATH] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 255)
                 {
@@ -664,7 +664,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CATTENDEEEMAIL] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 255)
                 {
