@@ -665,7 +665,7 @@ internal class DBCliDef : RecordWrapperBase, ICacheable
 			// reaches SQL.
 			if (value == null)
 				{
-				fields[AUTOYN] = String.Empty;
+				value = String.Empty;
 				}
 			else if (value.Length > 1)
 				{
@@ -709,7 +709,7 @@ internal class DBCliDef : RecordWrapperBase, ICacheable
 			{
 			if (value == null)
 				{
-				fields[UPPERACCNO] = String.Empty;
+				value = String.Empty;
 				}
 			else if (value.Length > 1)
 				{
@@ -1002,7 +1002,7 @@ internal class DBCliDef : RecordWrapperBase, ICacheable
 			{
 			if (value == null)
 				{
-				fields[CEFTSPATHOUTFILE] = String.Empty;
+				value = String.Empty;
 				}
 			else if (value.Length > 100)
 				{
@@ -1262,7 +1262,7 @@ internal class DBCliDef : RecordWrapperBase, ICacheable
 			{
 			if (value == null)
 				{
-				fields[CSTATEMENTPREFIX] = String.Empty;
+				value = String.Empty;
 				}
 			else if (value.Length > 20)
 				{
