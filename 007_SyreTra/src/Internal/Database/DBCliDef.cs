@@ -654,7 +654,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
 				if (value == null) {
-					fields[AUTOYN] = string.Empty;
+					value = string.Empty;
 				} 
 				else if (value.Length > 1) 
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'AutoYN' in table 'CliDef' accepts a maximum character length of 1.");
@@ -693,7 +693,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
 				if (value == null) {
-					fields[UPPERACCNO] = string.Empty;
+					value = string.Empty;
 				} 
 				else if (value.Length > 1) 
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'UpperAccNo' in table 'CliDef' accepts a maximum character length of 1.");
@@ -954,7 +954,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
 				if (value == null) {
-					fields[CEFTSPATHOUTFILE] = string.Empty;
+					value = string.Empty;
 				} 
 				else if (value.Length > 100) 
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cEFTSPathOutFile' in table 'CliDef' accepts a maximum character length of 100.");
@@ -1191,7 +1191,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
 				if (value == null) {
-					fields[CSTATEMENTPREFIX] = string.Empty;
+					value = string.Empty;
 				} 
 				else if (value.Length > 20) 
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cStatementPrefix' in table 'CliDef' accepts a maximum character length of 20.");
