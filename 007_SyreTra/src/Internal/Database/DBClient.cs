@@ -703,7 +703,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare(BCODACCOUNT,false);
 			fieldManager.Declare(IAGEINGTERMID,0);
 			fieldManager.Declare(BELECDOCACCEPTANCE,false);
-			fieldManager.Declare(IBANKDETAILTYPE,0);
+			fieldManager.Declare(IBANKDETAILTYPE,(byte)0);
 			fieldManager.Declare(CBANKACCHOLDER,string.Empty);
 			fieldManager.Declare(CIDNUMBER,string.Empty);
 			fieldManager.Declare(CPASSPORTNUMBER,string.Empty);
