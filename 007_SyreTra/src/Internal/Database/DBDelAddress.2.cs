@@ -114,7 +114,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDESCRIPTION]; }
 			set {
 				if (value == null) { 
-					this.fields[CDESCRIPTION] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 60) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDescription' in table '_etblDelAddress' accepts a maximum character length of 60.");
 				}
@@ -125,7 +125,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELADDRESS1]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELADDRESS1] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 40) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelAddress1' in table '_etblDelAddress' accepts a maximum character length of 40.");
 				}
@@ -136,7 +136,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELADDRESS2]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELADDRESS2] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 40) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelAddress2' in table '_etblDelAddress' accepts a maximum character length of 40.");
 				}
@@ -147,7 +147,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELADDRESS3]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELADDRESS3] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 40) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelAddress3' in table '_etblDelAddress' accepts a maximum character length of 40.");
 				}
@@ -158,7 +158,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELADDRESS4]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELADDRESS4] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 40) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelAddress4' in table '_etblDelAddress' accepts a maximum character length of 40.");
 				}
@@ -169,7 +169,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELADDRESS5]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELADDRESS5] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 40) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelAddress5' in table '_etblDelAddress' accepts a maximum character length of 40.");
 				}
@@ -180,7 +180,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELADDRESSPC]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELADDRESSPC] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 15) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelAddressPC' in table '_etblDelAddress' accepts a maximum character length of 15.");
 				}
@@ -191,7 +191,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELCONTACT1]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELCONTACT1] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 30) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelContact1' in table '_etblDelAddress' accepts a maximum character length of 30.");
 				}
@@ -202,7 +202,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELCONTACT2]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELCONTACT2] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 30) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelContact2' in table '_etblDelAddress' accepts a maximum character length of 30.");
 				}
@@ -213,7 +213,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELTELEPHONE1]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELTELEPHONE1] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 25) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelTelephone1' in table '_etblDelAddress' accepts a maximum character length of 25.");
 				}
@@ -224,7 +224,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELTELEPHONE2]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELTELEPHONE2] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 25) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelTelephone2' in table '_etblDelAddress' accepts a maximum character length of 25.");
 				}
@@ -235,7 +235,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELCELLULAR]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELCELLULAR] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 25) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelCellular' in table '_etblDelAddress' accepts a maximum character length of 25.");
 				}
@@ -246,7 +246,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CDELFAX]; }
 			set {
 				if (value == null) { 
-					this.fields[CDELFAX] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 25) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDelFax' in table '_etblDelAddress' accepts a maximum character length of 25.");
 				}
@@ -257,7 +257,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)this.fields[CEMAIL]; }
 			set {
 				if (value == null) { 
-					this.fields[CEMAIL] = string.Empty;
+					value = string.Empty;
 				} else if (value.Length > 200) {
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cEmail' in table '_etblDelAddress' accepts a maximum character length of 200.");
 				}
