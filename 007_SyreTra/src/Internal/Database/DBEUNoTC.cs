@@ -401,7 +401,7 @@ namespace SyreTra.Internal.Database
 					fields[CEUNOTCCODE] = string.Empty;
 				} else if (value.Length > 2)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field " +	"'cEUNoTCCode' in table '_etblEUNoTC' accepts a maximum character length of 2.");
-				fields[CEUNOTCCODE] = value;
+				fields[CEUNOTCCODE] = value ?? string.Empty;
 			}
 		}
 		public string cEUNoTCDescription{
@@ -414,7 +414,7 @@ namespace SyreTra.Internal.Database
 					fields[CEUNOTCDESCRIPTION] = string.Empty;
 				} else if (value.Length > 200)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field " +	"'cEUNoTCDescription' in table '_etblEUNoTC' accepts a maximum character length of 200.");
-				fields[CEUNOTCDESCRIPTION] = value;
+				fields[CEUNOTCDESCRIPTION] = value ?? string.Empty;
 			}
 		}
 		public int _etblEUNoTC_iBranchID{
