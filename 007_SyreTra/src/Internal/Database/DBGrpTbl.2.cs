@@ -68,7 +68,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare(BPROMPTSTOCKCOSTVARIANCE, false); 
 			fieldManager.Declare(IWIPACCID, 0); 
 			fieldManager.Declare(BPROMPTWIP, false); 
-			fieldManager.Declare(FGROUPGPPERCENT, null); 
+			fieldManager.Declare(FGROUPGPPERCENT, 0d); 
 			fieldManager.Declare(GRPTBL_IBRANCHID, 0); 
 			fieldManager.Declare(GRPTBL_DCREATEDDATE, Defaults.NullDate); 
 			fieldManager.Declare(GRPTBL_DMODIFIEDDATE, Defaults.NullDate); 
