@@ -231,7 +231,7 @@ namespace SyreTra.Internal.Database
 				if (fields[field] is DateTime && (DateTime)fields[field] == Defaults.NullDate)
 					dbcmd.Parameters.AddWithValue("@" + field, DBNull.Value);
 				else
-					dbcmd.Parameters.AddWithValue("@" + field, fields[field]);
+					dbcmd.Parameters.AddWithValue("@" + field, fields[field] ?? DBNull.Value);
 			}
 
 			if (dbconn2 == null) throw new EvolutionDatabaseException("Record (GrpTbl) cannot be inserted: database connection has not been initialised.");
@@ -600,7 +600,7 @@ namespace SyreTra.Internal.Database
 		/// </summary>
 		public double fGroupGPPercent
 		{
-			get { return (double)fields[FGROUPGPPERCENT]; }
+			get { if (fields[FGROUPGPPERCENT] == null || fields[FGROUPGPPERCENT] == DBNull.Value) { return default(double); } else { return (double)fields[FGROUPGPPERCENT]; } }
 			set { fields[FGROUPGPPERCENT] = value; }
 		}
 
