@@ -426,6 +426,7 @@ namespace SyreTra.Internal.Database {
             set {
                 if (value == null) {
                     fields[CDESCRIPTION] = string.Empty;
+                    return;
                 }
                 else if (value.Length > 50) {
                     throw new EvolutionDatabaseException("Property value could not be set. Database field \'cDescription\' in table \'_rtblIncidentType\' accepts a maximum ch" +
@@ -498,6 +499,7 @@ namespace SyreTra.Internal.Database {
             set {
                 if (value == null) {
                     fields[CDEFAULTOUTLINE] = string.Empty;
+                    return;
                 }
                 else if (value.Length > 1024) {
                     throw new EvolutionDatabaseException("Property value could not be set. Database field \'cDefaultOutline\' in table \'_rtblIncidentType\' accepts a" +
