@@ -577,7 +577,7 @@ namespace SyreTra.Internal.Database
 				// The database will not accept null values
 				if (value == null)
 				{
-					fields[COURREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				//Check the max db field length
@@ -598,7 +598,7 @@ namespace SyreTra.Internal.Database
 				// The database will not accept null values
 				if (value == null)
 				{
-					fields[CYOURREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				//Check the max db field length
@@ -619,7 +619,7 @@ namespace SyreTra.Internal.Database
 				// The database will not accept null values
 				if (value == null)
 				{
-					fields[COUTLINE] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				//Check the max db field length
@@ -775,7 +775,7 @@ namespace SyreTra.Internal.Database
 				// The database will not accept null values
 				if (value == null)
 				{
-					fields[CCHANGELOG] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				//Check the max db field length
