@@ -550,7 +550,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 50."
 					);
 				}
-				fields[CIBTNUMBER] = value;
+				fields[CIBTNUMBER] = value ?? String.Empty;
 			}
 		}
 		
@@ -575,7 +575,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 40."
 					);
 				}
-				fields[CIBTDESCRIPTION] = value;
+				fields[CIBTDESCRIPTION] = value ?? String.Empty;
 			}
 		}
 		
@@ -666,7 +666,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 50."
 					);
 				}
-				fields[CDELNOTENUMBER] = value;
+				fields[CDELNOTENUMBER] = value ?? String.Empty;
 			}
 		}
 		
@@ -733,7 +733,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 50."
 					);
 				}
-				fields[CAUDITNUMBERISSUED] = value;
+				fields[CAUDITNUMBERISSUED] = value ?? String.Empty;
 			}
 		}
 		
@@ -758,7 +758,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 50."
 					);
 				}
-				fields[CAUDITNUMBERRECEIVED] = value;
+				fields[CAUDITNUMBERRECEIVED] = value ?? String.Empty;
 			}
 		}
 		
@@ -905,7 +905,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 100."
 					);
 				}
-				fields[CIBTREFERENCE1] = value;
+				fields[CIBTREFERENCE1] = value ?? String.Empty;
 			}
 		}
 		
@@ -930,7 +930,7 @@ namespace SyreTra.Internal.Database
 						"accepts a maximum character length of 100."
 					);
 				}
-				fields[CIBTREFERENCE2] = value;
+				fields[CIBTREFERENCE2] = value ?? String.Empty;
 			}
 		}
 		
