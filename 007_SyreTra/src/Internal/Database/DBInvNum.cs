@@ -727,7 +727,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[INVNUMBER]; }
 			set
 			{
-				if (value == null) { fields[INVNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'InvNumber' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[INVNUMBER] = value;
@@ -738,7 +738,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[GRVNUMBER]; }
 			set
 			{
-				if (value == null) { fields[GRVNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'GrvNumber' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[GRVNUMBER] = value;
@@ -759,7 +759,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[DESCRIPTION]; }
 			set
 			{
-				if (value == null) { fields[DESCRIPTION] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Description' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[DESCRIPTION] = value;
@@ -816,7 +816,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ADDRESS1]; }
 			set
 			{
-				if (value == null) { fields[ADDRESS1] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Address1' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[ADDRESS1] = value;
@@ -827,7 +827,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ADDRESS2]; }
 			set
 			{
-				if (value == null) { fields[ADDRESS2] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Address2' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[ADDRESS2] = value;
@@ -838,7 +838,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ADDRESS3]; }
 			set
 			{
-				if (value == null) { fields[ADDRESS3] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Address3' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[ADDRESS3] = value;
@@ -849,7 +849,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ADDRESS4]; }
 			set
 			{
-				if (value == null) { fields[ADDRESS4] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Address4' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[ADDRESS4] = value;
@@ -860,7 +860,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ADDRESS5]; }
 			set
 			{
-				if (value == null) { fields[ADDRESS5] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Address5' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[ADDRESS5] = value;
@@ -871,7 +871,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ADDRESS6]; }
 			set
 			{
-				if (value == null) { fields[ADDRESS6] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Address6' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[ADDRESS6] = value;
@@ -882,7 +882,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[PADDRESS1]; }
 			set
 			{
-				if (value == null) { fields[PADDRESS1] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'PAddress1' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[PADDRESS1] = value;
@@ -893,7 +893,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[PADDRESS2]; }
 			set
 			{
-				if (value == null) { fields[PADDRESS2] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'PAddress2' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[PADDRESS2] = value;
@@ -904,7 +904,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[PADDRESS3]; }
 			set
 			{
-				if (value == null) { fields[PADDRESS3] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'PAddress3' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[PADDRESS3] = value;
@@ -915,7 +915,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[PADDRESS4]; }
 			set
 			{
-				if (value == null) { fields[PADDRESS4] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'PAddress4' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[PADDRESS4] = value;
@@ -926,7 +926,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[PADDRESS5]; }
 			set
 			{
-				if (value == null) { fields[PADDRESS5] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'PAddress5' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[PADDRESS5] = value;
@@ -937,7 +937,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[PADDRESS6]; }
 			set
 			{
-				if (value == null) { fields[PADDRESS6] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'PAddress6' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[PADDRESS6] = value;
@@ -958,7 +958,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[ORDERNUM]; }
 			set
 			{
-				if (value == null) { fields[ORDERNUM] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'OrderNum' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[ORDERNUM] = value;
@@ -969,7 +969,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[DELIVERYNOTE]; }
 			set
 			{
-				if (value == null) { fields[DELIVERYNOTE] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'DeliveryNote' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[DELIVERYNOTE] = value;
@@ -990,7 +990,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[MESSAGE1]; }
 			set
 			{
-				if (value == null) { fields[MESSAGE1] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 255)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Message1' in table 'InvNum' accepts a maximum character length of 255.");
 				fields[MESSAGE1] = value;
@@ -1001,7 +1001,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[MESSAGE2]; }
 			set
 			{
-				if (value == null) { fields[MESSAGE2] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 255)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Message2' in table 'InvNum' accepts a maximum character length of 255.");
 				fields[MESSAGE2] = value;
@@ -1012,7 +1012,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[MESSAGE3]; }
 			set
 			{
-				if (value == null) { fields[MESSAGE3] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 255)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'Message3' in table 'InvNum' accepts a maximum character length of 255.");
 				fields[MESSAGE3] = value;
@@ -1063,7 +1063,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[EXTORDERNUM]; }
 			set
 			{
-				if (value == null) { fields[EXTORDERNUM] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'ExtOrderNum' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[EXTORDERNUM] = value;
@@ -1264,7 +1264,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CTAXNUMBER]; }
 			set
 			{
-				if (value == null) { fields[CTAXNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTaxNumber' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CTAXNUMBER] = value;
@@ -1275,7 +1275,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CACCOUNTNAME]; }
 			set
 			{
-				if (value == null) { fields[CACCOUNTNAME] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 150)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cAccountName' in table 'InvNum' accepts a maximum character length of 150.");
 				fields[CACCOUNTNAME] = value;
@@ -1326,7 +1326,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CSETTLEMENTTERMINVMSG]; }
 			set
 			{
-				if (value == null) { fields[CSETTLEMENTTERMINVMSG] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 255)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSettlementTermInvMsg' in table 'InvNum' accepts a maximum character length of 255.");
 				fields[CSETTLEMENTTERMINVMSG] = value;
@@ -1465,7 +1465,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CCONTACT]; }
 			set
 			{
-				if (value == null) { fields[CCONTACT] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cContact' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CCONTACT] = value;
@@ -1476,7 +1476,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CTELEPHONE]; }
 			set
 			{
-				if (value == null) { fields[CTELEPHONE] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 25)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTelephone' in table 'InvNum' accepts a maximum character length of 25.");
 				fields[CTELEPHONE] = value;
@@ -1487,7 +1487,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CFAX]; }
 			set
 			{
-				if (value == null) { fields[CFAX] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 25)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cFax' in table 'InvNum' accepts a maximum character length of 25.");
 				fields[CFAX] = value;
@@ -1498,7 +1498,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CEMAIL]; }
 			set
 			{
-				if (value == null) { fields[CEMAIL] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 60)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cEmail' in table 'InvNum' accepts a maximum character length of 60.");
 				fields[CEMAIL] = value;
@@ -1509,7 +1509,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CCELLULAR]; }
 			set
 			{
-				if (value == null) { fields[CCELLULAR] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 25)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cCellular' in table 'InvNum' accepts a maximum character length of 25.");
 				fields[CCELLULAR] = value;
@@ -1530,7 +1530,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CAUTHORISEDBY]; }
 			set
 			{
-				if (value == null) { fields[CAUTHORISEDBY] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cAuthorisedBy' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CAUTHORISEDBY] = value;
@@ -1541,7 +1541,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CCLAIMNUMBER]; }
 			set
 			{
-				if (value == null) { fields[CCLAIMNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cClaimNumber' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[CCLAIMNUMBER] = value;
@@ -1552,7 +1552,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CPOLICYNUMBER]; }
 			set
 			{
-				if (value == null) { fields[CPOLICYNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 40)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cPolicyNumber' in table 'InvNum' accepts a maximum character length of 40.");
 				fields[CPOLICYNUMBER] = value;
@@ -1572,7 +1572,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CEXCESSACCNAME]; }
 			set
 			{
-				if (value == null) { fields[CEXCESSACCNAME] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 150)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExcessAccName' in table 'InvNum' accepts a maximum character length of 150.");
 				fields[CEXCESSACCNAME] = value;
@@ -1583,7 +1583,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CEXCESSACCCONT1]; }
 			set
 			{
-				if (value == null) { fields[CEXCESSACCCONT1] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExcessAccCont1' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CEXCESSACCCONT1] = value;
@@ -1594,7 +1594,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CEXCESSACCCONT2]; }
 			set
 			{
-				if (value == null) { fields[CEXCESSACCCONT2] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExcessAccCont2' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CEXCESSACCCONT2] = value;
@@ -1695,7 +1695,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CGIVNUMBER]; }
 			set
 			{
-				if (value == null) { fields[CGIVNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cGIVNumber' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CGIVNUMBER] = value;
@@ -1778,7 +1778,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CPERMITNUMBER]; }
 			set
 			{
-				if (value == null) { fields[CPERMITNUMBER] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 20)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cPermitNumber' in table 'InvNum' accepts a maximum character length of 20.");
 				fields[CPERMITNUMBER] = value;
@@ -1794,7 +1794,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CDPORDSERVICETASKNO]; }
 			set
 			{
-				if (value == null) { fields[CDPORDSERVICETASKNO] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDPOrdServiceTaskNo' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CDPORDSERVICETASKNO] = value;
@@ -1805,7 +1805,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CDSORDSERVICETASKNO]; }
 			set
 			{
-				if (value == null) { fields[CDSORDSERVICETASKNO] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDSOrdServiceTaskNo' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CDSORDSERVICETASKNO] = value;
@@ -1816,7 +1816,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CDCRNSERVICETASKNO]; }
 			set
 			{
-				if (value == null) { fields[CDCRNSERVICETASKNO] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDCrnServiceTaskNo' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CDCRNSERVICETASKNO] = value;
@@ -1827,7 +1827,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CDSMEXTORDERNUM]; }
 			set
 			{
-				if (value == null) { fields[CDSMEXTORDERNUM] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 50)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDSMExtOrderNum' in table 'InvNum' accepts a maximum character length of 50.");
 				fields[CDSMEXTORDERNUM] = value;
@@ -1838,7 +1838,7 @@ namespace SyreTra.Internal.Database
 			get { return (String) fields[CHASH]; }
 			set
 			{
-				if (value == null) { fields[CHASH] = String.Empty; }
+				if (value == null) { value = String.Empty; }
 				else if (value.Length > 200)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cHash' in table 'InvNum' accepts a maximum character length of 200.");
 				fields[CHASH] = value;
