@@ -432,7 +432,7 @@ namespace SyreTra.Internal.Database
 			{	
 				if (value == null)
 				{
-					fields[CGRVSPLITREFERENCE] = String.Empty;
+					value = String.Empty;
 				}
 				else if (value.Length > 20)
 					throw new EvolutionDatabaseException(
@@ -448,7 +448,7 @@ namespace SyreTra.Internal.Database
 			{	
 				if (value == null)
 				{
-					fields[CGRVSPLITDESCRIPTION] = String.Empty;
+					value = String.Empty;
 				}
 				else if (value.Length > 30)
 					throw new EvolutionDatabaseException(
