@@ -130,7 +130,7 @@ namespace SyreTra.Internal.Database
                     throw new EvolutionDatabaseException(
                         "Property value could not be set. Database field 'cDescription' in table '_btblInvoiceLines'" +
                         " accepts a maximum character length of 100.");
-                fields[CDESCRIPTION] = value;
+                fields[CDESCRIPTION] = value ?? string.Empty;
             }
         }
 
@@ -281,7 +281,7 @@ namespace SyreTra.Internal.Database
                     throw new EvolutionDatabaseException(
                         "Property value could not be set. Database field 'cLineNotes' in table '_btblInvoiceLines'" +
                         " accepts a maximum character length of 2147483647.");
-                fields[CLINENOTES] = value;
+                fields[CLINENOTES] = value ?? string.Empty;
             }
         }
 
@@ -455,7 +455,7 @@ namespace SyreTra.Internal.Database
                     throw new EvolutionDatabaseException(
                         "Property value could not be set. Database field 'cTradeinItem' in table '_btblInvoiceLines'" +
                         " accepts a maximum character length of 20.");
-                fields[CTRADEINITEM] = value;
+                fields[CTRADEINITEM] = value ?? string.Empty;
             }
         }
 
@@ -1694,7 +1694,7 @@ namespace SyreTra.Internal.Database
                     throw new EvolutionDatabaseException(
                         "Property value could not be set. Database field 'cPromotionCode' in table '_btblInvoiceLines'" +
                         " accepts a maximum character length of 20.");
-                fields[CPROMOTIONCODE] = value;
+                fields[CPROMOTIONCODE] = value ?? string.Empty;
             }
         }
 
