@@ -137,7 +137,7 @@ namespace SyreTra.Internal.Database
     		get { return (string) fields[CDESCRIPTION]; }
     		set { 
      			if (value == null) {
-    				fields[CDESCRIPTION] = string.Empty;
+    				value = string.Empty;
     			}
     			else if (value.Length > 150) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cDescription' in table '_btblJCInvoiceLines' accepts a maximum character length of 150.");
     			fields[CDESCRIPTION] = value; 
@@ -253,7 +253,7 @@ namespace SyreTra.Internal.Database
     		get { return (string) fields[CLINENOTES]; }
     		set { 
      			if (value == null) {
-    				fields[CLINENOTES] = string.Empty;
+    				value = string.Empty;
     			}
     			else if (value.Length > 1024) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cLineNotes' in table '_btblJCInvoiceLines' accepts a maximum character length of 1024.");
     			fields[CLINENOTES] = value; 
@@ -334,7 +334,7 @@ namespace SyreTra.Internal.Database
     		get { return (string) fields[CLOTNUMBER]; }
     		set { 
      			if (value == null) {
-    				fields[CLOTNUMBER] = string.Empty;
+    				value = string.Empty;
     			}
     			else if (value.Length > 50) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cLotNumber' in table '_btblJCInvoiceLines' accepts a maximum character length of 50.");
     			fields[CLOTNUMBER] = value; 
@@ -355,7 +355,7 @@ namespace SyreTra.Internal.Database
     		get { return (string) fields[CREFERENCE]; }
     		set { 
      			if (value == null) {
-    				fields[CREFERENCE] = string.Empty;
+    				value = string.Empty;
     			}
     			else if (value.Length > 20) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cReference' in table '_btblJCInvoiceLines' accepts a maximum character length of 20.");
     			fields[CREFERENCE] = value; 
