@@ -497,7 +497,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CMAJORINDUSTRYCODE] = String.Empty;
+                    value = String.Empty;
                 }
                 else if (value.Length > 20)
                 {
@@ -517,7 +517,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CMAJORINDUSTRYDESCRIPTION] = String.Empty;
+                    value = String.Empty;
                 }
                 else if (value.Length > 100)
                 {
