@@ -649,7 +649,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[ID] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 5)
@@ -904,7 +904,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[DESCRIPTION] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 100)
@@ -963,7 +963,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[REFERENCE] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -994,7 +994,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[ORDER_NO] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -1025,7 +1025,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[EXTORDERNUM] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -1056,7 +1056,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[CAUDITNUMBER] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -1228,7 +1228,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[CALLOCS] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > Int32.MaxValue)
@@ -1345,7 +1345,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[USERNAME] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -1404,7 +1404,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[CREFERENCE2] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -1804,7 +1804,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[SAGEPAYEXTRA1] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > Int32.MaxValue)
@@ -1836,7 +1836,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[SAGEPAYEXTRA2] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > Int32.MaxValue)
@@ -1868,7 +1868,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[SAGEPAYEXTRA3] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > Int32.MaxValue)
@@ -1983,7 +1983,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[CREVERSECHARGEAUDITNR] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 50)
@@ -2014,7 +2014,7 @@ namespace SyreTra.Internal.Database
 			}
 			set {
                 if (value == null)
-                    fields[CHASH] = string.Empty;
+                    value = string.Empty;
                 else
                 {
                     if (value.Length > 200)
