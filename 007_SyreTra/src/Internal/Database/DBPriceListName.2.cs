@@ -486,7 +486,7 @@ namespace SyreTra.Internal.Database
 				else
 					if ( value.Length > 30 ) throw new EvolutionDatabaseException( "Property value could not be set. Database field 'cName' in table '_etblPriceListName' accepts a maximum character length of 30.");
 
-				fields[CNAME] = value;
+				fields[CNAME] = value ?? String.Empty;
 			}
 		}
 		public String cDescription
@@ -499,7 +499,7 @@ namespace SyreTra.Internal.Database
 				else
 					if ( value.Length > 60 ) throw new EvolutionDatabaseException( "Property value could not be set. Database field 'cDescription' in table '_etblPriceListName' accepts a maximum character length of 60.");
 
-				fields[CDESCRIPTION] = value;
+				fields[CDESCRIPTION] = value ?? String.Empty;
 			}
 		}
 		public Boolean bDefault
