@@ -91,7 +91,7 @@ namespace SyreTra.Internal.Database {
 			fieldManager.Declare(BREQUIRENARRATION, false);
 			fieldManager.Declare(IRECEIPTTRCODEID, 0);
 			fieldManager.Declare(IREFUNDTRCODEID, 0);
-			fieldManager.Declare(IDEPOSITTRCODEID, 0.0d);
+			fieldManager.Declare(IDEPOSITTRCODEID, 0);
 			fieldManager.Declare(ITYPEOFTENDER, 0);
 			fieldManager.Declare(ICARDDISPLAYFIRST, 0);
 			fieldManager.Declare(ICARDDISPLAYLAST, 0);
@@ -543,7 +543,7 @@ namespace SyreTra.Internal.Database {
 					// The maximum of 10 characters is checked before storing. A 10-character code
 					// is accepted, while an 11-character code throws and leaves the previous value
 					// unchanged.
-					if (value == null) fields[CTENDERTYPECODE] = string.Empty; else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTenderTypeCode' in table '_retTenderType' accepts a maximum character length of 10.");				
+					if (value == null) value = string.Empty; else if (value.Length > 10) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTenderTypeCode' in table '_retTenderType' accepts a maximum character length of 10.");				
 				fields[CTENDERTYPECODE] = value; 
 			}
 		}		/// <summary>Property cTenderTypeDesc wraps field {CTENDERTYPEDESC}</summary>
@@ -552,7 +552,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)fields[CTENDERTYPEDESC]; }
 			set {
 					// Same rule as cTenderTypeCode, with a limit of 30 characters.
-					if (value == null) fields[CTENDERTYPEDESC] = string.Empty; else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTenderTypeDesc' in table '_retTenderType' accepts a maximum character length of 30.");				
+					if (value == null) value = string.Empty; else if (value.Length > 30) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cTenderTypeDesc' in table '_retTenderType' accepts a maximum character length of 30.");				
 				fields[CTENDERTYPEDESC] = value; 
 			}
 		}		/// <summary>Property bActive wraps field {BACTIVE}</summary>
@@ -617,12 +617,12 @@ namespace SyreTra.Internal.Database {
 			}
 		}		/// <summary>Property iDepositTrCodeID wraps field {IDEPOSITTRCODEID}</summary>
 		/// <summary>
-		/// The getter casts to double, which matches the 0.0d declared for this field in the
-		/// constructor.
+		/// The getter converts to double, because the column and the default declared in the
+		/// constructor are integers.
 		/// </summary>
 		public double iDepositTrCodeID
 		{
-			get { return (double)fields[IDEPOSITTRCODEID]; }
+			get { return Convert.ToDouble(fields[IDEPOSITTRCODEID]); }
 			set {
 				fields[IDEPOSITTRCODEID] = value;
 			}
@@ -667,7 +667,7 @@ namespace SyreTra.Internal.Database {
 			get { return (string)fields[CEXPIRYFORMAT]; }
 			set {
 					// Same rule as cTenderTypeCode, with a limit of 20 characters.
-					if (value == null) fields[CEXPIRYFORMAT] = string.Empty; else if (value.Length > 20) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExpiryFormat' in table '_retTenderType' accepts a maximum character length of 20.");				
+					if (value == null) value = string.Empty; else if (value.Length > 20) throw new EvolutionDatabaseException("Property value could not be set. Database field 'cExpiryFormat' in table '_retTenderType' accepts a maximum character length of 20.");				
 				fields[CEXPIRYFORMAT] = value; 
 			}
 		}		/// <summary>Property bForceExpiry wraps field {BFORCEEXPIRY}</summary>
