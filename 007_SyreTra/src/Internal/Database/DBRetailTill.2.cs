@@ -706,7 +706,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CTILLCODE] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 6)
 				{
@@ -809,7 +809,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMINVPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -867,7 +867,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMORDPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -925,7 +925,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMCRNPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -983,7 +983,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMQUOPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1056,7 +1056,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMCASHUPPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1114,7 +1114,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMPETTYCASHPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1172,7 +1172,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMCASHPICKUPPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1230,7 +1230,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMRECEIPTPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1288,7 +1288,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMREFUNDPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1346,7 +1346,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMLAYBYRECEIPTPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1404,7 +1404,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMLAYBYREFUNDPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1462,7 +1462,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMDELIVNOTEPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1520,7 +1520,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMLAYBYPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1578,7 +1578,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[IAUTONUMKEEPASIDEPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1651,7 +1651,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMCASHDRAWERHANDOVERPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1741,7 +1741,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMGIVPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1799,7 +1799,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMCGRPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
@@ -1857,7 +1857,7 @@ select scope_identity() ");
 			{
 				if (value == null)
 				{
-					fields[CAUTONUMATTRQTYADJUSTMENTPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if (value.Length > 20)
 				{
