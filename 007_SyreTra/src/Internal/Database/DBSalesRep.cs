@@ -58,7 +58,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare( IDSALESREP, 0 );
 			fieldManager.Declare( CODE, String.Empty );
 			fieldManager.Declare( NAME, String.Empty );
-			fieldManager.Declare( METHOD, 0 );
+			fieldManager.Declare( METHOD, (System.Int16)0 );
 			fieldManager.Declare( TARGET1, 0.00000 );
 			fieldManager.Declare( COMMISSION1, 0.00000 );
 			fieldManager.Declare( TARGET2, 0.00000 );
