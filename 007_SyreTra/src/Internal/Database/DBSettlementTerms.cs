@@ -468,7 +468,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CSETTLEMENTCODE] = string.Empty;
+                    value = string.Empty;
                 } else if (value.Length > 20) 
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSettlementCode' in table '_etblSettlementTerms' accepts a maximum character length of 20.");
 				
@@ -489,7 +489,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CSETTLEMENTDESCRIPTION] = string.Empty;
+                    value = string.Empty;
                 } else if (value.Length > 100) 
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSettlementDescription' in table '_etblSettlementTerms' accepts a maximum character length of 100.");
 				
@@ -552,7 +552,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CINVMESSAGE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 255)
                     throw new EvolutionDatabaseException("Property value could not be set. Database field 'cInvMessage' in table '_etblSettlementTerms' accepts a maximum character length of 255.");
