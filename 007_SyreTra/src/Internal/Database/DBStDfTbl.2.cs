@@ -43,15 +43,15 @@ namespace SyreTra.Internal.Database
             fieldManager.Declare(SINVGLVARACCID, 0);
             fieldManager.Declare(ADJTRCODEID, 0);
             fieldManager.Declare(NEG_QTY, string.Empty);
-            fieldManager.Declare(DECIMALS, 0);
-            fieldManager.Declare(QUANTDEC, 0);
+            fieldManager.Declare(DECIMALS, (short)0);
+            fieldManager.Declare(QUANTDEC, (short)0);
             fieldManager.Declare(GRVNUMOPT, string.Empty);
             fieldManager.Declare(SHOWINACTIVE, string.Empty);
             fieldManager.Declare(INVAUTODISC, string.Empty);
             fieldManager.Declare(CRNAUTODISC, string.Empty);
             fieldManager.Declare(GRVAUTODISC, string.Empty);
             fieldManager.Declare(RTSAUTODISC, string.Empty);
-            fieldManager.Declare(SERIALPERLINE, 0);
+            fieldManager.Declare(SERIALPERLINE, (short)0);
             fieldManager.Declare(GRVSPLITTAXTYPEID, 0);
             fieldManager.Declare(RTSNUMOPT, string.Empty);
             fieldManager.Declare(AUTOCODE, false);
@@ -95,7 +95,7 @@ namespace SyreTra.Internal.Database
             fieldManager.Declare(IINVSEG7TYPEID, 0);
             fieldManager.Declare(BUSEINVSEG, false);
             fieldManager.Declare(BPOSTREPPERLINE, false);
-            fieldManager.Declare(ICOSTDECIMALS, 0);
+            fieldManager.Declare(ICOSTDECIMALS, (short)0);
             fieldManager.Declare(BPOSTPROJECTPERLINE, false);
             fieldManager.Declare(IDEFAULTLOTSTATUS, 0);
             fieldManager.Declare(BUSEUPPERITEMCODE, false);
@@ -133,7 +133,7 @@ namespace SyreTra.Internal.Database
             fieldManager.Declare(BUNIQUEEXTORDERNUM, false);
             fieldManager.Declare(BUNIQUESUPPLIERINVNUM, false);
             fieldManager.Declare(CCOSTPRICEENCODINGKEY, string.Empty);
-            fieldManager.Declare(FDEFAULTGPPERCENT, null);
+            fieldManager.Declare(FDEFAULTGPPERCENT, 0.0d);
             fieldManager.Declare(BALLOWPOSTENDER, false);
             fieldManager.Declare(BALLOWNEGSTOCKDEF, false);
             fieldManager.Declare(BCALCULATETAXPERLINE, false);
@@ -794,7 +794,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[INVPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -818,7 +818,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[INVNUM] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -862,7 +862,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[RTSPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -884,7 +884,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[RTSNUM] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -926,7 +926,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CRNPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -948,7 +948,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CRNNUM] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -990,7 +990,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[GRVPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -1012,7 +1012,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[GRVNUM] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -1084,7 +1084,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[NEG_QTY] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1127,7 +1127,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[GRVNUMOPT] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1149,7 +1149,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[SHOWINACTIVE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1171,7 +1171,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[INVAUTODISC] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1193,7 +1193,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CRNAUTODISC] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1215,7 +1215,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[GRVAUTODISC] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1237,7 +1237,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[RTSAUTODISC] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1279,7 +1279,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[RTSNUMOPT] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 1)
                 {
@@ -1361,7 +1361,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[INVCOUNTPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -1383,7 +1383,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[INVCOUNTNUM] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -1455,7 +1455,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[AUTOCODEPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 3)
                 {
@@ -1499,7 +1499,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[QUOTEPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -1551,7 +1551,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[TEMPLATEPREF] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -1913,7 +1913,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CINVJRBATCHPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -1955,7 +1955,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CINVJRREFPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -2167,7 +2167,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CCOSTPRICEENCODINGKEY] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 11)
                 {
@@ -2282,7 +2282,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CINVPRCUPDBATCHPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -2344,7 +2344,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CINVPRCUPDREFPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -2496,7 +2496,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CDEFMEASUREMENT] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 5)
                 {
@@ -2519,7 +2519,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CMEASUREMENTROUNDING] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 5)
                 {
@@ -2541,7 +2541,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CROUNDINGOPTION] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 20)
                 {
@@ -2624,7 +2624,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CGIVPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -2646,7 +2646,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CGIVNUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -2698,7 +2698,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CCGRPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
                 {
@@ -2720,7 +2720,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CCGRNUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
@@ -2927,7 +2927,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CSBSIPREFIX] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 20)
                 {
@@ -2951,7 +2951,7 @@ namespace SyreTra.Internal.Database
             {
                 if (value == null)
                 {
-                    fields[CSBSINUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
                 {
