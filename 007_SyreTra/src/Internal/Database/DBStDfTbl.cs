@@ -304,15 +304,15 @@ namespace SyreTra.Internal.Database
 			// Text columns with a one-character limit, such as this one and the four AutoDisc
 			// columns below, start as the empty string, which passes their length checks.
 			fieldManager.Declare (NEG_QTY, string.Empty);
-			fieldManager.Declare (DECIMALS, 0);
-			fieldManager.Declare (QUANTDEC, 0);
+			fieldManager.Declare (DECIMALS, (short)0);
+			fieldManager.Declare (QUANTDEC, (short)0);
 			fieldManager.Declare (GRVNUMOPT, string.Empty);
 			fieldManager.Declare (SHOWINACTIVE, string.Empty);
 			fieldManager.Declare (INVAUTODISC, string.Empty);
 			fieldManager.Declare (CRNAUTODISC, string.Empty);
 			fieldManager.Declare (GRVAUTODISC, string.Empty);
 			fieldManager.Declare (RTSAUTODISC, string.Empty);
-			fieldManager.Declare (SERIALPERLINE, 0);
+			fieldManager.Declare (SERIALPERLINE, (short)0);
 			fieldManager.Declare (GRVSPLITTAXTYPEID, 0);
 			fieldManager.Declare (RTSNUMOPT, string.Empty);
 			fieldManager.Declare (AUTOCODE, false);
@@ -356,7 +356,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare (IINVSEG7TYPEID, 0);
 			fieldManager.Declare (BUSEINVSEG, false);
 			fieldManager.Declare (BPOSTREPPERLINE, false);
-			fieldManager.Declare (ICOSTDECIMALS, 0);
+			fieldManager.Declare (ICOSTDECIMALS, (short)0);
 			fieldManager.Declare (BPOSTPROJECTPERLINE, false);
 			fieldManager.Declare (IDEFAULTLOTSTATUS, 0);
 			fieldManager.Declare (BUSEUPPERITEMCODE, false);
@@ -394,8 +394,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare (BUNIQUEEXTORDERNUM, false);
 			fieldManager.Declare (BUNIQUESUPPLIERINVNUM, false);
 			fieldManager.Declare (CCOSTPRICEENCODINGKEY, string.Empty);
-			// The only column declared with null instead of a typed starting value.
-			fieldManager.Declare (FDEFAULTGPPERCENT, null);
+			fieldManager.Declare (FDEFAULTGPPERCENT, 0.0d);
 			fieldManager.Declare (BALLOWPOSTENDER, false);
 			fieldManager.Declare (BALLOWNEGSTOCKDEF, false);
 			fieldManager.Declare (BCALCULATETAXPERLINE, false);
@@ -1037,7 +1036,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[INVPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -1064,7 +1063,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[INVNUM] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -1107,7 +1106,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[RTSPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -1129,7 +1128,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[RTSNUM] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -1169,7 +1168,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CRNPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -1190,7 +1189,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CRNNUM] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -1230,7 +1229,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[GRVPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -1251,7 +1250,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[GRVNUM] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -1319,7 +1318,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[NEG_QTY] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1359,7 +1358,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[GRVNUMOPT] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1381,7 +1380,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[SHOWINACTIVE] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1403,7 +1402,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[INVAUTODISC] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1424,7 +1423,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CRNAUTODISC] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1445,7 +1444,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[GRVAUTODISC] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1466,7 +1465,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[RTSAUTODISC] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1506,7 +1505,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[RTSNUMOPT] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 1)
@@ -1583,7 +1582,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[INVCOUNTPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -1604,7 +1603,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[INVCOUNTNUM] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -1673,7 +1672,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[AUTOCODEPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 3)
@@ -1713,7 +1712,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[QUOTEPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -1764,7 +1763,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[TEMPLATEPREF] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2096,7 +2095,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CINVJRBATCHPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2136,7 +2135,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CINVJRREFPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2330,7 +2329,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CCOSTPRICEENCODINGKEY] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 11)
@@ -2429,7 +2428,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CINVPRCUPDBATCHPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2487,7 +2486,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CINVPRCUPDREFPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2627,7 +2626,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CDEFMEASUREMENT] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 5)
@@ -2649,7 +2648,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CMEASUREMENTROUNDING] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 5)
@@ -2671,7 +2670,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CROUNDINGOPTION] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 20)
@@ -2747,7 +2746,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CGIVPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2769,7 +2768,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CGIVNUMBER] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -2818,7 +2817,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CCGRPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 25)
@@ -2840,7 +2839,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CCGRNUMBER] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
@@ -3010,7 +3009,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CSBSIPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 20)
@@ -3032,7 +3031,7 @@ command.Parameters.AddWithValue("@idStDfTbl", fields[IDSTDFTBL]);
 			{
 				if (value == null)
 				{
-					fields[CSBSINUMBER] = string.Empty;
+					value = string.Empty;
 				}
 				else
 					if (value.Length > 15)
