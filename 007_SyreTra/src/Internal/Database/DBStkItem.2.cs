@@ -125,7 +125,7 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare(IUOMSTOCKINGUNITID, (int)0);
 			fieldManager.Declare(IUOMDEFPURCHASEUNITID, (int)0);
 			fieldManager.Declare(IUOMDEFSELLUNITID, (int)0);
-			fieldManager.Declare(FSTOCKGPPERCENT, null);
+			fieldManager.Declare(FSTOCKGPPERCENT, (double)0);
 			fieldManager.Declare(CEACHDESCRIPTION, string.Empty);
 			fieldManager.Declare(CMEASUREMENT, string.Empty);
 			fieldManager.Declare(FBUYLENGTH, (double)0);
