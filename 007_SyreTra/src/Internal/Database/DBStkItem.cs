@@ -1074,7 +1074,11 @@ namespace SyreTra.Internal.Database
 
 		public System.Double fStockGPPercent 
 				{ 
-			get { return (System.Double)fields[FSTOCKGPPERCENT]; } 
+			get 
+			{ 
+				if (fields[FSTOCKGPPERCENT] == null || fields[FSTOCKGPPERCENT] == DBNull.Value) return 0.0;
+				return (System.Double)fields[FSTOCKGPPERCENT];
+			} 
 			set { fields[FSTOCKGPPERCENT] = value; }
 				}
 	
