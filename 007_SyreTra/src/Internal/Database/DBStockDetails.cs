@@ -44,11 +44,18 @@ namespace SyreTra.Internal.Database
             // bound.
             getParameters();
 
-            base.Insert();
+            object value;
+            try
+            {
+                base.Insert();
 
-            // Get the pk of the stock detail record.
-            object value = this.Command.Parameters["@pk"].Value;
-            this.Command.Parameters.Clear();
+                // Get the pk of the stock detail record.
+                value = this.Command.Parameters["@pk"].Value;
+            }
+            finally
+            {
+                this.Command.Parameters.Clear();
+            }
 
             // The unboxing cast needs "@pk" to hold a boxed int; a null or DBNull value throws
             // here.
