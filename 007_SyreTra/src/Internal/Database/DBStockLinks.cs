@@ -595,7 +595,7 @@ namespace SyreTra.Internal.Database
 				{
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cProductReference' in table '_rtblStockLinks' accepts a maximum character length of 30.");
 				}
-                fields[CPRODUCTREFERENCE] = value;
+                fields[CPRODUCTREFERENCE] = value ?? string.Empty;
             }
 		}
 
@@ -615,7 +615,7 @@ namespace SyreTra.Internal.Database
 				{
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cModule' in table '_rtblStockLinks' accepts a maximum character length of 2.");
 				}
-                fields[CMODULE] = value;
+                fields[CMODULE] = value ?? string.Empty;
             }
 		}
 
@@ -635,7 +635,7 @@ namespace SyreTra.Internal.Database
 				{
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cSupInvCode' in table '_rtblStockLinks' accepts a maximum character length of 20.");
 				}
-                fields[CSUPINVCODE] = value;
+                fields[CSUPINVCODE] = value ?? string.Empty;
             }
 		}
 
