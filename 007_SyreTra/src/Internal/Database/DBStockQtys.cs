@@ -153,7 +153,7 @@ namespace SyreTra.Internal.Database
 			SqlCommand cmd = new SqlCommand(
 				"select top 1 idStockQtys from ["+TABLENAME+"] core " +
 				joins +
-				(filters.Length	> 0 ? " where "+filters : string.Empty) +
+				(filters != null && filters.Length	> 0 ? " where "+filters : string.Empty) +
 				(order.Length	> 0 ? " order by "+order : string.Empty),conn);
 			cmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
@@ -195,7 +195,7 @@ namespace SyreTra.Internal.Database
 			SqlCommand cmd = new SqlCommand(
 				"select * from ["+TABLENAME+"] core " +
 				joins +
-				(filters.Length	> 0 ? " where "+filters : string.Empty) +
+				(filters != null && filters.Length	> 0 ? " where "+filters : string.Empty) +
 				(order.Length	> 0 ? " order by "+order : string.Empty) ,conn);
 			cmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 			SqlDataAdapter da =	new SqlDataAdapter();
