@@ -727,7 +727,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					fields[AUTOYN] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				{
@@ -791,7 +791,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					fields[UPPERACCNO] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				{
@@ -1030,7 +1030,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					fields[CEFTSPATHOUTFILE] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				{
@@ -1302,7 +1302,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					fields[CEFTSFILENAME] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				{
@@ -1365,7 +1365,7 @@ namespace SyreTra.Internal.Database
 			{
 				if (value == null)
 				{
-					fields[CEFTSPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else
 				{
