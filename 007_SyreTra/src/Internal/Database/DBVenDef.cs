@@ -531,7 +531,7 @@ namespace SyreTra.Internal.Database
 			{
 				get {return (string) fields[AUTOYN];}
                 set {if (value == null)
-                        {fields[AUTOYN] = string.Empty;}
+                        {value = string.Empty;}
 				else if (value.Length>1)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'AutoYN' in table 'VenDef' accepts a maximum character length of 1.");
 				fields[AUTOYN] = value;}
@@ -553,7 +553,7 @@ namespace SyreTra.Internal.Database
 			{
 				get {return (string) fields[UPPERACCNO];}
                 set {if (value == null)
-                        {fields[UPPERACCNO] = string.Empty;}
+                        {value = string.Empty;}
 				else if (value.Length>1)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'UpperAccNo' in table 'VenDef' accepts a maximum character length of 1.");
 				fields[UPPERACCNO] = value;}
@@ -641,7 +641,7 @@ namespace SyreTra.Internal.Database
 			{
 				get {return (string) fields[CEFTSPATHOUTFILE];}
                 set {if (value == null)
-                        {fields[CEFTSPATHOUTFILE] = string.Empty;}
+                        {value = string.Empty;}
 				else if (value.Length>100)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cEFTSPathOutFile' in table 'VenDef' accepts a maximum character length of 100.");
 				fields[CEFTSPATHOUTFILE] = value;}
@@ -744,7 +744,7 @@ namespace SyreTra.Internal.Database
 			{
 				get {return (string) fields[CEFTSFILENAME];}
                 set {if (value == null)
-                        {fields[CEFTSFILENAME] = string.Empty;}
+                        {value = string.Empty;}
 				else if (value.Length>100)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cEFTSFileName' in table 'VenDef' accepts a maximum character length of 100.");
 				fields[CEFTSFILENAME] = value;}
@@ -766,7 +766,7 @@ namespace SyreTra.Internal.Database
 			{
 				get {return (string) fields[CEFTSPREFIX];}
                 set {if (value == null)
-                        {fields[CEFTSPREFIX] = string.Empty;}
+                        {value = string.Empty;}
 				else if (value.Length>20)
 					throw new EvolutionDatabaseException("Property value could not be set. Database field 'cEFTSPrefix' in table 'VenDef' accepts a maximum character length of 20.");
 				fields[CEFTSPREFIX] = value;}
