@@ -174,7 +174,7 @@ namespace SyreTra.Internal.Database
 	fieldManager.Declare( IEUCOUNTRYID, (int)0 );
 	fieldManager.Declare( IDEFTAXTYPEID, (int)0 );
 	fieldManager.Declare( IAGEINGTERMID, (int)0 );
-	fieldManager.Declare( IBANKDETAILTYPE, (int)0 );
+	fieldManager.Declare( IBANKDETAILTYPE, (byte)0 );
 	fieldManager.Declare( CBANKACCHOLDER, (string)string.Empty );
 	fieldManager.Declare( CIDNUMBER, (string)string.Empty );
 	fieldManager.Declare( CPASSPORTNUMBER, (string)string.Empty );
@@ -635,7 +635,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[ACCOUNT] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 20)
 				{
@@ -654,7 +654,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[NAME] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 150)
 				{
@@ -673,7 +673,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[TITLE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 5)
 				{
@@ -692,7 +692,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[INIT] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 6)
 				{
@@ -711,7 +711,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CONTACT_PERSON] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -730,7 +730,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[PHYSICAL1] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -749,7 +749,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[PHYSICAL2] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -768,7 +768,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[PHYSICAL3] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -787,7 +787,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[PHYSICAL4] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -806,7 +806,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[PHYSICAL5] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -825,7 +825,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[PHYSICALPC] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
 				{
@@ -844,7 +844,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[ADDRESSEE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -863,7 +863,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[POST1] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -882,7 +882,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[POST2] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -901,7 +901,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[POST3] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -920,7 +920,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[POST4] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -939,7 +939,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[POST5] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 40)
 				{
@@ -958,7 +958,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[POSTPC] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
 				{
@@ -977,7 +977,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[DELIVERED_TO] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -996,7 +996,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[TELEPHONE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
 				{
@@ -1015,7 +1015,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[TELEPHONE2] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
 				{
@@ -1034,7 +1034,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[FAX1] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
 				{
@@ -1053,7 +1053,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[FAX2] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 25)
 				{
@@ -1094,7 +1094,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[TAX_NUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 50)
 				{
@@ -1113,7 +1113,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[REGISTRATION] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 20)
 				{
@@ -1187,7 +1187,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[EMAIL] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 200)
 				{
@@ -1217,7 +1217,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[BRANCHCODE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -1236,7 +1236,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[BANKACCNUM] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -1255,7 +1255,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[BANKACCTYPE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -1362,7 +1362,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CACCDESCRIPTION] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 80)
 				{
@@ -1381,7 +1381,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CWEBPAGE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 50)
 				{
@@ -1434,7 +1434,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CBANKREFNR] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -1486,7 +1486,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CSTATEMAILPASS] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 160)
 				{
@@ -1615,7 +1615,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CBANKACCHOLDER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 30)
 				{
@@ -1634,7 +1634,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CIDNUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 20)
 				{
@@ -1653,7 +1653,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CPASSPORTNUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 20)
 				{
@@ -1672,7 +1672,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CBANKCODE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 15)
 				{
@@ -1691,7 +1691,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CSWIFTCODE] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 11)
 				{
@@ -1810,7 +1810,7 @@ namespace SyreTra.Internal.Database
 			{
                 if (value == null)
                 {
-                    fields[CRMCDAPPROVALNUMBER] = string.Empty;
+                    value = string.Empty;
                 }
                 else if (value.Length > 50)
 				{
