@@ -178,7 +178,7 @@ namespace SyreTra.Internal.Database
             fieldManager.Declare (IEUCOUNTRYID, (int)0);
             fieldManager.Declare (IDEFTAXTYPEID, (int)0);
             fieldManager.Declare (IAGEINGTERMID, (int)0);
-            fieldManager.Declare (IBANKDETAILTYPE, (int)0);
+            fieldManager.Declare (IBANKDETAILTYPE, (byte)0);
             fieldManager.Declare (CBANKACCHOLDER, string.Empty);
             fieldManager.Declare (CIDNUMBER, string.Empty);
             fieldManager.Declare (CPASSPORTNUMBER, string.Empty);
