@@ -477,7 +477,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CWHTFBATCHPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
@@ -534,7 +534,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CWHTFREFPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
@@ -579,7 +579,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CIBTNUMPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
@@ -648,7 +648,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CIBTDELNOTEPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
@@ -777,7 +777,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CIBTREQUESTNUMPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
@@ -834,7 +834,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CBINSEPERATOR] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 1)
 				{
@@ -961,7 +961,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CBINTFBATCHPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
@@ -1018,7 +1018,7 @@ namespace SyreTra.Internal.Database
 			{				
 				if(value == null)
 				{
-					fields[CBINTFREFPREFIX] = string.Empty;
+					value = string.Empty;
 				}
 				else if(value.Length > 25)
 				{
