@@ -217,9 +217,9 @@ namespace SyreTra.Internal.Database
 		{
 			System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Listing WhseMst");
 			SqlConnection dbConn = RecordWrapperBase.dbConn;
-			// Only WhseMst columns are selected, through "select *" on the aliased table. Columns
+			// Only WhseMst columns are selected, through "select core.*" on the aliased table. Columns
 			// from the joined tables are not returned.
-			SqlCommand dbCommand = new SqlCommand("select * from [" + TABLENAME + "] core " + joins + 
+			SqlCommand dbCommand = new SqlCommand("select core.* from [" + TABLENAME + "] core " + joins + 
 				(filters.Length > 0 ? " where " + filters : string.Empty) + 
 				(order.Length > 0 ? " order by " + order : string.Empty), dbConn);
 			dbCommand.CommandTimeout = DatabaseContext.DefaultCommandTimeout;			
