@@ -630,7 +630,7 @@ namespace SyreTra.Internal.Database
                 {
                     // With no AutoIdx set, 0 is sent as the starting value of the output
                     // parameter.
-                    autoIdxParam.Value = 0;
+                    autoIdxParam.Value = 0L;
                 }
 
                 // @TxDate is an input only parameter
