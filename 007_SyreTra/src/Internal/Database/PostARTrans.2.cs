@@ -816,7 +816,7 @@ namespace SyreTra.Internal.Database
 				}
 				else
 				{
-					paramAutoIdx.Value = 0;
+					paramAutoIdx.Value = 0L;
 				}
 				
 				SqlParameter paramTxDate = myCommand.Parameters.Add("@TxDate", SqlDbType.DateTime);
