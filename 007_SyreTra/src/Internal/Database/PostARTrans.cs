@@ -799,7 +799,7 @@ namespace SyreTra.Internal.Database
 				}
 				else
 				{
-					myParam.Value = 0;
+					myParam.Value = 0L;
 				}
 				myParam = myCmd.Parameters.Add("@TxDate", SqlDbType.DateTime);
 				  myParam.Direction = ParameterDirection.Input;
