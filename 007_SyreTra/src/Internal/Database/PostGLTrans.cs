@@ -585,7 +585,7 @@ namespace SyreTra.Internal.Database
 				}
 				else
 				{
-					parameterAutoIdx.Value = 0;
+					parameterAutoIdx.Value = 0L;
 				}
 				
 				SqlParameter parameterTxDate = cmd.Parameters.Add("@TxDate", SqlDbType.DateTime);
