@@ -1083,7 +1083,7 @@ namespace SyreTra.Internal.Database
 				else
 				{
 					// A fresh instance therefore sends 0 here even though the direction is Output.
-					parameterAutoIdx.Value = 0;
+					parameterAutoIdx.Value = 0L;
 				}
 
 				SqlParameter parameterTxDate = myCommand.Parameters.Add("@TxDate", SqlDbType.DateTime);
