@@ -80,7 +80,8 @@ namespace SyreTra.Internal
             using (Stream readStream = new MemoryStream(input))
             using (Stream writeStream = new MemoryStream())
             {
-                input[input.Length - 1] = 0;
+                if (input.Length > 0)
+                    input[input.Length - 1] = 0;
                 byte[] block = new byte[16];
                 int numRead = 0;
 
