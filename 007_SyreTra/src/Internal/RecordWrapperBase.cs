@@ -71,8 +71,8 @@ namespace SyreTra.Internal
 		{
 			get
 			{
-				// Fields exposes the raw collection, the one readFields fills.
-				return this.rawFields;
+				// Fields exposes the raw values that readFields fills, through a locked collection.
+				return this.lockedRawFields;
 			}
 		}
 
