@@ -303,11 +303,14 @@ namespace SyreTra.Internal {
             StringBuilder b = new StringBuilder();
             if (queryType == QueryTypes.Select) {
                 b.Append("select ");
-                // Top takes precedence; when Top is positive the Count flag adds no COUNT, but the
-                // field list is still skipped if Count is set.
+                // Top is written first (Limit as TOP when Top is zero or less); with Count set,
+                // COUNT (*) follows and the field list is skipped.
                 if (this.Top > 0) {
                     b.AppendFormat("TOP {0} ", this.Top);
-                } else if (this.Count) {
+                } else if (this.Limit > 0) {
+                    b.AppendFormat("TOP {0} ", this.Limit);
+                }
+                if (this.Count) {
                     b.Append("COUNT (*) ");
                 }
             }
@@ -340,11 +343,11 @@ namespace SyreTra.Internal {
                     b.Append(" join ");
                 }
                 b.Append(joins[j].TableName);
-                if (j > 0) {
+                if (j > 0 && joins[j].Conditions.Count > 0) {
                     b.AppendLine();
                     b.Append(" on ");
                     // Conditions of one join are AND-ed; a join after the first with no conditions
-                    // leaves "on" with nothing after it.
+                    // gets no on clause.
                     b.Append(string.Join(CONDITIONSEP, joins[j].Conditions.ToArray()));
                 }
             }
@@ -372,11 +375,6 @@ namespace SyreTra.Internal {
                 b.AppendLine();
                 b.Append(" order by ");
                 b.Append(string.Join(LISTSEP, order.ToArray()));
-            }
-            if (this.Limit > 0) {
-                // Rendering depends on Top, not on Limit, so setting Limit alone appends "TOP 0 "
-                // after the order by.
-                b.AppendFormat("TOP {0} ", this.Top);
             }
             return b.ToString();
         }
@@ -585,9 +583,12 @@ namespace SyreTra.Internal {
 
             private static string literalText(object value) {
                 // Doubling single quotes keeps the value inside its literal, e.g. O'Neil becomes
-                // O''Neil. The text follows the current culture's conversion, which affects dates
-                // and decimals.
-                return Convert.ToString(value).Replace("'", "''");
+                // O''Neil. Values are rendered in the invariant culture and dates in ISO 8601 form,
+                // so the server reads them the same way everywhere.
+                if (value is DateTime) {
+                    return ((DateTime)value).ToString("yyyy-MM-dd'T'HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                }
+                return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture).Replace("'", "''");
             }
         }
 
