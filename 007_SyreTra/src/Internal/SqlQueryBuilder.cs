@@ -10,6 +10,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace SyreTra.Internal
@@ -335,10 +336,13 @@ namespace SyreTra.Internal
             if (queryType == QueryTypes.Select)
             {
                 sb.Append("select ");
-                // Top is checked first, so COUNT (*) is written only when Top is zero or less.
+                // TOP is written before COUNT (*), so a count query can carry a row limit too;
+                // Limit is written as TOP when Top is zero or less.
                 if (Top > 0)
                     sb.AppendFormat("TOP {0} " , Top);
-                else if (Count)
+                else if (Limit > 0)
+                    sb.AppendFormat("TOP {0} ", Limit);
+                if (Count)
                     sb.Append("COUNT (*) ");
             }
 
@@ -380,7 +384,7 @@ namespace SyreTra.Internal
 
                 sb.Append(joins[i].TableName);
 
-                if (i > 0)
+                if (i > 0 && joins[i].Conditions.Count > 0)
                 {
                     sb.AppendLine();
                     sb.Append(" on ");
@@ -425,9 +429,6 @@ namespace SyreTra.Internal
                 sb.Append(" order by ");
                 sb.Append(string.Join(LISTSEP, order.ToArray()));
             }
-
-            if (Limit > 0)
-                sb.AppendFormat("TOP {0} ", Top);
 
             return sb.ToString();
         }
@@ -719,10 +720,12 @@ namespace SyreTra.Internal
 			/// <returns>The text of the value with single quotes doubled.</returns>
 			private static string literal(object value)
 			{
-				// string.Format renders the value in the current culture, so decimals and dates
-				// appear as that culture writes them, and a null value formats as an empty string;
-				// doubling the quotes turns it's into it''s, which stays inside the literal.
-				return string.Format("{0}", value).Replace("'", "''");
+				// Values are rendered in the invariant culture and dates in ISO 8601 form, so the
+				// server reads them the same way everywhere, and a null value formats as an empty
+				// string; doubling the quotes turns it's into it''s, which stays inside the literal.
+				if (value is DateTime)
+					return ((DateTime)value).ToString("yyyy-MM-dd'T'HH:mm:ss.fff", CultureInfo.InvariantCulture);
+				return string.Format(CultureInfo.InvariantCulture, "{0}", value).Replace("'", "''");
 			}
 
 			/// <summary>
