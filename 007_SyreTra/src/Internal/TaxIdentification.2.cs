@@ -80,9 +80,9 @@ namespace SyreTra.Internal {
 
             ValidateString(ANumber, TValidateOptions.vo_Numbers, ref TempVal);
             ErrMessage = TempVal;
-            // An empty number leaves no message here, so the checksum below runs on it and fails
-            // when reading the last digit.
-            Result = string.IsNullOrEmpty(TempVal);
+            // An empty number leaves no message here, so it is rejected explicitly before the
+            // checksum reads the last digit.
+            Result = string.IsNullOrEmpty(TempVal) && ANumber.Length > 0;
             if (Result) {
                 int n = 0;
                 int Tot = 0;
