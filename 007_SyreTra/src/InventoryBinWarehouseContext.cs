@@ -151,9 +151,9 @@ namespace SyreTra
         {
             get
             {
-                // Built from the stored warehouse id whenever nothing is cached, which includes
-                // links made with warehouse id 0.
-                if (warehouse == null)
+                // Built from the stored warehouse id whenever nothing is cached; links made with
+                // warehouse id 0 have no warehouse.
+                if (warehouse == null && record.iBinLevelWarehouseID != 0)
                 {
                     warehouse = new Warehouse(record.iBinLevelWarehouseID);
                 }
