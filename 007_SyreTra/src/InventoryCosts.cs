@@ -631,11 +631,11 @@ namespace SyreTra
         {
             get
             {
-                // True only if the last entry is dirty. An empty collection gives false.
+                // True if any entry is dirty. An empty collection gives false.
                 bool value = false;
                 foreach (InventoryCosts cost in this)
                 {
-                    value = cost.IsDirty;
+                    value = value || cost.IsDirty;
                 }
                 return value;
             }
@@ -676,7 +676,7 @@ namespace SyreTra
                 // entry matches.
                 foreach (InventoryCosts costObj in InnerList)
                 {
-                    if (String.Compare(costObj.Warehouse.Code, warehouseCode, true) == 0)
+                    if (costObj.Warehouse != null && String.Compare(costObj.Warehouse.Code, warehouseCode, true) == 0)
                         return costObj;
                 }
                 throw new EvolutionException("Item '{0}' not linked to warehouse with code '{1}'.", owner.Code, warehouseCode);
@@ -694,7 +694,7 @@ namespace SyreTra
                 {
                     // Reading Warehouse may build the warehouse object from the entry's stored
                     // WhseID.
-                    if (costObj.Warehouse.ID == warehouseID)
+                    if ((costObj.Warehouse == null ? 0 : costObj.Warehouse.ID) == warehouseID)
                         return costObj;
                 }
                 throw new EvolutionException("Item '{0}' cost not linked to warehouse with id '{1}'.", owner.Code, warehouseID);
@@ -731,8 +731,8 @@ namespace SyreTra
             foreach (InventoryCosts costLine in InnerList)
             {
                 // An entry without a warehouse is never rejected. Otherwise warehouses are
-                // compared with the == operator.
-                if (costLine.Warehouse == data.Warehouse && data.Warehouse != null)
+                // compared as records.
+                if (data.Warehouse != null && RecordBase.AreEqual(costLine.Warehouse, data.Warehouse))
                     throw new EvolutionException("An inventory item cannot be linked to the same warehouse more than once.");
             }
             this.InnerList.Add(data);
