@@ -201,12 +201,12 @@ namespace SyreTra
         {
             get
             {
-                // Reports the flag of the last row only, so a dirty earlier row is hidden. The
+                // Reports true when any row is dirty. The
                 // setter writes the flag to all rows.
                 bool dirty = false;
                 foreach (InventoryCosts item in this)
                 {
-                    dirty = item.IsDirty;
+                    dirty = dirty || item.IsDirty;
                 }
                 return dirty;
             }
@@ -231,8 +231,8 @@ namespace SyreTra
                 foreach (InventoryCosts data in InnerList)
                 {
                     // The match ignores case. A row with a null Warehouse, as happens with the
-                    // shared cost row, throws here.
-                    if (String.Compare(data.Warehouse.Code, warehouseCode, true) == 0)
+                    // shared cost row, is skipped here.
+                    if (data.Warehouse != null && String.Compare(data.Warehouse.Code, warehouseCode, true) == 0)
                     {
                         return data;
                     }
@@ -246,7 +246,7 @@ namespace SyreTra
             {
                 foreach (InventoryCosts data in InnerList)
                 {
-                    if (data.Warehouse.ID == warehouseID)
+                    if ((data.Warehouse == null ? 0 : data.Warehouse.ID) == warehouseID)
                     {
                         return data;
                     }
@@ -273,9 +273,9 @@ namespace SyreTra
         {
             foreach (InventoryCosts item in InnerList)
             {
-                // Warehouses are compared by reference, and null warehouses are never treated as
+                // Warehouses are compared as records, and null warehouses are never treated as
                 // duplicates.
-                if (item.Warehouse == data.Warehouse && data.Warehouse != null)
+                if (data.Warehouse != null && RecordBase.AreEqual(item.Warehouse, data.Warehouse))
                 {
                     throw new EvolutionException("An inventory item cannot be linked to the same warehouse more than once.");
                 }
