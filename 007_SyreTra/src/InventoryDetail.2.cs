@@ -76,7 +76,7 @@ namespace SyreTra
                     if (warehouse == null)
                     {
                         stockDetailtId = DBStockDetails.GetID(
-                            string.Format("StockID = {0} and WhseID = {1}", stockItem.ID, -1));
+                            string.Format("StockID = {0} and WhseID = {1}", stockItem.ID, 0));
                     }
                     else
                     {
@@ -235,8 +235,12 @@ namespace SyreTra
             set
             {
                 agent = value;
-                // Assigning null throws on value.ID after the cached agent has already been
-                // cleared.
+                // Assigning null stores 0 as the buying agent ID.
+                if (value == null)
+                {
+                    record.BuyingAgentID = 0;
+                    return;
+                }
                 record.BuyingAgentID = value.ID; 
             }
         }
@@ -261,7 +265,7 @@ namespace SyreTra
             set
             {
                 itemCategory = value;
-                // As with Agent, a null value throws after the cache has been cleared.
+                // A null value throws after the cache has been cleared.
                 record.ItemCategoryID = value.ID; 
             }
         }
@@ -424,7 +428,12 @@ namespace SyreTra
             set
             {
                 packCode = value;
-                // Unlike the tax types, a null pack code throws here instead of storing 0.
+                // As with the tax types, a null pack code stores 0.
+                if (value == null)
+                {
+                    record.PackCodeID = 0;
+                    return;
+                }
                 record.PackCodeID = value.ID;
             }
         }
