@@ -90,14 +90,14 @@ namespace SyreTra
             if (stockItem.ID > 0)
             {
                 long detailID = 0;
-                // Picks the WhseID used in the lookup: for a warehouse-tracked item, -1 when no
+                // Picks the WhseID used in the lookup: for a warehouse-tracked item, 0 when no
                 // warehouse is given and otherwise the warehouse's ID; for an item not tracked by
                 // warehouse, always 0. For example, an untracked item 42 searches "StockID = 42
                 // and WhseID = 0".
                 if (stock.IsWarehouseTracked)
                 {
                     if (warehouse == null)
-                        detailID = DBStockDetails.GetID(string.Format("StockID = {0} and WhseID = {1}", stockItem.ID, (-1)));
+                        detailID = DBStockDetails.GetID(string.Format("StockID = {0} and WhseID = {1}", stockItem.ID, 0));
                     else
                         detailID = DBStockDetails.GetID(string.Format("StockID = {0} and WhseID = {1}", stockItem.ID, warehouse.ID));
                 }
@@ -246,9 +246,11 @@ namespace SyreTra
             set
             {
                 this.agent = value;
-                // Unlike the tax-rate setters, there is no null mapping: value.ID is read
-                // directly, so value must not be null.
-                record.BuyingAgentID = value.ID;
+                // As with the tax-rate setters, a null assignment stores 0.
+                if (value == null)
+                    record.BuyingAgentID = 0;
+                else
+                    record.BuyingAgentID = value.ID;
             }
         }
         /// <summary>
@@ -424,7 +426,10 @@ namespace SyreTra
             set
             {
                 packCode = value;
-                record.PackCodeID = value.ID;
+                if (value == null)
+                    record.PackCodeID = 0;
+                else
+                    record.PackCodeID = value.ID;
             }
         }
 
