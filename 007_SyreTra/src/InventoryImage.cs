@@ -81,7 +81,7 @@ namespace SyreTra
 			String criteria = String.Format("cInvImageDesc = '{0}' and iStockLink = {1}", escapeQuotes(Description), StockID);
 			RecordBase.RejectEmpty(Description, "Description code cannot be empty.");
 			// Duplicates are checked per item: the same description on a different StockID passes.
-			RecordBase.RejectDuplicate(InventoryImage.Find(criteria), new EvolutionException("An inventory image with description : '{0}' already exists for item : '{1}'", Description, owner.Code));
+			RecordBase.RejectDuplicate(InventoryImage.Find(criteria), new EvolutionException("An inventory image with description : '{0}' already exists for item : '{1}'", Description, owner != null ? (Object)owner.Code : StockID));
 
 			// ID 0 means there is no row yet, so the record is inserted; any other ID updates the
 			// existing row.
@@ -234,7 +234,7 @@ namespace SyreTra
             get
             {
                 // Decodes on every read, so each access returns a new Image object.
-                return byteArrayToImage(record.nInvImage);
+                return record.nInvImage != null ? byteArrayToImage(record.nInvImage) : null;
             }
             set
             {
@@ -318,7 +318,7 @@ namespace SyreTra
 		{
     		MemoryStream ms = new MemoryStream(byteArrayIn);
     		Image returnImage = Image.FromStream(ms);
-            ms.Close();
+            // The stream stays open for the lifetime of the returned Image.
     		return returnImage;
 		}
 	}
