@@ -752,7 +752,7 @@ namespace SyreTra.Internal.Database {
                 else {
                     // For an Output-only parameter this value is not used as input by the server,
                     // but Value must still hold something before the call.
-                    p2.Value = 0;
+                    p2.Value = 0L;
                 }
                 SqlParameter p3 = cmd.Parameters.Add("@TxDate", SqlDbType.DateTime);
                 p3.Direction = ParameterDirection.Input;
