@@ -424,7 +424,7 @@ namespace SyreTra.Internal.Database
 				}
 				else
 				{
-					myParameterAutoIdx.Value = 0;
+					myParameterAutoIdx.Value = 0L;
 				}
 
 				SqlParameter myParameterTxDate = myCommand.Parameters.Add("@TxDate", SqlDbType.DateTime);
