@@ -285,7 +285,7 @@ namespace SyreTra.Internal.Database
 				if (_idPOSTransactionSet || (! idPOSTransaction.IsNull))
 					prmidPOSTransaction.Value = idPOSTransaction;
 				else
-					prmidPOSTransaction.Value = 0;
+					prmidPOSTransaction.Value = 0L;
 
 				SqlParameter prmiTillID = cmd.Parameters.Add("@iTillID", SqlDbType.Int);
 				prmiTillID.Direction = ParameterDirection.Input;
