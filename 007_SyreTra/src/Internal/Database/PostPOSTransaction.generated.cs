@@ -250,7 +250,7 @@ namespace SyreTra.Internal.Database
 				// and the 0 below is the value it carries until the procedure replaces it.
 				if (_idPOSTransactionSet) paramidPOSTransaction.Direction = ParameterDirection.InputOutput;
 				else paramidPOSTransaction.Direction = ParameterDirection.Output;
-				if (_idPOSTransactionSet || !idPOSTransaction.IsNull) paramidPOSTransaction.Value = idPOSTransaction; else paramidPOSTransaction.Value = 0;
+				if (_idPOSTransactionSet || !idPOSTransaction.IsNull) paramidPOSTransaction.Value = idPOSTransaction; else paramidPOSTransaction.Value = 0L;
 
 				// iTillID
 				SqlParameter paramiTillID = cmd.Parameters.Add("@iTillID", SqlDbType.Int);
