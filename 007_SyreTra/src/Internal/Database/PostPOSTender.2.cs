@@ -552,7 +552,7 @@ namespace SyreTra.Internal.Database
 			else
 			{
 				// An unassigned id is sent as 0 rather than NULL.
-				paramidPOSTender.Value = 0;
+				paramidPOSTender.Value = 0L;
 			}
 
 			System.Data.Common.DbParameter paramiPOSTransactionID = cmdObj.Parameters.Add("@iPOSTransactionID", SqlDbType.BigInt);
