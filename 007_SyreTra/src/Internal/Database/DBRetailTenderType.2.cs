@@ -557,7 +557,7 @@ namespace SyreTra.Internal.Database {
 		{
 			get
 			{
-				return (double) fields[IDEPOSITTRCODEID];
+				return Convert.ToDouble(fields[IDEPOSITTRCODEID]);
 			}
 			set 
 			{
