@@ -195,7 +195,7 @@ namespace SyreTra.Internal.Database
 				"select top 1 idStockQtys " +
 				"from [_etblStockQtys] core " +
 				joins +
-				(filters.Length > 0 ? " where " + filters : string.Empty) +
+				(filters != null && filters.Length > 0 ? " where " + filters : string.Empty) +
 				(order.Length > 0 ? " order by " + order : string.Empty)
 				, con);
 
@@ -242,7 +242,7 @@ namespace SyreTra.Internal.Database
 			// opens a closed connection and closes it again afterwards.
 			SqlCommand cmd = new SqlCommand("select * from [_etblStockQtys] core " +
 				joins +
-				(filters.Length > 0 ? " where " + filters : string.Empty) +
+				(filters != null && filters.Length > 0 ? " where " + filters : string.Empty) +
 				(order.Length > 0 ? " order by " + order : string.Empty)
 				, con);
 
