@@ -238,7 +238,7 @@ namespace SyreTra
                 }
 
                 // create a currency rate if it doesn't exist....
-                newRateData = new ExchangeRate(owner.ID, date);
+                newRateData = new ExchangeRate(owner.ID, dateOnly);
                 // The new entry has already looked for a stored rate on exactly that date and is
                 // kept in the collection. It copies the earlier rate's values with IsDirty
                 // cleared, so it is not saved unless changed. For example, with rates on day 1 and
