@@ -154,8 +154,11 @@ namespace SyreTra
         {
             // The command is shared and keeps the connection it was given when the type
             // initialised; only its branch parameter is refreshed on each call.
-            cmdGetNextIncidentReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
-            return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextIncidentReference);
+            lock (cmdGetNextIncidentReference)
+            {
+                cmdGetNextIncidentReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
+                return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextIncidentReference);
+            }
         }
 
         //Sales force automation generate opportunity reference
@@ -175,8 +178,11 @@ namespace SyreTra
             // The branch is read from the context at call time, so the reference comes from the
             // active branch's row even if the thread's cached defaults belong to an earlier
             // branch.
-            cmdGetNextOpportunityReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
-            return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextOpportunityReference);
+            lock (cmdGetNextOpportunityReference)
+            {
+                cmdGetNextOpportunityReference.Parameters["@branchID"].Value = DatabaseContext._ContextBranch.ID;
+                return (string)DatabaseContext.ExecuteCommandScalar(cmdGetNextOpportunityReference);
+            }
         }
 
         //JobCosting job number generation
@@ -417,8 +423,8 @@ namespace SyreTra
         /// <summary>
         /// Clears every branch-dependent cache for the current thread so the next access reloads
         /// for the branch active then, and creates a fresh AuditNoManager. It does not clear
-        /// _STDefaultsGlobal, _IBTDefaults, _IBTDefaultsGlobal, ibtDefaults, ibtDefaultsGlobal, the
-        /// retail transaction codes or the unique ID list, so those keep their loaded values.
+        /// _STDefaultsGlobal, _IBTDefaults, _IBTDefaultsGlobal, ibtDefaults, ibtDefaultsGlobal or
+        /// the unique ID list, so those keep their loaded values.
         /// </summary>
         internal static void FlushModuleDefaults()
         {
@@ -445,6 +451,10 @@ namespace SyreTra
             taxDefaults = null;
             arBatchDefaults = null;
             apBatchDefaults = null;
+            retailInvoiceTranCode = null;
+            retailIssueStockTranCode = null;
+            retailReturnTranCode = null;
+            retailReceiveStockTranCode = null;
             purchInvTranCode = null;
             purchGrvTranCode = null;
             purchCrnTranCode = null;
@@ -913,23 +923,27 @@ namespace SyreTra
         /// <returns>The transaction's GL posting period</returns>
         public static int GetGLPeriod(DateTime tranDate, bool errorIfBlocked)
         {
-            // Only the date part is sent, so the time of day never moves a transaction into
-            // another period.
-            cmdSelectPeriod.Parameters["@TxDate"].Value = tranDate.Date;
-            cmdCommencementDate.Parameters["@TxDate"].Value = tranDate.Date;
-            cmdPurgedFinYear.Parameters["@TxDate"].Value = tranDate.Date;
-            cmdArcFinYear.Parameters["@TxDate"].Value = tranDate.Date;
+            DataRow r, r2, r3, r4;
+            lock (cmdSelectPeriod)
+            {
+                // Only the date part is sent, so the time of day never moves a transaction into
+                // another period.
+                cmdSelectPeriod.Parameters["@TxDate"].Value = tranDate.Date;
+                cmdCommencementDate.Parameters["@TxDate"].Value = tranDate.Date;
+                cmdPurgedFinYear.Parameters["@TxDate"].Value = tranDate.Date;
+                cmdArcFinYear.Parameters["@TxDate"].Value = tranDate.Date;
 
-            // When a transaction is open, the period query is attached to it so it runs inside the
-            // caller's transaction.
-            if (DatabaseContext.DBTransaction != null)
-                cmdSelectPeriod.Transaction = DatabaseContext.DBTransaction;
-            // All four lookups run before any is checked. The first missing row then decides the
-            // error, in this order: past the last period, before commencement, purged, archived.
-            DataRow r = DatabaseContext.ExecuteCommandSingleRow(cmdSelectPeriod);
-            DataRow r2 = DatabaseContext.ExecuteCommandSingleRow(cmdCommencementDate);
-            DataRow r3 = DatabaseContext.ExecuteCommandSingleRow(cmdPurgedFinYear);
-            DataRow r4 = DatabaseContext.ExecuteCommandSingleRow(cmdArcFinYear);
+                // When a transaction is open, the period query is attached to it so it runs inside the
+                // caller's transaction.
+                if (DatabaseContext.DBTransaction != null)
+                    cmdSelectPeriod.Transaction = DatabaseContext.DBTransaction;
+                // All four lookups run before any is checked. The first missing row then decides the
+                // error, in this order: past the last period, before commencement, purged, archived.
+                r = DatabaseContext.ExecuteCommandSingleRow(cmdSelectPeriod);
+                r2 = DatabaseContext.ExecuteCommandSingleRow(cmdCommencementDate);
+                r3 = DatabaseContext.ExecuteCommandSingleRow(cmdPurgedFinYear);
+                r4 = DatabaseContext.ExecuteCommandSingleRow(cmdArcFinYear);
+            }
 
             if (r == null)
                 throw new EvolutionException("The transaction date '{0:d}' is after the closing date of the last financial period.", tranDate);
@@ -954,21 +968,27 @@ namespace SyreTra
                     if (DatabaseContext.CurrentAgentID > 0)
                     {
                         object check = null;
-                        if (DatabaseContext.DBTransaction != null)
-                            cmdAgentPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
-                        cmdAgentPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
-                        cmdAgentPeriodPermissions.Parameters["@PeriodID"].Value = (int)r["PerID"];
-                        check = DatabaseContext.ExecuteCommandScalar(cmdAgentPeriodPermissions);
+                        lock (cmdAgentPeriodPermissions)
+                        {
+                            if (DatabaseContext.DBTransaction != null)
+                                cmdAgentPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
+                            cmdAgentPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
+                            cmdAgentPeriodPermissions.Parameters["@PeriodID"].Value = (int)r["PerID"];
+                            check = DatabaseContext.ExecuteCommandScalar(cmdAgentPeriodPermissions);
+                        }
                         // A null scalar means the agent has no entry for this period, so the group
                         // rule is tried next.
                         if (check == null)
                         {
-                            if (DatabaseContext.DBTransaction != null)
-                                cmdAgentGroupPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
+                            lock (cmdAgentGroupPeriodPermissions)
+                            {
+                                if (DatabaseContext.DBTransaction != null)
+                                    cmdAgentGroupPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
 
-							cmdAgentGroupPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
-							cmdAgentGroupPeriodPermissions.Parameters["@PeriodID"].Value = (int)r["PerID"];
-							check = DatabaseContext.ExecuteCommandScalar(cmdAgentGroupPeriodPermissions);
+                                cmdAgentGroupPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
+                                cmdAgentGroupPeriodPermissions.Parameters["@PeriodID"].Value = (int)r["PerID"];
+                                check = DatabaseContext.ExecuteCommandScalar(cmdAgentGroupPeriodPermissions);
+                            }
 							// With no group rule either, the period's own blocked flag decides.
 							if (check == null)
 								check = r["Blocked"];
@@ -1154,11 +1174,12 @@ namespace SyreTra
         /// <summary>
         /// Gets the purchase credit note transaction code from inventory defaults.
         /// </summary>
+        [ThreadStatic]
         private static TransactionCode purchCrnTranCode = null;
         /// <summary>
-        /// Its backing field has no ThreadStatic attribute, so one cached code is shared by all
-        /// threads, and FlushModuleDefaults on any thread clears it for all of them. The ID comes
-        /// from the inventory record's RtsTrCodeID.
+        /// Its backing field is thread-static, like the other cached codes, so FlushModuleDefaults
+        /// clears it only for the current thread. The ID comes from the inventory record's
+        /// RtsTrCodeID.
         /// </summary>
         public static TransactionCode PurchasesCreditNoteTransactionCode
         {
@@ -1173,10 +1194,11 @@ namespace SyreTra
         /// <summary>
         /// Gets the inter-branch transfer transaction code from warehouse defaults.
         /// </summary>
+        [ThreadStatic]
         private static TransactionCode whseTrfTranCode = null;
         /// <summary>
-        /// Like the purchase credit-note code, this cache is process-wide, so a flush on any thread
-        /// clears it. The ID comes from the warehouse record's iWhTfTrCodeID.
+        /// Like the purchase credit-note code, this cache is per thread, so a flush clears it only
+        /// for the current thread. The ID comes from the warehouse record's iWhTfTrCodeID.
         /// </summary>
         public static TransactionCode WarehouseTransferTransactionCode
         {
@@ -1483,9 +1505,10 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// The retail code caches are plain static and FlushModuleDefaults doesn't clear them, so
-        /// each keeps the code loaded on first use for the life of the process.
+        /// The retail code caches are per thread and FlushModuleDefaults clears them, so each
+        /// reloads for the branch active after a flush.
         /// </summary>
+        [ThreadStatic]
         private static TransactionCode retailInvoiceTranCode = null;
 
         /// <summary>
@@ -1501,6 +1524,7 @@ namespace SyreTra
             }
         }
 
+        [ThreadStatic]
         private static TransactionCode retailIssueStockTranCode = null;
 
         /// <summary>
@@ -1517,6 +1541,7 @@ namespace SyreTra
             }
         }
 
+        [ThreadStatic]
         private static TransactionCode retailReturnTranCode = null;
 
         /// <summary>
@@ -1536,6 +1561,7 @@ namespace SyreTra
             }
         }
 
+        [ThreadStatic]
         private static TransactionCode retailReceiveStockTranCode = null;
 
         /// <summary>
