@@ -257,17 +257,20 @@ namespace SyreTra
 
         private static readonly Database.BatchPermissionsNew newBatchPermission = new Database.BatchPermissionsNew();
         /// <summary>
-        /// Fills the shared static command with this batch's ID, a batch type code and the owner as
-        /// creator, with agent ID and permission type 0, then executes it.
+        /// Fills the shared static command, under a lock, with this batch's ID, a batch type code
+        /// and the owner as creator, with agent ID and permission type 0, then executes it.
         /// </summary>
         private void AddNewBatchPermissions()
         {
+            lock (newBatchPermission)
+            {
             newBatchPermission.BatchID = ID;
             newBatchPermission.BatchType = this != null ? "J" : string.Empty;
             newBatchPermission.AgentPermCreated = OwnerID;
             newBatchPermission.AgentID = 0;
             newBatchPermission.PermissionType = 0;
             newBatchPermission.Execute();
+            }
         }
 
         /// <summary>
