@@ -29,7 +29,7 @@ namespace SyreTra
 		internal DBJrBatches record = new DBJrBatches();
 
 		private const string REF_BASE = "NextJrBatch";
-        private static readonly BatchPermissionsNew newBatchPermission = new BatchPermissionsNew();
+        private readonly BatchPermissionsNew newBatchPermission = new BatchPermissionsNew();
 		#endregion
 
 		#region Constructors
@@ -256,8 +256,8 @@ namespace SyreTra
         /// </summary>
         private void AddNewBatchPermissions()
         {
-            // The permission object is a single static instance shared by every batch, so
-            // concurrent saves write to the same fields.
+            // The permission object is one instance per batch, so concurrent saves of other
+            // batches don't write to its fields.
             newBatchPermission.BatchID = ID;
             newBatchPermission.BatchType = this != null ? "J" : string.Empty;
             newBatchPermission.AgentPermCreated = OwnerID;
