@@ -417,7 +417,7 @@ namespace SyreTra
                     if (split.IsProjectSet) t2.Project = split.Project;
                     if (split.IsDescriptionSet) t2.Description = split.Description;
 
-                    if (!onPostingGLDebit(t2))
+                    if (!onPostingGLCredit(t2))
                     {
                         t2.Post();
                     }
@@ -1314,13 +1314,13 @@ namespace SyreTra
 			if (allocData == null || allocData == string.Empty)
 			{
 				// An empty allocation string is stored as NULL rather than as an empty string.
-				cmd						= string.Format("update PostAP set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData, outstanding, foreignOutstanding, ID);
+				cmd						= string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAP set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData, outstanding, foreignOutstanding, ID);
 			}
 			else
 			{
 				// Single quotes are doubled because the value is placed inside a SQL string
 				// literal.
-				cmd						= string.Format("update PostAP set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
+				cmd						= string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAP set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
 			}
 			DatabaseContext.ExecuteCommandScalar(cmd);
 		}
