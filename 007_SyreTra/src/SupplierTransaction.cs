@@ -334,7 +334,7 @@ namespace SyreTra
                     glSplitTran.ForeignCredit = Math.Abs(split.ForeignAmount);
                     if (split.IsProjectSet) glSplitTran.Project = split.Project;
                     if (split.IsDescriptionSet) glSplitTran.Description = split.Description;
-                    if (onPostingGLDebit(glSplitTran) == false) glSplitTran.Post();
+                    if (onPostingGLCredit(glSplitTran) == false) glSplitTran.Post();
                 }
 
             }
@@ -1071,9 +1071,9 @@ namespace SyreTra
         {
             string data = string.Empty;
             if (string.IsNullOrEmpty(allocData))
-                data = string.Format("update PostAP set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData, outstanding, foreignOutstanding, ID);
+                data = string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAP set cAllocs = Null, Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData, outstanding, foreignOutstanding, ID);
             else
-                data = string.Format("update PostAP set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
+                data = string.Format(System.Globalization.CultureInfo.InvariantCulture, "update PostAP set cAllocs = '{0}', Outstanding = {1}, fForeignOutstanding = {2} where AutoIdx = {3}", allocData.Replace("'", "''"), outstanding, foreignOutstanding, ID);
             DatabaseContext.ExecuteCommandScalar(data);
         }
 
