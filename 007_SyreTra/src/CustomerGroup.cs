@@ -198,6 +198,7 @@ namespace SyreTra
 			}
 			set
 			{
+				if( record.DiscMtrxRow != value ) discMatrixRow = null;
 				record.DiscMtrxRow = value;
 			}
 		}
@@ -230,7 +231,8 @@ namespace SyreTra
 			}
 			set
 			{
-				// Sets only the ID. A GLAccount already cached by ControlAccount is not replaced.
+				// A new ID drops the GLAccount cached by ControlAccount, so it reloads.
+				if( record.iAccountsIDControlAcc != value ) controlAccount = null;
 				record.iAccountsIDControlAcc = value;
 			}
 		}
@@ -271,8 +273,8 @@ namespace SyreTra
 			}
 			set
 			{
-				// Sets only the ID. A GLAccount already cached by TaxControlAccount is not
-				// replaced.
+				// A new ID drops the GLAccount cached by TaxControlAccount, so it reloads.
+				if( record.iTaxControlAccID != value ) taxControlAccount = null;
 				record.iTaxControlAccID = value;
 			}
 		}
@@ -348,6 +350,7 @@ namespace SyreTra
 			set
 			{
 				// Reads and writes the same DiscMtrxRow field as DiscountMatrixRow.
+				if( record.DiscMtrxRow != value ) discMatrixRow = null;
 				record.DiscMtrxRow = value;
 			}
 		}
