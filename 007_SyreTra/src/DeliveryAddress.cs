@@ -252,6 +252,14 @@ namespace SyreTra
         {
             RejectNull(Code, "A delivery address requires a code.");
             RejectNull(Account, "A delivery address requires an account.");
+            // If the account was assigned before it had been saved, iAccountID was stored as
+            // 0; RejectUnsaved is applied to the cached account and its current ID is then
+            // copied in before the duplicate check reads it.
+            if (AccountID == 0)
+            {
+                RejectUnsaved(account);
+                record.iAccountID = account.ID;
+            }
 
             // The lookup matches module, account ID and code ID together, so the same code can be
             // used on other accounts.
@@ -276,14 +284,6 @@ namespace SyreTra
 
             if (ID == 0)
             {
-                // If the account was assigned before it had been saved, iAccountID was stored as
-                // 0; RejectUnsaved is applied to the cached account and its current ID is then
-                // copied in before the insert.
-                if (AccountID == 0)
-                {
-                    RejectUnsaved(account);
-                    record.iAccountID = account.ID;
-                }
                 record.Insert();
                 
             }
