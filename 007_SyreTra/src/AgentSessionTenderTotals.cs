@@ -60,8 +60,8 @@ namespace SyreTra {
             int probeSessionNumber = agentSession.ID;
             int probeTenderTypeNumber = tenderType.ID;
             // For session 8, tender type 24 and branch 2 the criteria read iAgentSessionID = '8'
-            // and iTenderTypeID = '24' and _retTradingSession_iBranchID = 2.
-            int id = DBRetailAgentSessionTenderTotals.GetID(string.Format("iAgentSessionID = '{0}' and iTenderTypeID = '{1}' and _retTradingSession_iBranchID = {2}", probeSessionNumber, probeTenderTypeNumber, DatabaseContext._ContextBranch.ID));
+            // and iTenderTypeID = '24' and _retAgentSessionTenderTotals_iBranchID = 2.
+            int id = DBRetailAgentSessionTenderTotals.GetID(string.Format("iAgentSessionID = '{0}' and iTenderTypeID = '{1}' and _retAgentSessionTenderTotals_iBranchID = {2}", probeSessionNumber, probeTenderTypeNumber, DatabaseContext._ContextBranch.ID));
             // The -1 sentinel becomes an exception, so an object built this way always wraps an
             // existing row.
             if (id == -1) throw new EvolutionException("Agent session tender total does not exist.");
