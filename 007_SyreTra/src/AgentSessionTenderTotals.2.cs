@@ -23,7 +23,7 @@ public class AgentSessionTenderTotals : BranchedRecordBase
 		// Unlike FindBySessionTender, this lookup is limited to the current branch.
 		var id = DBRetailAgentSessionTenderTotals.GetID(
 			string.Format(
-				"iAgentSessionID = '{0}' and iTenderTypeID = '{1}' and _retTradingSession_iBranchID = {2}", sessionID, tenderTypeID,DatabaseContext._ContextBranch.ID));
+				"iAgentSessionID = '{0}' and iTenderTypeID = '{1}' and _retAgentSessionTenderTotals_iBranchID = {2}", sessionID, tenderTypeID,DatabaseContext._ContextBranch.ID));
 
 		if (id == -1)
 			throw new EvolutionException("Agent session tender total does not exist.");
