@@ -545,9 +545,9 @@ namespace SyreTra
 			get{return stockItem;}
 			set
 			{
-				// While attributes are held only an item with the same ID may be assigned, and
-				// null is rejected.
-				if (InnerList.Count != 0)
+				// While attributes are held and an item is set, only an item with the same ID may
+				// be assigned, and null is rejected.
+				if (InnerList.Count != 0 && stockItem != null)
 				{
 					if (value == null || (value.ID != stockItem.ID))
 						throw new EvolutionException("The attribute collection's stock item cannot be changed while there are attributes in the collection.");
@@ -561,7 +561,7 @@ namespace SyreTra
             set
             {
                 // Same rule for the ledger account, compared by ID.
-                if (InnerList.Count != 0)
+                if (InnerList.Count != 0 && account != null)
                 {
                     if (value == null || (value.ID != account.ID))
                         throw new EvolutionException("The attribute collection's ledger account cannot be changed while there are attributes in the collection.");
