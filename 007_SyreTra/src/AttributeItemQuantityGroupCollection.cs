@@ -276,8 +276,8 @@ namespace SyreTra
         #region Methods
 
         /// <summary>
-        /// Fills the list from the owner's stored attribute XML. It adds to whatever the list
-        /// already holds and does not clear it first.
+        /// Fills the list from the owner's stored attribute XML, replacing whatever the list
+        /// already holds, so calling Load again does not duplicate the entries.
         /// </summary>
         public void Load()
         {
@@ -307,6 +307,7 @@ namespace SyreTra
             // empty without an error.
             if (group.AttributeQuantityGroup != null && group.AttributeQuantityGroup.AttributeQuantity != null)
             {
+                this.InnerList.Clear();
                 foreach (AttributeQuantity quantity in group.AttributeQuantityGroup.AttributeQuantity)
                 {
                     // The attributes of one stored quantity entry become one AttributeCollection,
