@@ -235,7 +235,7 @@ namespace SyreTra
 
         /// <summary>
         /// An API lookup matches locks held by this machine and agent. An Application lookup
-        /// matches locks where both the machine and the agent differ from the current ones. Any
+        /// matches locks where the machine or the agent differs from the current ones. Any
         /// other lock type uses empty criteria. Returns -1 if nothing matches.
         /// </summary>
         internal static int FindByIDAndType(object type, long id, BatchLockType lockType)
@@ -248,7 +248,7 @@ namespace SyreTra
             switch (lockType)
             {
                 case BatchLockType.Application:
-                    criteria = "iBatchID = {0} and cBatchClass = '{1}' and cNetworkUser != '{2}' and cAgentName != '{3}'";
+                    criteria = "iBatchID = {0} and cBatchClass = '{1}' and (cNetworkUser != '{2}' or cAgentName != '{3}')";
                     break;
                 case BatchLockType.API:
                     criteria = "iBatchID = {0} and cBatchClass = '{1}' and cNetworkUser = '{2}' and cAgentName = '{3}'";
