@@ -23,6 +23,7 @@ namespace SyreTra
             this.record.iModule = 0;
             this.record.iAgeTypeOption = 0;
             this.record.iTermDescOption = 0;
+            this.SetTermDesc(30);
             this.record.dStateCloseDate1 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             this.record.dStateCloseDate2 = this.record.dStateCloseDate1.AddMonths(-1);
             this.record.dStateCloseDate3 = this.record.dStateCloseDate2.AddMonths(-1);
