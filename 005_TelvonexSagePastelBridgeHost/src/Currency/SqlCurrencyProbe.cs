@@ -12,7 +12,7 @@ namespace Telvonex.SagePastel.Bridge.Host.Currency;
 /// Production <see cref="ICurrencyProbe"/>: read-only SELECTs with
 /// the configured command timeout. Each method degrades to a
 /// null/empty result on any failure (logged) — schema variation across Sage
-/// builds must not abort discovery.
+/// builds must not abort discovery. A requested cancellation is rethrown.
 /// </summary>
 public sealed class SqlCurrencyProbe : ICurrencyProbe
 {
@@ -51,7 +51,7 @@ public sealed class SqlCurrencyProbe : ICurrencyProbe
             var symbol = await cmd.ExecuteScalarAsync(ct).ConfigureAwait(false) as string;
             return string.IsNullOrWhiteSpace(symbol) ? null : symbol.Trim();
         }
-        catch (Exception ex)
+        catch (Exception ex) when (!(ex is OperationCanceledException && ct.IsCancellationRequested))
         {
             _logger.LogWarning(ex, "Could not read Entities.cHomeCurrency from {Database}; home-currency reconciliation will be skipped.", db.CompanyDatabase);
             return null;
@@ -80,7 +80,7 @@ public sealed class SqlCurrencyProbe : ICurrencyProbe
             DateTime? last = reader.IsDBNull(1) ? (DateTime?)null : Convert.ToDateTime(reader.GetValue(1));
             return new CurrencyUsage(foreign, last);
         }
-        catch (Exception ex)
+        catch (Exception ex) when (!(ex is OperationCanceledException && ct.IsCancellationRequested))
         {
             _logger.LogWarning(ex, "Could not read currency usage (PostAR) from {Database}; mode reconciliation will be skipped for it.", db.CompanyDatabase);
             return null;
@@ -112,7 +112,7 @@ public sealed class SqlCurrencyProbe : ICurrencyProbe
                 map[link] = new DiscoveredCurrency(link, code, symbol);
             }
         }
-        catch (Exception ex)
+        catch (Exception ex) when (!(ex is OperationCanceledException && ct.IsCancellationRequested))
         {
             // Rows read before a mid-read failure stay in the map and are returned as a partial
             // result.
