@@ -46,8 +46,8 @@ public sealed class PastelSettings
     // Domain mappings.
     public Dictionary<string, string> CurrencySymbolMap = new(StringComparer.OrdinalIgnoreCase);
     /// <summary>
-    /// Written only when not blank; when set, it also removes the legacy ClearingGlAccountCode and
-    /// ClearingGlAccounts keys.
+    /// Written only when not blank; when set, or when funds are captured, the legacy ClearingGlAccountCode
+    /// and ClearingGlAccounts keys are removed.
     /// </summary>
     public string  ReceiptTransactionCode = string.Empty;
 
