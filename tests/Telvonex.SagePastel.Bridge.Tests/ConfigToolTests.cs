@@ -406,6 +406,17 @@ public sealed class ConfigToolPartsTests
     }
 
     [Fact]
+    public void A_secret_with_a_plus_is_scrubbed_from_the_json_record_too()
+    {
+        var state = new WizardState(new JsonObject(), "x.json", new UnattendedPrompt(new Dictionary<string, string>()));
+        var bundle = new JsonObject { ["primary"] = new JsonObject { ["failureReason"] = "Login failed (pw=top+secret1)" } };
+
+        var paths = DryRunArtefact.Write(state, bundle, "test-" + Guid.NewGuid().ToString("N"), new[] { "top+secret1" });
+
+        Assert.DoesNotContain("secret1", File.ReadAllText(paths.Single(p => p.EndsWith(".json"))));
+    }
+
+    [Fact]
     public void Home_menu_steers_at_the_full_wizard_when_the_currency_mode_is_missing()
     {
         var none = new UnattendedPrompt(new Dictionary<string, string>());

@@ -140,6 +140,36 @@ public sealed class SdkPostingPathTests
     }
 
     [Fact]
+    public void A_receipt_allocated_a_part_cent_amount_under_a_comma_decimal_culture_reloads_its_allocations()
+    {
+        using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        try
+        {
+            OpenBehindTheGate(sql);
+            // A South African host: en-ZA writes 1000.25 as "1000,25".
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-ZA");
+            var invoiceId = Convert.ToInt64(Rows(sql, "SELECT AutoIdx FROM PostAR WHERE Reference = 'INV1003'").Rows[0][0]);
+            var receipt = Receipt("SCH002", "PM", "P-80");
+            receipt.Amount = 1000.25;
+            DatabaseContext.BeginTran();
+            Assert.True(receipt.Post());
+            receipt.Allocations.Add(new CustomerTransaction(invoiceId), 1000.25);
+            receipt.Allocations.Save();
+            DatabaseContext.CommitTran();
+
+            var invoice = new CustomerTransaction(invoiceId);
+            Assert.Equal(6500 - 1000.25, invoice.Outstanding, 2);
+            Assert.Equal(1000.25, invoice.Allocations[0].Amount, 2);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            SetLicenceState(false);
+        }
+    }
+
+    [Fact]
     public void With_no_registration_in_the_common_database_the_licence_and_the_company_connection_are_refused()
     {
         using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
