@@ -72,9 +72,8 @@ namespace SyreTra
       string criteria = string.Format("cInvImageDesc = '{0}' and iStockLink = {1}", escapeText(Description), StockID);
 
       RecordBase.RejectEmpty(Description, "Description code cannot be empty.");            
-      // owner may be null here, in which case building this message throws before the duplicate
-      // check runs.
-      RejectDuplicate(InventoryImage.Find(criteria), new EvolutionException ("An inventory image with description : '{0}' already exists for item : '{1}'", this.Description, this.owner.Code));
+      // With no owner the message names the StockID.
+      RejectDuplicate(InventoryImage.Find(criteria), new EvolutionException ("An inventory image with description : '{0}' already exists for item : '{1}'", this.Description, this.owner != null ? (object)this.owner.Code : StockID));
 
 			if (ID == 0)
         record.Insert();
@@ -218,7 +217,7 @@ namespace SyreTra
     public System.Drawing.Image ActualImage
     {
       // Decodes the stored bytes on each read, so each read gives a new Image object.
-      get { return byteArrayToImage(record.nInvImage); }
+      get { return record.nInvImage != null ? byteArrayToImage(record.nInvImage) : null; }
       set { record.nInvImage = imageToByteArray(value); }
     }
 
@@ -303,11 +302,9 @@ namespace SyreTra
 		/// <returns></returns>
 		private System.Drawing.Image byteArrayToImage(byte[] byteArrayIn)
 		{
-			// Image.FromStream normally needs its stream kept open for the image's life; here the
-			// stream is closed right after decoding.
+			// Image.FromStream needs its stream kept open for the image's life, so it is not closed.
 			MemoryStream ms		= new MemoryStream(byteArrayIn);
 			System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-			ms.Close();
 			return returnImage;
 		}
 		/// <summary>
