@@ -58,10 +58,15 @@ namespace SyreTra
 		protected InventoryCostsCollection costData = null;
 
         /// <summary>
-        /// Hides the base member. WarehouseContexts rebuilds it whenever a current warehouse
-        /// context is set, and OnSave saves it only after it has been built.
+        /// Hides the base member. WarehouseContexts builds it on first read, for the current
+        /// warehouse context when one is set, and rebuilds it only when that context moves to
+        /// another warehouse. OnSave saves it only after it has been built.
         /// </summary>
         private new WarehouseContextCollection warehouseData = null;
+        /// <summary>
+        /// The warehouse ID warehouseData was built for, or 0 when it holds every warehouse.
+        /// </summary>
+        private int warehouseDataWhseID = 0;
         /// <summary>
         /// The current warehouse context. The warehouse indexers and SetWarehouseContexts replace
         /// it, and the Cost and WarehouseContexts getters read it, so looking up one warehouse
@@ -185,10 +190,12 @@ namespace SyreTra
 		/// </summary>
 		public void _Refresh()
 		{
-			// Rereads the row by the current ID, then drops the cached related objects so the lazy
-			// getters rebuild them from the reloaded values on their next read.
+			// Rereads the row by the current ID and its item-level detail, then drops the cached
+			// related objects so the lazy getters rebuild them from the reloaded values on their
+			// next read.
 			record.Get(ID);
-			detail = null;
+			long refreshedDetailID = detail.FindByStockIDAndWarehouseID(ID, this.IsWarehouseTracked ? -1 : 0);
+			detail = refreshedDetailID == -1 ? new InventoryDetail() : new InventoryDetail(refreshedDetailID);
 			quantityData = null;
 			costData = null;
 			warehouseData = null;
@@ -809,11 +816,13 @@ namespace SyreTra
 			}
 		}
 		/// <summary>
-		/// Turns negative stock on only when the defaults allow negative quantities and default to
-		/// it, and AllowNegativeStock was not set explicitly. It never turns the flag off.
+		/// Turns negative stock on for new items only when the defaults allow negative quantities
+		/// and default to it, and AllowNegativeStock was not set explicitly. It never turns the
+		/// flag off.
 		/// </summary>
 		private void setDefaultAllowNegative() {
-			if (Defaults.Inventory.AllowNegativeQty &&
+			if (!this.IsSaved &&
+				Defaults.Inventory.AllowNegativeQty &&
 				Defaults.Inventory.AllowNegStockDef &&
 				!this.negOverride
 				)
@@ -979,10 +988,10 @@ namespace SyreTra
 			for(int i=0;i<dataTable.Rows.Count;i++) {
 				InventoryItem
 					item = new InventoryItem();
-				// Each item is filled from its listing row only. loadVariables is not run, so the
-				// detail stays the empty default object, and the other collections load lazily by
-				// the item's ID.
+				// Each item is filled from its listing row, then its item-level detail is loaded,
+				// and the other collections load lazily by the item's ID.
 				item.record.Get(dataTable.Rows[i]);
+				item.loadVariables(item.ID);
 				objects[i] = item;
 			}
 
@@ -1767,8 +1776,8 @@ namespace SyreTra
 			set 
 			{ 
 				salesDiscMatrixRow = value; 
-				// Copies the header's ID into the row's SMtrxCol.
-				record.SMtrxCol = salesDiscMatrixRow.ID;
+				// Copies the header's ID into the row's SMtrxCol, or 0 when cleared.
+				record.SMtrxCol = salesDiscMatrixRow == null ? 0 : salesDiscMatrixRow.ID;
 			}
 		}
 
@@ -1800,8 +1809,8 @@ namespace SyreTra
 			set 
 			{ 
 				purchasesDiscMatrixRow = value; 
-				// Copies the header's ID into the row's PMtrxCol.
-				record.PMtrxCol = purchasesDiscMatrixRow.ID;
+				// Copies the header's ID into the row's PMtrxCol, or 0 when cleared.
+				record.PMtrxCol = purchasesDiscMatrixRow == null ? 0 : purchasesDiscMatrixRow.ID;
 			}
 		}
 
@@ -2432,6 +2441,7 @@ namespace SyreTra
             {
                 warehouseContext = new WarehouseContext(this, warehouse);
                 warehouseData = new WarehouseContextCollection(this, warehouse);
+                warehouseDataWhseID = warehouse.ID;
 				if(isCostPerWarehouse && this.IsWarehouseTracked) {
 					costData = new InventoryCostsCollection(this, warehouse);
 				}
@@ -2472,13 +2482,17 @@ namespace SyreTra
         {
             get {
 				// Throws for saved items that are not warehouse-tracked. When a current context
-				// exists, the collection is rebuilt for that warehouse on every read; otherwise a
-				// full collection is built once.
+				// exists, the collection is built for that warehouse and rebuilt only when the
+				// context moves to another warehouse; otherwise a full collection is built once.
 				if(!this.IsWarehouseTracked && this.ID > 0) throw new EvolutionException("Inventory item '{0}' is not warehouse-tracked.", this.Code);
-				if(this.warehouseContext != null)
+				if(this.warehouseContext != null && (this.warehouseData == null || this.warehouseDataWhseID != this.warehouseContext.Warehouse.ID)) {
 					this.warehouseData = new WarehouseContextCollection(this, this.warehouseContext.Warehouse);
-                if(warehouseData == null) 
+					this.warehouseDataWhseID = this.warehouseContext.Warehouse.ID;
+				}
+                if(warehouseData == null) {
                     warehouseData = new WarehouseContextCollection(this); 
+                    warehouseDataWhseID = 0;
+                }
                 return warehouseData; 
             }
         }
@@ -2502,7 +2516,7 @@ namespace SyreTra
 			get {
 				if(!this.IsWarehouseTracked && this.ID > 0)
 					throw new EvolutionException("Inventory item '{0}' is not warehouse-tracked.", this.Code);
-				if(warehouseID != 0 || warehouseID != -1)
+				if(warehouseID != 0 && warehouseID != -1)
 					this.warehouseContext = new WarehouseContext(this, warehouseID);
 				return this.warehouseContext;
 			}
