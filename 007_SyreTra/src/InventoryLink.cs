@@ -172,16 +172,20 @@ namespace SyreTra
 		/// <returns>Cloned object.</returns>
 		public InventoryLink Clone()
 		{
-			// MemberwiseClone copies field references, so the clone shares the cached item,
-			// warehouse and supplier objects. Only record is replaced with its own Clone.
+			// MemberwiseClone copies field references, so record is replaced with its own Clone
+			// and the cached item, warehouse and supplier objects are cleared.
 			InventoryLink clone = (InventoryLink)this.MemberwiseClone();
+			clone.stock = null;
+			clone.account = null;
+			clone.warehouse = null;
 			
 			// Deep clone the contained objects.
 			clone.record = (DBStockLinks)this.record.Clone();
 
 			// Null the ID's on the clone.
 			clone.record.iStockID = 0;
-			// Item, supplier and warehouse IDs are zeroed, while idStockLinks is left as cloned.
+			// Row, item, supplier and warehouse IDs are zeroed.
+			clone.record.idStockLinks = 0;
 			clone.record.iDCLink = 0;
 			clone.record.iWhseID = 0;
 
