@@ -286,19 +286,18 @@ namespace SyreTra
 			return iCount == 1;
 		}
 		/// <summary>
-		/// Reports the first link whose item and supplier codes repeat an earlier one. The codes
-		/// are joined without a separator, so item "AB" with supplier "C" clashes with item "A"
-		/// with supplier "BC". Warehouse is not part of the key.
+		/// Reports the first link whose item code, warehouse ID and supplier code repeat an
+		/// earlier one. Links that differ only by warehouse are not duplicates.
 		/// </summary>
 		internal bool IsItemDuplicated(out string itemCode, out string warehouseCode, out string supplierCode)
 		{
 			var duplicateCheck = new System.Collections.Generic.HashSet<string>();
 			foreach (InventoryLink link in InnerList)
 			{
-				if (!duplicateCheck.Add(link.InventoryItem.Code + link.Supplier.Code))
+				if (!duplicateCheck.Add(link.InventoryItem.Code + "\u0001" + link.WarehouseID + "\u0001" + link.Supplier.Code))
 				{
 					itemCode = link.InventoryItem.Code;
-					warehouseCode = link.Warehouse.Code;
+					warehouseCode = link.Warehouse != null ? link.Warehouse.Code : string.Empty;
 					supplierCode = link.Supplier.Code;
 					return true;
 				}
@@ -506,6 +505,9 @@ namespace SyreTra
 		{
 			foreach(InventoryLink link in InnerList)
 				link.Delete();									
+
+			foreach(InventoryLink link in deletedItems)
+				link.Delete();
 						
 			InnerList.Clear();
 			deletedItems.Clear();			
@@ -519,6 +521,8 @@ namespace SyreTra
 		public object Clone()
 		{
 			InventoryLinkCollection cloned = new InventoryLinkCollection();
+			cloned.owner = owner;
+			cloned.warehouse = warehouse;
 			foreach(InventoryLink link in this)
 				cloned.InnerList.Add(link.Clone());
 
