@@ -362,17 +362,17 @@ namespace SyreTra
 		/// <returns></returns>
 		internal Boolean IsItemDuplicated(out String itemCode, out String warehouseCode, out String supplierCode)
 		{
-			// The key is the item code followed by the supplier code. Two links that differ only
-			// by warehouse therefore count as duplicates.
+			// The key is the item code, the warehouse ID and the supplier code. Two links that
+			// differ only by warehouse therefore do not count as duplicates.
 			System.Collections.Generic.HashSet<string> hashItems = new System.Collections.Generic.HashSet<string>();
 			foreach (InventoryLink link in this.InnerList)
 			{
 				// HashSet.Add returns false for a key already seen, so the codes reported are
 				// those of the second occurrence.
-				if (!hashItems.Add(link.InventoryItem.Code + link.Supplier.Code))
+				if (!hashItems.Add(link.InventoryItem.Code + "\u0001" + link.WarehouseID + "\u0001" + link.Supplier.Code))
 				{
 					itemCode = link.InventoryItem.Code;
-					warehouseCode = link.Warehouse.Code;
+					warehouseCode = link.Warehouse != null ? link.Warehouse.Code : String.Empty;
 					supplierCode = link.Supplier.Code;
 					return true;
 				}
@@ -625,7 +625,11 @@ namespace SyreTra
 			foreach (InventoryLink link in this.InnerList)
 			{
 				// Delete comes from the base record class. Links waiting in deletedItems are
-				// discarded below without a DeleteFinal call.
+				// deleted the same way before the queue is cleared.
+				link.Delete();
+			}
+			foreach (InventoryLink link in this.deletedItems)
+			{
 				link.Delete();
 			}
 			this.InnerList.Clear();
@@ -638,10 +642,12 @@ namespace SyreTra
 		/// <returns>Cloned object.</returns>
 		public object Clone()
 		{
-			// The parameterless constructor leaves owner and warehouse null and loads nothing.
+			// The parameterless constructor loads nothing; owner and warehouse are copied over.
 			// Clones are appended straight to InnerList, so no events fire and Add's checks are
 			// skipped.
 			InventoryLinkCollection clone = new InventoryLinkCollection();
+			clone.owner = owner;
+			clone.warehouse = warehouse;
 			foreach (InventoryLink link in this)
 			{
 				clone.InnerList.Add(link.Clone());
