@@ -587,6 +587,8 @@ namespace SyreTra
                 table = InventoryQty.List("StockID = " + owner.ID + " and WhseID = " + warehouse.ID);
             if (owner != null && warehouse != null && binLocation != null)
                 table = InventoryQty.List("StockID = " + owner.ID + " and WhseID = " + warehouse.ID + " and BinLocationID = " + binLocation.ID);
+            if (owner != null && warehouse == null && binLocation != null)
+                table = InventoryQty.List("StockID = " + owner.ID + " and BinLocationID = " + binLocation.ID);
             
             foreach (DataRow row in table.Rows)
             {
@@ -868,7 +870,7 @@ namespace SyreTra
                 // of returning null.
                 foreach (InventoryQty qtyObj in InnerList)
                 {
-                    if (String.Compare(qtyObj.Warehouse.Code, warehouseCode, true) == 0)
+                    if (qtyObj.Warehouse != null && String.Compare(qtyObj.Warehouse.Code, warehouseCode, true) == 0)
                         return qtyObj;
                 }
                 throw new EvolutionException("Item '{0}' not linked to warehouse with code '{1}'.", owner.Code, warehouseCode);
@@ -886,7 +888,7 @@ namespace SyreTra
                 {
                     // Matches on Warehouse.ID. Reading Warehouse may build the warehouse object
                     // from the entry's stored WhseID.
-                    if (qtyObj.Warehouse.ID == warehouseID)
+                    if (qtyObj.Warehouse != null && qtyObj.Warehouse.ID == warehouseID)
                         return qtyObj;
                 }
                 throw new EvolutionException("Item '{0}' not linked to warehouse with id '{1}'.", owner.Code, warehouseID);
