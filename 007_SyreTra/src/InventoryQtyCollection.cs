@@ -41,8 +41,12 @@ namespace SyreTra
 
             DataTable quantities = null;
 
-            // Only three filter shapes are handled. A bin without a warehouse matches none of
-            // them, so quantities stays null and the foreach below throws.
+            // Four filter shapes are handled; a bin without a warehouse filters by bin only.
+            if (owner != null && warehouse == null && binLocation != null)
+            {
+                quantities = InventoryQty.List(String.Format("StockID = {0} and BinLocationID = {1}", owner.ID, binLocation.ID));
+            }
+
             if (owner != null && warehouse == null && binLocation == null)
             {
                 quantities = InventoryQty.List(String.Format("StockID = {0}", owner.ID));
@@ -316,9 +320,9 @@ namespace SyreTra
             {
                 foreach (InventoryQty data in InnerList)
                 {
-                    // The match ignores case. A row with a null Warehouse throws here. When no row
+                    // The match ignores case. A row with a null Warehouse is skipped. When no row
                     // matches, an exception is thrown rather than null returned.
-                    if (String.Compare(data.Warehouse.Code, warehouseCode, true) == 0)
+                    if (data.Warehouse != null && String.Compare(data.Warehouse.Code, warehouseCode, true) == 0)
                     {
                         return data;
                     }
@@ -332,7 +336,7 @@ namespace SyreTra
             {
                 foreach (InventoryQty data in InnerList)
                 {
-                    if (data.Warehouse.ID == warehouseID)
+                    if (data.Warehouse != null && data.Warehouse.ID == warehouseID)
                     {
                         return data;
                     }
