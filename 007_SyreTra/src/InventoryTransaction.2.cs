@@ -644,6 +644,7 @@ namespace SyreTra
 					t.foreignDebit = Utils.ToCurrencyRounded(t.debit, t.ExchangeRate);
 					t.tran.Debit = Math.Max(Utils.CurrencyRound(t.debit), 1.23e-09);
 					t.tran.ForeignDebit = Math.Max(Utils.CurrencyRound(t.foreignDebit), 1.23e-09);
+					t.foreignCredit = 0.0;
 					t.tran.Credit = t.tran.ForeignCredit = t.credit = 0.0;					
 				}
 				else if (costVariance < 0.0)
