@@ -662,7 +662,7 @@ namespace SyreTra
                     cost.foreignDebit = Utils.ToCurrencyRounded(cost.debit, cost.ExchangeRate);
                     cost.tran.Debit = Math.Max(Utils.CurrencyRound(cost.debit), .000000001230);
                     cost.tran.ForeignDebit = Math.Max(Utils.CurrencyRound(cost.foreignDebit), .000000001230);
-                    cost.tran.Credit = cost.tran.ForeignCredit = cost.credit = 0;
+                    cost.tran.Credit = cost.tran.ForeignCredit = cost.credit = cost.foreignCredit = 0;
                 }
                 else if (delta < 0)
                 {
