@@ -374,6 +374,10 @@ namespace SyreTra
                     {
                         this.salesRep = new SalesRepresentative(this.record.iSalesRepId);
                     }
+                    else
+                    {
+                        this.salesRep = null;
+                    }
                 }
 
                 return this.salesRep;
@@ -876,11 +880,14 @@ namespace SyreTra
             quote.Code = QuoteNumber;
             quote.Description = Description;
             quote.InvoiceDate = QuoteDate;
-            quote.Account = Account;
             quote.JobCardID = ID;
             quote.IsTaxInclusive = false;
-            quote.PhysicalAddress = Account.PhysicalAddress;
-            quote.PostalAddress = Account.PostalAddress;
+            if (Account != null)
+            {
+                quote.Account = Account;
+                quote.PhysicalAddress = Account.PhysicalAddress;
+                quote.PostalAddress = Account.PostalAddress;
+            }
 
             foreach (JobDetail job in Detail)
             {                
