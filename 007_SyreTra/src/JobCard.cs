@@ -436,6 +436,8 @@ namespace SyreTra
                 if (salesRep == null || (salesRep != null && !(salesRep.ID == SalesRepresentativeID)))
                     if (!AccountBase.IsNullOrZero((record.iSalesRepId)))
                         salesRep = new SalesRepresentative(record.iSalesRepId);
+                    else
+                        salesRep = null;
                 return salesRep;
             }
             set
@@ -961,14 +963,17 @@ namespace SyreTra
             quote.Description = Description;
 
             quote.InvoiceDate = QuoteDate;
-            quote.Account = Account;
             quote.JobCardID = ID;
 
-            // The quote is always tax exclusive, and its addresses come from the customer's record
-            // rather than from InvoiceTo or DeliverTo.
+            // The quote is always tax exclusive, and its customer and addresses come from the
+            // customer's record rather than from InvoiceTo or DeliverTo.
             quote.IsTaxInclusive = false;
-            quote.PhysicalAddress = Account.PhysicalAddress;
-            quote.PostalAddress = Account.PostalAddress;
+            if (Account != null)
+            {
+                quote.Account = Account;
+                quote.PhysicalAddress = Account.PhysicalAddress;
+                quote.PostalAddress = Account.PostalAddress;
+            }
 
             foreach (JobDetail jd in Detail)
             {
