@@ -303,7 +303,7 @@ namespace SyreTra
     public override int WIPAccountID
     {
       get { return record.M2WIPLink; }
-      set { record.M2WIPLink = value; }
+      set { record.M2WIPLink = value; wipAccount = null; }
     }
 
     public override GLAccount WIPAccount
@@ -336,7 +336,7 @@ namespace SyreTra
     public override int TaxAccountID
     {
       get { return record.M2TaxLink; }
-      set { record.M2TaxLink = value; }
+      set { record.M2TaxLink = value; taxAccount = null; }
     }
 
     public override GLAccount TaxAccount
@@ -366,7 +366,7 @@ namespace SyreTra
     public override int StockAccountID
     {
       get { return record.M2StockLink; }
-      set { record.M2StockLink = value; }
+      set { record.M2StockLink = value; stockAccount = null; }
     }
 
     public override GLAccount StockAccount
@@ -396,7 +396,7 @@ namespace SyreTra
     public override int SalesAccountID
     {
       get { return record.M2SalesLink; }
-      set { record.M2SalesLink = value; }
+      set { record.M2SalesLink = value; salesAccount = null; }
     }
 
     public override GLAccount SalesAccount
@@ -426,7 +426,7 @@ namespace SyreTra
     public override int COSAccountID
     {
       get { return record.M2COSLink; }
-      set { record.M2COSLink = value; }
+      set { record.M2COSLink = value; cosAccount = null; }
     }
 
     public override GLAccount COSAccount
@@ -456,7 +456,7 @@ namespace SyreTra
     public override int CustomerControlAccountID
     {
       get { return record.M2DebtorLink; }
-      set { record.M2DebtorLink = value; }
+      set { record.M2DebtorLink = value; customerControlAccount = null; }
     }
 
     public override GLAccount CustomerControlAccount
@@ -486,7 +486,7 @@ namespace SyreTra
     public override int SupplierControlAccountID
     {
       get { return record.M2CreditorLink; }
-      set { record.M2CreditorLink = value; }
+      set { record.M2CreditorLink = value; suplierControlAccount = null; }
     }
 
     public override GLAccount SupplierControlAccount
@@ -516,7 +516,7 @@ namespace SyreTra
     public override int RecoveryAccountID
     {
       get { return record.M2RecoveryLink; }
-      set { record.M2RecoveryLink = value; }
+      set { record.M2RecoveryLink = value; recoveryAccount = null; }
     }
 
     public override GLAccount RecoveryAccount
