@@ -120,12 +120,11 @@ namespace SyreTra
             }
             set
             {
-				// All account links and the source are cleared before the new value is checked, so
+				// All account links and the source are cleared before a new account is applied, so
 				// exactly one account ID is ever set.
-				record.iLedgerID = record.iSource = record.iSupplierID = record.iStockID = record.iEmployeeID = 0;
-
                 if (value == null)
                 {
+					record.iLedgerID = record.iSource = record.iSupplierID = record.iStockID = record.iEmployeeID = 0;
 					account = null;
 					return;
                 }
@@ -143,6 +142,7 @@ namespace SyreTra
 
                 RecordBase.RejectUnsaved(value, "The account being assigned to the job transaction has not been saved yet");
 
+				record.iLedgerID = record.iSource = record.iSupplierID = record.iStockID = record.iEmployeeID = 0;
                 this.account = value;
 
                 // A description that is already set is kept. Otherwise the account's description
@@ -306,8 +306,8 @@ namespace SyreTra
             {
                 if (this.Source == JobDetail.TransactionSource.Inventory)
                 {
-                    // A value equal to the current warehouse or bin is a no-op. Null clears only
-                    // the stored bin ID, not the cached bin.
+                    // A value equal to the current warehouse or bin is a no-op. Null clears the
+                    // stored bin ID and the cached bin.
                     if (this.Warehouse != null && RecordBase.AreEqual(this.Warehouse, value))
                     {
                         return;
@@ -319,6 +319,8 @@ namespace SyreTra
                     else if (value == null)
                     {
                         record.iStockBinLocationID = 0;
+                        this.bin = null;
+                        this.binLocationContext = null;
                         return;
                     }
 
@@ -333,6 +335,7 @@ namespace SyreTra
                     BinLocationContext binLocation = BinLocationContext.ReturnStockBinLocation(this.InventoryItem, this.Warehouse, value);
                     record.iStockBinLocationID = binLocation.ID;
                     this.bin = value;
+                    this.binLocationContext = null;
                 }
                 else
                 {
@@ -538,10 +541,9 @@ namespace SyreTra
 			record.fBudgetLineTotalIncl = record.fBudgetLineTotalInclForeign = BudgetSalesTotalIncl * internRectifier;
 			record.fBudgetLineTotalCost = BudgetTotalCost * internRectifier;
 
-			// initStatus is captured before a return line is forced to Completed below. Because of
+			// initStatus is captured after a return line is forced to Completed below. Because of
 			// that order, a later Save of the same object sees no status change and returns early
 			// instead of posting the removal again.
-			initStatus = Status;
 
 			// Return lines are completed as they are saved and are marked in the description. Only
 			// additions record the cost still available in work in progress, and that is the pool
@@ -555,6 +557,8 @@ namespace SyreTra
 			{
 				record.fTransWIPAvailable = TotalCost * internRectifier;
 			}
+
+			initStatus = Status;
 
 			// Removals post their stock and ledger movements on every save that reaches this
 			// point, whatever the line status. Additions post only while the line is Active.
@@ -1183,9 +1187,9 @@ namespace SyreTra
                     if (InventoryItem.IsAttribute && !this.UseAttributeQtyMethod)
                         throw new EvolutionException("Order quantity cannot be set with this property. Use the SetAttributeQuantities method instead.");
                 }
-				// Once a line has been processed, its quantity can only be set to the magnitude it
+				// Once a line has been processed, its quantity can only be set to the value it
 				// already holds.
-				if (Status != JobCard.JobStatus.Inactive && LongID != 0 && record.fTransQty != value)
+				if (Status != JobCard.JobStatus.Inactive && LongID != 0 && Quantity != value)
 				{ 
 					throw new EvolutionException("The quantity cannot be changed on a processed (active or complete) line.");
 				}
@@ -1555,9 +1559,9 @@ namespace SyreTra
             {
                 if (warehouseContext == null && record.iWarehouseID > 0)
                 {
-                    // The context is built lazily from the stored warehouse ID. The cast assumes
-                    // the account is an inventory item.
-                    warehouseContext = new WarehouseContext((InventoryItem)account, record.iWarehouseID);
+                    // The context is built lazily from the stored warehouse ID and the line's
+                    // inventory item.
+                    warehouseContext = new WarehouseContext(this.InventoryItem, record.iWarehouseID);
                 }
 
                 return warehouseContext;
@@ -1904,7 +1908,7 @@ namespace SyreTra
         {
             RecordBase.RejectNull(this.jobCard, "Job detail object has to be assigned to an job card before being saved.");
             RecordBase.RejectUnsaved(this.jobCard, "Job detail object cannot be saved before its parent (job card) is saved.");
-            RecordBase.RejectNull(this.Account == null, "An 'active' job transaction requires that an account be specified.");
+            RecordBase.RejectNull(this.Account, "An 'active' job transaction requires that an account be specified.");
 
             // A line can never be created already Completed, and a saved line cannot be moved to
             // Completed through this class.
@@ -1975,9 +1979,8 @@ namespace SyreTra
 				// qty available once invoiced, always.
 				if (Kind == TransactionKind.Addition)
 				{
-					// Negative stock is allowed only when both the global default and the item
-					// permit it. For warehouse-tracked items, the item's setting in the chosen
-					// warehouse is used.
+					// Negative stock is allowed only when the global default permits it and so
+					// does either the item's setting in the chosen warehouse or the item itself.
 					if (Defaults.Inventory.AllowNegativeQty)
 					{
 						if (this.InventoryItem.IsWarehouseTracked && Warehouse != null && this.InventoryItem.WarehouseContexts[Warehouse.ID].AllowNegativeStock)
@@ -1991,7 +1994,7 @@ namespace SyreTra
 					}
 					
 					double qtyAvail = 0;
-					double qtyRequired = Math.Abs(Quantity);
+					double qtyRequired = Math.Abs(StockingUnitQuantity);
 					
 					
 					// Availability is checked from the narrowest level outwards: first the bin,
@@ -2033,7 +2036,7 @@ namespace SyreTra
 				{
 					// no neative line quantities are allowed, so this should be just fine.
 					double qtyWIP = this.AvailableWipQty();
-					double qtyRequired = Math.Abs(Quantity);
+					double qtyRequired = Math.Abs(StockingUnitQuantity);
 
 					if (InventoryItem.IsWarehouseTracked && Warehouse != null && Warehouse.AllowMultipleBins
 						 && BinLocation != null && qtyWIP < qtyRequired)
