@@ -172,12 +172,11 @@ namespace SyreTra
             }
             set
             {
-                // Every assignment first zeroes all four account columns and Source, so at most
-                // one account column can end up set.
-                record.iEmployeeID = record.iSupplierID = record.iLedgerID = record.iStockID = record.iSource = 0;
-
+                // Every accepted assignment first zeroes all four account columns and Source, so at
+                // most one account column can end up set.
                 if (value == null)
                 {
+                    record.iEmployeeID = record.iSupplierID = record.iLedgerID = record.iStockID = record.iSource = 0;
                     account = null;
                 }
                 else
@@ -191,6 +190,8 @@ namespace SyreTra
                         throw new EvolutionException("Account cannot be changed on a processed (active or complete) line.");
 
                     RecordBase.RejectUnsaved(value, "The account being assigned to the job transaction has not been saved yet");
+
+                    record.iEmployeeID = record.iSupplierID = record.iLedgerID = record.iStockID = record.iSource = 0;
 
                     account = value;
                     // A caller-supplied description is kept; the account description fills it only
@@ -341,7 +342,7 @@ namespace SyreTra
                 if (this.InventoryItem == null || this.Warehouse == null)
                     throw new EvolutionException("Cannot set the bin location on a job detail record before specifying the inventory item and the warehouse.");
 
-                if (value != bin.ID)
+                if (bin == null || value != bin.ID)
                 {
                     bin = new InventoryBin(value);
                 }
@@ -376,10 +377,12 @@ namespace SyreTra
                     if (this.BinLocation != null && RecordBase.AreEqual(this.BinLocation, value))
                         return;
 
-                    // Clearing the bin zeroes only the stored link ID.
+                    // Clearing the bin zeroes the stored link ID and drops the cached bin and context.
                     if (value == null)
                     {
                         record.iStockBinLocationID = 0;
+                        bin = null;
+                        binLocationContext = null;
                     }
                     else
                     {
@@ -395,6 +398,7 @@ namespace SyreTra
                         // ReturnStockBinLocation, not the bin's own ID.
                         record.iStockBinLocationID = BinLocationContext.ReturnStockBinLocation(this.InventoryItem, this.Warehouse, value).ID;
                         bin = value;
+                        binLocationContext = null;
                     }
                 }
                 else
@@ -614,6 +618,7 @@ namespace SyreTra
             {
                 record.cDescription = "Return " + record.cDescription;
                 record.iStatus = (int)JobCard.JobStatus.Completed;
+                initStatus = Status;
             }
             else
                 record.fTransWIPAvailable = this.TotalCost * internRectifier;
@@ -1198,7 +1203,7 @@ namespace SyreTra
                                                         + "Use the SetAttributeQuantities method instead.");
 
                     // Once a line is saved and past New, its quantity is frozen.
-                    if (Status != JobCard.JobStatus.New && LongID != 0 && record.fTransQty != value)
+                    if (Status != JobCard.JobStatus.New && LongID != 0 && Quantity != value)
                         throw new EvolutionException
 						("The quantity cannot be changed on a processed (active or complete) line.");
 
@@ -1566,8 +1571,7 @@ namespace SyreTra
         [Obsolete("Use WarehouseContext instead.")]
         public WarehouseContext WarehouseData { get { return WarehouseContext; } set { WarehouseContext = value; } }
         /// <summary>
-        /// Built lazily from the cached account field and the stored warehouse ID, so it needs an
-        /// inventory account to have been assigned.
+        /// Built lazily from the line's inventory item and the stored warehouse ID.
         /// </summary>
         public WarehouseContext WarehouseContext
         {
@@ -1575,7 +1579,7 @@ namespace SyreTra
             {
                 if (warehouseContext == null)
                     if(record.iWarehouseID > 0)
-                        warehouseContext = new WarehouseContext((InventoryItem)account, record.iWarehouseID);
+                        warehouseContext = new WarehouseContext(this.InventoryItem, record.iWarehouseID);
 
                 return warehouseContext;
             }
@@ -1926,7 +1930,7 @@ namespace SyreTra
             RecordBase.RejectNull(jobCard, "Job detail object has to be assigned to an job card before being saved.");
             RecordBase.RejectUnsaved(jobCard, "Job detail object cannot be saved before its parent (job card) is saved.");
 
-            RecordBase.RejectNull(Account == null, "An 'active' job transaction requires that an account be specified.");
+            RecordBase.RejectNull(Account, "An 'active' job transaction requires that an account be specified.");
             // A new line cannot be saved as Completed, and a saved line cannot be moved to
             // Completed. Removals reach Completed inside Save only after this check has run.
             if ((IsSaved == false) && Status == JobCard.JobStatus.Completed)
@@ -1996,7 +2000,7 @@ namespace SyreTra
                     }
 
                     double available = 0;
-                    double required = System.Math.Abs(Quantity);
+                    double required = System.Math.Abs(StockingUnitQuantity);
 
                     // The bin-level check runs only for multi-bin warehouses with a bin set.
                     if (InventoryItem.IsWarehouseTracked && Warehouse != null && Warehouse.AllowMultipleBins)
@@ -2030,7 +2034,7 @@ namespace SyreTra
                     // One WIP total is compared at every level, so the levels differ only in the
                     // message they produce.
                     double available = AvailableWipQty();
-                    double required = System.Math.Abs(Quantity);
+                    double required = System.Math.Abs(StockingUnitQuantity);
                     if (InventoryItem.IsWarehouseTracked && Warehouse != null && Warehouse.AllowMultipleBins)
                     {
                         if (BinLocation != null)
