@@ -112,6 +112,7 @@ namespace SyreTra
             if (detailRecord.Status != RecordStatus.Unconfirmed)
                 throw new EvolutionException("A confirmed (or partially cofirmed) line cannot be deleted.");
             InnerList.Remove(detailRecord);
+            reIndex();
             // Lines never saved (LongID 0) are simply dropped; there is nothing to delete.
             if (detailRecord.LongID > 0)
                 deletedItems.Add(detailRecord);
