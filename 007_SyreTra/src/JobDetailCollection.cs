@@ -171,6 +171,7 @@ namespace SyreTra
         throw new EvolutionException( "A confirmed (or partially cofirmed) line cannot be deleted." );
 
       InnerList.Remove( detailRecord );
+      reIndex();
 
       // Only stored lines (LongID above 0) are queued for deletion at Save.
       if ( detailRecord.LongID > 0 )
