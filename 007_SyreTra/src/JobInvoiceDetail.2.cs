@@ -125,10 +125,9 @@ namespace SyreTra
 			}
 			set
 			{
-				this.record.iLedgerID = this.record.iStockID = this.record.iSupplierID = this.record.iEmployeeId = this.record.iSource = 0;
-
 				if (value == null)
 				{
+					this.record.iLedgerID = this.record.iStockID = this.record.iSupplierID = this.record.iEmployeeId = this.record.iSource = 0;
 					this.account = null;
 					return;
 				}
@@ -137,6 +136,7 @@ namespace SyreTra
 				{
 					return;
 				}
+				this.record.iLedgerID = this.record.iStockID = this.record.iSupplierID = this.record.iEmployeeId = this.record.iSource = 0;
 				this.account = value;
 
 				if (string.IsNullOrEmpty(this.Description))
@@ -275,6 +275,8 @@ namespace SyreTra
 						if (value == null)
 						{
 							this.record.iStockBinLocationID = 0;
+							this.bin = null;
+							this.binLocationContext = null;
 						}
 						else
 						{
@@ -288,6 +290,7 @@ namespace SyreTra
 
 							this.record.iStockBinLocationID = BinLocationContext.ReturnStockBinLocation(this.InventoryItem, this.Warehouse, value).ID;
 							this.bin = value;
+							this.binLocationContext = null;
 						}
 						break;
 
@@ -801,7 +804,7 @@ namespace SyreTra
 			{
 				if(this.warehouseContext == null && this.record.iWarehouseID > 0)
 				{
-					this.warehouseContext = new WarehouseContext((InventoryItem)this.account, this.record.iWarehouseID);
+					this.warehouseContext = new WarehouseContext(this.InventoryItem, this.record.iWarehouseID);
 				}
 				
 				return this.warehouseContext;
