@@ -223,7 +223,14 @@ namespace SyreTra
         public int APControlAccountID
         {
             get { return record.M1CreditorLink; }
-            set { record.M1CreditorLink = value; }
+            set
+            {
+                if (record.M1CreditorLink != value)
+                {
+                    record.M1CreditorLink = value;
+                    apAccount = null;
+                }
+            }
         }
 
         /// <value>
@@ -251,7 +258,14 @@ namespace SyreTra
         public int ARControlAccountID
         {
             get { return record.M1DebtorLink; }
-            set { record.M1DebtorLink = value; }
+            set
+            {
+                if (record.M1DebtorLink != value)
+                {
+                    record.M1DebtorLink = value;
+                    arAccount = null;
+                }
+            }
         }
         /// <value>
         /// Gets/sets the GL Account record which will receive the invoice debit.
@@ -532,7 +546,7 @@ namespace SyreTra
         {
             if (Code.Length == 0)
                 throw new EvolutionException("Code cannot be empty");
-            RejectDuplicate(FindByCode(Code), new EvolutionException("A Job Transaction with code '{0}' already exists.", Code));
+            RejectDuplicate(FindByCode(Source, Code), new EvolutionException("A Job Transaction with code '{0}' already exists.", Code));
 
             if (ID == 0)
                 record.Insert();
