@@ -198,7 +198,14 @@ namespace SyreTra
 		public int APControlAccountID
 		{
 			get { return record.M1CreditorLink; }
-			set { record.M1CreditorLink = value; }
+			set
+			{
+				if (record.M1CreditorLink != value)
+				{
+					record.M1CreditorLink = value;
+					apAccount = null;
+				}
+			}
 		}
 		public GLAccount ARControlAccount
 		{
@@ -212,7 +219,14 @@ namespace SyreTra
 		public int ARControlAccountID
 		{
 			get { return record.M1DebtorLink; }
-			set { record.M1DebtorLink = value; }
+			set
+			{
+				if (record.M1DebtorLink != value)
+				{
+					record.M1DebtorLink = value;
+					arAccount = null;
+				}
+			}
 		}
 		public GLAccount StockAccount
 		{
@@ -409,9 +423,9 @@ namespace SyreTra
 				throw new EvolutionException("Code cannot be empty");
 			}
 
-			// The duplicate lookup uses the code without the source, so a code already used by any
-			// source is the one passed to RejectDuplicate with this exception.
-			RejectDuplicate(FindByCode(Code), new EvolutionException("A Job Transaction with code '{0}' already exists.", Code));
+			// The duplicate lookup uses the code together with this type's source, so only a row
+			// under the same source is the one passed to RejectDuplicate with this exception.
+			RejectDuplicate(FindByCode(Source, Code), new EvolutionException("A Job Transaction with code '{0}' already exists.", Code));
 
 			// An ID of 0 means the record has not yet been stored, so it is inserted; otherwise
 			// the existing row is updated.
