@@ -230,13 +230,15 @@ namespace SyreTra
             RejectDuplicate(FindByCode(Code), new EvolutionException("Journal batch '{0}' already exists.", Code));
 
             // ID 0 means the header has never been inserted.
-            if (ID == 0)
+            bool inserted = ID == 0;
+            if (inserted)
                 record.Insert();
             else
                 record.Update();
 
-            // Runs after Insert so that ID holds the new key; it also runs on every update.
-            AddNewBatchPermissions();
+            // Runs after Insert so that ID holds the new key; an update does not run it.
+            if (inserted)
+                AddNewBatchPermissions();
 
             // Lines are saved last because each line copies the header ID when it saves and
             // rejects a header that has not been saved.
