@@ -63,7 +63,7 @@ namespace SyreTra
 			// Loads the line through the record cache and captures the account currency at load
 			// time.
 			record			= (DBJrBatchLines) RecordCacheManager.Fetch(typeof(DBJrBatchLines),id);
-			accountCurrency	= Account.Currency;
+			accountCurrency	= Account != null ? Account.Currency : null;
 		}
 
 		#endregion
@@ -531,6 +531,8 @@ namespace SyreTra
             clone.record = (DBJrBatchLines)record.Clone();
 			clone.record.idBatchLines =0;
 			clone.record.iBatchesID=0;
+			clone.fcQueue = new Utils.LimitedQueue(2);
+			clone.fcDiscountQueue = new Utils.LimitedQueue(2);
 			return clone;
         }
        #region currency_exchange_and_foreign_currency_values
