@@ -93,7 +93,7 @@ namespace SyreTra
             // Reads the line through the record cache, then seeds AccountCurrency from the
             // currency of the line's account.
             record = (Database.DBJrBatchLines)RecordCacheManager.Fetch(typeof(Database.DBJrBatchLines), id);
-            accountCurrency = Account.Currency;
+            accountCurrency = Account == null ? null : Account.Currency;
         }
         #endregion
 
@@ -664,12 +664,14 @@ namespace SyreTra
         {
             JournalBatchDetail clone;
             // MemberwiseClone shares the owner and the cached related objects, but the record is
-            // copied with both keys zeroed. Saving the clone therefore inserts a new line, and the
-            // clone is not added to any collection.
+            // copied with both keys zeroed and the clone gets its own currency queues. Saving the
+            // clone therefore inserts a new line, and the clone is not added to any collection.
             clone = (JournalBatchDetail)MemberwiseClone();
             clone.record = (Database.DBJrBatchLines)record.Clone();
             clone.record.idBatchLines = 0;
             clone.record.iBatchesID = 0;
+            clone.fcQueue = new Utils.LimitedQueue(2);
+            clone.fcDiscountQueue = new Utils.LimitedQueue(2);
             return clone;
         }
 
