@@ -76,7 +76,7 @@ namespace SyreTra
 				// stored text again, and an empty stored name leaves it Unknown.
 				if (tableName == NoteTableName.Unknown) {
 					if (!String.IsNullOrEmpty(this.record.cNOTETBLTableName))
-						tableName = (NoteTableName) Enum.Parse(typeof(NoteTableName), this.record.cNOTETBLTableName);
+						tableName = (NoteTableName) Enum.Parse(typeof(NoteTableName), this.record.cNOTETBLTableName, true);
 				}
 				return tableName; 
 			}
