@@ -181,6 +181,7 @@ namespace SyreTra
             {
                 note.UpdateOwner(owner);
                 note.Modified = DateTime.Now;
+                note.AgentID = (DatabaseContext.CurrentAgentID != 0) ? DatabaseContext.CurrentAgentID : 1;
                 note.Text = message;
             }
         }
@@ -308,6 +309,12 @@ namespace SyreTra
             foreach (Note note in InnerList)
             {
                 note.Delete();
+            }
+
+            // Remove notes already queued for deletion.
+            foreach (Note note in deletedItems)
+            {
+                note.DeleteFinal();
             }
 
             InnerList.Clear();
