@@ -3,7 +3,7 @@
  * notes table name and reading the owner's ID by reflection. Loading keeps at most the first
  * stored note. Add either creates that single note or appends the message to every loaded note.
  * Removals of stored notes are queued and deleted from the database only when Save runs, after the
- * remaining notes are saved. Each Add or Remove raises CollectionChanged.
+ * remaining notes are saved, or when Delete runs. Each Add or Remove raises CollectionChanged.
  */
 using System.Windows.Forms;
 
@@ -62,7 +62,8 @@ namespace SyreTra
 		}
 
 		/// <summary>
-		/// Holds notes that were removed after being stored, waiting for Save to delete them.
+		/// Holds notes that were removed after being stored, waiting for Save or Delete to delete
+		/// them.
 		/// </summary>
 		private readonly ArrayList deletedItems = new ArrayList();
 		private Object owner;
@@ -176,8 +177,10 @@ namespace SyreTra
 			foreach (Note note in this)
 			{
 				note.UpdateOwner(owner);
-				// Modified is set before Text so the appended header carries the current time.
+				// Modified and AgentID are set before Text so the appended header carries the
+				// current time and agent.
 				note.Modified = DateTime.Now;
+				note.AgentID = DatabaseContext.CurrentAgentID != 0 ? DatabaseContext.CurrentAgentID : 1;
 				note.Text = message;
 			}
 		}
@@ -261,6 +264,10 @@ namespace SyreTra
 		{
 			foreach (Note note in this.InnerList) {
 				note.Delete();
+			}
+
+			foreach (Note note in this.deletedItems) {
+				note.DeleteFinal();
 			}
 
 			this.InnerList.Clear();
