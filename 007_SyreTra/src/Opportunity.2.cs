@@ -187,8 +187,8 @@ namespace SyreTra
 			get { return record.iOpportunityStageID; }
 			set
 			{
-				// The cached stage is not cleared here, so Stage can keep returning the old object
-				// after the ID changes.
+				// Clearing the cache makes Stage reload from the new ID.
+				stage = null;
 				record.iOpportunityStageID = value;
 			}
 		}
@@ -258,9 +258,9 @@ namespace SyreTra
 			{
 				if (value == null)
 				{
-					// Only the ID is cleared on null and the cached state is kept, so the State
-					// getter keeps returning the old object.
+					// Null clears both the ID and the cached state.
 					record.iOpportunityStatusID = 0;
+					state = null;
 					return;
 				}
 
@@ -426,6 +426,9 @@ namespace SyreTra
 				// Setting the same ID returns early and writes nothing.
 				if (record.iActiveInvNumID == value)
 					return;
+
+				if (quote != null && quote.ID != value)
+					quote = null;
 				
 				record.iActiveInvNumID = value; 
 			}
