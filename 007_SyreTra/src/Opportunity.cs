@@ -145,12 +145,12 @@ namespace SyreTra
 		}
 
 		/// <summary>
-		/// Unlike StateID, this setter writes the id but leaves any cached Stage object as it is.
+		/// Like StateID, this setter writes the id and drops any cached Stage object.
 		/// </summary>
 		public int StageID
 		{
 			get { return record.iOpportunityStageID; }
-			set { record.iOpportunityStageID = value; }
+			set { stage = null; record.iOpportunityStageID = value; }
 		}
 		public OpportunityStage Stage
 		{
@@ -199,7 +199,10 @@ namespace SyreTra
 			set
 			{
 				if (value == null)
+				{
+					state = null;
 					record.iOpportunityStatusID = 0;
+				}
 				else
 				{
 					// The state must already have an ID before it can be linked.
@@ -319,6 +322,8 @@ namespace SyreTra
             {
 				if (record.iActiveInvNumID == value)
 					return;
+				if (quote != null && quote.ID != value)
+					quote = null;
 				record.iActiveInvNumID = value;
             }
 		}
