@@ -46,7 +46,7 @@ namespace SyreTra
             string _crit = String.Empty;
             // Single quotes are doubled so the lot number can be embedded in the SQL criteria
             // text.
-            _crit = !String.IsNullOrEmpty(lotNumber) ? String.Format("cLotDescription = '{0}' and iStockID = {1}", lotNumber.Replace("'", "''"), InventoryItem.ID) : String.Empty;
+            _crit = !String.IsNullOrEmpty(lotNumber) ? String.Format("cLotDescription = '{0}' and iStockID = {1}", lotNumber.Replace("'", "''"), InventoryItemID) : String.Empty;
             
             // Unknown lot, bin or unit codes leave the matching property null rather than
             // throwing.
@@ -282,6 +282,7 @@ namespace SyreTra
                 else
                     record.iStockBinLocationID = BinLocationContext.ReturnStockBinLocation(this.InventoryItem, this.Warehouse, value).ID;
 
+                binLocationContext = null;
                 bin = value;
             }
         }
@@ -301,8 +302,8 @@ namespace SyreTra
 
             set
             {
-                if (value != bin.ID)
-                    bin = new InventoryBin(value);
+                if (value != BinLocationID)
+                    BinLocation = value > 0 ? new InventoryBin(value) : null;
             }
         }
 
@@ -704,9 +705,9 @@ namespace SyreTra
                 {
                     if (lot == null) throw new EvolutionException(string.Format("No Lot specified for Lot Item '{0}'", this.InventoryItem.Code));
                     // For lot items only the increase is checked against the lot in this warehouse
-                    // and bin. Any positive availability is accepted.
-                    Lot.CheckQtyAvailable(Reserved - initQtyReserve, this.detail.WarehouseID, this.detail.BinLocationID, out available);
-                    if (available <= 0) throw new EvolutionException(string.Format("Insufficient quantity of item '{0}' with lot '{1}' free for reservation.", this.InventoryItem.Code,
+                    // and bin. The increase must be covered by the lot's free quantity.
+                    if (!Lot.CheckQtyAvailable(Reserved - initQtyReserve, this.detail.WarehouseID, this.detail.BinLocationID, out available))
+                        throw new EvolutionException(string.Format("Insufficient quantity of item '{0}' with lot '{1}' free for reservation.", this.InventoryItem.Code,
                         this.Lot.Code));
                 }
                 else
@@ -1331,10 +1332,9 @@ namespace SyreTra
                         ? Defaults.NullDate
                         : this.Lot.ExpiryDate;
 
-                    // With the lot unchanged, only the reserved change from the last
-                    // UpdateOrderQuantity call is applied to the lot. That relies on the shared
-                    // static updateSOPOQty still holding the values from the save that ran just
-                    // before this.
+                    // With the lot unchanged, only this line's reserved change, left on the shared
+                    // static updateSOPOQty by OnSave or its UpdateOrderQuantity call, is applied
+                    // to the lot.
                     if (initLotID == LotID)
                     {
                         if (!updateSOPOQty.fQtyReservedChange.IsNull
@@ -1862,6 +1862,9 @@ namespace SyreTra
             // Validation compares Reserved with initQtyReserve, so it has to run before the
             // baselines are overwritten below.
             Validate();
+            // The shared command starts from this line's own reserved change (none for quotes), so
+            // InitiateLotItem never applies another line's change when no update runs below.
+            updateSOPOQty.fQtyReservedChange = document.State == DocumentState.Quote ? SqlDouble.Null : (SqlDouble)(Reserved - initQtyReserve);
             // Quotes never book order or reserved quantities against stock.
             if (document.State != DocumentState.Quote)
             {
@@ -1938,7 +1941,7 @@ namespace SyreTra
         public override string ToString()
         {
             if (this.InventoryItem == null) return base.ToString();
-            return $"{this.InventoryItem.Description} : {this.Warehouse.Description} : {this.Quantity}";
+            return $"{this.InventoryItem.Description} : {this.Warehouse?.Description} : {this.Quantity}";
         }
 
         internal event TransactionBase.GLPostingEventHandler GLDebitPosting;
