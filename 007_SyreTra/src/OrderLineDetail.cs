@@ -97,7 +97,7 @@ namespace SyreTra
             // lot number are doubled so the code can sit inside the quoted criteria text.
             var critLot = string.Empty;
             critLot = !string.IsNullOrEmpty(lotNumber) 
-                ? string.Format("cLotDescription = '{0}' and iStockID = {1}" , lotNumber.Replace("'", "''"), InventoryItem.ID) 
+                ? string.Format("cLotDescription = '{0}' and iStockID = {1}" , lotNumber.Replace("'", "''"), InventoryItemID) 
                 : string.Empty;
             
             if (!string.IsNullOrEmpty(lotNumber))
@@ -427,6 +427,7 @@ namespace SyreTra
                 // Null clears the link. Otherwise the stock bin location for this item, warehouse
                 // and bin is looked up and its ID stored, so the item and warehouse must be set
                 // before the bin.
+                binLocationContext = null;
                 if (value == null)
                     record.iStockBinLocationID = 0;
                 else
@@ -448,8 +449,8 @@ namespace SyreTra
             }
             set 
             {
-                if (value != bin.ID) 
-                    bin = new InventoryBin(value); }
+                if (value != BinLocationID) 
+                    BinLocation = value > 0 ? new InventoryBin(value) : null; }
         }
         /// <summary>
         /// Warehouse bin location context of this line. If this exists for an order line, then the bin location should have been taken from here and not directly from the bin location record.
@@ -459,8 +460,8 @@ namespace SyreTra
             get
             {
                 // Resolved once, only when item, warehouse and bin are all known, then cached.
-                // Later changes to the bin or warehouse do not refresh it unless it is assigned
-                // again. OnSave stores this context's ID as the line's bin link, so this cache
+                // Assigning BinLocation clears it; later changes to the warehouse do not refresh it
+                // unless it is assigned again. OnSave stores this context's ID as the line's bin link, so this cache
                 // decides which bin is saved.
                 if (binLocationContext == null)
                 {
@@ -1054,15 +1055,14 @@ namespace SyreTra
 
                         // For lot items the lot must be set, and the lot is asked whether the
                         // added reservation is available in the detail's warehouse and bin. A
-                        // reported free quantity of zero or less fails.
+                        // failed availability check fails.
                         if (detail.InventoryItem.IsLotTracked)
                         {
                             if (lot == null)
                                 throw new EvolutionException(string.Format("No Lot specified for Lot Item '{0}'", InventoryItem.Code));
 
-                            Lot.CheckQtyAvailable(Reserved - initQtyReserve,
-                                detail.WarehouseID, detail.BinLocationID, out quantityFree);
-                            if (quantityFree <= 0.0)
+                            if (!Lot.CheckQtyAvailable(Reserved - initQtyReserve,
+                                detail.WarehouseID, detail.BinLocationID, out quantityFree))
                                 throw new EvolutionException(string.Format("Insufficient quantity of item '{0}' with lot '{1}' free for reservation.", InventoryItem.Code, Lot.Code));
                         }
                         else
@@ -2290,6 +2290,9 @@ namespace SyreTra
             // Runs before any quantity is posted, so a failed reservation check leaves the totals
             // untouched.
             Validate();
+            // The shared command starts from this line's own reserved change (none for quotes), so
+            // InitiateLotItem never applies another line's change when no update runs below.
+            updateSOPOQty.fQtyReservedChange = document.State == DocumentState.Quote ? SqlDouble.Null : (SqlDouble)(Reserved - initQtyReserve);
 
             // Quotes never change stock totals. Other states post when the document is unprocessed
             // or partially processed, or when it is not being processed.
