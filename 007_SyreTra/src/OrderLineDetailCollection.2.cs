@@ -491,9 +491,11 @@ namespace SyreTra
             // Remove any deleted items.
             if (!IsDeletedEmpty())
             {
-                // Only the first queued delete is finalised, yet the whole queue is cleared after
-                // it.
-                SingleDeleted.DeleteFinal();
+                // Every queued delete is finalised before the whole queue is cleared.
+                foreach (OrderLineDetail deleted in deletedItems)
+                {
+                    deleted.DeleteFinal();
+                }
             }
 
             deletedItems.Clear();
