@@ -3,8 +3,8 @@
  * quantities. A new line starts with one blank detail, while a stored line loads its details from
  * the database in ID order. Adding goes through the owning line's BeforeAddLineDetail veto unless
  * the owner is loading, and each add or removal raises CollectionChanged. Saving, processing,
- * detaching and owner changes act only on the first detail (Single) and the first pending removal,
- * so the collection holds a single detail behind a list interface.
+ * detaching and owner changes act only on the first detail (Single), so the collection holds a
+ * single detail behind a list interface; saving deletes every pending removal.
  */
 namespace SyreTra
 {
@@ -534,12 +534,12 @@ namespace SyreTra
 		/// </summary>
 		internal void Save()
 		{
-			// Only the first detail is saved and only the first queued removal is deleted, after
-			// which the queue is emptied.
+			// Only the first detail is saved; every queued removal is deleted, after which the
+			// queue is emptied.
 			if (!IsEmpty())
 				this.Single.Save();
-			if (!IsDeletedEmpty())
-				this.SingleDeleted.DeleteFinal();
+			foreach (OrderLineDetail deletedDetail in this.deletedItems)
+				deletedDetail.DeleteFinal();
 			this.deletedItems.Clear();
 		}
 
