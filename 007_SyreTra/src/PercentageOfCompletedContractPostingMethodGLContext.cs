@@ -26,13 +26,13 @@ namespace SyreTra
 		#endregion
         #region TransactionTypePostingMethodGLContextBase Overides
         /// <summary>
-        /// Setting an ID directly does not clear the cached account, so WIPAccount can still return
-        /// the account that was loaded before. The same applies to every ID setter below.
+        /// Setting an ID directly clears the cached account, so WIPAccount loads the account
+        /// for the new ID on its next read. The same applies to every ID setter below.
         /// </summary>
         public override int WIPAccountID 
 		{ 
 			get{return record.M2WIPLink;} 
-			set{record.M2WIPLink = value;} 
+			set{record.M2WIPLink = value; wipAccount = null;} 
 		}
 		
 		public override GLAccount WIPAccount 
@@ -63,7 +63,7 @@ namespace SyreTra
 		public override int TaxAccountID 
 		{ 
 			get{return record.M2TaxLink;}
-			set{record.M2TaxLink = value;} 
+			set{record.M2TaxLink = value; taxAccount = null;} 
 		}
         
 		public override GLAccount TaxAccount 
@@ -92,7 +92,7 @@ namespace SyreTra
 		public override int StockAccountID 
 		{ 
 			get{return record.M2StockLink;} 
-			set{record.M2StockLink = value;}
+			set{record.M2StockLink = value; stockAccount = null;}
 		}
 		
 		public override GLAccount StockAccount 
@@ -121,7 +121,7 @@ namespace SyreTra
 		public override int SalesAccountID 
 		{	
 			get{return record.M2SalesLink;}
-			set{record.M2SalesLink = value;}
+			set{record.M2SalesLink = value; salesAccount = null;}
 		}
 
         public override GLAccount SalesAccount 
@@ -150,7 +150,7 @@ namespace SyreTra
 		public override int COSAccountID 
 		{ 
 			get{return record.M2COSLink;} 
-			set{record.M2COSLink = value;} 
+			set{record.M2COSLink = value; cosAccount = null;} 
 		}
 
         public override GLAccount COSAccount 
@@ -179,7 +179,7 @@ namespace SyreTra
 		public override int CustomerControlAccountID 
 		{ 
 			get{return record.M2DebtorLink;}
-			set{record.M2DebtorLink = value;}
+			set{record.M2DebtorLink = value; customerControlAccount = null;}
 		}
 
         public override GLAccount CustomerControlAccount 
@@ -208,7 +208,7 @@ namespace SyreTra
 		public override int SupplierControlAccountID 
 		{ 
 			get{return record.M2CreditorLink;} 
-			set{record.M2CreditorLink = value;} 
+			set{record.M2CreditorLink = value; suplierControlAccount = null;} 
 		}
 
         public override GLAccount SupplierControlAccount 
@@ -237,7 +237,7 @@ namespace SyreTra
 		public override int RecoveryAccountID 
 		{ 
 			get{return record.M2RecoveryLink;}
-			set{record.M2RecoveryLink = value;}
+			set{record.M2RecoveryLink = value; recoveryAccount = null;}
 		}
 
         public override GLAccount RecoveryAccount 
