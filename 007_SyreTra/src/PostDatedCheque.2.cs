@@ -62,6 +62,13 @@ namespace SyreTra
         public PostDatedCheque(int id)
         {
             this.record.Get(id);
+            this.amount = this.record.fpdcExclusive;
+            this.foreignAmount = this.record.fpdcFCExclusive;
+            this.originalTax = this.record.fpdcTax;
+            this.foreignOriginalTax = this.record.fpdcFCTax;
+            if (this.Customer != null && this.Customer.IsForeignCurrencyAccount) {
+                this.currency = this.Customer.Currency;
+            }
         }
 
         internal override int getBranchID() { return this.record.BranchID; }
@@ -517,10 +524,12 @@ namespace SyreTra
 
         protected void calcTaxValues()
         {
-            // With no tax type only the tax fields are cleared; exclusive and inclusive amounts
-            // keep earlier values.
+            // With no tax type the tax fields are cleared and the inclusive amounts equal the
+            // exclusive ones.
             if (this.TaxType == null) {
                 this.record.fpdcTax = this.record.fpdcFCTax = 0;
+                this.record.fpdcExclusive = this.record.fpdcInclusive = Utils.CurrencyRound(this.amount);
+                this.record.fpdcFCExclusive = this.record.fpdcFCInclusive = Utils.CurrencyRound(this.foreignAmount != 0 ? this.foreignAmount : this.amount);
                 return;
             }
 
@@ -552,7 +561,7 @@ namespace SyreTra
             }
 
             // Calculate foreign inclusives.
-            this.record.fpdcFCInclusive = Utils.CurrencyRound(Utils.AddTax(this.record.fpdcFCExclusive, this.TaxType.Rate));
+            this.record.fpdcFCInclusive = Utils.CurrencyRound(this.record.fpdcFCExclusive + this.record.fpdcFCTax);
         }
 
         protected void calcDiscountTaxValues()
@@ -582,9 +591,9 @@ namespace SyreTra
             if (this.discountForeignAmount != 0) {
                 this.record.fpdcDiscFCExclusive = Utils.CurrencyRound(this.discountForeignAmount);
             } else {
-                // Falls back to the full foreign amount, not the discount amount, when no foreign
-                // discount was entered.
-                this.record.fpdcDiscFCExclusive = Utils.CurrencyRound(this.foreignAmount);
+                // Without a foreign discount amount the home discount amount is used as the
+                // foreign discount exclusive value.
+                this.record.fpdcDiscFCExclusive = Utils.CurrencyRound(this.discountAmount);
             }
 
             if (this.foreignOriginalDiscountTax != 0) {
@@ -594,7 +603,7 @@ namespace SyreTra
             }
 
             // Calculate foreign inclusives.
-            this.record.fpdcDiscFCInclusive = Utils.CurrencyRound(Utils.AddTax(this.record.fpdcDiscFCExclusive, this.DiscountTaxType.Rate));
+            this.record.fpdcDiscFCInclusive = Utils.CurrencyRound(this.record.fpdcDiscFCExclusive + this.record.fpdcDiscFCTax);
         }
 
         protected void calcAmounts()
@@ -607,11 +616,11 @@ namespace SyreTra
                     this.amount = Utils.FromCurrencyRounded(this.foreignAmount, this.ExchangeRate);
                 } else if (!this.fcQueue.Contains(DrCrTransaction.FcCalcElement.ForeignAmount)) {
                     this.foreignAmount = Utils.ToCurrencyRounded(this.amount, this.ExchangeRate);
+                } else if (!this.fcQueue.Contains(DrCrTransaction.FcCalcElement.ExchangeRate)) {
+                    // Only when both amounts were supplied is the rate reset to their ratio, e.g.
+                    // 150.00 home and 10.00 foreign give 15.
+                    this.setExchangeRate(Utils.GetRate(this.amount, this.foreignAmount));
                 }
-
-                // The rate is then reset to the ratio of the two amounts, e.g. 150.00 home and
-                // 10.00 foreign give 15.
-                this.setExchangeRate(Utils.ToCurrencyRounded(this.amount, this.foreignAmount));
             }
 
             this.calcTaxValues();
