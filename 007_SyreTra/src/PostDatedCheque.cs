@@ -86,6 +86,12 @@ namespace SyreTra
 		public PostDatedCheque(int id)
 		{
 			this.record.Get(id);
+			this.amount = this.record.fpdcExclusive;
+			this.foreignAmount = this.record.fpdcFCExclusive;
+			this.originalTax = this.record.fpdcTax;
+			this.foreignOriginalTax = this.record.fpdcFCTax;
+			if ((this.Customer != null) && (this.Customer.IsForeignCurrencyAccount))
+				this.currency = this.Customer.Currency;
 		}
 		#region BranchedRecordBase abstract method implementations.
 		internal override int getBranchID()
@@ -602,11 +608,13 @@ namespace SyreTra
 		#region Calculations
 		protected void calcTaxValues()
 		{
-			// Without a tax type only the tax fields are zeroed; the exclusive and inclusive
-			// fields keep whatever they held.
+			// Without a tax type the tax fields are zeroed and the inclusive fields equal the
+			// exclusive ones.
 			if (this.TaxType == null)
 			{
 				this.record.fpdcTax = this.record.fpdcFCTax = 0.00;
+				this.record.fpdcExclusive = this.record.fpdcInclusive = Utils.CurrencyRound(this.amount);
+				this.record.fpdcFCExclusive = this.record.fpdcFCInclusive = Utils.CurrencyRound(this.foreignAmount != 0.00 ? this.foreignAmount : this.amount);
 
 				return;
 			}
@@ -632,9 +640,8 @@ namespace SyreTra
 				this.record.fpdcFCTax = Utils.CurrencyRound(this.foreignOriginalTax);
 			else
 				this.record.fpdcFCTax = this.foreignOriginalTax = Utils.CurrencyRound((this.record.fpdcFCExclusive * this.TaxType.Rate / 100.00));
-			// Foreign inclusive is computed with Utils.AddTax from the foreign exclusive amount
-			// and the rate, not from fpdcFCTax.
-			this.record.fpdcFCInclusive = Utils.CurrencyRound(Utils.AddTax(this.record.fpdcFCExclusive, this.TaxType.Rate));
+			// Foreign inclusive is the foreign exclusive amount plus fpdcFCTax.
+			this.record.fpdcFCInclusive = Utils.CurrencyRound(this.record.fpdcFCExclusive + this.record.fpdcFCTax);
 		}
 
 		protected void calcDiscountTaxValues()
@@ -663,12 +670,12 @@ namespace SyreTra
 			if (this.discountForeignAmount != 0.00)
 				this.record.fpdcDiscFCExclusive = Utils.CurrencyRound(this.discountForeignAmount);
 			else
-				this.record.fpdcDiscFCExclusive = Utils.CurrencyRound(this.foreignAmount);
+				this.record.fpdcDiscFCExclusive = Utils.CurrencyRound(this.discountAmount);
 			if (this.foreignOriginalDiscountTax != 0.00)
 				this.record.fpdcDiscFCTax = Utils.CurrencyRound(this.foreignOriginalDiscountTax);
 			else
 				this.record.fpdcDiscFCTax = this.foreignOriginalDiscountTax = Utils.CurrencyRound((this.record.fpdcDiscFCExclusive * this.DiscountTaxType.Rate) / 100.00);
-			this.record.fpdcDiscFCInclusive = Utils.CurrencyRound(Utils.AddTax(this.record.fpdcDiscFCExclusive, this.DiscountTaxType.Rate));
+			this.record.fpdcDiscFCInclusive = Utils.CurrencyRound(this.record.fpdcDiscFCExclusive + this.record.fpdcDiscFCTax);
 		}
 
 		protected void calcAmounts()
@@ -682,11 +689,10 @@ namespace SyreTra
 					this.amount = Utils.FromCurrencyRounded(this.foreignAmount, this.ExchangeRate);
 				else if (!this.fcQueue.Contains(DrCrTransaction.FcCalcElement.ForeignAmount))
 					this.foreignAmount = Utils.ToCurrencyRounded(this.amount, this.ExchangeRate);
-
-				// The stored rate is then derived again from the amount pair and written directly,
-				// bypassing the queue; setExchangeRate throws if the result is not 1.00 while
-				// Currency is null.
-				this.setExchangeRate(Utils.ToCurrencyRounded(this.amount, this.foreignAmount));
+				// Only when both amounts were supplied and the rate was not is the stored rate
+				// derived from the amount pair, at exchange-rate precision, bypassing the queue.
+				else if (!this.fcQueue.Contains(DrCrTransaction.FcCalcElement.ExchangeRate))
+					this.setExchangeRate(Utils.GetRate(this.amount, this.foreignAmount));
 			}
 
 			this.calcTaxValues();
