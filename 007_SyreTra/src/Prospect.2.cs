@@ -371,7 +371,7 @@ namespace SyreTra
 
 		protected internal override void OnSave()
 		{
-			if (CompanyName.Length == 0)
+			if (String.IsNullOrEmpty(CompanyName))
 				throw new EvolutionException("Prospect's company name cannot be empty");
 
 			// Addresses are copied onto the record before Insert or Update, so edits made through
@@ -405,10 +405,10 @@ namespace SyreTra
 			// existing address columns stay as they are.
 			if (m_postalAddress == null)
 			{
-				// if the postal address hasn't been instantiated, create a new one
+				// if the postal address hasn't been instantiated, build it from the record's stored lines
 				// this makes sure the description of the concept is enforced
 				// postal address = empty if not specified
-				m_postalAddress = new Address();
+				m_postalAddress = PostalAddress;
 			}
 			else if (m_postalAddress.IsDirty)
 			{
@@ -417,7 +417,7 @@ namespace SyreTra
 			}
 			if (m_physicalAddress == null)
 			{
-				m_physicalAddress = new Address();
+				m_physicalAddress = PhysicalAddress;
 			}
 			else if (m_physicalAddress.IsDirty)
 			{
