@@ -391,11 +391,11 @@ namespace SyreTra
 
 		private void saveAddresses()
 		{
-			// An address that was never read is replaced by a blank cached Address and the record
-			// columns are left untouched. An address that was read and then edited is written back
+			// An address that was never read is built from the record columns, which are left
+			// untouched. An address that was read and then edited is written back
 			// through its setter, which also clears IsDirty.
 			if (postalAddress == null)
-				postalAddress = new e.Address();
+				postalAddress = PostalAddress;
 			else 
 				if (postalAddress.IsDirty)
 			{
@@ -403,7 +403,7 @@ namespace SyreTra
 			}
 
 			if (physicalAddress == null)
-				physicalAddress = new e.Address();
+				physicalAddress = PhysicalAddress;
 			else 
 				if (physicalAddress.IsDirty)
 			{
