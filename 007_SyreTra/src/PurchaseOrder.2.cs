@@ -320,7 +320,7 @@ namespace SyreTra
                 for (int j = 0; j < supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup.Count; ++j)
                 {
                     supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyToProcess =
-                    supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyLastProcessed;
+                    ArchiveDoc.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyLastProcessed;
                 }
             }
         }
@@ -625,8 +625,8 @@ namespace SyreTra
                     lineVarRnd = 0;
                     ratio = 1;
 
-                    accrualLine.Debit = det.TotalToProcessAfterDocumentDiscountExcl / det.ToProcess + det.TotalAdditionalCost / det.ToProcess;
-                    accrualLine.ForeignDebit = det.TotalToProcessAfterDocumentDiscountExclForeign / det.ToProcess + det.TotalAdditionalCostForeign / det.ToProcess;
+                    accrualLine.Debit = det.TotalToProcessAfterDocumentDiscountExcl + det.TotalAdditionalCost;
+                    accrualLine.ForeignDebit = det.TotalToProcessAfterDocumentDiscountExclForeign + det.TotalAdditionalCostForeign;
 
                     GLTransaction glLine = (GLTransaction)accrualLine.Clone();
                     AddFinancialLineLedgerPostingsForUnprocessedSINV(glLine, det);
@@ -716,8 +716,8 @@ namespace SyreTra
             accrualLine.TaxAccount = null;
             // The accrual is credited and the line's GL account is debited by the same amount, so
             // a new GL line adds no net change to the accrual.
-            accrualLine.Credit = det.TotalToProcessAfterDocumentDiscountExcl / det.ToProcess + det.TotalAdditionalCost / det.ToProcess;
-            accrualLine.ForeignCredit = det.TotalToProcessAfterDocumentDiscountExclForeign / det.ToProcess + det.TotalAdditionalCostForeign / det.ToProcess;
+            accrualLine.Credit = det.TotalToProcessAfterDocumentDiscountExcl + det.TotalAdditionalCost;
+            accrualLine.ForeignCredit = det.TotalToProcessAfterDocumentDiscountExclForeign + det.TotalAdditionalCostForeign;
 
             glBatch.Add(accrualLine, true, true);
 
