@@ -335,7 +335,7 @@ namespace SyreTra
 					supInv.Detail[i].ToProcess = supInv.Detail[i].Quantity;
 					supInv.Detail[i].LineDetail.Single.ToProcess = ArchiveDoc.Detail[i].LineDetail.Single.LastProcess;
 					for ( int j = 0; j < supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup.Count; j++ ) {
-						supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyToProcess = supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyLastProcessed;
+						supInv.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyToProcess = ArchiveDoc.Detail[i].LineDetail.Single.AttributeTxQuantityGroup[j].QtyLastProcessed;
 					}
 				}
 			}
@@ -463,7 +463,7 @@ namespace SyreTra
 		public static long Find(string criteria) {
 			// The caller's criteria is appended as raw filter text after fixed conditions on
 			// document type and the document states 1 and 3.
-			return OrderBase.Find("DocType = " + (int)DocumentType.PurchaseOrder + " and DocState in (1, 3) and " + criteria);
+			return OrderBase.Find("DocType = " + (int)DocumentType.PurchaseOrder + " and DocState in (1, 3) " + (string.IsNullOrEmpty(criteria) ? string.Empty : "and " + criteria));
 		}
 		/// <summary>Returns a table of PurchaseOrder documents.</summary>
 		/// <param name="criteria">Criteria used to list certain PurchaseOrder documents.</param>
@@ -640,8 +640,8 @@ namespace SyreTra
 				// so its debit is taken from its own amounts and a balancing pair is posted by
 				// AddFinancialLineLedgerPostingsForUnprocessedSINV.
 				if ( grvDetail == null && detail.Account is GLAccount ) {
-					crTran.Debit = (detail.TotalToProcessAfterDocumentDiscountExcl / detail.ToProcess) + (detail.TotalAdditionalCost / detail.ToProcess);
-					crTran.ForeignDebit = (detail.TotalToProcessAfterDocumentDiscountExclForeign / detail.ToProcess) + (detail.TotalAdditionalCostForeign / detail.ToProcess);
+					crTran.Debit = detail.TotalToProcessAfterDocumentDiscountExcl + detail.TotalAdditionalCost;
+					crTran.ForeignDebit = detail.TotalToProcessAfterDocumentDiscountExclForeign + detail.TotalAdditionalCostForeign;
 					GLTransaction accrualLine = (GLTransaction)crTran.Clone();
 					AddFinancialLineLedgerPostingsForUnprocessedSINV(accrualLine, detail);
 				}
@@ -751,8 +751,8 @@ namespace SyreTra
 			accrualLine.TaxRate = null;
 			accrualLine.Tax = accrualLine.ForeignTax = 0;
 			accrualLine.TaxAccount = null;
-			accrualLine.Credit = (det.TotalToProcessAfterDocumentDiscountExcl / det.ToProcess) + (det.TotalAdditionalCost / det.ToProcess);
-			accrualLine.ForeignCredit = (det.TotalToProcessAfterDocumentDiscountExclForeign / det.ToProcess) + (det.TotalAdditionalCostForeign / det.ToProcess);
+			accrualLine.Credit = det.TotalToProcessAfterDocumentDiscountExcl + det.TotalAdditionalCost;
+			accrualLine.ForeignCredit = det.TotalToProcessAfterDocumentDiscountExclForeign + det.TotalAdditionalCostForeign;
 			glBatch.Add(accrualLine, true, true);
 
 			GLTransaction drNomLine = (GLTransaction)accrualLine.Clone();
@@ -882,7 +882,7 @@ namespace SyreTra
 			// total stands in.
 			double grvLineAdditionalCostTotal = !Account.IsForeignCurrencyAccount ? grvDetail.TotalAdditionalCost : grvDetail.TotalAdditionalCostForeign;
 			double grvLineUnAccrAmt = (grvDetail.TotalLastProcessExclForeignAfterDocumentDiscount / grvDetail.LastProcess) + (grvLineAdditionalCostTotal / grvDetail.LastProcess);
-			double sinvLineUnAccrAmt = (det.TotalToProcessAfterDocumentDiscountExclForeign / det.ToProcess) + (grvLineAdditionalCostTotal / det.ToProcess);
+			double sinvLineUnAccrAmt = (det.TotalToProcessAfterDocumentDiscountExclForeign / det.ToProcess) + (grvLineAdditionalCostTotal / grvDetail.LastProcess);
 			// Both the invoice-based and the GRV-based foreign accruals are computed, but the
 			// variance, ratio and rounding always come from the GRV-based one; the flag only
 			// chooses which accrual is returned.
