@@ -75,8 +75,8 @@ namespace SyreTra
         {
             commit.iBranchID = DatabaseContext._ContextBranch.ID;
             commit.RefType = refBase;
-            // Only the branch and prefix are passed to commit; the reference number argument is
-            // not used.
+            // Commit names the exact reference to confirm.
+            commit.RefNo = reference;
             commit.Execute();
         }
 
