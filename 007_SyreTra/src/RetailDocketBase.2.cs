@@ -192,6 +192,7 @@ namespace SyreTra
                 record.Get(id);
                 // Retrieve order lines.
                 detail = new RetailDocketDetailCollection(this);
+                tender = new RetailTenderCollection(this);
 
                 // When tax is not calculated per line, the document tax type comes from the first
                 // line.
@@ -1263,8 +1264,8 @@ namespace SyreTra
 		protected double grossToProcessTotal        { get { return Utils.CurrencyRound(nettToProcessTotal + taxToProcessTotal); } }
 		protected double grossToProcessTotalForeign { get { return Utils.CurrencyRound(nettToProcessTotalForeign + taxToProcessTotalForeign); } }
 
-        protected double grossLastProcessTotal       { get { return Utils.CurrencyRound(nettToProcessTotal + taxLastProcessTotal); } }
-        protected double grossLastProcessTotalForeign{ get { return Utils.CurrencyRound(nettToProcessTotalForeign + taxLastProcessTotalForeign); } }
+        protected double grossLastProcessTotal       { get { return Utils.CurrencyRound(nettLastProcessTotal + taxLastProcessTotal); } }
+        protected double grossLastProcessTotalForeign{ get { return Utils.CurrencyRound(nettLastProcessTotalForeign + taxLastProcessTotalForeign); } }
 
 		protected double taxTotal					{ get{ return Detail.TotalTax;}}
 		protected double taxTotalForeign			{ get{ return Detail.TotalTaxForeign;}}
@@ -1718,6 +1719,8 @@ namespace SyreTra
             ledgerTransaction = null;
             this.glBatch.Clear();
             
+            try
+            {
                 // This is set before the first check. While it is true, OnSave allows an archived
                 // document to be saved and does not increase DocVersion.
                 this.IsProcessing = true;
@@ -1850,14 +1853,16 @@ namespace SyreTra
                     // Set invoice totals.
                     record.InvTotExcl = this.TotalToProcessExcl;
                     record.InvTotTax = this.TotalToProcessTax;
-                    record.InvTotInclExRounding = record.InvTotIncl = this.TotalToProcessIncl;
+                    record.InvTotIncl = this.TotalToProcessIncl;
+                    record.InvTotInclExRounding = this.TotalToProcessInclBeforeInvoiceRounding;
                     record.InvTotExclDEx = this.nettToProcessTotal;
                     record.InvTotTaxDEx = this.taxToProcessTotal;
                     record.InvTotInclDEx = this.grossToProcessTotal;
 
                     record.fInvTotExclForeign = this.TotalToProcessExclForeign;
                     record.fInvTotTaxForeign = this.TotalToProcessTaxForeign;
-                    record.fInvTotInclForeignExRounding = record.fInvTotInclForeign = this.TotalToProcessInclForeign;
+                    record.fInvTotInclForeign = this.TotalToProcessInclForeign;
+                    record.fInvTotInclForeignExRounding = this.TotalToProcessInclForeignBeforeInvoiceRounding;
                     record.fInvTotExclDExForeign = this.nettToProcessTotalForeign;
                     record.fInvTotTaxDExForeign = this.taxToProcessTotalForeign;
                     record.fInvTotInclDExForeign = this.grossToProcessTotalForeign;
@@ -2008,6 +2013,11 @@ namespace SyreTra
                 // The audit text is only taken after a successful run.
                 this.audit = Defaults.Audit;
                 return invNumber;
+            }
+            finally
+            {
+                this.IsProcessing = false;
+            }
         }
 
         /// <summary>
@@ -2162,8 +2172,8 @@ namespace SyreTra
 		/// </summary>
 		internal void DistributeDiscountVariance()
 		{
-			// Clears earlier adjustments, walking down from the last line to the second one.
-			for (int i = Detail.Count - 1; i > 0; i--)
+			// Clears earlier adjustments, walking down from the last line to the first one.
+			for (int i = Detail.Count - 1; i >= 0; i--)
 				Detail[i].DiscountAdjustmentForeign = Detail[i].DiscountAdjustment = 0;
 
 			// With no lines there is nothing to distribute the difference to, so the method stops
