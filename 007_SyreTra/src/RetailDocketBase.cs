@@ -231,7 +231,7 @@ namespace SyreTra
         /// <param name="id">The unique identifier of the order.</param>
         protected internal RetailDocketBase(long id)
         {
-            // Loads the header and its lines through _Get. No tender collection is created here.
+            // Loads the header, its lines and its tenders through _Get.
             _Get(id);
         }
 
@@ -292,6 +292,7 @@ namespace SyreTra
                 record.Get(id);
 
                 detail = new RetailDocketDetailCollection(this);
+                tender = new RetailTenderCollection(this);
 
                 // When tax is calculated for the whole document rather than per line, the header
                 // tax type is taken from the first line. With no lines, it is left as it was.
@@ -1498,11 +1499,11 @@ namespace SyreTra
         }
         protected double grossLastProcessTotal
         {
-            get { return Utils.CurrencyRound(nettToProcessTotal + taxLastProcessTotal); }
+            get { return Utils.CurrencyRound(nettLastProcessTotal + taxLastProcessTotal); }
         }
         protected double grossLastProcessTotalForeign
         {
-            get { return Utils.CurrencyRound(nettToProcessTotalForeign + taxLastProcessTotalForeign); }
+            get { return Utils.CurrencyRound(nettLastProcessTotalForeign + taxLastProcessTotalForeign); }
         }
 
         protected double taxTotal
@@ -2100,6 +2101,8 @@ namespace SyreTra
             // stale ledger transaction or GL lines behind.
             ledgerTransaction = null;
             glBatch.Clear();
+            try
+            {
             this.IsProcessing = true;
 
             // Processing needs a real account, which is stricter than OnSave, where a prospect can
@@ -2218,7 +2221,8 @@ namespace SyreTra
                 // the order columns keep the full-document totals written by Save.
                 record.InvTotExcl = TotalToProcessExcl;
                 record.InvTotTax = TotalToProcessTax;
-                record.InvTotIncl = record.InvTotInclExRounding = TotalToProcessIncl;
+                record.InvTotIncl = TotalToProcessIncl;
+                record.InvTotInclExRounding = TotalToProcessInclBeforeInvoiceRounding;
                 record.InvTotExclDEx = nettToProcessTotal;
                 record.InvTotTaxDEx = taxToProcessTotal;
                 record.InvTotInclDEx = grossToProcessTotal;
@@ -2226,7 +2230,8 @@ namespace SyreTra
                 record.fInvTotExclForeign = TotalToProcessExclForeign;
                 record.fInvTotTaxForeign = TotalToProcessTaxForeign;
 
-                record.fInvTotInclForeign = record.fInvTotInclForeignExRounding = TotalToProcessInclForeign;
+                record.fInvTotInclForeign = TotalToProcessInclForeign;
+                record.fInvTotInclForeignExRounding = TotalToProcessInclForeignBeforeInvoiceRounding;
                 record.fInvTotExclDExForeign = nettToProcessTotalForeign;
                 record.fInvTotTaxDExForeign = taxToProcessTotalForeign;
                 record.fInvTotInclDExForeign = grossToProcessTotalForeign;
@@ -2380,6 +2385,11 @@ namespace SyreTra
             this.audit = Evolution.Defaults.Audit;
 
             return inv;
+            }
+            finally
+            {
+                this.IsProcessing = false;
+            }
         }
 
       
