@@ -295,13 +295,14 @@ namespace SyreTra
         {
             // The argument is null-checked first because every later check dereferences the line.
             RecordBase.RejectNull(detailRecord, "Null detail reference passed to order detail collection Add method.");
+            bool isLoading = owner.IsLoading || detailRecord.IsLoading;
 
             //must have correct tax mode 
             if (detailRecord.TaxMode != owner.TaxMode)
             {
                 // When a stored docket is loading, a tax mode mismatch is corrected silently
                 // rather than rejected, so stored lines always load.
-                if (owner.IsLoading)
+                if (isLoading)
                 {
                     detailRecord.TaxMode = owner.TaxMode;
                 }
@@ -333,7 +334,7 @@ namespace SyreTra
             }
 
             //don't allow adding the same detail record twice
-            if ((detailRecord.LongID != 0) && (!owner.IsLoading) && InnerList.Contains(detailRecord))
+            if ((detailRecord.LongID != 0) && (!isLoading) && InnerList.Contains(detailRecord))
                 throw new System.InvalidOperationException("The detail record is already part of the collection.");
 
             //don't allow detail records which already belong to other documents
@@ -341,15 +342,15 @@ namespace SyreTra
                 throw new System.InvalidOperationException("The detail record already belongs to another document.");
 
             //only allow new detail records
-            if ((detailRecord.LongID != 0) && (!owner.IsLoading))
+            if ((detailRecord.LongID != 0) && (!isLoading))
                 throw new System.InvalidOperationException("Only unsaved detail records can be added to an inventory document.");
 
             //don't allow adding detail records to archived documents
-            if ((owner.State == DocumentState.Archived && !owner.IsLoading))
+            if ((owner.State == DocumentState.Archived && !isLoading))
                 throw new System.InvalidOperationException("Detail records cannot be added to an archived inventory document.");
 
             //event handlers may cancel the adding
-            if (!owner.IsLoading) //with all events!
+            if (!isLoading) //with all events!
             {
                 // The owner can veto the add through e.Cancel, in which case the line is not
                 // attached or changed at all. Loading skips this so stored lines are never vetoed.
@@ -366,7 +367,7 @@ namespace SyreTra
             if (detailRecord.Account != null)
             {
                 //set its account's tax type to the invoice's account's tax type
-                if (detailRecord.TaxType == null && !owner.IsLoading)
+                if (detailRecord.TaxType == null && !isLoading)
                 {
                     // A tax-exempt customer forces the zero rate on every new line, whatever the
                     // item's default tax type is.
@@ -426,8 +427,8 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// This requires detailRecord.InventoryItem to be non-null, because each branch reads a
-        /// default tax type from it.
+        /// Each branch reads a default tax type from detailRecord.InventoryItem when the line has
+        /// one; otherwise the tax type is left unset.
         /// </summary>
         private void LoadRetailLineDefaults(RetailDocketDetail detailRecord)
         {
@@ -435,17 +436,20 @@ namespace SyreTra
             {
                 case RetailDocumentType.Quote:
 
-                    detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
+                    if (detailRecord.InventoryItem != null)
+                        detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
                     break;
                 case RetailDocumentType.Invoice:
-                    detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
+                    if (detailRecord.InventoryItem != null)
+                        detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
                     break;
                 case RetailDocumentType.Return:
 					// On a return the entered quantity is negated, for example 3 becomes -3. This
 					// runs only when the tax type is still unset, so it does not repeat for a line
 					// that already has a tax type.
 					detailRecord.Quantity = -detailRecord.Quantity;
-                    detailRecord.TaxType = detailRecord.InventoryItem.DefaultCreditNoteTaxType ;
+                    if (detailRecord.InventoryItem != null)
+                        detailRecord.TaxType = detailRecord.InventoryItem.DefaultCreditNoteTaxType ;
                     break;
                 default:
                     throw new EvolutionException("The retail document type specified is not supported.");
@@ -1417,8 +1421,9 @@ namespace SyreTra
                 throw new EvolutionException("A confirmed (or partially confirmed) line cannot be deleted.");
             }
 
-            // Removing a line that is not in the list does nothing, but the renumbering and the
-            // event below still run.
+            // A line that is not in the list is ignored, so it is never queued for deletion.
+            if (!InnerList.Contains(detailRecord))
+                return;
             InnerList.Remove(detailRecord);
 
             //re-index the remaining records
