@@ -392,8 +392,8 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Reads detailRecord.InventoryItem in every branch, so a line reaching here must have an
-        /// inventory item.
+        /// Takes the tax type from detailRecord.InventoryItem when the line has one; a line
+        /// without an inventory item keeps its tax type unset here.
         /// </summary>
         private void LoadRetailLineDefaults(RetailDocketDetail detailRecord)
         {
@@ -401,17 +401,20 @@ namespace SyreTra
             {
                 case RetailDocumentType.Quote:
                     // Quotes and invoices both take the item's invoicing tax type.
-                    detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
+                    if (detailRecord.InventoryItem != null)
+                        detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
                     break;
                 case RetailDocumentType.Invoice:
-                    detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
+                    if (detailRecord.InventoryItem != null)
+                        detailRecord.TaxType = detailRecord.InventoryItem.DefaultInvoicingTaxType;
                     break;
                 case RetailDocumentType.Return:
                     // Return quantities are negated only here, which runs only when a tax type is
                     // being defaulted: 4 becomes -4. A return line that arrives with a tax type,
                     // or whose customer does not charge tax, keeps the sign it was given.
                     detailRecord.Quantity = -detailRecord.Quantity;
-                    detailRecord.TaxType = detailRecord.InventoryItem.DefaultCreditNoteTaxType;
+                    if (detailRecord.InventoryItem != null)
+                        detailRecord.TaxType = detailRecord.InventoryItem.DefaultCreditNoteTaxType;
                     break;
                 default:
                     throw new EvolutionException("The retail document type specified is not supported.");
@@ -1361,6 +1364,9 @@ namespace SyreTra
             // lines, so -5 with -3 is refused.
             if (Math.Abs(detailRecord.Outstanding) < Math.Abs(detailRecord.Quantity))
                 throw new EvolutionException("A confirmed (or partially confirmed) line cannot be deleted.");
+            // A line that is not in the list is ignored, so it is never queued for deletion.
+            if (!this.InnerList.Contains(detailRecord))
+                return;
             // reIndex renumbers the remaining lines so Index stays 1 to Count without gaps.
             this.InnerList.Remove(detailRecord);
             reIndex();
