@@ -97,7 +97,7 @@ namespace SyreTra
         {
             // The caller's criteria are joined with "and" only when non-empty; a null criteria
             // throws on Length.
-            return OrderBase.Find(string.Format("DocType = {0} and DocState = 2 " + (criteria.Length == 0 ? string.Empty : "and " + criteria), (int)DocumentType.RetailDocket));
+            return OrderBase.Find(string.Format("DocType = {0} and DocState = 2 ", (int)DocumentType.RetailDocket) + (criteria.Length == 0 ? string.Empty : "and " + criteria));
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace SyreTra
         {
             // Left joins keep quotes that have no matching customer or prospect row.
             return SyreTra.Internal.Database.DBInvNum.List("left join client customer on AccountID = customer.dclink left join _rtblProspect prospect ON iProspectID = prospect.IDProspect ",
-                "DocType = 4 and DocState = 2 " + (criteria.Length == 0 ? string.Empty : "and " + criteria));
+                string.Format("DocType = {0} and DocState = 2 ", (int)DocumentType.RetailDocket) + (criteria.Length == 0 ? string.Empty : "and " + criteria));
         }
 
         public RetailSalesDocket ConvertToInvoice()
