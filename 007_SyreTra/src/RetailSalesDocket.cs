@@ -51,7 +51,7 @@ namespace SyreTra
         public static long Find(string criteria)
         {
             // The criteria always follow "and", so callers have to pass a non-empty condition.
-            return RetailDocketBase.Find(string.Format("DocType = {0} and DocState in (1, 3) and " + criteria, (int)DocumentType.RetailDocket));
+            return RetailDocketBase.Find(string.Format("DocType = {0} and DocState in (1, 3) and ", (int)DocumentType.RetailDocket) + criteria);
         }
 
         public static DataTable List(string criteria)
@@ -214,11 +214,9 @@ namespace SyreTra
                             e.GLTransaction.Tax -= clonedTran.Tax;
                             clonedTran.ForeignTax = line.TotalLastProcessTaxForeignAfterDocumentDiscount;
                             e.GLTransaction.ForeignTax -= clonedTran.ForeignTax;
-                            // Only inventory lines are added to the batch, although the amount has
-                            // been taken off the main credit for any line that reached this
-                            // branch.
-                            if (line.Module == Module.Inventory)
-                                glBatch.Add(clonedTran, true, false);
+                            // Every line that reached this branch is added to the batch, matching
+                            // the amount taken off the main credit.
+                            glBatch.Add(clonedTran, true, false);
                         }
                         else if (Defaults.Inventory.PostProjectPerLine && line.LastProcess != 0)
                         {
@@ -237,8 +235,7 @@ namespace SyreTra
                             e.GLTransaction.Tax -= clonedTran.Tax;
                             clonedTran.ForeignTax = line.TotalLastProcessTaxForeignAfterDocumentDiscount;
                             e.GLTransaction.ForeignTax -= clonedTran.ForeignTax;
-                            if (line.Module == Module.Inventory)
-                                glBatch.Add(clonedTran, true, false);
+                            glBatch.Add(clonedTran, true, false);
                         }
                     }
 
