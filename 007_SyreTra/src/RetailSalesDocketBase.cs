@@ -112,11 +112,11 @@ namespace SyreTra
 				  // Clearing the cache makes the next Representative read load the rep for the new
 				  // ID.
 				  salesRep = null;
+                  record.DocRepID = value;
                   if (!Defaults.STDefaults.bPostRepPerLine)
                   {
                       cascadeRepresentative();
                   }
-                  record.DocRepID = value;
                 }
         }
     }
@@ -150,7 +150,7 @@ namespace SyreTra
 
       // Math.Truncate cuts toward zero, so for a negative total such as -10.37, RoundedValue is
       // -10.35 and UpperBoundary is -10.30.
-      double RoundedValue = Math.Truncate(docTotal / denom) * denom;
+      double RoundedValue = (double)(Math.Truncate((decimal)docTotal / (decimal)denom) * (decimal)denom);
 
       double UpperBoundary = RoundedValue;
 
