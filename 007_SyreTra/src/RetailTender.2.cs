@@ -53,6 +53,8 @@ namespace SyreTra
 		public RetailTender(long id) : this()
 		{
 			tran.Get(id);
+			this.amount = this.Amount;
+			this.narrative = this.tran.cNarrative;
 		}
 
 		/// <summary>
