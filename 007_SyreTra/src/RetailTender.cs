@@ -65,6 +65,8 @@ namespace SyreTra
     public RetailTender(long id) : this()
     {
       tran.Get(id);
+      amount = Amount;
+      narrative = tran.cNarrative;
     }
     /// <summary>
     /// Constructor for the retail tender record class.
