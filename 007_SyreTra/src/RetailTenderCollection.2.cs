@@ -138,6 +138,14 @@ namespace SyreTra
 			}
 			set
 			{
+                RecordBase.RejectNull(value, "Null tender reference passed to retail tender collection indexer.");
+                if ((this.owner.State == DocumentState.Archived) & !this.owner.IsLoading)
+                    throw new InvalidOperationException("Detail records cannot be added to an archived retail docket.");
+                RetailTender old = (RetailTender) this.InnerList[index];
+                if (old.ID > 0)
+                    this.deletedItems.Add(old);
+                old.Document = null;
+                value.Document = this.owner;
                 this.InnerList[index] = value;
                 reIndex();
 			}
@@ -328,8 +336,12 @@ namespace SyreTra
 		{
 			RecordBase.RejectNull(tenderRecord, "Null retail tender record reference passed to retail tender collection Remove method.");
 
+			if (!this.InnerList.Contains(tenderRecord))
+				return;
+
 			//	Remove the related record
 			this.InnerList.Remove(tenderRecord);
+			tenderRecord.Document = null;
 			this.reIndex();
 
 			//	If we've got a record ID or are already aware of the record it
