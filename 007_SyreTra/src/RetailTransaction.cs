@@ -324,11 +324,10 @@ namespace SyreTra
             set
             {
                 // The record and the cached field both get the rounded value. Change is then
-                // worked out from the cached amount and amountTendered fields, which hold only
-                // what was set through these setters on this instance.
+                // worked out from the new amount and the tendered amount held in the record.
                 tran.fAmount = Utils.RetailSellingAmountRound(value);
                 amount = Utils.RetailSellingAmountRound(value);
-                AmountChange = CalculateChange(amount,amountTendered);
+                AmountChange = CalculateChange(amount, AmountTendered);
             }
         }
 
@@ -338,10 +337,10 @@ namespace SyreTra
             set
             {
                 // Mirrors Amount: stores the rounded tendered amount, then recalculates change
-                // from the cached fields.
+                // from the amount held in the record.
                 tran.fAmountTendered = Utils.RetailSellingAmountRound(value);
                 amountTendered = Utils.RetailSellingAmountRound(value);
-                AmountChange = CalculateChange(amount, amountTendered);
+                AmountChange = CalculateChange(Amount, amountTendered);
             }
         }
 
