@@ -73,7 +73,7 @@ namespace SyreTra
         {
             // The caller's criteria are appended after the document-type filter, so they are
             // always narrowed to returns to supplier.
-            return OrderBase.Find(String.Format("DocType = {0} and " + criteria, (int)DocumentType.ReturnToSupplier));
+            return OrderBase.Find(String.Format("DocType = {0}", (int)DocumentType.ReturnToSupplier) + (String.IsNullOrEmpty(criteria) ? String.Empty : " and (" + criteria + ")"));
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace SyreTra
             // The document-type filter is always applied; the caller's criteria are joined with
             // "and" only when non-empty, so null or empty lists every return to supplier.
             return DBInvNum.List(@"join vendor supplier on AccountID = Supplier.DCLink",
-                String.Format("DocType = {0}", (int)DocumentType.ReturnToSupplier) + (String.IsNullOrEmpty(criteria) ? String.Empty : " and " + criteria));
+                String.Format("DocType = {0}", (int)DocumentType.ReturnToSupplier) + (String.IsNullOrEmpty(criteria) ? String.Empty : " and (" + criteria + ")"));
         }
 
         public override OrderBase OriginalDocument
