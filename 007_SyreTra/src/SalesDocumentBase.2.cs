@@ -153,12 +153,12 @@ namespace SyreTra
 				{
 					// Clearing the cache makes the Representative getter reload from the new ID.
 					salesRep = null;
+					// DocRepID is set before cascading so the lines receive the new
+					// representative.
+					record.DocRepID = value;
 					//per transaction POSTING
 					if (!Defaults.STDefaults.bPostRepPerLine)
 						cascadeRepresentative();
-					// The cascade above runs before DocRepID changes, so lines still get the
-					// previous representative here.
-					record.DocRepID = value;
 				}
 			}
 		}
@@ -193,10 +193,10 @@ namespace SyreTra
 				return 0;
 
 			double intDocTotal = Math.Truncate(docTotal);
-			double dblFraction = docTotal - Math.Truncate(docTotal);
+			double dblFraction = (double)((decimal)docTotal - Math.Truncate((decimal)docTotal));
 			// Example: docTotal 123.47 with denom 0.05 gives fraction 0.47, round-down 0.45 and
 			// round-up 0.50.
-			double RndQtyR = Math.Truncate(dblFraction / denom) * denom; //losing decimals precision affects Document Total Rounding calculation.
+			double RndQtyR = (double)(Math.Truncate((decimal)dblFraction / (decimal)denom) * (decimal)denom); //losing decimals precision affects Document Total Rounding calculation.
 			// When the fraction is already a multiple, up and down are equal, so Up adds nothing.
 			double RndQty2 = (!(RndQtyR.Equals(dblFraction))) ? RndQtyR + denom : RndQtyR;
 			double dblDocTotalRounding = 0;
