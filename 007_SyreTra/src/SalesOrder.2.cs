@@ -58,9 +58,8 @@ namespace SyreTra
 		/// <returns>An identifier of the first matching record or negative one if nothing is found.</returns>
 		public static long Find(string criteria)
 		{
-			// The criteria are appended after "and" unconditionally, so empty criteria produce a
-			// trailing "and".
-			return OrderBase.Find(string.Format("DocType = {0} and DocState in ({1}, {2}) and " + criteria, (int)DocumentType.SalesOrder, (int)DocumentState.Unprocessed, (int)DocumentState.PartiallyProcessed));
+			// The criteria are appended after "and" only when they are not empty.
+			return OrderBase.Find(string.Format("DocType = {0} and DocState in ({1}, {2})", (int)DocumentType.SalesOrder, (int)DocumentState.Unprocessed, (int)DocumentState.PartiallyProcessed) + (criteria.Length == 0 ? string.Empty : " and " + criteria));
 		}
 
 		/// <summary>Searches for sales orders based the criteria specified in the <paramref name="criteria"/> argument.</summary>
@@ -143,7 +142,8 @@ namespace SyreTra
 			{
 				// The processed quantity is capped by the outstanding quantity and by the free
 				// stock, taken from the warehouse when there is one and otherwise from the item.
-				od.ToProcess = Math.Min(od.Outstanding, ((od.WarehouseContext == null) ? od.InventoryItem.QtyFree : od.WarehouseContext.QtyFree));
+				// Lines without an inventory item process the full outstanding quantity.
+				od.ToProcess = (od.InventoryItem == null) ? od.Outstanding : Math.Min(od.Outstanding, ((od.WarehouseContext == null) ? od.InventoryItem.QtyFree : od.WarehouseContext.QtyFree));
 			}
 
 			// Throws when every line ends up with nothing to process; the quantities set above
