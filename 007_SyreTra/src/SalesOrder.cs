@@ -73,14 +73,13 @@ namespace SyreTra
         #region Static methods
 
         /// <summary>
-        /// The caller's criteria is joined to the filter with "and", so it must be a non-empty SQL
-        /// condition. It also becomes part of the String.Format pattern, so it must not contain
-        /// braces.
+        /// The caller's criteria is joined to the filter with "and" only when it is not empty.
+        /// Criteria must not be null, because its Length is read.
         /// </summary>
         public static long Find(string criteria)
         {
             // Orders have the doctype SalesOrder, and the doc state orderOpen or partiallyProcessed
-            return OrderBase.Find(String.Format("DocType = {0} and DocState in (1, 3) and " + criteria, 4));
+            return OrderBase.Find(String.Format("DocType = {0} and DocState in (1, 3) ", 4) + (criteria.Length == 0 ? String.Empty : "and " + criteria));
         }
 
         /// <summary>
@@ -193,7 +192,8 @@ namespace SyreTra
             {
                 // Uses the warehouse's free quantity when the line has a warehouse context, and
                 // the item-level free quantity otherwise.
-                double availableStock = line.WarehouseContext == null
+                // Lines without an inventory item process the full outstanding quantity.
+                double availableStock = line.InventoryItem == null ? line.Outstanding : line.WarehouseContext == null
                     ? line.InventoryItem.QtyFree : line.WarehouseContext.QtyFree;
 
                 // Processes as much of the outstanding quantity as stock allows. For example, 10
@@ -393,7 +393,7 @@ namespace SyreTra
                 // skipped for partially processed orders. When IgnoreDupExtOrderNo is set, a
                 // duplicate is allowed through.
                 if (Defaults.ExtOrdNumExists(this, Account, ExternalOrderNo, out uniqDocNum) && !IgnoreDupExtOrderNo)
-                    throw new EvolutionException(String.Format("External order number: '{0}' already exist for account: '{1}'", ExternalOrderNo, Account.Code));
+                    throw new EvolutionException(String.Format("External order number: '{0}' already exist for account: '{1}'", ExternalOrderNo, Account != null ? Account.Code : Prospect.CompanyName));
             }
 
             // Validate sales opportunity
