@@ -102,7 +102,7 @@ namespace SyreTra
 		public static long Find(string criteria)
 		{
 			// Empty criteria adds no "and", so the filter stays valid SQL.
-			return OrderBase.Find(string.Format("DocType = {0} and DocState = {1} " + (criteria.Length == 0 ? string.Empty : "and " + criteria), (int)DocumentType.SalesOrder, (int)DocumentState.Quote));
+			return OrderBase.Find(string.Format("DocType = {0} and DocState = {1} ", (int)DocumentType.SalesOrder, (int)DocumentState.Quote) + (criteria.Length == 0 ? string.Empty : "and " + criteria));
 		}
 
 		/// <summary>Returns a list of quotes based on the criteria specified.</summary>
