@@ -93,7 +93,7 @@ namespace SyreTra
                         if (Account != null)
                             throw new EvolutionException(String.Format("Sales opportunity : '{0}' not linked to customer : '{1}'.", SalesOpportunity.Reference, Account.Code));
                         else
-                            throw new EvolutionException(String.Format("Sales opportunity : '{0}' not linked to prospect : '{1}'.", SalesOpportunity.Reference, this.Prospect.CompanyName));
+                            throw new EvolutionException(String.Format("Sales opportunity : '{0}' not linked to prospect : '{1}'.", SalesOpportunity.Reference, (this.Prospect != null) ? this.Prospect.CompanyName : string.Empty));
                     }
                 }
 
@@ -110,7 +110,7 @@ namespace SyreTra
         {
             // criteria must not be null, because its Length is read. An empty string adds no extra
             // condition.
-            return OrderBase.Find(string.Format("DocType = {0} and DocState = 2 " + ((criteria.Length == 0) ? string.Empty : "and " + criteria), (int)DocumentType.SalesOrder));
+            return OrderBase.Find(string.Format("DocType = {0} and DocState = 2 ", (int)DocumentType.SalesOrder) + ((criteria.Length == 0) ? string.Empty : "and " + criteria));
         }
 
         public static DataTable List(string criteria)
