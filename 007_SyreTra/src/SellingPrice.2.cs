@@ -131,10 +131,9 @@ namespace SyreTra
 			{
 				if (this.record.bUseMarkup)
 				{
-					// In markup mode this adds tax to the stored fExclPrice, not to the cost-based
-					// amount PriceExcl returns, so the two can disagree until fExclPrice is set
-					// again.
-					return addVat(this.record.fExclPrice);
+					// In markup mode this adds tax to the cost-based amount PriceExcl returns,
+					// so the two stay in step.
+					return addVat(this.PriceExcl);
 				}
 
 				return this.record.fInclPrice;
