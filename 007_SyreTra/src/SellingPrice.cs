@@ -121,7 +121,7 @@ namespace SyreTra
             get
             {
                 if (record.bUseMarkup)
-                    return addVat(record.fExclPrice);
+                    return addVat(PriceExcl);
                 else
                     return record.fInclPrice;
             }
