@@ -225,7 +225,7 @@ namespace SyreTra
 		protected override void OnClear() 
 		{
 			while (InnerList.Count > 0)
-				RemoveAt(0);
+				Remove(this[0]);
 		}
 
 		#endregion
@@ -235,6 +235,8 @@ namespace SyreTra
 		public object Clone()
 		{
 			SellingPriceCollection sellingPriceCollection = new SellingPriceCollection();
+			sellingPriceCollection.owner = owner;
+			sellingPriceCollection.warehouse = warehouse;
 
 			foreach(SellingPrice sellingPrice in this)
 			{
