@@ -244,10 +244,11 @@ using System.Text.RegularExpressions;
 			}
 			internal set
 			{
-				// A null value clears the stored link but leaves any cached account in place.
+				// A null value clears the stored link and the cached account.
 				if(value == null)
 				{
 					record.CurrentAccLink = 0;
+					currentAccount = null;
 					return;
 				}
 				
@@ -404,7 +405,7 @@ using System.Text.RegularExpressions;
 
         private InventoryItem owner;
 
-        private readonly Type source;
+        private Type source;
         private OrderDetail orderDetail;
         private RetailDocketDetail docketDetail;
         private JobDetail jobDetail;
@@ -945,6 +946,8 @@ using System.Text.RegularExpressions;
 		public void Save(OrderDetail orderDetail)
 		{
 			this.orderDetail = orderDetail;
+			if (source == null)
+				source = typeof(OrderDetail);
 			this.Save();
 		}
 
@@ -955,6 +958,8 @@ using System.Text.RegularExpressions;
 		public void Save(RetailDocketDetail docketDetail)
 		{
 			this.docketDetail = docketDetail;
+			if (source == null)
+				source = typeof(RetailDocketDetail);
 			this.Save();
 		}
 
@@ -965,6 +970,8 @@ using System.Text.RegularExpressions;
 		public void Save(WarehouseIBTLine ibtDetail)
 		{
 			this.ibtDetail = ibtDetail;
+			if (source == null)
+				source = typeof(WarehouseIBTLine);
 			this.Save();
 		}
 
@@ -1059,11 +1066,12 @@ using System.Text.RegularExpressions;
 					}
 
 					int snid = sn.ID;
-                    DBInterBranchTransferLineSerial.GetID(string.Format("iWhseIBTID = {0} and iSNGroupID = {1} and iSerialMFID = {2}", WhseIBTId, snGroupID, snid));
+                    if (DBInterBranchTransferLineSerial.GetID(string.Format("iWhseIBTID = {0} and iSNGroupID = {1} and iSerialMFID = {2}", WhseIBTId, snGroupID, snid)) != -1)
+                        continue;
 
                     var record = new DBInterBranchTransferLineSerial
 					{
-						iWhseIBTID = ibtDetail.ID,
+						iWhseIBTID = WhseIBTId,
 						iSNGroupID = snGroupID,
 						iSerialMFID = sn.ID
 					};
