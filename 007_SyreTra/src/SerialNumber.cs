@@ -303,8 +303,10 @@ namespace SyreTra
 			internal set 
             {
                 // Adding the ability to set value to null
-                if (value == null)
+                if (value == null) {
                     record.CurrentAccLink = 0;
+                    this.currentAccount = null;
+                }
                 else {
 				    record.CurrentAccLink = value.ID;
 				    this.currentAccount = value;
