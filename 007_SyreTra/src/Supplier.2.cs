@@ -270,10 +270,10 @@ namespace SyreTra
             }
             set
             {
-                // The cache is assigned before ValidateBranchRelation runs, so if validation
-                // throws, the cache can differ from iDefTaxTypeID.
-                defaultTaxRate = value;
+                // The cache is assigned only after ValidateBranchRelation passes, so a rejected
+                // rate leaves the cache and iDefTaxTypeID unchanged.
                 ValidateBranchRelation(value);
+                defaultTaxRate = value;
                 if (value == null)
                     record.iDefTaxTypeID = 0;
                 else
@@ -287,9 +287,9 @@ namespace SyreTra
         public int DefaultTaxRateID
         {
             get { return record.iDefTaxTypeID; }
-            // Setting the id directly does not clear a cached DefaultTaxRate, so that getter can
-            // return the old object.
-            set { record.iDefTaxTypeID = value; }
+            // Setting the id directly clears a cached DefaultTaxRate, so that getter loads the new
+            // object.
+            set { record.iDefTaxTypeID = value; defaultTaxRate = null; }
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace SyreTra
         public int BankID
         {
             get { return record.BankLink; }
-            set { record.BankLink = value; }
+            set { record.BankLink = value; bank = null; }
         }
 
         /// <summary>
@@ -386,8 +386,8 @@ namespace SyreTra
             }
             set
             {
-                bank = value;
                 ValidateBranchRelation(value);
+                bank = value;
                 if (value == null)
                     record.BankLink = 0;
                 else
@@ -480,7 +480,7 @@ namespace SyreTra
         public int BusinessTypeID
         {
             get { return record.iBusTypeID; }
-            set { record.iBusTypeID = value; }
+            set { record.iBusTypeID = value; busType = null; }
         }
 
         /// <summary>
@@ -661,9 +661,9 @@ namespace SyreTra
 
             set
             {
-                areas = value;
                 RecordBase.RejectUnsaved(value);
                 ValidateBranchRelation(value);
+                areas = value;
                 if (value == null)
                     record.iAreasID = 0;
                 else
@@ -722,7 +722,7 @@ namespace SyreTra
                 ValidateBranchRelation(value);
                 // The equality check comes before the saved-account check, so reassigning the same
                 // currency on a saved account does not throw.
-                if (AreEqual(currency, value)) return;
+                if (AreEqual(Currency, value)) return;
                 if (record.DCLink > 0)
                     throw new EvolutionException("Currency can only be changed on a new account.");
                 currency = value;
@@ -835,9 +835,8 @@ namespace SyreTra
             set
             {
                 this.discMatrixRow = value;
-                // A null value throws here; unlike the other object setters, this one cannot clear
-                // the link.
-                record.DiscMtrxRow = this.discMatrixRow.ID;
+                // A null value clears the link, as with the other object setters.
+                record.DiscMtrxRow = value == null ? 0 : this.discMatrixRow.ID;
             }
         }
 
