@@ -244,8 +244,8 @@ namespace SyreTra
             }
             set
             {
-                defaultTaxRate = value;
                 ValidateBranchRelation(value);
+                defaultTaxRate = value;
                 if (value == null)
                 {
                     record.iDefTaxTypeID = 0;
@@ -258,13 +258,13 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Writing the ID directly skips the branch check and does not clear a DefaultTaxRate that
-        /// has already been cached.
+        /// Writing the ID directly skips the branch check and clears a cached DefaultTaxRate, so
+        /// the next read loads the new one.
         /// </summary>
         public int DefaultTaxRateID
         {
             get { return record.iDefTaxTypeID; }
-            set { record.iDefTaxTypeID = value; }
+            set { record.iDefTaxTypeID = value; defaultTaxRate = null; }
 
         }
 
@@ -317,12 +317,12 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Like the other plain ID setters, this one does not reset the cached Bank object.
+        /// Writing the ID clears the cached Bank object, so the next read loads the new one.
         /// </summary>
         public int BankID
         {
             get { return record.BankLink; }
-            set { record.BankLink = value; }
+            set { record.BankLink = value; bank = null; }
         }
 
         /// <summary>
@@ -342,8 +342,8 @@ namespace SyreTra
             }
             set
             {
-                bank = value;
                 ValidateBranchRelation(value);
+                bank = value;
                 if (value == null)
                     record.BankLink = 0;
                 else
@@ -417,7 +417,7 @@ namespace SyreTra
         public int BusinessTypeID
         {
             get { return record.iBusTypeID; }
-            set { record.iBusTypeID = value; }
+            set { record.iBusTypeID = value; busType = null; }
         }
 
         /// <summary>
@@ -594,9 +594,9 @@ namespace SyreTra
             }
             set
             {
-                areas = value;
                 RejectUnsaved(value);
                 ValidateBranchRelation(value);
+                areas = value;
                 if (value == null)
                     record.iAreasID = 0;
                 else
@@ -654,7 +654,7 @@ namespace SyreTra
                 RejectUnsaved(value);
                 ValidateBranchRelation(value);
 
-                if (AreEqual(currency, value))
+                if (AreEqual(Currency, value))
                     return;
 
                 if (record.DCLink > 0)
