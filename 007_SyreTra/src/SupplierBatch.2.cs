@@ -50,7 +50,7 @@ namespace SyreTra
         {
             // Always restricts to AP batches; the caller's criteria are joined with "and" without
             // brackets, so criteria containing "or" must bring their own brackets.
-            return BatchBase.Find(String.Format("iDCModule = {0} and " + criteria, (int)Module.AP));
+            return BatchBase.Find(String.Format("iDCModule = {0} and " + criteria, (int)DCModule.Supplier));
         }
 
         public static int FindByNumber(string number) {
@@ -66,7 +66,7 @@ namespace SyreTra
         {
             // Checks the module as well, so an AR batch id returns null here instead of loading as
             // a supplier batch.
-            int batchID = DBARAPBatches.GetID(String.Format("idARAPBatches = {0} and iDCModule = {1}", id, (int)Module.AP));
+            int batchID = DBARAPBatches.GetID(String.Format("idARAPBatches = {0} and iDCModule = {1}", id, (int)DCModule.Supplier));
             if (batchID == -1)
                 return null;
             else
@@ -79,9 +79,9 @@ namespace SyreTra
         /// <returns>arap batch data table if successful, null otherwise</returns>
         public static DataTable List(string criteria)
         {
-            // Unlike Find, this adds no AP module filter, and an empty criteria string lists
-            // everything; a null criteria throws.
-            return DBARAPBatches.List(string.Empty, criteria.Length == 0 ? String.Empty : criteria);
+            // Restricts to supplier batches by the iDCModule value the batch base stores, and an
+            // empty criteria string lists every supplier batch; a null criteria throws.
+            return DBARAPBatches.List(string.Empty, String.Format("iDCModule = {0}", (int)DCModule.Supplier) + (criteria.Length == 0 ? String.Empty : " and (" + criteria + ")"));
         }
 
         #endregion
@@ -114,9 +114,9 @@ namespace SyreTra
             if((!IsSaved) && (!String.IsNullOrEmpty(BatchNo)))
                 RejectDuplicate(FindByNumber(BatchNo), String.Format("Supplier batch number '{0}' already exists.", BatchNo));
 
-            // With automatic references on, a new reference is generated on every save, replacing
-            // any reference that was set.
-            if(defBatch.bAutoRefNumbers)
+            // With automatic references on, a reference is generated for a new batch, and for a
+            // saved batch only when it has none (posting clears it); a saved reference is kept.
+            if(defBatch.bAutoRefNumbers && ((!IsSaved) || String.IsNullOrEmpty(Reference)))
                 Reference = ReferenceManager.Generate(REF_BASE, defBatch.cAutoRefNumPrefix, defBatch.iAutoRefNumPadLength);
 
             // A number is generated only for a new batch left blank; when auto numbering is off,
@@ -127,9 +127,9 @@ namespace SyreTra
             RejectEmpty(BatchNo, "A supplier batch requires a batch number.");
 
             // The first save records the number and description; on a later save, where they are
-            // already set, they are reset to empty.
-            OriginalBatchNo = (String.IsNullOrEmpty(OriginalBatchNo) ? BatchNo : String.Empty);
-            OriginalDescription = (String.IsNullOrEmpty(OriginalDescription) ? Description : String.Empty);
+            // already set, they are kept.
+            OriginalBatchNo = (String.IsNullOrEmpty(OriginalBatchNo) ? BatchNo : OriginalBatchNo);
+            OriginalDescription = (String.IsNullOrEmpty(OriginalDescription) ? Description : OriginalDescription);
 
             // Split lines follow the batch tax mode only when both GL contra split options are on;
             // otherwise they are always entered exclusive of tax.
