@@ -33,12 +33,12 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Prefixes the module condition, so "cBatchNo = 'B1'" becomes "iDCModule = &lt;AP
+        /// Prefixes the module condition, so "cBatchNo = 'B1'" becomes "iDCModule = &lt;supplier
         /// value&gt; and cBatchNo = 'B1'"; the criteria must therefore be a non-empty condition.
         /// </summary>
         public static int Find(string criteria)
         {
-            return BatchBase.Find(string.Format("iDCModule = {0} and " + criteria, (int)Module.AP));
+            return BatchBase.Find(string.Format("iDCModule = {0} and " + criteria, (int)DCModule.Supplier));
         }
 
         public static int FindByNumber(string number)
@@ -52,13 +52,14 @@ namespace SyreTra
         /// </summary>
         public static SupplierBatch Get(int id)
         {
-            int ID = DBARAPBatches.GetID(string.Format("idARAPBatches = {0} and iDCModule = {1}", id, (int)Module.AP));
+            int ID = DBARAPBatches.GetID(string.Format("idARAPBatches = {0} and iDCModule = {1}", id, (int)DCModule.Supplier));
             return (ID == -1 ? null : new SupplierBatch(ID));
         }
 
         public static DataTable List(string criteria)
         {
-            return DBARAPBatches.List(string.Empty, (criteria.Length == 0 ? string.Empty : criteria));
+            string moduleFilter = string.Format("iDCModule = {0}", (int)DCModule.Supplier);
+            return DBARAPBatches.List(string.Empty, (criteria.Length == 0 ? moduleFilter : moduleFilter + " and (" + criteria + ")"));
         }
 
         /// <summary>
@@ -78,9 +79,10 @@ namespace SyreTra
 
         /// <summary>
         /// The duplicate number check applies only to unsaved batches that already have a number.
-        /// When enabled, an automatic reference is generated on every save, while an automatic
-        /// batch number is generated only for an unsaved batch without one. The number check comes
-        /// after generation, so a blank number with auto-numbering off throws.
+        /// When enabled, an automatic reference is generated for an unsaved batch, or for a saved
+        /// batch without one, while an automatic batch number is generated only for an unsaved
+        /// batch without one. The number check comes after generation, so a blank number with
+        /// auto-numbering off throws.
         /// </summary>
         protected internal override void BeforeSave()
         {
@@ -94,7 +96,7 @@ namespace SyreTra
             if ((!this.IsSaved) && (!string.IsNullOrEmpty(BatchNo)))
                 RejectDuplicate(FindByNumber(this.BatchNo), string.Format("Supplier batch number '{0}' already exists.", this.BatchNo));
 
-            if (defs.bAutoRefNumbers)
+            if (defs.bAutoRefNumbers && (!this.IsSaved || string.IsNullOrEmpty(Reference)))
                 Reference = ReferenceManager.Generate(this.REF_BASE, defs.cAutoRefNumPrefix, defs.iAutoRefNumPadLength);
 
             if (!this.IsSaved && string.IsNullOrEmpty(BatchNo))
@@ -104,8 +106,8 @@ namespace SyreTra
             }
 
             RejectEmpty(BatchNo, "A supplier batch requires a batch number.");
-            OriginalBatchNo = string.IsNullOrEmpty(OriginalBatchNo) ? BatchNo : string.Empty;
-            OriginalDescription = string.IsNullOrEmpty(OriginalDescription) ? Description : string.Empty;
+            OriginalBatchNo = string.IsNullOrEmpty(OriginalBatchNo) ? BatchNo : OriginalBatchNo;
+            OriginalDescription = string.IsNullOrEmpty(OriginalDescription) ? Description : OriginalDescription;
 
             // Split lines are entered tax-exclusive unless both GL contra splitting and tax on
             // those splits are on; in that case they follow the batch's tax mode.
