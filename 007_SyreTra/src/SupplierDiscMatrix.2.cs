@@ -23,9 +23,9 @@ namespace SyreTra
 
         internal SupplierDiscMatrix(int xPosition, int yPosition)
         {
-            // Looks up the id through DBCrDiscHd but loads it into a DBCrDiscMx record, so the
-            // position criteria are run against the header table, not against this matrix table.
-            record.Get(DBCrDiscHd.GetID(String.Format("XPos = {0} and YPos = {1}", xPosition, yPosition)));
+            // Looks up the id through DBCrDiscMx and loads it into a DBCrDiscMx record, so the
+            // position criteria are run against this matrix table.
+            record.Get(DBCrDiscMx.GetID(String.Format("XPos = {0} and YPos = {1}", xPosition, yPosition)));
         }
 
         #region Properties
