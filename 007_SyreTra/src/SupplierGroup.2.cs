@@ -430,9 +430,11 @@ namespace SyreTra
 			set
 			{
 				discMatrixRow = value;
-				// Unlike the account setters, null is not mapped to zero here; a null value
-				// reaches ID on a null reference and throws.
-				record.DiscMtrxRow = discMatrixRow.ID;
+				// Like the account setters, null is stored as zero, meaning no discount matrix.
+				if ( value == null )
+					record.DiscMtrxRow = 0;
+				else
+					record.DiscMtrxRow = value.ID;
 			}
 		}
 
