@@ -36,9 +36,9 @@ namespace SyreTra
         /// <param name="id">The tax industry code ID in the database</param>
         public TaxIndustryCode(int id)
         {
-            // The record comes from the shared record cache, so this instance may share it with
-            // other instances built from the same ID.
-            record = (Internal.Database.DBMajorIndustryCodes)RecordCacheManager.Fetch(typeof(Internal.Database.DBMajorIndustryCodes), id);
+            // The record comes from the shared record cache and is cloned, so edits stay local to
+            // this instance.
+            record = (Internal.Database.DBMajorIndustryCodes)((Internal.Database.DBMajorIndustryCodes)RecordCacheManager.Fetch(typeof(Internal.Database.DBMajorIndustryCodes), id)).Clone();
         }
 
         /// <summary>
@@ -262,6 +262,8 @@ namespace SyreTra
             else
             {
                 record.Update();
+                // The cached record is reloaded, so later instances see the saved values.
+                RecordCacheManager.Fetch(typeof(Internal.Database.DBMajorIndustryCodes), this.ID, true);
             }
         }
 
