@@ -158,8 +158,8 @@ namespace SyreTra
             }
             internal set
             {
-                // Only negative values are rejected, so 0 is accepted.
-                if (value < 0)
+                // Zero and negative values are rejected.
+                if (value <= 0)
                     throw new EvolutionException("An expected duration of more than zero must be applied");
                 record.iExpectedDuration = value;
             }
