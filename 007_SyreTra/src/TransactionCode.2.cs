@@ -55,9 +55,25 @@ namespace SyreTra
 		{
 			record.Get(id);
 			// The linked code is loaded at once and recursively, so each link in a chain is
-			// fetched on construction.
-			if (record.LinkID > 0)
-				this.linkedTrCode = new TransactionCode(record.LinkID);
+			// fetched on construction; a code already loaded in the chain is reused.
+			loadLinked(new Dictionary<int, TransactionCode>());
+		}
+
+		private TransactionCode(int id, Dictionary<int, TransactionCode> loaded)
+		{
+			record.Get(id);
+			loadLinked(loaded);
+		}
+
+		private void loadLinked(Dictionary<int, TransactionCode> loaded)
+		{
+			loaded[this.ID] = this;
+			if (record.LinkID <= 0)
+				return;
+			TransactionCode linked;
+			if (!loaded.TryGetValue(record.LinkID, out linked))
+				linked = new TransactionCode(record.LinkID, loaded);
+			this.linkedTrCode = linked;
 		}
 
 		/// <summary>
@@ -75,8 +91,7 @@ namespace SyreTra
 				throw new EvolutionException(String.Format("Transaction code '{0}' not found", code));
 
 			record.Get(id);
-			if (record.LinkID > 0)
-				this.linkedTrCode = new TransactionCode(record.LinkID);
+			loadLinked(new Dictionary<int, TransactionCode>());
 		}
 
 		/// <summary>
