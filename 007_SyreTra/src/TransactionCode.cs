@@ -59,11 +59,11 @@ namespace SyreTra
 		{
 			record.Get( id );
 
-			// The linked code is built through this same constructor, so it loads its own link in
-			// turn.
+			// The linked code loads its own link in turn, reusing any code already loaded in the
+			// chain.
 			if ( record.LinkID > 0 ) 
 			{
-				linkedTrCode = new TransactionCode( record.LinkID );
+				linkedTrCode = new TransactionCode( record.LinkID, new Dictionary<int, TransactionCode> { { id, this } } );
 			}
 		}
 
@@ -85,7 +85,18 @@ namespace SyreTra
 
 			if ( record.LinkID > 0 )
 			{
-				linkedTrCode = new TransactionCode( record.LinkID );
+				linkedTrCode = new TransactionCode( record.LinkID, new Dictionary<int, TransactionCode> { { id, this } } );
+			}
+		}
+
+		private TransactionCode( int id, Dictionary<int, TransactionCode> loaded )
+		{
+			record.Get( id );
+			loaded[id] = this;
+			if ( record.LinkID > 0 )
+			{
+				TransactionCode existing;
+				linkedTrCode = loaded.TryGetValue( record.LinkID, out existing ) ? existing : new TransactionCode( record.LinkID, loaded );
 			}
 		}
 		#endregion
