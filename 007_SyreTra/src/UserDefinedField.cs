@@ -129,7 +129,9 @@ namespace SyreTra
 
 		protected override void OnRemove( int index, object value )
 		{
-			this[index].Value = value.ToString();
+			UserDefinedValue userValue = this[index];
+			if ( userValue != null )
+				userValue.Value = value.ToString();
 		}
 
 		// adds a UDF to the collection.
@@ -328,7 +330,7 @@ namespace SyreTra
 		{
 			// A field name is required before any write; LongID zero then inserts, otherwise the
 			// row is updated.
-			RejectEmpty( Field.FieldName, "Field name cannot be empty." );
+			RejectEmpty( Field == null ? string.Empty : Field.FieldName, "Field name cannot be empty." );
 			if ( LongID == 0 )
 				record.Insert();
 			else
