@@ -146,7 +146,9 @@ namespace SyreTra
 		/// </summary>
 		protected override void OnRemove(int index, object value)
 		{
-			this[index].Value = value.ToString();
+			UserDefinedValue userValue = this[index];
+			if (userValue != null)
+				userValue.Value = value.ToString();
 		}
 
 		/// <summary>
