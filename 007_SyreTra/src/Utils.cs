@@ -708,8 +708,16 @@ namespace SyreTra
         public static int Random(int min, int max)
         {
             // max is exclusive. Equal bounds return min, and min above max returns 0.
-            return (min > max) ? 0 : new Random().Next(min, max);
+            if (min > max)
+                return 0;
+            lock (randomLock)
+            {
+                return randomGenerator.Next(min, max);
+            }
         }
+
+        private static readonly System.Random randomGenerator = new System.Random();
+        private static readonly object randomLock = new object();
         #endregion
 
         #region Enum Descriptions 
