@@ -80,7 +80,7 @@ namespace SyreTra
             if (item == null || warehouseID == 0)
                 throw new EvolutionException("One or more invalid arguments were passed to WarehouseContext constructor.");
             this.stockItem = item;
-            // An unsaved item has no details row to find or create, so the record stays empty.
+            // An unsaved item has no details row to find or create, so only the warehouse and branch are set.
             if (item.ID > 0)
             {
                 Int64 ID = 0;
@@ -105,6 +105,11 @@ namespace SyreTra
                 else
                     @record.Get(ID);
 
+            }
+            else
+            {
+                @record.WhseID = warehouseID;
+                this.setBranchID(Evolution.Warehouse.Get(string.Format("WhseLink = {0}", warehouseID)).BranchID);
             }
 
         }
@@ -736,13 +741,13 @@ namespace SyreTra
 
             bool item = true;
 
-            // This reads the field, not the property. If the warehouse object was never loaded,
+            // This reads the property, so the warehouse is loaded when needed. With no warehouse,
             // item pricing is assumed.
-            if (this.warehouse == null)
+            if (this.Warehouse == null)
                 return item;
 
             // if it is using warehouse level price, use false
-            if (SellingPrice.List(string.Format("iStockID = {0} and iWarehouseID = {1}", this.stockItem.ID, this.warehouse.ID))?.Rows?.Count > 0)
+            if (SellingPrice.List(string.Format("iStockID = {0} and iWarehouseID = {1}", this.stockItem.ID, this.Warehouse.ID))?.Rows?.Count > 0)
                 item = false;
 
             return item;
