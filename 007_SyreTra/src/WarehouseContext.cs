@@ -125,6 +125,11 @@ namespace SyreTra
                 else
                     record.Get(recAddress);
             }
+            else
+            {
+                record.WhseID = warehouseID;
+                this.setBranchID(Warehouse.Get(string.Format("WhseLink = {0}", warehouseID)).BranchID);
+            }
         }
 
         /// <summary>
@@ -762,20 +767,20 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Reads the warehouse field, not the Warehouse property, so while the warehouse has not
-        /// been loaded it reports item pricing. Otherwise, any selling price row for this item and
+        /// Reads the Warehouse property, so the warehouse is loaded when needed; with no warehouse
+        /// it reports item pricing. Otherwise, any selling price row for this item and
         /// warehouse means the warehouse has its own prices, and the result is false.
         /// </summary>
         private bool ValidateItemPrice()
         {
             var useItemPricing = true;
 
-            if (warehouse == null)
+            if (Warehouse == null)
                 return useItemPricing;
 
             // For example, item ID 12 and warehouse ID 3 give the criteria iStockID = 12 and
             // iWarehouseID = 3; one or more rows make the result false.
-            var dt = SellingPrice.List(string.Format("iStockID = {0} and iWarehouseID = {1}", this.stockItem.ID, this.warehouse.ID));
+            var dt = SellingPrice.List(string.Format("iStockID = {0} and iWarehouseID = {1}", this.stockItem.ID, this.Warehouse.ID));
             if (dt?.Rows?.Count > 0)
                 useItemPricing = false;
 
