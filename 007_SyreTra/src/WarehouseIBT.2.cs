@@ -908,10 +908,10 @@ namespace SyreTra
                     return false;
                 }
 
-                // Only ShipStock has a status gate here, and it accepts StockIssued alone.
-                if (action == IBTAction.ShipStock && ibt.Status != IBTStatus.StockIssued)
+                // Only ShipStock has a status gate here, and it accepts UnprocessedIssue or StockIssued.
+                if (action == IBTAction.ShipStock && ibt.Status != IBTStatus.UnprocessedIssue && ibt.Status != IBTStatus.StockIssued)
                 {
-                    ex = new EvolutionException("IBTNumber: '{0}'. Stock can only be shipped from an inter-branch transfer with status: '{1}'", ibtNumber, Utils.CharStrIns(" ", "Stock", IBTStatus.StockIssued.ToString()));
+                    ex = new EvolutionException("IBTNumber: '{0}'. Stock can only be shipped from an inter-branch transfer with status: '{1}' or '{2}'", ibtNumber, Utils.CharStrIns(" ", "Unprocessed", IBTStatus.UnprocessedIssue.ToString()), Utils.CharStrIns(" ", "Stock", IBTStatus.StockIssued.ToString()));
                     return false;
                 }
 
@@ -920,6 +920,9 @@ namespace SyreTra
                 // saved. For ShipStock the status becomes InTransit, which is the state the
                 // line-entry and negative-stock checks below require before they do anything.
                 ibt.BaseAction(action);
+
+                if (action == IBTAction.ShipStock)
+                    ibt.ProcessAction = action;
 
                 if (ibt.Detail.Count == 0)
                 {
