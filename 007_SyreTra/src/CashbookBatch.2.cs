@@ -448,14 +448,16 @@ namespace SyreTra
 			// If auto-numbering is off, a blank code still stops the save here.
 			RejectEmpty(Code, "A cashbook batch requires a batch number.");
 			// An ID of 0 means the batch has never been inserted.
-			if (ID == 0)
+			bool isNew = ID == 0;
+			if (isNew)
 				record.Insert();
 			else
 				record.Update();
-			// Permissions are written after the insert so the new ID is available, and this runs
-			// on every save. The detail lines are saved after the header so they can use the batch
+			// Permissions are written after the insert so the new ID is available, and only for a
+			// new batch. The detail lines are saved after the header so they can use the batch
 			// ID.
-			AddNewBatchPermissions();
+			if (isNew)
+				AddNewBatchPermissions();
 			detail.Save();
 		}
 
