@@ -5,7 +5,7 @@
  * Related objects such as the bank account or owner are loaded lazily from the stored IDs and
  * cached; setting an ID property drops the cached object, and setting an object property writes
  * its ID back. Saving validates the header, auto-numbers an unsaved batch when settings allow,
- * writes the record, records a batch permission and then saves the detail lines.
+ * writes the record, records a batch permission for a new batch and then saves the detail lines.
  */
 using System;
 using System.Data;
@@ -477,7 +477,8 @@ namespace SyreTra
             
             // A zero ID means the row has not been written yet, so it is inserted; otherwise the
             // existing row is updated.
-            if (ID == 0)
+            bool isNew = ID == 0;
+            if (isNew)
             {
                 record.Insert();
             }
@@ -486,9 +487,10 @@ namespace SyreTra
                 record.Update();
             }
 
-            // The permission is written after the header on every save, updates included, and
-            // before the detail lines.
-            AddNewBatchPermissions();
+            // The permission is written after the header of a new batch only, and before the
+            // detail lines.
+            if (isNew)
+                AddNewBatchPermissions();
 
             // Detail lines are saved last, after the header row has been written.
             detail.Save();
