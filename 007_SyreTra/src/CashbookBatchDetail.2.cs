@@ -1232,10 +1232,12 @@ namespace SyreTra
 
 		public CashbookBatchDetail Clone ()
 		{
-			// The clone is shallow, so cached objects such as the currency queues are shared with
-			// the source line; the clone builds its own split collection.
+			// The clone is shallow, so cached objects are shared with the source line; the clone
+			// builds its own split collection and gets its own currency queues.
 			CashbookBatchDetail realClone = (CashbookBatchDetail) this.MemberwiseClone ();
 			realClone.splits = null;
+			realClone.fcQueue = new Utils.LimitedQueue (2);
+			realClone.fcDiscountQueue = new Utils.LimitedQueue (2);
 
 			// cloning the db
 			realClone.record = (Internal.Database.DBCbBatchLines) record.Clone ();
