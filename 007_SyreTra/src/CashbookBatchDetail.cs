@@ -1056,10 +1056,12 @@ namespace SyreTra
 		public CashbookBatchDetail Clone()
 		{
 			// MemberwiseClone shares the cached related objects and the owner with the original;
-			// the clone builds its own splits collection. Only the row is copied, and its ID and
-			// batch ID are zeroed so the clone saves as a new line.
+			// the clone builds its own splits collection and gets its own currency queues. Only
+			// the row is copied, and its ID and batch ID are zeroed so the clone saves as a new line.
 			var clone = (CashbookBatchDetail)MemberwiseClone();
 			clone.splits = null;
+			clone.fcQueue = new Utils.LimitedQueue(2);
+			clone.fcDiscountQueue = new Utils.LimitedQueue(2);
 			clone.record = (DBCbBatchLines)record.Clone();
 			clone.record.idBatchLines = 0;
 			clone.record.iBatchesID = 0;
