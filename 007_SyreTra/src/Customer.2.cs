@@ -398,12 +398,12 @@ namespace SyreTra
                 }
                 return defaultTaxRate;
             }
-            // The cache is assigned before the branch check. If the check throws, the cache holds
-            // the new rate while the stored ID is unchanged.
+            // The cache is assigned after the branch check, so a rejected rate leaves the cache and
+            // the stored ID unchanged.
             set
             {
-                defaultTaxRate = value; 
                 ValidateBranchRelation(value);
+                defaultTaxRate = value; 
                 if (value == null)
                 {
                     record.iDefTaxTypeID = 0;
@@ -416,13 +416,12 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// Setting the raw ID does not clear the cached TaxRate, so DefaultTaxRate can disagree
-        /// with it.
+        /// Setting the raw ID clears the cached TaxRate, so DefaultTaxRate loads the new one.
         /// </summary>
         public int DefaultTaxRateID
         {
             get { return record.iDefTaxTypeID; }
-            set { record.iDefTaxTypeID = value; }
+            set { record.iDefTaxTypeID = value; defaultTaxRate = null; }
         }
 
         public string TaxNumber
@@ -604,6 +603,7 @@ namespace SyreTra
             set
             {
                 record.BankLink = value;
+                bank = null;
             }
         }
 
@@ -788,6 +788,7 @@ namespace SyreTra
             set
             {
                 record.iBusTypeID = value;
+                busType = null;
             }
         }
 
@@ -1162,11 +1163,11 @@ namespace SyreTra
                 }
                 return discMatrixRow;
             }
-            // A null matrix throws on discMatrixRow.ID.
+            // A null matrix clears the link.
             set
             {
                 discMatrixRow = value;
-                record.DiscMtrxRow = discMatrixRow.ID;
+                record.DiscMtrxRow = discMatrixRow == null ? 0 : discMatrixRow.ID;
             }
         }
 
