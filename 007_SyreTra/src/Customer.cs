@@ -346,9 +346,10 @@ namespace SyreTra
             }
             set 
             {
-                this.defaultTaxRate = value;
-                // The rate must pass the branch check for this account. A null rate stores ID 0.
+                // The rate must pass the branch check for this account before it is cached. A null
+                // rate stores ID 0.
                 ValidateBranchRelation(value);
+                this.defaultTaxRate = value;
                 if (value == null)
                     this.record.iDefTaxTypeID = 0;
                 else
@@ -365,7 +366,7 @@ namespace SyreTra
         public int DefaultTaxRateID
         {
             get { return this.record.iDefTaxTypeID; }
-            set { this.record.iDefTaxTypeID = value; }
+            set { this.record.iDefTaxTypeID = value; this.defaultTaxRate = null; }
         }
 
 
@@ -520,7 +521,7 @@ namespace SyreTra
         public int BankID
         {
             get { return this.record.BankLink; }
-            set { this.record.BankLink = value; }
+            set { this.record.BankLink = value; bank = null; }
         }
 
         /// <summary>
@@ -677,7 +678,7 @@ namespace SyreTra
         public int BusinessTypeID
         {
             get { return record.iBusTypeID; }
-            set { record.iBusTypeID = value; }
+            set { record.iBusTypeID = value; busType = null; }
         }
 
         public BusinessType BusinessType
@@ -1035,7 +1036,7 @@ namespace SyreTra
             set 
             {
                 discMatrixRow = value;
-                record.DiscMtrxRow = discMatrixRow.ID;
+                record.DiscMtrxRow = (discMatrixRow == null ? 0 : discMatrixRow.ID);
             }
         }
 
