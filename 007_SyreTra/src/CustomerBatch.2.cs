@@ -72,9 +72,10 @@ namespace SyreTra
         /// <returns>A DataTable object.</returns>
         public static DataTable List(string criteria)
         {
-            // Unlike Find, this list is not limited to the receivables module; only the caller's
-            // criteria is applied, and a null criteria throws on the Length check.
-            return DBARAPBatches.List(string.Empty, criteria.Length == 0 ? string.Empty : criteria);
+            // Restricts to customer batches; the caller's criteria are joined in brackets, and a
+            // null criteria throws on the Length check.
+            string moduleFilter = string.Format("iDCModule = {0}", (int)DCModule.Customer);
+            return DBARAPBatches.List(string.Empty, criteria.Length == 0 ? moduleFilter : moduleFilter + " and (" + criteria + ")");
         }
 
         protected internal override void Initialise()
@@ -111,10 +112,10 @@ namespace SyreTra
                 RejectDuplicate(CustomerBatch.FindByNumber(this.BatchNo), string.Format("Customer batch number '{0}' already exists.", this.BatchNo));
 
             //Convert the reference into something that has been pulled from the database increment.
-            if (SASettings.bAutoRefNumbers)
+            if (SASettings.bAutoRefNumbers && (!this.IsSaved || string.IsNullOrEmpty(this.Reference)))
             {
-                // When auto references are on, a new reference is drawn on every save, replacing
-                // any reference the caller set.
+                // When auto references are on, a new reference is drawn for a new batch, and for a
+                // saved batch only when it has none (posting clears it).
                 this.Reference = this.Reference = ReferenceManager.Generate(REF_BASE, SASettings.cAutoRefNumPrefix, SASettings.iAutoRefNumPadLength);
             }
 
