@@ -98,9 +98,10 @@ namespace SyreTra
 		/// <returns>A DataTable object containing the results.</returns>
 		public static new DataTable List( string criteria )
 		{
-			// The criteria string goes to DBARAPBatches.List unchanged. No iDCModule condition is
-			// added here, unlike Find.
-			return DBARAPBatches.List( string.Empty, criteria.Length == 0 ? string.Empty : criteria );
+			// Like Find, this restricts to customer batches (iDCModule 0); the caller's criteria
+			// are joined in brackets.
+			string moduleFilter = string.Format( "iDCModule = {0}", (int)DCModule.Customer );
+			return DBARAPBatches.List( string.Empty, criteria.Length == 0 ? moduleFilter : moduleFilter + " and (" + criteria + ")" );
 		}
 
 		#region Internal and protected methods
@@ -136,8 +137,9 @@ namespace SyreTra
 		{
 			// The AR batch defaults are read once and supply every setting below: whether to
 			// auto-number, the prefixes and the pad lengths. When reference auto-numbering is on,
-			// a new Reference is generated on every save, including saves of batches already
-			// stored. A batch number is generated only for a new batch whose number is blank.
+			// a Reference is generated for a new batch, and for a stored batch only when it has
+			// none (posting clears it). A batch number is generated only for a new batch whose
+			// number is blank.
 			DBARAPBatchDefaults defaults = Defaults.ARBatchDefaults;
 
 			// values for reference and batch number autogeneration
@@ -156,7 +158,7 @@ namespace SyreTra
 				RejectDuplicate( FindByNumber( BatchNo ), string.Format( "Customer batch number '{0}' already exists.", BatchNo ) );
 
 			// generate new ref if necessary
-			if( defaults.bAutoRefNumbers )
+			if( defaults.bAutoRefNumbers && ( !IsSaved || string.IsNullOrEmpty( Reference ) ) )
 				Reference = ReferenceManager.Generate( REF_BASE, defaults.cAutoRefNumPrefix, defaults.iAutoRefNumPadLength );
 
 			// generate new batch number if necessary
