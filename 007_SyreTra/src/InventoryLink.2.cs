@@ -170,11 +170,15 @@ namespace SyreTra
 		/// <returns></returns>
 		public InventoryLink Clone()
 		{
-			// The memberwise copy shares the cached item, supplier and warehouse objects. Only the
-			// record is copied, with its owner IDs cleared.
+			// The memberwise copy's cached item, supplier and warehouse objects are cleared. The
+			// record is copied, with its row and owner IDs cleared.
 			InventoryLink cloned = (InventoryLink)MemberwiseClone();
+      cloned.stock = null;
+      cloned.account = null;
+      cloned.warehouse = null;
       cloned.record = (DBStockLinks)record.Clone();
 
+      cloned.record.idStockLinks = 0;
       cloned.record.iStockID = 0;
       cloned.record.iDCLink = 0;
       cloned.record.iWhseID = 0;
