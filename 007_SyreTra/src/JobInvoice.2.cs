@@ -196,6 +196,8 @@ namespace SyreTra
 				if(salesRep == null || (salesRep != null && salesRep.ID != SalesRepresentativeID))
 					if (!IsNullOrZero(record.iRepID))
 						salesRep = new SalesRepresentative(record.iRepID);
+					else
+						salesRep = null;
 				return salesRep;
 			}
 			set
