@@ -340,6 +340,8 @@ namespace SyreTra
         if ( ( salesRep == null ) || ( salesRep != null && salesRep.ID != SalesRepresentativeID ) )
           if ( !AccountBase.IsNullOrZero( record.iRepID ) )
             salesRep = new SalesRepresentative( record.iRepID );
+          else
+            salesRep = null;
         return salesRep;
       }
       set
