@@ -169,19 +169,19 @@ namespace SyreTra
 			}
 			set
 			{
-				// All four source links and the source type are zeroed, so after assignment only
-				// the ID for the new account's type is left set.
-				record.iEmployeeId = record.iStockID = record.iSupplierID = record.iLedgerID = record.iSource = 0;
-
 				// An account is being set
 				if (value == null)
 				{
+					record.iEmployeeId = record.iStockID = record.iSupplierID = record.iLedgerID = record.iSource = 0;
 					account = null;
 				}
 				else
 				{
 					if (RecordBase.AreEqual(account, value)) return;	// No change
 
+					// All four source links and the source type are zeroed, so after assignment
+					// only the ID for the new account's type is left set.
+					record.iEmployeeId = record.iStockID = record.iSupplierID = record.iLedgerID = record.iSource = 0;
 					account = value;
 
 					// A description the caller already set is kept; only an empty one takes the
@@ -344,6 +344,8 @@ namespace SyreTra
 					if (value == null)
 					{
 						record.iStockBinLocationID = 0;
+						bin = null;
+						binLocationContext = null;
 					}
 					else
 					{
@@ -360,6 +362,7 @@ namespace SyreTra
 
 						// Aassign the warehouse
 						bin = value;
+						binLocationContext = null;
 					}
 				}
 				else if (value != null)
@@ -956,9 +959,8 @@ namespace SyreTra
 			{
 				if (warehouseContext == null)
 				{
-					// Built from the stored warehouse ID and the cached account field, which must
-					// hold an inventory item for a context to be made.
-					if (record.iWarehouseID > 0) warehouseContext = new WarehouseContext((InventoryItem) account, record.iWarehouseID);
+					// Built from the stored warehouse ID and the line's inventory item.
+					if (record.iWarehouseID > 0) warehouseContext = new WarehouseContext(InventoryItem, record.iWarehouseID);
 				}
 
 				return warehouseContext;
