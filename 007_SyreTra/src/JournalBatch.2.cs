@@ -222,13 +222,16 @@ namespace SyreTra
 
 			// A zero ID means the header was never stored, so it is inserted; otherwise it is
 			// updated.
-			if (ID == 0)
+			bool isNew = ID == 0;
+			if (isNew)
 				record.Insert();
 			else
 				record.Update();
 
-            // Runs after the insert, so the permission row receives the new batch ID.
-            AddNewBatchPermissions();
+            // Runs after the insert, so the permission row receives the new batch ID; an update
+            // does not run it.
+            if (isNew)
+                AddNewBatchPermissions();
 			
 			// Lines are saved last because each line stores the batch ID and refuses to save
 			// before its owner.
