@@ -93,7 +93,7 @@ namespace SyreTra
                 // that matches no enum value makes Enum.Parse throw.
                 if (tableName == NoteTableName.NotSet && !string.IsNullOrEmpty(record.cNOTETBLTableName))
                 {
-                    tableName = (NoteTableName)Enum.Parse(typeof(NoteTableName), record.cNOTETBLTableName);
+                    tableName = (NoteTableName)Enum.Parse(typeof(NoteTableName), record.cNOTETBLTableName, true);
                 }
 
                 return tableName;
