@@ -584,7 +584,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int WIPAccountID
     {
         get { return record.M1WIPLink; }
-        set { record.M1WIPLink = value; }
+        set { record.M1WIPLink = value; wipAccount = null; }
     }
 
     /// <summary>
@@ -595,8 +595,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
         get
         {
             // The account is loaded from the stored link on first access and then cached. Setting
-            // the ID property directly does not clear this cache, so an account already loaded
-            // stays in use.
+            // the ID property directly clears this cache, so the next read loads the new account.
             if (wipAccount == null)
             {
                 if (record.M1WIPLink > 0)
@@ -632,7 +631,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int TaxAccountID
     {
         get { return record.M1TaxLink; }
-        set { record.M1TaxLink = value; }
+        set { record.M1TaxLink = value; taxAccount = null; }
     }
 
     /// <summary>
@@ -675,7 +674,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int StockAccountID
     {
         get { return record.M1StockLink; }
-        set { record.M1StockLink = value; }
+        set { record.M1StockLink = value; stockAccount = null; }
     }
 
     /// <summary>
@@ -718,7 +717,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int SalesAccountID
     {
         get { return record.M1SalesLink; }
-        set { record.M1SalesLink = value; }
+        set { record.M1SalesLink = value; salesAccount = null; }
     }
 
     /// <summary>
@@ -761,7 +760,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int COSAccountID
     {
         get { return record.M1COSLink; }
-        set { record.M1COSLink = value; }
+        set { record.M1COSLink = value; cosAccount = null; }
     }
 
     /// <summary>
@@ -804,7 +803,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int CustomerControlAccountID
     {
         get { return record.M1DebtorLink; }
-        set { record.M1DebtorLink = value; }
+        set { record.M1DebtorLink = value; customerControlAccount = null; }
     }
 
     /// <summary>
@@ -847,7 +846,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int SupplierControlAccountID
     {
         get { return record.M1CreditorLink; }
-        set { record.M1CreditorLink = value; }
+        set { record.M1CreditorLink = value; suplierControlAccount = null; }
     }
 
     /// <summary>
@@ -890,7 +889,7 @@ public class CompletedContractPostingMethodGLContext : TransactionTypePostingMet
     public override int RecoveryAccountID
     {
         get { return record.M1RecoveryLink; }
-        set { record.M1RecoveryLink = value; }
+        set { record.M1RecoveryLink = value; recoveryAccount = null; }
     }
 
     /// <summary>
