@@ -37,6 +37,7 @@ namespace SyreTra
         {
             commit.iBranchID = DatabaseContext._ContextBranch.ID;
             commit.RefType = refBase ;
+            commit.RefNo = reference ;
             commit.Execute();
         }
 
