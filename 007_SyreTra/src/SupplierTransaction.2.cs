@@ -599,8 +599,8 @@ namespace SyreTra
 			foreach (SplitAllocation alloc in SplitAllocations)
 			{
 				// Split amounts are treated as excluding tax. For example, a split of 100 at 15%
-				// adds 15. Any split without a tax type makes this fail, so it runs only when
-				// InitiateTaxSplit found a taxed split.
+				// adds 15. A split without a tax type adds no tax.
+				if (alloc.TaxType == null) continue;
 				Tax				+= Utils.CalcTaxFromExcl(alloc.Amount, alloc.TaxType.Rate);
 				ForeignTax		+= Utils.CalcTaxFromExcl(alloc.ForeignAmount, alloc.TaxType.Rate);
 			}
@@ -1397,13 +1397,13 @@ namespace SyreTra
 		{
 			SupplierTransaction		copy;
 
-			// This clears readOnly on the source before the memberwise copy, so both the original
-			// and the copy become editable.
-			readOnly				= false;	
+			// The copy is made editable; the source keeps its own read-only state.
 			copy					= (SupplierTransaction)MemberwiseClone();
+			copy.readOnly			= false;
 			copy.tran				= (PostAPTrans)tran.Clone();
 			copy.allocations		= null;
 			copy.splitAllocations	= null;
+			copy.splitTaxAllocations	= null;
 			// The copy has no row ID and empty allocation lists, so posting it creates a new
 			// transaction.
 			copy.tran.AutoIdx		= 0;
