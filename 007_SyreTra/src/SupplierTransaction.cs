@@ -514,7 +514,7 @@ namespace SyreTra
                     if (split.IsTaxSet) { ForeignTax += split.ForeignTaxAmount; }
                     else { ForeignTax += Utils.CurrencyRound(Utils.CalcTaxFromExcl(split.ForeignAmount, split.TaxType.Rate)); }
 
-                    Tax += Utils.FromCurrencyRounded(ForeignTax, ExchangeRate);
+                    Tax = Utils.FromCurrencyRounded(ForeignTax, ExchangeRate);
                 }
                 else
                 {
@@ -522,7 +522,7 @@ namespace SyreTra
                     else { Tax += Utils.CurrencyRound(Utils.CalcTaxFromExcl(split.Amount, split.TaxType.Rate)); }
 
                     // Calculate ForeignTax
-                    ForeignTax += Utils.ToCurrencyRounded(Tax, ExchangeRate);
+                    ForeignTax = Utils.ToCurrencyRounded(Tax, ExchangeRate);
                 }
             }
         }
@@ -1125,11 +1125,12 @@ namespace SyreTra
         }
         public override object Clone()
         {
-            readOnly = false;
             SupplierTransaction tranCpy = (SupplierTransaction)MemberwiseClone();
+            tranCpy.readOnly = false;
             tranCpy.tran = (PostAPTrans)tran.Clone();
             tranCpy.allocations = null;
             tranCpy.splitAllocations = null;
+            tranCpy.splitTaxAllocations = null;
             tranCpy.tran.AutoIdx = 0;
             return tranCpy;
         }
