@@ -44,7 +44,8 @@ namespace SyreTra
 		/// <param name="id">The id.</param>
 		public TaxIndustryCode( int id )
 		{
-			record = (DBMajorIndustryCodes)RecordCacheManager.Fetch( typeof( DBMajorIndustryCodes ), id );
+			// The cached record is cloned, so edits stay local to this instance.
+			record = (DBMajorIndustryCodes)( (DBMajorIndustryCodes)RecordCacheManager.Fetch( typeof( DBMajorIndustryCodes ), id ) ).Clone();
 		}
 
 		/// <summary>
@@ -212,7 +213,11 @@ namespace SyreTra
 			if ( ID == 0)
 				record.Insert();
 			else
+			{
 				record.Update();
+				// The cached record is reloaded, so later instances see the saved values.
+				RecordCacheManager.Fetch( typeof( DBMajorIndustryCodes ), ID, true );
+			}
 		}
 
 		/// <summary>
