@@ -161,8 +161,8 @@ namespace SyreTra
 		/// </summary>
 		protected internal override void OnSave()
 		{
-			// Field must be set, since its name is read here and an empty name is rejected.
-			RecordBase.RejectEmpty(this.Field.FieldName, "Field name cannot be empty.");
+			// A missing field or an empty field name is rejected.
+			RecordBase.RejectEmpty(this.Field == null ? string.Empty : this.Field.FieldName, "Field name cannot be empty.");
 
 			// LongID is used so keys beyond the int range still update instead of inserting.
 			if (this.LongID == 0)
