@@ -1,6 +1,7 @@
 // The SDK's posting paths (issue 10), through the SDK's own code (007 SyreTra) against the SQL Server stand-in
 // loaded with the sample company: a receipt whose allocation is refused rolls back whole; a foreign receipt
-// allocated at another rate books the exchange difference; with no registration the licence gate refuses.
+// allocated at another rate books the exchange difference; a receipt code linked in a loop loads; with no
+// registration the licence gate refuses.
 // (The receipt and settlement through the bridge's routes: BridgeEndToEndTests.) Behind the gate only the
 // SDK's own licence state is set, from here.
 using System.Data;
@@ -165,6 +166,28 @@ public sealed class SdkPostingPathTests
         finally
         {
             System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            SetLicenceState(false);
+        }
+    }
+
+    [Fact]
+    public void A_receipt_whose_code_is_linked_in_a_loop_loads_the_code_and_posts()
+    {
+        using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
+        try
+        {
+            OpenBehindTheGate(sql);
+            // PM links to IN and IN back to PM.
+            Rows(sql, "UPDATE TrCodes SET LinkID = (SELECT idTrCodes FROM TrCodes WHERE Code = 'IN' AND iModule = 5) WHERE Code = 'PM' AND iModule = 5");
+            Rows(sql, "UPDATE TrCodes SET LinkID = (SELECT idTrCodes FROM TrCodes WHERE Code = 'PM' AND iModule = 5) WHERE Code = 'IN' AND iModule = 5");
+            var receipt = Receipt("SCH002", "PM", "P-81");
+            receipt.Amount = 100;
+            Assert.True(receipt.Post());
+
+            Assert.Equal(1, Rows(sql, "SELECT AutoIdx FROM PostAR WHERE Reference = 'P-81'").Rows.Count);
+        }
+        finally
+        {
             SetLicenceState(false);
         }
     }
