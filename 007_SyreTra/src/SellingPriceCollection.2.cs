@@ -134,13 +134,13 @@ namespace SyreTra
 		}
 
 		/// <summary>
-		/// Removing entries one at a time runs OnRemove for each, so every price is zeroed rather
-		/// than the list being emptied in one step.
+		/// Removing entries one at a time through Remove keeps each saved price for deletion and
+		/// raises the change event, rather than the list being emptied in one step.
 		/// </summary>
 		protected override void OnClear()
 		{
 			while (InnerList.Count > 0)
-				RemoveAt(0);
+				this.Remove(this[0]);
 		}
 
 		#region Events
@@ -158,9 +158,11 @@ namespace SyreTra
 
 		public object Clone()
 		{
-			// The clone has no owner, warehouse or pending deletions. It holds copies made by each
-			// price's own Clone.
+			// The clone keeps the owner and warehouse but has no pending deletions. It holds
+			// copies made by each price's own Clone.
 			SellingPriceCollection clone = new SellingPriceCollection();
+			clone.owner = this.owner;
+			clone.warehouse = this.warehouse;
 			foreach (SellingPrice c in this)
 				clone.InnerList.Add(c.Clone());
 			return clone;
