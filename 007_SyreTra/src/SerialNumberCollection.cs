@@ -1,7 +1,7 @@
 /*
  * Holds the serial number objects attached to one stock transaction line, all belonging to a
  * single inventory item. Each line-based constructor records which kind of line it serves in a
- * read-only source type. It then loads any serial numbers already stored for a saved line, and
+ * source type, which a Save overload sets when no constructor did. It then loads any serial numbers already stored for a saved line, and
  * only afterwards takes the inventory item from that line. Move checks every serial number's
  * current location against the kind of movement, writes its new location and account, saves it,
  * and posts a serial number transaction built from the shared movement parameters. Save writes the
@@ -38,7 +38,7 @@ namespace SyreTra
         /// <summary>
         /// The type of object from which the serial numbers in the collection are related.
         /// </summary>
-		private readonly Type source;
+		private Type source;
 
         /// <summary>
         /// The module to which the inventory serial numbers relate to.
@@ -696,9 +696,10 @@ namespace SyreTra
         /// <param name="orderDetail">The order detail record to which the serial numbers link.</param>
         public void Save(OrderDetail orderDetail)
         {
-            // Only the line is replaced. Which branch of Save runs still depends on the source set
-            // at construction.
+            // The source set at construction is kept; without one, the order line sets it.
             this.orderDetail = orderDetail;
+            if (source == null)
+                source = typeof(OrderDetail);
             Save();
         }
 
@@ -709,6 +710,8 @@ namespace SyreTra
         public void Save(RetailDocketDetail docketDetail)
         {
             this.docketDetail = docketDetail;
+            if (source == null)
+                source = typeof(RetailDocketDetail);
             Save();
         }
 
@@ -719,6 +722,8 @@ namespace SyreTra
         public void Save(WarehouseIBTLine ibtDetail)
         {
             this.ibtDetail = ibtDetail;
+            if (source == null)
+                source = typeof(WarehouseIBTLine);
             Save();
         }
 
@@ -776,8 +781,8 @@ namespace SyreTra
             //
             else if (source == typeof(WarehouseIBTLine))
             {
-                // Unlike the invoice branch, transfer rows are inserted without clearing earlier
-                // ones.
+                // Unlike the invoice branch, transfer rows are not cleared first; a row already
+                // stored for the transfer, group and serial number is skipped.
                 foreach (SerialNumber sns in this.InnerList)
                 {
                     int transID = this.ibtDetail.Transfer.ID; //compulsory value, just in case there is no serial number at all
@@ -810,10 +815,12 @@ namespace SyreTra
                     int serialNumberID = sns.ID;
                     string newCriteria = string.Format("iWhseIBTID = {0} and iSNGroupID = {1} and iSerialMFID = {2}", transID, serNumGroupID, serialNumberID);
                     int serNumID = (int)DBInterBranchTransferLineSerial.GetID(newCriteria);
+                    if (serNumID != -1)
+                        continue;
                     DBInterBranchTransferLineSerial sn = new DBInterBranchTransferLineSerial();
-                    // Links the row to the transfer line's identifier and to the serial number's
+                    // Links the row to the transfer's identifier and to the serial number's
                     // SerialCounter, which is 0 for a serial number that was never saved.
-                    sn.iWhseIBTID = this.ibtDetail.ID;
+                    sn.iWhseIBTID = transID;
                     sn.iSNGroupID = serNumGroupID;
                     sn.iSerialMFID = sns.ID;
                     sn.Insert();
