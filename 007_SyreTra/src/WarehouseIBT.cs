@@ -1023,19 +1023,23 @@ namespace SyreTra
 
                 WarehouseIBT ibt = new WarehouseIBT(ibtNumber);
                 
-                // For a ship check the loaded batch must already be StockIssued; an
-                // UnprocessedIssue batch is reported as invalid here.
+                // For a ship check the loaded batch must be UnprocessedIssue or StockIssued, as
+                // in the actual ship path.
                 if (action == IBTAction.ShipStock)            
-                    if (ibt.Status != IBTStatus.StockIssued)
+                    if (ibt.Status != IBTStatus.UnprocessedIssue && ibt.Status != IBTStatus.StockIssued)
                     {
-                        ex = new EvolutionException("IBTNumber: '{0}'. Stock can only be shipped from an inter-branch transfer with status: '{1}'",
-                            ibtNumber, Utils.CharStrIns(" ", "Stock", IBTStatus.StockIssued.ToString()));
+                        ex = new EvolutionException("IBTNumber: '{0}'. Stock can only be shipped from an inter-branch transfer with status: '{1}' or '{2}'",
+                            ibtNumber, Utils.CharStrIns(" ", "Unprocessed", IBTStatus.UnprocessedIssue.ToString()),
+                            Utils.CharStrIns(" ", "Stock", IBTStatus.StockIssued.ToString()));
                         return false;
                     }
 
                 // Shipping sets InTransit in memory, and that status is the only one for which
                 // ValidateLineEntry and ValidateNegativeQuantity check anything.
                 ibt.BaseAction(action);
+
+                if (action == IBTAction.ShipStock)
+                    ibt.ProcessAction = action;
                 
                 if (ibt.Detail.Count == 0)
                 {
