@@ -54,16 +54,16 @@ namespace SyreTra
 
         public new static long Find( string criteria )
 		{
-			// The DocType filter is joined to criteria with "and", so criteria must be a non-empty
-			// expression.
-			return OrderBase.Find( string.Format( "DocType = {0} and " + criteria, (int) DocumentType.ReturnToSupplier ) );
+			// The DocType filter is joined to non-empty criteria with "and", the criteria kept in
+			// parentheses so they stay narrowed to returns to supplier.
+			return OrderBase.Find( string.Format( "DocType = {0}", (int) DocumentType.ReturnToSupplier ) + (string.IsNullOrEmpty(criteria) ? string.Empty : " and (" + criteria + ")") );
 		}
 
 		public new static System.Data.DataTable List( string criteria )
 		{
 			// Joins the vendor table so supplier columns can be used in criteria; with null or
 			// empty criteria only the DocType filter applies.
-			return Internal.Database.DBInvNum.List( "join vendor supplier on AccountID = Supplier.DCLink", string.Format( "DocType = {0}", (int) DocumentType.ReturnToSupplier ) + (string.IsNullOrEmpty(criteria) ? string.Empty : " and " + criteria) );
+			return Internal.Database.DBInvNum.List( "join vendor supplier on AccountID = Supplier.DCLink", string.Format( "DocType = {0}", (int) DocumentType.ReturnToSupplier ) + (string.IsNullOrEmpty(criteria) ? string.Empty : " and (" + criteria + ")") );
 		}
 
         /// <summary>
