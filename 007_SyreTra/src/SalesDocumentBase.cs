@@ -165,8 +165,8 @@ namespace SyreTra
             // multiple of denom. The next multiple up is the target unless the fraction is already
             // exact.
             docFloorTotal = Math.Truncate(docTotal);
-            docRemainder = docTotal - Math.Truncate(docTotal);
-            docFloorRemainder = (Math.Truncate((docRemainder / denom)) * denom);
+            docRemainder = (double)((decimal)docTotal - Math.Truncate((decimal)docTotal));
+            docFloorRemainder = (double)(Math.Truncate((decimal)docRemainder / (decimal)denom) * (decimal)denom);
             if (!docFloorRemainder.Equals(docRemainder))
                 docTargetRemainderAmt = docFloorRemainder + denom;
             else
