@@ -169,10 +169,9 @@ namespace SyreTra
                             glDebitTran.ForeignTax = line.TotalLastProcessTaxForeignAfterDocumentDiscount;
                             e.GLTransaction.ForeignTax -= glDebitTran.ForeignTax;
 
-                            // Only inventory lines are added to the batch; a GL line's share is
-                            // still taken off the debit but is not posted here.
-                            if (line.Module == Module.Inventory)
-                                glBatch.Add(glDebitTran,
+                            // Every line's share is added to the batch, matching the amount
+                            // taken off the debit.
+                            glBatch.Add(glDebitTran,
                                         true, // entire batch will (should) balance
                                         false); // perform batch balance (round off when necessary)
                         }
