@@ -215,10 +215,9 @@ namespace SyreTra
                      e.GLTransaction.Tax -= glTransaction.Tax;
                      glTransaction.ForeignTax = d.TotalLastProcessTaxForeignAfterDocumentDiscount;
                      e.GLTransaction.ForeignTax -= glTransaction.ForeignTax;
-                     // Only inventory lines are added to the batch here. For GL lines the amounts
-                     // have still been taken off the main transaction above.
-                     if (d.Module == Module.Inventory)
-                        this.glBatch.Add(glTransaction, true, false);
+                     // Every line is added to the batch, matching the amount taken off the main
+                     // transaction above.
+                     this.glBatch.Add(glTransaction, true, false);
                   }
                }
                if (this.ShouldApplyTotalRounding() && (InvTotRounding != 0.0))
