@@ -125,7 +125,7 @@ namespace SyreTra
                 + "left join _rtblProspect prospect "
                 + "ON iProspectID = prospect.IDProspect "
             ,
-            "DocType = 4 and DocState = 2 "//Quote and not archived
+            "DocType = 9 and DocState = 2 "//Quote and not archived
                 + (criteria.Length == 0
                     ? string.Empty
                     : ("and " + criteria))
