@@ -221,10 +221,8 @@ namespace SyreTra
 							extra.ForeignTax = d.TotalLastProcessTaxForeignAfterDocumentDiscount;
 							e.GLTransaction.ForeignTax -= extra.ForeignTax;
 
-							// The amount is deducted for every overridden line, yet a separate
-							// entry is added only for inventory lines.
-							if (d.Module == Module.Inventory)
-								this.glBatch.Add(extra, true, false);
+							// Every overridden line gets its own entry, matching the amount deducted.
+							this.glBatch.Add(extra, true, false);
 						}
 						else if (Defaults.Inventory.PostProjectPerLine && (d.LastProcess != 0))
 						{
@@ -244,8 +242,7 @@ namespace SyreTra
 							extra.ForeignTax = d.TotalLastProcessTaxForeignAfterDocumentDiscount;
 							e.GLTransaction.ForeignTax -= extra.ForeignTax;
 
-							if (d.Module == Module.Inventory)
-								this.glBatch.Add(extra, true, false);
+							this.glBatch.Add(extra, true, false);
 						
 						}
 					}
