@@ -139,7 +139,7 @@ namespace SyreTra
 				return 0d;
 
 			// Determine how much 'off' the dLineTotal is.
-			dblActualRemainder = Math.Truncate(docTotal/denom)*denom;
+			dblActualRemainder = (double)(Math.Truncate((decimal)docTotal/(decimal)denom)*(decimal)denom);
 			
 			dblCalcRemainder = dblActualRemainder;
 			
