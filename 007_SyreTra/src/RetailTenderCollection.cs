@@ -158,8 +158,16 @@ namespace SyreTra
 			}
 			set 
 			{ 
-				// Replacing a slot skips Add's checks, does not set the new tender's Document and
-				// raises no event.
+				// Replacing a slot applies Add's null and archive rules, queues a saved old tender
+				// for deletion and moves ownership to the new tender; no event is raised.
+				RecordBase.RejectNull(value, "Null tender reference passed to retail tender collection indexer.");
+				if (owner.State == DocumentState.Archived && !owner.IsLoading)
+					throw new InvalidOperationException("Detail records cannot be added to an archived retail docket.");
+				RetailTender old = (RetailTender)InnerList[index];
+				if (old.ID > 0)
+					deletedItems.Add(old);
+				old.Document = null;
+				value.Document = owner;
 				InnerList[index] = (RetailTender)value;
         reIndex();
       }
@@ -301,9 +309,12 @@ namespace SyreTra
     public void Remove(RetailTender tenderRecord)
 		{
 			RecordBase.RejectNull(tenderRecord, "Null retail tender record reference passed to retail tender collection Remove method.");
-			// Saved tenders go to deletedItems and a Deleted event is raised; the tender's
-			// Document is left as it was.
+			// A tender not in this collection is ignored. Saved tenders go to deletedItems, the
+			// tender's Document is cleared and a Deleted event is raised.
+			if (!InnerList.Contains(tenderRecord))
+				return;
 			InnerList.Remove(tenderRecord);
+			tenderRecord.Document = null;
 			reIndex();
 			if (tenderRecord.ID > 0)
 				deletedItems.Add(tenderRecord);
