@@ -380,9 +380,8 @@ namespace SyreTra
                 tran.fAmount = Utils.RetailSellingAmountRound(value);
                 amount = Utils.RetailSellingAmountRound(value);
                 // Any change to the amount or the tendered amount works out the change again from
-                // the cached fields. These fields are set only by the setters, so on a transaction
-                // loaded from the database they start at 0.
-                AmountChange = CalculateChange(amount, amountTendered);
+                // the new value and the other amount held in the record.
+                AmountChange = CalculateChange(amount, AmountTendered);
             }
         }
 
@@ -396,7 +395,7 @@ namespace SyreTra
             {
                 tran.fAmountTendered = Utils.RetailSellingAmountRound(value);
                 amountTendered = Utils.RetailSellingAmountRound(value);
-                AmountChange = CalculateChange(amount, amountTendered);
+                AmountChange = CalculateChange(Amount, amountTendered);
             }
         }
 
