@@ -159,9 +159,8 @@ namespace SyreTra
             get { return record.iExpectedDuration; }
             internal set
             {
-                // Zero is accepted even though the message asks for more than zero; only negative
-                // values are rejected.
-                if (value < 0)
+                // Zero and negative values are rejected.
+                if (value <= 0)
                 {
                     throw new EvolutionException("An expected duration of more than zero must be applied");
                 }
