@@ -24,7 +24,7 @@ public sealed class BridgeCheckConfigTests : IDisposable
     {
         for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
         {
-            var candidate = Path.Combine(dir.FullName, "006_TelvonexSagePastelBridgeV101", "bridge-config.example.json");
+            var candidate = Path.Combine(dir.FullName, "Telvonex.SagePastel.Bridge.V10_1", "bridge-config.example.json");
             if (File.Exists(candidate)) return candidate;
         }
         throw new FileNotFoundException("bridge-config.example.json not found above " + AppDomain.CurrentDomain.BaseDirectory);
