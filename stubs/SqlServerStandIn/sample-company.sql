@@ -80,7 +80,7 @@ INSERT INTO _btblInvoiceLines (iInvoiceID, cDescription, fQuantity, fUnitPriceIn
 GO
 
 -- == SDK posting path rows ==
--- What the SDK (007) needs to find in a company database when it opens a session and posts (issue 10):
+-- What the SDK (007) needs to find in a company database when it opens a session and posts:
 -- the system rows its connection reads (product version 12, company ID, head-office branch), the
 -- company's commencement date and exchange-rate precision, the financial year of the periods above,
 -- the system, AR and tax defaults, tax types, customer groups with their debtors control accounts,

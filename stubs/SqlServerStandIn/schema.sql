@@ -107,7 +107,7 @@ CREATE TABLE Entities (
 );
 
 -- == SDK posting path tables ==
--- What the SDK (007) reads and writes on the bridge's posting paths (issue 10): the session open,
+-- What the SDK (007) reads and writes on the bridge's posting paths: the session open,
 -- Customer/TransactionCode/GLAccount/Currency lookups, CustomerTransaction and GLTransaction posts,
 -- allocations. Columns and types follow the SDK's record classes (Internal/Database/DB*.cs: each
 -- column's getter cast, e.g. (int)fields["iModule"] -> int, (double) -> float, (bool) -> bit,

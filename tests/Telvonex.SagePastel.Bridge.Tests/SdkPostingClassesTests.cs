@@ -1,4 +1,4 @@
-// The SDK classes of the bridge's posting path written for issue 9 (007 SyreTra): GL split allocations of a
+// The SDK classes of the bridge's posting path (007 SyreTra): GL split allocations of a
 // customer receipt (SplitAllocation(s), SplitTaxAllocation(s)), posted through the SDK against the SQL Server
 // stand-in behind the licence gate (only the SDK's own licence state is set, from here), the rounding rule of
 // the splits, and the login statistic.

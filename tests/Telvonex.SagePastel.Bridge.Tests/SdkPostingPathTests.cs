@@ -1,4 +1,4 @@
-// The SDK's posting paths (issue 10), through the SDK's own code (007 SyreTra) against the SQL Server stand-in
+// The SDK's posting paths, through the SDK's own code (007 SyreTra) against the SQL Server stand-in
 // loaded with the sample company: a receipt whose allocation is refused rolls back whole; a foreign receipt
 // allocated at another rate books the exchange difference; a receipt code linked in a loop loads; with no
 // registration the licence gate refuses.
