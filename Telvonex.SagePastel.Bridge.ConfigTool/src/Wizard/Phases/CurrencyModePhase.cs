@@ -7,7 +7,7 @@ using static Telvonex.SagePastel.Bridge.ConfigTool.SageDiscovery;
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases
 {
     /// <summary>
-    /// Phase 5: the currency mode, declared rather than guessed.
+    /// The currency mode, declared rather than guessed.
     ///
     /// The mode is a declared choice, never a verdict the tool reaches itself:
     ///   * SingleCurrency — one company database, one currency; anything else is refused.

@@ -3,7 +3,7 @@ using Telvonex.SagePastel.Bridge.Host.Hosting;
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases;
 
 /// <summary>
-/// Phase 3: the two Pastel SDK licence keys.
+/// The two Pastel SDK licence keys.
 ///
 /// Optional. Without them every read still works — <c>SetLicense</c>' licence
 /// *tables* come from the common database — but posting fails and

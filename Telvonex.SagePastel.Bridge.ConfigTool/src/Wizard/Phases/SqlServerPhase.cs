@@ -1,6 +1,6 @@
 namespace Telvonex.SagePastel.Bridge.ConfigTool.Wizard.Phases;
 
-/// <summary>Step 1. Talk to SQL Server for real, then discover what is there.</summary>
+/// <summary>Talk to SQL Server for real, then discover what is there.</summary>
 /// <remarks>
 /// Connecting is the first thing asked for, and it is <b>hard</b>: nothing behind it is worth
 /// doing without it. A failed connection prints SQL Server's own reason and offers a retry;
