@@ -34,7 +34,7 @@ public sealed class BrowsePhase : IPhase
 
         // A missing Pastel or Funds section gives null, and every fund then shows as not
         // configured.
-        var config = ((JsonNode)state.Root)["Pastel"]?["Funds"] as JsonObject;
+        var config = state.Root["Pastel"]?["Funds"] as JsonObject;
 
         var fundTable = new Table()
             .Border(TableBorder.Rounded)

@@ -118,7 +118,7 @@ public sealed class PostingPhase : IPhase
         var defaultCompany = state.DefaultCompany!;
         // The Funds block saved by an earlier run supplies the defaults; null means this is the
         // first time funds are being set up.
-        var existing = ((System.Text.Json.Nodes.JsonNode)state.Root)["Pastel"]?["Funds"] as System.Text.Json.Nodes.JsonObject;
+        var existing = state.Root["Pastel"]?["Funds"] as System.Text.Json.Nodes.JsonObject;
 
         settings.Funds.Clear();
         // Set before the loop, so an operator who excludes every fund still counts as having
@@ -141,7 +141,7 @@ public sealed class PostingPhase : IPhase
         {
             // Whether a fund already has an entry decides its default answer, so funds left out
             // last time stay left out unless the operator changes that.
-            var existingFund = ((System.Text.Json.Nodes.JsonNode?)existing)?[fund.Code] as System.Text.Json.Nodes.JsonObject;
+            var existingFund = existing?[fund.Code] as System.Text.Json.Nodes.JsonObject;
             var wasConfigured = existingFund is not null;
 
             var collect = state.Prompt.Confirm(
@@ -166,7 +166,7 @@ public sealed class PostingPhase : IPhase
                 // The order for choosing a default is: a saved per-currency code, then the fund's
                 // saved single code, then the pattern from an earlier fund, then the ledger-wide
                 // code.
-                var existingCode = ((System.Text.Json.Nodes.JsonNode?)byCurrency)?[currency.IsoCode]?.GetValue<string>();
+                var existingCode = byCurrency?[currency.IsoCode]?.GetValue<string>();
                 string? currentCode;
                 if (!string.IsNullOrWhiteSpace(existingCode))
                 {
