@@ -32,8 +32,7 @@ public static class BridgeConfigFile
         // Mutate first, then serialise the whole tree, so keys the wizard does not own survive the
         // rewrite.
         ApplyInMemory(root, s);
-        var opts = new JsonSerializerOptions { WriteIndented = true };
-        File.WriteAllText(path, root.ToJsonString(opts));
+        File.WriteAllText(path, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
     }
 
     /// <summary>Mutate the tree only (no I/O) so it can be validated before disk.</summary>
