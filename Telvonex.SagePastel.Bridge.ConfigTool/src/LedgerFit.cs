@@ -27,7 +27,7 @@ public static class LedgerFit
         LedgerMatchStats receipts, int customers, int balanceForwardCustomers)
     {
         // Targeted and OldestFirst match receipts to bills; any other mode is treated like None.
-        bool bill_ledger = mode is MatchingMode.Targeted or MatchingMode.OldestFirst;
+        bool matchesBills = mode is MatchingMode.Targeted or MatchingMode.OldestFirst;
         double billShare  = bills.MatchedShare;
         string ctx =
             $"last 12 months: {bills.Documents:N0} bills, {billShare:P0} matched; {receipts.Documents:N0} receipts, " +
@@ -40,7 +40,7 @@ public static class LedgerFit
 
         // Every bill settled: Evolution keeps no per-bill standing, so matching has nothing to settle.
         if (bills.Settled == bills.Documents && bills.Documents > 0)
-            return bill_ledger
+            return matchesBills
                 ? new LedgerFitResult(FitVerdict.Misfit,
                     $"MatchingMode {mode} does not fit: Evolution keeps no per-bill standing here " +
                     "(every bill's Outstanding is 0)",
@@ -50,7 +50,7 @@ public static class LedgerFit
                     ctx);
 
         // Mostly unmatched bills: matching would settle bills that earlier receipts already paid.
-        if (bill_ledger && billShare < MatchedLedgerFloor)
+        if (matchesBills && billShare < MatchedLedgerFloor)
             return new LedgerFitResult(FitVerdict.Misfit,
                 $"MatchingMode {mode} does not fit: only {billShare:P0} of the last year's bills are " +
                 "matched",
@@ -59,7 +59,7 @@ public static class LedgerFit
                 "(derived open items) unless finance confirms they match.");
         // Shares from 0.50 up to just under 0.80 fit either way; None draws advice only at 0.80 or
         // above.
-        if (!bill_ledger && billShare >= MatchedLedgerCeiling)
+        if (!matchesBills && billShare >= MatchedLedgerCeiling)
             return new LedgerFitResult(FitVerdict.Advice,
                 $"MatchingMode None leaves receipts unmatched, but {billShare:P0} of the last year's bills are matched",
                 ctx + ". This council appears to keep a matched ledger; consider " +

@@ -101,10 +101,10 @@ public sealed class CommitPhase : IPhase
                 $"Run 'Restart-Service {ServiceName}'. The file on disk is the old one again; only the running service is stale.");
         }
 
-        var result2 = PhaseResult.Pass("Rolled back — the previous configuration is running again.");
-        result2.Details.Add($"restored    {Path.GetFileName(state.BackupPath)}");
-        result2.Details.Add($"note        nothing this run changed is still in effect");
-        return result2;
+        var rolledBack = PhaseResult.Pass("Rolled back — the previous configuration is running again.");
+        rolledBack.Details.Add($"restored    {Path.GetFileName(state.BackupPath)}");
+        rolledBack.Details.Add($"note        nothing this run changed is still in effect");
+        return rolledBack;
     }
 
     private static void Restart(WizardState state)

@@ -72,7 +72,7 @@ public sealed class CounterPhase : IPhase
         var usages = SageDiscovery.ReadReceiptCodeUsage(s.SqlServer, db, s.IntegratedSecurity, s.SqlUser, s.SqlPassword, home);
 
         // The configured routes, trimmed, each with its position in the list.
-        var configured = pastel.ReceiptRoutes.Select((r, i) => new ConfiguredRoute(i, T(r.Fund), T(r.Provider), T(r.Location), T(r.Currency).ToUpperInvariant(), T(r.TransactionCode))).ToList();
+        var configured = pastel.ReceiptRoutes.Select((r, i) => new ConfiguredRoute(i, Trimmed(r.Fund), Trimmed(r.Provider), Trimmed(r.Location), Trimmed(r.Currency).ToUpperInvariant(), Trimmed(r.TransactionCode))).ToList();
         var (findings, proposals) = RouteReview.Review(cashCodes, usages, configured);
 
         // Reported only as a note: with no routes, the proposals table below lists every receipt
@@ -84,8 +84,8 @@ public sealed class CounterPhase : IPhase
 
         foreach (var finding in findings)
         {
-            var tone2 = finding.Severity switch { RouteSeverity.Warning => "yellow", RouteSeverity.Error => "red", _ => "grey" };
-            AnsiConsole.MarkupLine($"  [{tone2}]{finding.Severity}[/] {Markup.Escape(finding.Message)}");
+            var severityTone = finding.Severity switch { RouteSeverity.Warning => "yellow", RouteSeverity.Error => "red", _ => "grey" };
+            AnsiConsole.MarkupLine($"  [{severityTone}]{finding.Severity}[/] {Markup.Escape(finding.Message)}");
         }
 
         if (proposals.Count > 0)
@@ -126,5 +126,5 @@ public sealed class CounterPhase : IPhase
             .With($"routes      {configured.Count} configured, {findings.Count} finding(s), {proposals.Count} code(s) in use without a route");
     }
 
-    private static string T(string value) => (value ?? string.Empty).Trim();
+    private static string Trimmed(string value) => (value ?? string.Empty).Trim();
 }

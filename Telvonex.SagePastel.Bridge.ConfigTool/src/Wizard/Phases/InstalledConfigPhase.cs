@@ -138,8 +138,8 @@ public sealed class InstalledConfigPhase : IPhase
     /// </summary>
     private static void LoadCurrencies(WizardState state, JsonObject pastel)
     {
-        string InstallWideAccount(JsonObject v, string by) =>
-            (v["ClearingGlAccounts"] as JsonObject)?[by]?.GetValue<string>() ?? string.Empty;
+        string InstallWideAccount(JsonObject v, string currency) =>
+            (v["ClearingGlAccounts"] as JsonObject)?[currency]?.GetValue<string>() ?? string.Empty;
 
         // A list rather than a set so the home currency keeps first place and discovery order is
         // preserved; matching ignores case, so "zar" after "ZAR" is dropped.
@@ -155,8 +155,8 @@ public sealed class InstalledConfigPhase : IPhase
         string home = (pastel["HomeCurrencyCode"]?.GetValue<string>() ?? string.Empty).Trim();
         Add(home);
 
-        if (pastel["ClearingGlAccounts"] is JsonObject iw)
-            foreach (var kvp in iw) Add(kvp.Key);
+        if (pastel["ClearingGlAccounts"] is JsonObject installWide)
+            foreach (var kvp in installWide) Add(kvp.Key);
 
         if (pastel["Funds"] is JsonObject funds)
         {
