@@ -243,7 +243,7 @@ namespace SyreTra
 								}
 							}
 						}
-						else if (Defaults.Inventory.PostProjectPerLine && item.LastProcess != 0) //#11894
+						else if (Defaults.Inventory.PostProjectPerLine && item.LastProcess != 0)
 						{
 							var glTran = (GLTransaction)e.GLTransaction.Clone();
 							glTran.AccountID = dcTran.tranCode.AsTransactionCode.Account2ID;

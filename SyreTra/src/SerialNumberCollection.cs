@@ -786,7 +786,7 @@ namespace SyreTra
                 foreach (SerialNumber sns in this.InnerList)
                 {
                     int transID = this.ibtDetail.Transfer.ID; //compulsory value, just in case there is no serial number at all
-                    int serNumGroupID = 0; //compulsory value, just in case there is no serial number at all - avoids multiple copies of "Strict" serial numbers - Fix for issue 537144
+                    int serNumGroupID = 0; //compulsory value, just in case there is no serial number at all - avoids multiple copies of "Strict" serial numbers
                     // Determine the serial numbers group ID depending on the state of the transfer:
                     switch (this.ibtDetail.Transfer.ProcessAction)
                     {
