@@ -237,7 +237,7 @@ namespace SyreTra
             get
             {
                 DocumentState derivedState;
-                int num = 0;
+                int matchIndex = 0;
             
                 foreach (RetailDocketDetail detail in this)
                 {
@@ -255,10 +255,10 @@ namespace SyreTra
 
                     if (derivedState == state)
                     {
-                        if (num == index)
+                        if (matchIndex == index)
                             return detail;
 
-                        num++;
+                        matchIndex++;
                     }
 
 
