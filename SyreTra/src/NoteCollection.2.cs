@@ -283,7 +283,7 @@ namespace SyreTra
         /// </summary>
         public void RemoveAt(int index)
         {
-            Remove((Note)this[index]);
+            Remove(this[index]);
         }
 
         internal void Save()

@@ -570,7 +570,7 @@ namespace SyreTra
 				if (value != null)
 					RecordBase.RejectUnsaved(value.Warehouse);
 
-				if (record.fQtyProcessed > 0 && (int)value.Warehouse.ID != WarehouseID)
+				if (record.fQtyProcessed > 0 && value.Warehouse.ID != WarehouseID)
 					throw new EvolutionException("Warehouse cannot be changed on a confirmed (or partially cofirmed) line.");
 
 				warehouseContext = value;
@@ -2729,10 +2729,10 @@ namespace SyreTra
 				updateSOPOQty.DocType = (int)document.Type;
 				updateSOPOQty.InvDocState = (int)document.State;
 
-				updateSOPOQty.iStockCodeID = (int)initInventoryItemID;
-				updateSOPOQty.iWarehouseId = (int)initWarehouseID;
+				updateSOPOQty.iStockCodeID = initInventoryItemID;
+				updateSOPOQty.iWarehouseId = initWarehouseID;
 				updateSOPOQty.iLotID = (long)initLotID;
-				updateSOPOQty.iBinLocationID = (int)initBinLocationID;
+				updateSOPOQty.iBinLocationID = initBinLocationID;
 
 				updateSOPOQty.xAttribute = Utils.StringToSqlXML(string.Empty);
 
@@ -3448,7 +3448,7 @@ namespace SyreTra
 				if (InventoryItem != null && document.Type == DocumentType.SalesOrder)
 					record.fUnitCost = InventoryItem.UnitCost;
 				else
-					record.fUnitCost = (double)0;
+					record.fUnitCost = 0;
 
 			record.fUnitCostForeign = getForeignValueRounded(record.fUnitCost);
 			record.fAddCostForeign = CalcAdditionalCostForeignAmnt();

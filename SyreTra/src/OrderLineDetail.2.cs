@@ -66,7 +66,7 @@ namespace SyreTra
             initLotID = record.iLotID;
             // The stored stock bin location ID is mapped to its bin ID, so it can be compared with
             // BinLocationID on save.
-            initBinLocationID = BinLocationContext.FindBinLocationID((int)record.iStockBinLocationID);
+            initBinLocationID = BinLocationContext.FindBinLocationID(record.iStockBinLocationID);
             attributeTxQuantityGroup = new AttributeTxQuantityGroupCollection(this);
         }
         

@@ -151,15 +151,15 @@ namespace SyreTra
 
 			switch ((DocumentTotalRoundingStrategy) rndOpt) 
 			{
-				case (DocumentTotalRoundingStrategy) DocumentTotalRoundingStrategy.Up:
+				case DocumentTotalRoundingStrategy.Up:
 					rnd = dblCalcRemainder;
 					break;
 				
-				case (DocumentTotalRoundingStrategy) DocumentTotalRoundingStrategy.Down:
+				case DocumentTotalRoundingStrategy.Down:
 					rnd = dblActualRemainder;
 					break;
 				
-				case (DocumentTotalRoundingStrategy) DocumentTotalRoundingStrategy.Nearest:
+				case DocumentTotalRoundingStrategy.Nearest:
 					// A tie goes upward, e.g. 10.375 with denom 0.05 rounds to 10.40.
 					if ((docTotal - dblActualRemainder) >= 
 						(dblCalcRemainder - docTotal)) 

@@ -192,7 +192,7 @@ using System.Text.RegularExpressions;
 		/// </summary>
 		public DateTime LastMovement
 		{
-			get{ return (DateTime)record.SNDateLMove; }
+			get{ return record.SNDateLMove; }
 		}
 
 		/// <summary>

@@ -61,7 +61,7 @@ namespace SyreTra
         /// </summary>
         public WarehouseIBTLine(WarehouseIBT owner, long ibtLineID)
         {
-            this.record.Get((long)ibtLineID);
+            this.record.Get(ibtLineID);
 
             // Serial Number Collections
             if (this.InventoryItem.IsSerialTracked)
@@ -103,7 +103,7 @@ namespace SyreTra
 
         public WarehouseIBTLine(long id)
         {
-            this.record.Get((long)id);
+            this.record.Get(id);
         }
 
         #endregion Constructors
