@@ -43,14 +43,14 @@ namespace SyreTra
         internal OrderLineDetail(string lotNumber, string binName, string unitCode, double quantity) : this()
         {
             // Assign attribute lot number, if current inventory item exist
-            string _crit = String.Empty;
+            string lotCriteria = String.Empty;
             // Single quotes are doubled so the lot number can be embedded in the SQL criteria
             // text.
-            _crit = !String.IsNullOrEmpty(lotNumber) ? String.Format("cLotDescription = '{0}' and iStockID = {1}", lotNumber.Replace("'", "''"), InventoryItemID) : String.Empty;
+            lotCriteria = !String.IsNullOrEmpty(lotNumber) ? String.Format("cLotDescription = '{0}' and iStockID = {1}", lotNumber.Replace("'", "''"), InventoryItemID) : String.Empty;
             
             // Unknown lot, bin or unit codes leave the matching property null rather than
             // throwing.
-            this.Lot = !String.IsNullOrEmpty(lotNumber) ? Lot.Find(_crit) != -1 ? new Lot(lotNumber) : null : null;
+            this.Lot = !String.IsNullOrEmpty(lotNumber) ? Lot.Find(lotCriteria) != -1 ? new Lot(lotNumber) : null : null;
             this.BinLocation = !String.IsNullOrEmpty(binName) ? (InventoryBin.FindByName(binName) != -1 ? new InventoryBin(binName) : null) : null;
             this.Unit = !String.IsNullOrEmpty(unitCode) ? (Unit.FindByCode(unitCode) != -1 ? new Unit(unitCode) : null) : null;
             this.Quantity = quantity;
