@@ -830,8 +830,7 @@ namespace SyreTra
         public static int Find(string criteria)
         {
             // No lookup is done: the criteria is ignored and 0 is always returned.
-            int address = 0;
-            return address;
+            return 0;
         }
 
         /// <summary>
