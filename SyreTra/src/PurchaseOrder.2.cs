@@ -265,8 +265,7 @@ namespace SyreTra
             supInvDoc.Detail.Detach(false);
 
             supInvDoc.record.DocState = (int)DocumentState.Unprocessed;
-            // DocFlag 2 is GrvPhase.SupplierInvoice.
-            supInvDoc.record.DocFlag = 2;
+            supInvDoc.record.DocFlag = (int)GrvPhase.SupplierInvoice;
             supInvDoc.record.InvNumber = string.Empty; // clear the doc number as the new number must be assigned
             supInvDoc.record.GrvNumber = ArchiveDoc.Reference;
 

@@ -288,8 +288,7 @@ namespace SyreTra
 
 			supInv.Detail.Detach(false);
 			supInv.record.DocState = (int)DocumentState.Unprocessed;
-			// 2 matches GrvPhase.SupplierInvoice.
-			supInv.record.DocFlag = 2; // 2 = Supplier invoice
+			supInv.record.DocFlag = (int)GrvPhase.SupplierInvoice;
 			supInv.record.InvNumber = string.Empty;
 			supInv.record.GrvNumber = ArchiveDoc.Reference;
 			// When an archive was created, the invoice points to it both as the GRV and as its

@@ -80,8 +80,8 @@ namespace SyreTra
         protected internal override void initialise()
         {
             base.initialise();
-            record.DocType = 9;
-            record.DocState = 1;
+            record.DocType = (int)DocumentType.RetailDocket;
+            record.DocState = (int)DocumentState.Unprocessed;
             record.Description = "Retail Credit Note";
             retailDocumentType = RetailDocumentType.Return;
         }

@@ -120,8 +120,8 @@ namespace SyreTra
          // The base initialisation runs first, so the values set below override whatever it
          // assigns to these fields.
          base.initialise();
-         this.record.DocType = 9;
-         this.record.DocState = 1;
+         this.record.DocType = (int)DocumentType.RetailDocket;
+         this.record.DocState = (int)DocumentState.Unprocessed;
          this.record.Description = "Retail Credit Note";
          this.retailDocumentType = SyreTra.RetailDocumentType.Return;
       }

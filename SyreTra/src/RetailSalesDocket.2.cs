@@ -115,8 +115,8 @@ namespace SyreTra
 			
 			// A new docket starts as type 9 in state 8, which Find and List do not match until its
 			// state changes.
-			@record.DocType = 9;
-			@record.DocState = 8;
+			@record.DocType = (int)DocumentType.RetailDocket;
+			@record.DocState = (int)DocumentState.Pending;
 			@record.Description = "Retail Docket";
 			this.retailDocumentType = RetailDocumentType.Invoice;
 		}

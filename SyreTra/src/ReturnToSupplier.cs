@@ -99,7 +99,7 @@ namespace SyreTra
 			// Base initialisation runs first so these values replace whatever defaults it wrote.
 			base.initialise();
 			record.DocType = (byte)DocumentType.ReturnToSupplier ;
-			record.DocState = 1 ;
+			record.DocState = (int)DocumentState.Unprocessed ;
 			record.Description = "Return to Supplier";
 		}
 

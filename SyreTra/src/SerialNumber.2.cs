@@ -29,7 +29,7 @@ using System.Text.RegularExpressions;
         public SerialNumber()
         {
 			// A new serial starts at this location value until a movement sets it.
-			record.CurrentLoc = 9;
+			record.CurrentLoc = (int)SerialNumberLocation.Unknown;
 		}
 
 		/// <summary>

@@ -53,7 +53,7 @@ namespace SyreTra
             // New records start with the fixed location value 9 rather than zero. The
             // code-and-stock constructors chain through here, so they keep that value unless an
             // existing row is loaded over it.
-            this.record.CurrentLoc = 9;
+            this.record.CurrentLoc = (int)SerialNumberLocation.Unknown;
 		}
 
 		/// <summary>
