@@ -426,7 +426,7 @@ namespace SyreTra
             record.iWhseIDIntransit = Defaults.WHDefaults.iDefInTransitWHID;
             record.iWhseIDVariance = Defaults.WHDefaults.iDefVarianceWHID;
             record.iWhseIDDamaged = Defaults.WHDefaults.iDefDamagedWHID;
-            record.iIBTStatus = 0; //IBTStatus.unprocessedIssue
+            record.iIBTStatus = (int)IBTStatus.UnprocessedIssue;
             record.cDelNoteNumber = string.Empty;
             record.iAgentIDIssue = record.iAgentIDReceive = 0;
 
