@@ -356,9 +356,9 @@ public class WarehouseTransfer
        
         // The warehouse stock group's stock account comes before the item group's stock account.
         // If neither is set, the account already on the posting is left unchanged.
-        WarehouseContext wCOntext = inventoryItem.WarehouseContexts[it.Warehouse.Code];
-        if (wCOntext != null && wCOntext.Group != null && wCOntext.Group.StockAccountID != 0)
-            e.GLTransaction.Account = new GLAccount(wCOntext.Group.StockAccountID);
+        WarehouseContext warehouseContext = inventoryItem.WarehouseContexts[it.Warehouse.Code];
+        if (warehouseContext != null && warehouseContext.Group != null && warehouseContext.Group.StockAccountID != 0)
+            e.GLTransaction.Account = new GLAccount(warehouseContext.Group.StockAccountID);
         else
             if (inventoryItem.Group != null && inventoryItem.Group.StockAccountID != 0)
                 e.GLTransaction.Account = new GLAccount(inventoryItem.Group.StockAccountID);
