@@ -823,7 +823,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE1]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE1] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -835,7 +835,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE2]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE2] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -847,7 +847,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE3]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE3] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -859,7 +859,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE4]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE4] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -871,7 +871,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE5]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE5] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -883,7 +883,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE6]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE6] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -895,7 +895,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm.DSTATECLOSEDATE7]) == DBNull.Value)
+				if (this.fields[DBAgingTerm.DSTATECLOSEDATE7] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -1141,7 +1141,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm._ETBLTERMS_DCREATEDDATE]) == DBNull.Value)
+				if (this.fields[DBAgingTerm._ETBLTERMS_DCREATEDDATE] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}
@@ -1152,7 +1152,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				if (((object)this.fields[DBAgingTerm._ETBLTERMS_DMODIFIEDDATE]) == DBNull.Value)
+				if (this.fields[DBAgingTerm._ETBLTERMS_DMODIFIEDDATE] == DBNull.Value)
 				{
 					return Defaults.NullDate;
 				}

@@ -638,7 +638,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				return (Object)this.fields[XBANKACCATTRIBUTE];
+				return this.fields[XBANKACCATTRIBUTE];
 			} 
 			set
 			{ 
@@ -650,7 +650,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				return (Object)this.fields[XARACCATTRIBUTE];
+				return this.fields[XARACCATTRIBUTE];
 			} 
 			set
 			{ 
@@ -662,7 +662,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				return (Object)this.fields[XAPACCATTRIBUTE];
+				return this.fields[XAPACCATTRIBUTE];
 			} 
 			set
 			{ 
@@ -674,7 +674,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				return (Object)this.fields[XINPUTTAXACCATTRIBUTE];
+				return this.fields[XINPUTTAXACCATTRIBUTE];
 			} 
 			set
 			{ 
@@ -686,7 +686,7 @@ namespace SyreTra.Internal.Database
 		{
 			get
 			{
-				return (Object)this.fields[XOUTPUTTAXACCATTRIBUTE];
+				return this.fields[XOUTPUTTAXACCATTRIBUTE];
 			} 
 			set
 			{ 

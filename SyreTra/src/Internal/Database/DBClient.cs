@@ -785,7 +785,7 @@ namespace SyreTra.Internal.Database
 			
 			if (dBConn==null) throw new SyreTra.EvolutionDatabaseException("Record (Client) cannot be retrieved: database connection has not been initialised.");
 			if (dBConn.State==ConnectionState.Closed) dBConn.Open();
-			if (DatabaseContext.DBTransaction != null) selectCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;
+			if (DatabaseContext.DBTransaction != null) selectCmd.Transaction = DatabaseContext.DBTransaction;
 			
 			SqlDataReader dR = selectCmd.ExecuteReader(CommandBehavior.SingleRow);
 			if (dR.HasRows==false) 
@@ -830,9 +830,9 @@ namespace SyreTra.Internal.Database
 			selectCmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
 			if (dBConn==null) throw new SyreTra.EvolutionDatabaseException("Record cannot be retrieved: database connection has not been initialised.");
-			object returnValue = (object)null;
+			object returnValue = null;
 			if (dBConn.State==ConnectionState.Closed) dBConn.Open();
-			if (DatabaseContext.DBTransaction != null) selectCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;			
+			if (DatabaseContext.DBTransaction != null) selectCmd.Transaction = DatabaseContext.DBTransaction;			
 
 			returnValue = selectCmd.ExecuteScalar();
 			return (returnValue!= null)? (int) returnValue : -1;
@@ -862,7 +862,7 @@ namespace SyreTra.Internal.Database
 			SqlDataAdapter dA = new SqlDataAdapter();
 			System.Data.DataTable results = new System.Data.DataTable();
 			dA.SelectCommand = selectCmd;
-			if (DatabaseContext.DBTransaction != null) selectCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;
+			if (DatabaseContext.DBTransaction != null) selectCmd.Transaction = DatabaseContext.DBTransaction;
 			dA.Fill(results);
 			return results;
 		}
@@ -916,7 +916,7 @@ namespace SyreTra.Internal.Database
 			
 			if (dBConn==null) throw new SyreTra.EvolutionDatabaseException("Record (Client) cannot be inserted: database connection has not been initialised.");
 			if (dBConn.State==ConnectionState.Closed) dBConn.Open();
-			if (DatabaseContext.DBTransaction != null) insertCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;			
+			if (DatabaseContext.DBTransaction != null) insertCmd.Transaction = DatabaseContext.DBTransaction;			
 			insertCmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 			rawFields[DCLINK] = Convert.ToInt32(insertCmd.ExecuteScalar());
 		}
@@ -957,7 +957,7 @@ namespace SyreTra.Internal.Database
 			}
 			// set where parameters
 			updateCmd.Parameters.AddWithValue("@DCLink",fields[SyreTra.Internal.Database.DBClient.DCLINK]);
-			if (DatabaseContext.DBTransaction != null) updateCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;
+			if (DatabaseContext.DBTransaction != null) updateCmd.Transaction = DatabaseContext.DBTransaction;
 			updateCmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 			
 			if (dBConn==null) throw new SyreTra.EvolutionDatabaseException("Record cannot be updated: database connection has not been initialised.");
@@ -995,7 +995,7 @@ namespace SyreTra.Internal.Database
 			}
 			if (dBConn==null) throw new SyreTra.EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
 			if (dBConn.State==ConnectionState.Closed) dBConn.Open();
-			if (DatabaseContext.DBTransaction != null) deleteCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;
+			if (DatabaseContext.DBTransaction != null) deleteCmd.Transaction = DatabaseContext.DBTransaction;
 			deleteCmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 			if (Defaults.OutputSqlToStream) Defaults.AddCommandToStream(deleteCmd);
 			else if(deleteCmd.ExecuteNonQuery()==0) {throw new EvolutionDatabaseException("No records affected! The original record has probably been removed.");}
@@ -1017,7 +1017,7 @@ namespace SyreTra.Internal.Database
 			
 			if (dBConn==null) throw new SyreTra.EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
 			if (dBConn.State==ConnectionState.Closed) dBConn.Open();
-			if (DatabaseContext.DBTransaction != null) deleteCmd.Transaction = (SqlTransaction)DatabaseContext.DBTransaction;
+			if (DatabaseContext.DBTransaction != null) deleteCmd.Transaction = DatabaseContext.DBTransaction;
 			deleteCmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 			if (Defaults.OutputSqlToStream) Defaults.AddCommandToStream(deleteCmd);
 			else if(deleteCmd.ExecuteNonQuery()==0) {throw new EvolutionDatabaseException("No records affected! The original record has probably been removed.");}

@@ -175,7 +175,7 @@ namespace SyreTra.Internal.Database
 			if (_connection == null)
 				throw new EvolutionDatabaseException("Record cannot be retrieved: database connection has not been initialised.");
 
-			object _value = (object)null;
+			object _value = null;
 
 
 			if (_connection.State == ConnectionState.Closed)

@@ -742,7 +742,7 @@ namespace SyreTra.Internal.Database
             // MemberwiseClone alone would share the field manager with the original. It is cloned
             // and then remapped, so the copy's field collections point at its own manager and not
             // at the source's.
-            DBIncidentStatus rec = (this as DBIncidentStatus).MemberwiseClone() as DBIncidentStatus;
+            DBIncidentStatus rec = this.MemberwiseClone() as DBIncidentStatus;
             rec.fieldManager = (FieldCollectionManager)this.fieldManager.Clone();
             rec.mapFieldManager();
             return rec;

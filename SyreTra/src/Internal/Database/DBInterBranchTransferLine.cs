@@ -1012,7 +1012,7 @@ namespace SyreTra.Internal.Database
 		{
 			get 
 			{
-				return (object) fields[XIBTATTRIBUTE]; 
+				return fields[XIBTATTRIBUTE]; 
 			}
 			set 
 			{

@@ -480,13 +480,13 @@ namespace SyreTra.Internal.Database
 		public long iSerialInvoiceID
 		{
 			get { return Convert.ToInt64(fields[ISERIALINVOICEID]); }
-			set { fields[ISERIALINVOICEID] = (long)value; }
+			set { fields[ISERIALINVOICEID] = value; }
 		}
 
 		public long iSerialInvoiceLineID
 		{
 			get { return Convert.ToInt64(fields[ISERIALINVOICELINEID]); }
-			set { fields[ISERIALINVOICELINEID] = (long)value; }
+			set { fields[ISERIALINVOICELINEID] = value; }
 		}
 
 		public string cSerialNumber
@@ -503,7 +503,7 @@ namespace SyreTra.Internal.Database
 				}
 				else
 				{
-					fields[CSERIALNUMBER] = (string)value; 
+					fields[CSERIALNUMBER] = value; 
 				}
 			}
 		}
@@ -511,7 +511,7 @@ namespace SyreTra.Internal.Database
 		public int _btblInvoiceLineSN_iBranchID
 		{
 			get { return (int)fields[_BTBLINVOICELINESN_IBRANCHID]; }
-			set { fields[_BTBLINVOICELINESN_IBRANCHID] = (int)value; }
+			set { fields[_BTBLINVOICELINESN_IBRANCHID] = value; }
 		}
 
 		public DateTime _btblInvoiceLineSN_dCreatedDate
@@ -553,13 +553,13 @@ namespace SyreTra.Internal.Database
 		public int iDeliveryStatus
 		{
 			get { return (int)fields[IDELIVERYSTATUS]; }
-			set { fields[IDELIVERYSTATUS] = (int)value; }
+			set { fields[IDELIVERYSTATUS] = value; }
 		}
 
 		public int iSerialGroupID
 		{
 			get { return (int)fields[ISERIALGROUPID]; }
-			set { fields[ISERIALGROUPID] = (int)value; }
+			set { fields[ISERIALGROUPID] = value; }
 		}
 
 

@@ -279,7 +279,7 @@ namespace SyreTra.Internal.Database {
 			// The key is read and written through readOnlyFields, not the writable fields used by
 			// the other properties.
 			get { return (int)readOnlyFields[IDLOTTRACKING]; }
-			set { readOnlyFields[IDLOTTRACKING] = (int)value; }
+			set { readOnlyFields[IDLOTTRACKING] = value; }
 		}
 		/// <summary>
 		/// CANNOT ACCEPT NULL VALUES. Max 50 characters.
@@ -301,14 +301,14 @@ namespace SyreTra.Internal.Database {
 		/// </summary>
 		public int iStockID {
 			get { return (int)fields[ISTOCKID]; }
-			set { fields[ISTOCKID] = (int)value; }
+			set { fields[ISTOCKID] = value; }
 		}
 		/// <summary>
 		/// CANNOT ACCEPT NULL VALUES.
 		/// </summary>
 		public int iLotStatusID {
 			get { return (int)fields[ILOTSTATUSID]; }
-			set { fields[ILOTSTATUSID] = (int)value; }
+			set { fields[ILOTSTATUSID] = value; }
 		}
 		public DateTime dExpiryDate {
 			// A DBNull read from the database is returned as Defaults.NullDate. The setter stores
@@ -332,7 +332,7 @@ namespace SyreTra.Internal.Database {
 		/// </summary>
 		public int _etblLotTracking_iBranchID {
 			get { return (int)fields[_ETBLLOTTRACKING_IBRANCHID]; }
-			set { fields[_ETBLLOTTRACKING_IBRANCHID] = (int)value; }
+			set { fields[_ETBLLOTTRACKING_IBRANCHID] = value; }
 		}
 		/// <summary>
 		/// CANNOT ACCEPT NULL VALUES.

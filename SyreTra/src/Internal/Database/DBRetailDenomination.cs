@@ -62,7 +62,7 @@ fieldManager.Declare(IDDENOMINATION, (object)0, true);
 		{
 			Trace.WriteLineIf( Defaults.TraceSwitch.TraceVerbose, "Creating RetailDenomination from PK" );
 
-			if (idDenomination == ((int)0))
+			if (idDenomination == 0)
 				throw new EvolutionDatabaseException("Cannot instantiate RetailDenomination with idDenomination == 0");
 			
 			DBRetailDenomination ret = new DBRetailDenomination();

@@ -313,7 +313,7 @@ namespace SyreTra.Internal.Database
 			}
 
 			cmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
-			rawFields[SERIALCOUNTER] = (int)Convert.ToInt32(cmd.ExecuteScalar());
+			rawFields[SERIALCOUNTER] = Convert.ToInt32(cmd.ExecuteScalar());
 		}
 
 		/// <summary>
@@ -457,7 +457,7 @@ namespace SyreTra.Internal.Database
 
 			cmd.CommandText = @"delete from [SerialMF] 
 				where SerialCounter = @SerialCounter ";
-			cmd.Parameters.AddWithValue("@SerialCounter", (int)serialCounter);
+			cmd.Parameters.AddWithValue("@SerialCounter", serialCounter);
 
 			if (dbConn == null)
 			{

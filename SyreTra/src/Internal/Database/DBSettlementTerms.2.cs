@@ -141,7 +141,7 @@ namespace SyreTra.Internal.Database
             System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose,"Getting _etblSettlementTerms");
 
             /// database connection
-            SqlConnection conn = (SqlConnection)dbConn;
+            SqlConnection conn = dbConn;
 
             /// command
             SqlCommand command = new SqlCommand("select top 1 * from [_etblSettlementTerms] where ", conn);
@@ -230,7 +230,7 @@ namespace SyreTra.Internal.Database
             System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose,"Getting ID from _etblSettlementTerms");
 
             /// database connection
-            SqlConnection conn = (SqlConnection)dbConn;
+            SqlConnection conn = dbConn;
 
             /// command
             SqlCommand command = new SqlCommand(@"select top 1 idSettlementTerms from [_etblSettlementTerms] core " + joins + ((filters.Length > 0) ? " where " + filters : String.Empty) + ((order.Length > 0) ? " order by " + order : string.Empty), conn);
@@ -298,7 +298,7 @@ namespace SyreTra.Internal.Database
             System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose,"Listing _etblSettlementTerms");
 
             /// database connection
-            SqlConnection conn = (SqlConnection)dbConn;
+            SqlConnection conn = dbConn;
 
             /// command
             SqlCommand command = new SqlCommand(@"select * from [_etblSettlementTerms] core " + joins + ((filters.Length > 0) ? " where " + filters : String.Empty) + ((order.Length > 0) ? " order by " + order : string.Empty), conn);
@@ -332,7 +332,7 @@ namespace SyreTra.Internal.Database
             System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose,"Inserting into _etblSettlementTerms");
 
             /// database connection
-            SqlConnection conn = (SqlConnection)dbConn;
+            SqlConnection conn = dbConn;
 
             /// command
             SqlCommand command = new SqlCommand("", conn);
@@ -441,7 +441,7 @@ select scope_identity() ");
 
             /// database connection
             // has to be the OTHER connection !!!
-            SqlConnection conn = (SqlConnection)DatabaseContext.DBConnection;
+            SqlConnection conn = DatabaseContext.DBConnection;
 
             /// command
             SqlCommand command = new SqlCommand("", conn);
@@ -534,7 +534,7 @@ select scope_identity() ");
             System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose,"Deleting from _etblSettlementTerms");
 
             /// database connection
-            SqlConnection conn = (SqlConnection)dbConn;
+            SqlConnection conn = dbConn;
 
             /// command
             SqlCommand command = new SqlCommand("", conn);
@@ -615,7 +615,7 @@ select scope_identity() ");
             System.Diagnostics.Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose,"Deleting from _etblSettlementTerms");
 
             /// database connection
-            SqlConnection conn = (SqlConnection)dbConn;
+            SqlConnection conn = dbConn;
 
             /// command
             SqlCommand command = new SqlCommand("", conn);

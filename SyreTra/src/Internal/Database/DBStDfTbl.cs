@@ -490,7 +490,7 @@ namespace SyreTra.Internal.Database
 			// 0 is also the value the constructor gives idStDfTbl. Passing the key of an instance
 			// that was never inserted or loaded therefore ends here, with an exception thrown
 			// before any connection is opened.
-			if (idStDfTbl == (int)0)
+			if (idStDfTbl == 0)
 				throw new EvolutionDatabaseException ("Cannot instantiate StDfTbl with idStDfTbl == 0");
 
 			// The instance exists before the query runs. If Get throws, the instance is dropped

@@ -629,7 +629,7 @@ namespace SyreTra.Internal.Database
 		}
 		public object xAttribute
 		{
-			get { return (object) fields[XATTRIBUTE]; }
+			get { return fields[XATTRIBUTE]; }
 			set
 			{
 				fields[XATTRIBUTE] = value;
