@@ -432,10 +432,10 @@ namespace SyreTra.Internal.Database
     	}
     	#endregion
     	public override object Clone() {
-    		DBJCInvoiceLines obj2 = this.MemberwiseClone() as DBJCInvoiceLines;
-    		obj2.fieldManager = (FieldCollectionManager) this.fieldManager.Clone();
-    		obj2.mapFieldManager();
-    		return obj2;
+    		DBJCInvoiceLines clone = this.MemberwiseClone() as DBJCInvoiceLines;
+    		clone.fieldManager = (FieldCollectionManager) this.fieldManager.Clone();
+    		clone.mapFieldManager();
+    		return clone;
     	}
     }
 }
