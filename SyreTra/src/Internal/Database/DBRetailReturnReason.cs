@@ -52,9 +52,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		///	Maps the field names to their appropriate fields in their FieldCollectionManager instances
 		/// </summary>
-		/// <revisionHistory>
-		///	GE-58
-		/// </revisionHistory>
 		public DBRetailReturnReason() {
 			Trace.WriteLineIf( Defaults.TraceSwitch.TraceVerbose, "Creating RetailReturnReason" );
 
@@ -118,9 +115,6 @@ namespace SyreTra.Internal.Database
         /// a RetailReturnReason using its primary key.
 		/// </summary>
 		/// <param name="idReturnReason">The idReturnReason field value</param>
-		/// <revisionHistory>
-		///	GE-58
-		/// </revisionHistory>
 		public override void Get( int idReturnReason ) {
 			string criteria = null;
 			// For idReturnReason 5 the criteria is the text idReturnReason = 5 padded with
@@ -139,9 +133,6 @@ namespace SyreTra.Internal.Database
 		/// <param name="criteria"></param>
 		/// <remarks>Use at your own risk! No cheking is done to make sure that the given criteria isn't
 		///				completely wrong</remarks>
-		/// <revisionHistory>
-		///	GE-58
-		/// </revisionHistory>
 		public override void Get( string criteria ) {
 			Trace.WriteLineIf( Defaults.TraceSwitch.TraceVerbose, "Getting _retReturnReason" );
 			SqlConnection conn = dbConn;
@@ -511,9 +502,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		/// AutoInc Primary Key
 		/// </summary>
-		/// <revisionHistory>
-		///		GE-58
-		/// </revisionHistory>
 		public int idReturnReason {
 			// Reads the key from readOnlyFields; it holds 0 until the record is loaded or
 			// inserted.
@@ -526,9 +514,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		/// Return reason code
 		/// </summary>
-		/// <revisionHistory>
-		///		GE-58
-		/// </revisionHistory>
 		public string cReturnReasonCode {
 			get { return (string)fields[CRETURNREASONCODE]; }
 			set {
@@ -545,9 +530,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		/// Return reason description
 		/// </summary>
-		/// <revisionHistory>
-		///		GE-58
-		/// </revisionHistory>
 		public string cReturnReasonDesc {
 			get { return (string)fields[CRETURNREASONDESC]; }
 			set {
@@ -563,9 +545,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		/// Active flag
 		/// </summary>
-		/// <revisionHistory>
-		///		GE-58
-		/// </revisionHistory>
 		public bool bActive {
 			get { return (bool)fields[BACTIVE]; }
 			set {
@@ -573,9 +552,6 @@ namespace SyreTra.Internal.Database
 			}
 		}
 
-		/// <revisionHistory>
-		///		GE-58
-		/// </revisionHistory>
 		public int _retReturnReason_iBranchID {
 			// The constructor registers this column as the record's branch ID field.
 			get { return (int)fields[_RETRETURNREASON_IBRANCHID]; }
@@ -587,9 +563,6 @@ namespace SyreTra.Internal.Database
         /// <summary>
         /// Date the record was created
         /// </summary>
-        /// <revisionHistory>
-        ///		GE-58
-        /// </revisionHistory>
         public System.DateTime _retReturnReason_dCreatedDate {
             get {
 				// A database NULL is returned as Defaults.NullDate, so callers compare against
@@ -601,9 +574,6 @@ namespace SyreTra.Internal.Database
         /// <summary>
         /// Date the record was last modified
         /// </summary>
-        /// <revisionHistory>
-        ///		GE-58
-        /// </revisionHistory>
         public System.DateTime _retReturnReason_dModifiedDate {
             get {
 				// Same NULL-to-NullDate mapping as the created date.
@@ -614,9 +584,6 @@ namespace SyreTra.Internal.Database
         /// <summary>
         /// BranchID of the linked _sbsoBranch the record was created at
         /// </summary>
-        /// <revisionHistory>
-        ///		GE-58
-        /// </revisionHistory>
         public int _retReturnReason_iCreatedBranchID {
             // The created and modified branch and agent IDs have getters only, so this class
             // offers no way to set them.
@@ -626,9 +593,6 @@ namespace SyreTra.Internal.Database
         /// <summary>
         /// BranchID of the linked _sbsoBranch the record was last modified at
         /// </summary>
-        /// <revisionHistory>
-        ///		GE-58
-        /// </revisionHistory>
         public int _retReturnReason_iModifiedBranchID {
             get { return (int)fields[_RETRETURNREASON_IMODIFIEDBRANCHID]; }
         }
@@ -636,9 +600,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		/// ID of the agent the record was created by
 		/// </summary>
-		/// <revisionHistory>
-		///		ENG-24068 (22 March 2022)(4.7.1)
-		/// </revisionHistory>
 		public int _retReturnReason_iCreatedAgentID {
 			get { return (int)fields[_RETRETURNREASON_ICREATEDAGENTID]; }
 		}
@@ -646,9 +607,6 @@ namespace SyreTra.Internal.Database
 		/// <summary>
 		/// ID of the agent the record was last modified by
 		/// </summary>
-		/// <revisionHistory>
-		///		ENG-24068 (22 March 2022)(4.7.1)
-		/// </revisionHistory>
 		public int _retReturnReason_iModifiedAgentID {
 			get { return (int)fields[_RETRETURNREASON_IMODIFIEDAGENTID]; }
 		}
