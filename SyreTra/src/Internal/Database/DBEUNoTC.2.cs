@@ -181,10 +181,10 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 
 		stringBuilder.Append("insert into [_etblEUNoTC] (\n");
 
-		bool flag = true;
+		bool isFirst = true;
 		foreach (string fieldName in writableFields.FieldNames)
 		{
-			if (flag)
+			if (isFirst)
 			{
 				stringBuilder.Append("\t ");
 			}
@@ -195,15 +195,15 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 
 			stringBuilder.Append(fieldName + "\n");
 
-			flag = false;
+			isFirst = false;
 		}
 
 		stringBuilder.Append(")\nvalues (\n");
-		flag = true;
+		isFirst = true;
 
-		foreach (string fieldName2 in writableFields.FieldNames)
+		foreach (string fieldName in writableFields.FieldNames)
 		{
-			if (flag)
+			if (isFirst)
 			{
 				stringBuilder.Append("\t @");
 			}
@@ -212,9 +212,9 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 				stringBuilder.Append("\t,@");
 			}
 
-			stringBuilder.Append(fieldName2 + "\n");
+			stringBuilder.Append(fieldName + "\n");
 
-			flag = false;
+			isFirst = false;
 		}
 
 		stringBuilder.Append(")\nselect scope_identity() ");
@@ -262,10 +262,10 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 
 		stringBuilder.Append("update [_etblEUNoTC] set\n");
 		
-		bool flag = true;
+		bool isFirst = true;
 		foreach (string fieldName in modifiedFields.FieldNames)
 		{
-			if (flag)
+			if (isFirst)
 			{
 				stringBuilder.Append("\t ");
 			}
@@ -276,7 +276,7 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 
 			stringBuilder.Append(fieldName + " = @" + fieldName + "\n");
 
-			flag = false;
+			isFirst = false;
 		}
 		stringBuilder.Append("where ");
 		stringBuilder.Append("IDEUNoTC = @IDEUNoTC\n");
@@ -284,15 +284,15 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 		sqlCommand.CommandText = stringBuilder.ToString();
 
 		// set modified field parameters
-		foreach (string fieldName2 in modifiedFields.FieldNames)
+		foreach (string fieldName in modifiedFields.FieldNames)
 		{
-			if (fields[fieldName2] is DateTime && (DateTime)fields[fieldName2] == Defaults.NullDate)
+			if (fields[fieldName] is DateTime && (DateTime)fields[fieldName] == Defaults.NullDate)
 			{
-				sqlCommand.Parameters.AddWithValue("@" + fieldName2, DBNull.Value);
+				sqlCommand.Parameters.AddWithValue("@" + fieldName, DBNull.Value);
 			}
 			else
 			{
-				sqlCommand.Parameters.AddWithValue("@" + fieldName2, fields[fieldName2]);
+				sqlCommand.Parameters.AddWithValue("@" + fieldName, fields[fieldName]);
 			}
 		}
 		
@@ -333,24 +333,24 @@ internal class DBEUNoTC : RecordWrapperBase, ICacheable
 
 		stringBuilder.Append("delete from [_etblEUNoTC] where ");
 		
-		bool flag = true;
+		bool isFirst = true;
 		foreach (string fieldName in readOnlyFields.FieldNames)
 		{
-			if (!flag)
+			if (!isFirst)
 			{
 				stringBuilder.Append("\n\t and ");
 			}
 
 			stringBuilder.Append(fieldName + " = @" + fieldName + "\n");
 
-			flag = false;
+			isFirst = false;
 		}
 
 		sqlCommand.CommandText = stringBuilder.ToString();
 
-		foreach (string fieldName2 in readOnlyFields.FieldNames)
+		foreach (string fieldName in readOnlyFields.FieldNames)
 		{
-			sqlCommand.Parameters.AddWithValue("@" + fieldName2, fields[fieldName2]);
+			sqlCommand.Parameters.AddWithValue("@" + fieldName, fields[fieldName]);
 		}
 
 		if (connection == null)
