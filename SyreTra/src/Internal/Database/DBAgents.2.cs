@@ -2592,10 +2592,10 @@ namespace SyreTra.Internal.Database
 
         public override object Clone()
         {
-            DBAgents rec2 = this.MemberwiseClone() as DBAgents;
-            rec2.fieldManager = (FieldCollectionManager)fieldManager.Clone();
-            rec2.mapFieldManager();
-            return rec2;
+            DBAgents clone = this.MemberwiseClone() as DBAgents;
+            clone.fieldManager = (FieldCollectionManager)fieldManager.Clone();
+            clone.mapFieldManager();
+            return clone;
         }
         #endregion
     }

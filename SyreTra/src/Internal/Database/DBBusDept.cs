@@ -58,10 +58,10 @@ namespace SyreTra.Internal.Database
 			if (idBusDept==0)
 				throw new EvolutionDatabaseException("Cannot instantiate BusDept with idBusDept == 0");
 
-			DBBusDept _null = new DBBusDept();
-			_null.Get(idBusDept);
+			DBBusDept result = new DBBusDept();
+			result.Get(idBusDept);
             
-			return _null;
+			return result;
 		}
 
 		/// <summary>

@@ -58,10 +58,10 @@ namespace SyreTra.Internal.Database
 			if (idBusDesig==0)
 				throw new EvolutionDatabaseException("Cannot instantiate BusDesig with idBusDesig == 0");
 
-			DBBusDesig _null = new DBBusDesig();
-			_null.Get(idBusDesig);
+			DBBusDesig result = new DBBusDesig();
+			result.Get(idBusDesig);
             
-			return _null;
+			return result;
 		}
 
 		/// <summary>

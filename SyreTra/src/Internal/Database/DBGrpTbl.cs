@@ -111,15 +111,15 @@ namespace SyreTra.Internal.Database
 		public override void Get(string criteria)
 		{
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Getting GrpTbl");
-			var dbconn2 = dbConn;
-			var dbcmd = new SqlCommand(@"select top 1 * from [GrpTbl] where ", dbconn2);
+			var conn = dbConn;
+			var dbcmd = new SqlCommand(@"select top 1 * from [GrpTbl] where ", conn);
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
 			if (string.IsNullOrEmpty(criteria)) throw new EvolutionException("Cannot retrieve GrpTbl record without criteria");
 			dbcmd.CommandText += criteria;
 
-			if (dbconn2 == null) throw new EvolutionDatabaseException("Record (GrpTbl) cannot be retrieved: database connection has not been initialised.");
-			if (dbconn2.State == ConnectionState.Closed) dbconn2.Open();
+			if (conn == null) throw new EvolutionDatabaseException("Record (GrpTbl) cannot be retrieved: database connection has not been initialised.");
+			if (conn.State == ConnectionState.Closed) conn.Open();
 
 			if (DatabaseContext.DBTransaction != null) dbcmd.Transaction = DatabaseContext.DBTransaction;
 			SqlDataReader dbreader = dbcmd.ExecuteReader(CommandBehavior.SingleRow);
@@ -151,16 +151,16 @@ namespace SyreTra.Internal.Database
 		public static int GetID(string joins, string filters, string order)
 		{
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Getting ID from GrpTbl");
-			var dbconn2 = dbConn;
+			var conn = dbConn;
 			var dbcmd = new SqlCommand(
 				@"select top 1 idGrpTbl from [GrpTbl] core " + joins
 					+ (filters.Length > 0 ? " where " + filters : string.Empty)
-					+ (order.Length > 0 ? " order by " + order : string.Empty), dbconn2);
+					+ (order.Length > 0 ? " order by " + order : string.Empty), conn);
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
-			if (dbconn2 == null) throw new EvolutionDatabaseException("Record cannot be retrieved: database connection has not been initialised.");
+			if (conn == null) throw new EvolutionDatabaseException("Record cannot be retrieved: database connection has not been initialised.");
 			object result = null;
-			if (dbconn2.State == ConnectionState.Closed) dbconn2.Open();
+			if (conn.State == ConnectionState.Closed) conn.Open();
 			if (DatabaseContext.DBTransaction != null) dbcmd.Transaction = DatabaseContext.DBTransaction;
 			result = dbcmd.ExecuteScalar();
 
@@ -181,11 +181,11 @@ namespace SyreTra.Internal.Database
 		public static DataTable List(string joins, string filters, string order)
 		{
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Listing GrpTbl");
-			var dbconn2 = dbConn;
+			var conn = dbConn;
 			var dbcmd = new SqlCommand(
 				@"select * from [GrpTbl] core " + joins
 					+ (filters.Length > 0 ? " where " + filters : string.Empty)
-					+ (order.Length > 0 ? " order by " + order : string.Empty), dbconn2);
+					+ (order.Length > 0 ? " order by " + order : string.Empty), conn);
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
 			var dataAdapter = new SqlDataAdapter();
@@ -205,8 +205,8 @@ namespace SyreTra.Internal.Database
 		public void Insert()
 		{
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Inserting into GrpTbl");
-			var dbconn2 = dbConn;
-			var dbcmd = new SqlCommand(@"", dbconn2);
+			var conn = dbConn;
+			var dbcmd = new SqlCommand(@"", conn);
 			var sql = new StringBuilder();
 			sql.Append("insert into [GrpTbl] (\n");
 			bool isFirst = true;
@@ -234,8 +234,8 @@ namespace SyreTra.Internal.Database
 					dbcmd.Parameters.AddWithValue("@" + field, fields[field] ?? DBNull.Value);
 			}
 
-			if (dbconn2 == null) throw new EvolutionDatabaseException("Record (GrpTbl) cannot be inserted: database connection has not been initialised.");
-			if (dbconn2.State == ConnectionState.Closed) dbconn2.Open();
+			if (conn == null) throw new EvolutionDatabaseException("Record (GrpTbl) cannot be inserted: database connection has not been initialised.");
+			if (conn.State == ConnectionState.Closed) conn.Open();
 			if (DatabaseContext.DBTransaction != null) dbcmd.Transaction = DatabaseContext.DBTransaction;
 
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
@@ -252,8 +252,8 @@ namespace SyreTra.Internal.Database
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Updating GrpTbl");
 			if (modifiedFields.Count == 0) return;
 
-			var dbconn2 = DatabaseContext.DBConnection;
-			var dbcmd = new SqlCommand(@"", dbconn2);
+			var conn = DatabaseContext.DBConnection;
+			var dbcmd = new SqlCommand(@"", conn);
 			var sql = new StringBuilder();
 			sql.Append("update [GrpTbl] set\n");
 			bool isFirst = true;
@@ -280,8 +280,8 @@ namespace SyreTra.Internal.Database
 			if (DatabaseContext.DBTransaction != null) dbcmd.Transaction = DatabaseContext.DBTransaction;
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
-			if (dbconn2 == null) throw new EvolutionDatabaseException("Record cannot be updated: database connection has not been initialised.");
-			if (dbconn2.State == ConnectionState.Closed) dbconn2.Open();
+			if (conn == null) throw new EvolutionDatabaseException("Record cannot be updated: database connection has not been initialised.");
+			if (conn.State == ConnectionState.Closed) conn.Open();
 			if (Defaults.OutputSqlToStream)
 				Defaults.AddCommandToStream(dbcmd);
 			else if (dbcmd.ExecuteNonQuery() == 0)
@@ -297,8 +297,8 @@ namespace SyreTra.Internal.Database
 		public void Delete()
 		{
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Deleting from GrpTbl");
-			var dbconn2 = dbConn;
-			var dbcmd = new SqlCommand(@"", dbconn2);
+			var conn = dbConn;
+			var dbcmd = new SqlCommand(@"", conn);
 			var sql = new StringBuilder();
 			sql.Append(@"delete from [GrpTbl] where ");
 			bool isFirst = true;
@@ -317,8 +317,8 @@ namespace SyreTra.Internal.Database
 				dbcmd.Parameters.AddWithValue("@" + field, fields[field]);
 			}
 
-			if (dbconn2 == null) throw new EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
-			if (dbconn2.State == ConnectionState.Closed) dbconn2.Open();
+			if (conn == null) throw new EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
+			if (conn.State == ConnectionState.Closed) conn.Open();
 			if (DatabaseContext.DBTransaction != null) dbcmd.Transaction = DatabaseContext.DBTransaction;
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 			if (Defaults.OutputSqlToStream)
@@ -337,13 +337,13 @@ namespace SyreTra.Internal.Database
 		public static void Delete(int idGrpTbl)
 		{
 			Trace.WriteLineIf(Defaults.TraceSwitch.TraceVerbose, "Deleting from GrpTbl");
-			var dbconn2 = dbConn;
-			var dbcmd = new SqlCommand(@"", dbconn2);
+			var conn = dbConn;
+			var dbcmd = new SqlCommand(@"", conn);
 			dbcmd.CommandText = "delete from [GrpTbl] \r\n\t\t\t\twhere idGrpTbl = @idGrpTbl ";
 			dbcmd.Parameters.AddWithValue("@idGrpTbl", idGrpTbl);
 
-			if (dbconn2 == null) throw new EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
-			if (dbconn2.State == ConnectionState.Closed) dbconn2.Open();
+			if (conn == null) throw new EvolutionDatabaseException("Record cannot be deleted: database connection has not been initialised.");
+			if (conn.State == ConnectionState.Closed) conn.Open();
 			if (DatabaseContext.DBTransaction != null) dbcmd.Transaction = DatabaseContext.DBTransaction;
 			dbcmd.CommandTimeout = DatabaseContext.DefaultCommandTimeout;
 
