@@ -109,8 +109,7 @@ namespace SyreTra
 		internal static global::AttributeGroup AttributeGroup(AttributeGroupType attGroupType)
 		{
 			var groupID = attGroupType.AttributeGroup.ID;
-			var attGroup = AttributeGroup(groupID);
-			return attGroup;
+			return AttributeGroup(groupID);
 		}
 
 		/// <summary>
@@ -121,8 +120,7 @@ namespace SyreTra
 		internal static global::AttributeGroup AttributeGroup(global::AttributeGroup attGroup)
 		{
 			var groupID = Convert.ToInt32(attGroup.GroupID);
-			var attGrp = AttributeGroup(groupID);
-			return attGrp;
+			return AttributeGroup(groupID);
 		}
 
 		/// <summary>
