@@ -171,15 +171,15 @@ namespace SyreTra {
         private static int Exist(bool cashedUp, Agent agent, RetailTill till) {
             // The ids are resolved again from the agent's name and the till's code, not taken from
             // agent.ID and till.ID.
-            int agt = Agent.FindByName(agent.Name);
-            int tll = RetailTill.FindByCode(till.Code);
+            int agentID = Agent.FindByName(agent.Name);
+            int tillID = RetailTill.FindByCode(till.Code);
             // Convert.ToInt32 gives 1 for true and 0 for false, matching the bCashedUp = 0 form
             // used in the criteria.
             int cash = Convert.ToInt32(cashedUp);
             // For agent 5 on till 3 in branch 2 the criteria read bCashedUp = 0 and iAgentID = 5
             // and (iTillID = -1 or iTillID = 3) and IsNull(_retAgentSession_iBranchID,0) = 2.
             // GetID returns the first match or -1.
-            return DBRetailAgentSession.GetID(string.Format("bCashedUp = {0} and iAgentID = {1} and (iTillID = -1 or iTillID = {2}) and IsNull(_retAgentSession_iBranchID,0) = {3}", cash, agt, tll, DatabaseContext._ContextBranch.ID));            
+            return DBRetailAgentSession.GetID(string.Format("bCashedUp = {0} and iAgentID = {1} and (iTillID = -1 or iTillID = {2}) and IsNull(_retAgentSession_iBranchID,0) = {3}", cash, agentID, tillID, DatabaseContext._ContextBranch.ID));            
         }
 
         /// <summary>

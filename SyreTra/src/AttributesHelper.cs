@@ -445,26 +445,26 @@ namespace SyreTra
 		/// </summary>
 		internal static int TransactionQtyIndex(AttributeTxQuantityGroupCollection attrTxQtyGrp, params AttributeTypeValue[] args)
 		{
-			var dtA = new Dictionary<int, string>();
+			var source = new Dictionary<int, string>();
 			foreach (var arg in args)
 			{
-				dtA.Add(arg._valueID, arg._valueValue);
+				source.Add(arg._valueID, arg._valueValue);
 			}
 
 			var i = 0;
 			foreach (AttributeTxQuantityCollection col in attrTxQtyGrp)
 			{
-				var dtB = new Dictionary<int, string>();
+				var target = new Dictionary<int, string>();
 				foreach (AttributeCollection attGrp in col)
 				{
 					foreach (Attribute att in attGrp)
 					{
 						// ValueID is held as text and converted here; a non-numeric ValueID raises
 						// FormatException.
-						dtB.Add(Convert.ToInt32(att.ValueID), att.Value);
+						target.Add(Convert.ToInt32(att.ValueID), att.Value);
 					}
 				}
-				if (Equals(dtA, dtB)) return i;
+				if (Equals(source, target)) return i;
 				i++;
 			}
 			return -1;
@@ -1152,13 +1152,13 @@ namespace SyreTra
 		{
 			var dt = DataTableItemAttributeQuantitiesGrouped();
 
-			var dt2 = ListItemAttributeQuantities(quantity);
-			var dt3 = SortDataTable(dt2, "AttributeQuantityID");
+			var unsorted = ListItemAttributeQuantities(quantity);
+			var sorted = SortDataTable(unsorted, "AttributeQuantityID");
 
 			// Min and Max over no rows throw InvalidOperationException, so at least one attribute
 			// row is expected.
-			var atMin = Convert.ToInt32(dt3.AsEnumerable().Min(row => row["AttributeQuantityID"]));
-			var atMax = Convert.ToInt32(dt3.AsEnumerable().Max(row => row["AttributeQuantityID"]));
+			var atMin = Convert.ToInt32(sorted.AsEnumerable().Min(row => row["AttributeQuantityID"]));
+			var atMax = Convert.ToInt32(sorted.AsEnumerable().Max(row => row["AttributeQuantityID"]));
 
 			for (var att = atMin; att <= atMax; att++)
 			{
@@ -1166,7 +1166,7 @@ namespace SyreTra
 				double qtyOnHand = 0, qtyOnSO = 0, qtyOnPO = 0, qtyReserved = 0, qtyToDeliver = 0, qtyJCWIP = 0, qtyMFPWIP = 0, qtyLastGrvCount = 0, qtyIBTToIssue = 0, qtyIBTToReceive = 0, qtyIBTIssued = 0, qtyIBTReceived = 0;
 				int stockID = 0, whseID = 0, lotID = 0, binLocationID = 0, attQtyID = 0;
 
-				var Row = from myRows in dt3.AsEnumerable() where myRows.Field<int>("AttributeQuantityID") == att select myRows;
+				var Row = from myRows in sorted.AsEnumerable() where myRows.Field<int>("AttributeQuantityID") == att select myRows;
 				var anonR = from row in Row group row by new { StockID = row.Field<int>("StockID"), WhseID = row.Field<int>("WhseID"), LotID = row.Field<int>("LotID"), BinLocationID = row.Field<int>("BinLocationID"), AttributeQuantityID = row.Field<int>("AttributeQuantityID") } into grp select new { StockID = grp.Key.StockID, WhseID = grp.Key.WhseID, LotID = grp.Key.LotID, BinLocationID = grp.Key.BinLocationID, AttributeQuantityID = grp.Key.AttributeQuantityID };
 
 				// CopyToDataTable throws InvalidOperationException when no row carries the current

@@ -923,7 +923,7 @@ namespace SyreTra
         /// <returns>The transaction's GL posting period</returns>
         public static int GetGLPeriod(DateTime tranDate, bool errorIfBlocked)
         {
-            DataRow r, r2, r3, r4;
+            DataRow periodRow, commencementRow, purgedRow, archivedRow;
             lock (cmdSelectPeriod)
             {
                 // Only the date part is sent, so the time of day never moves a transaction into
@@ -939,19 +939,19 @@ namespace SyreTra
                     cmdSelectPeriod.Transaction = DatabaseContext.DBTransaction;
                 // All four lookups run before any is checked. The first missing row then decides the
                 // error, in this order: past the last period, before commencement, purged, archived.
-                r = DatabaseContext.ExecuteCommandSingleRow(cmdSelectPeriod);
-                r2 = DatabaseContext.ExecuteCommandSingleRow(cmdCommencementDate);
-                r3 = DatabaseContext.ExecuteCommandSingleRow(cmdPurgedFinYear);
-                r4 = DatabaseContext.ExecuteCommandSingleRow(cmdArcFinYear);
+                periodRow = DatabaseContext.ExecuteCommandSingleRow(cmdSelectPeriod);
+                commencementRow = DatabaseContext.ExecuteCommandSingleRow(cmdCommencementDate);
+                purgedRow = DatabaseContext.ExecuteCommandSingleRow(cmdPurgedFinYear);
+                archivedRow = DatabaseContext.ExecuteCommandSingleRow(cmdArcFinYear);
             }
 
-            if (r == null)
+            if (periodRow == null)
                 throw new EvolutionException("The transaction date '{0:d}' is after the closing date of the last financial period.", tranDate);
-            if (r2 == null)
+            if (commencementRow == null)
                 throw new EvolutionException("The transaction date '{0:d}' is before the commencement date.", tranDate);
-            if (r3 == null)
+            if (purgedRow == null)
                 throw new EvolutionException("Transactions to the selected date '{0:d}' have been purged.", tranDate);
-            if (r4 == null)
+            if (archivedRow == null)
                 throw new EvolutionException("Transactions to the selected date '{0:d}' have been archived.", tranDate);
 
             if (errorIfBlocked)
@@ -973,7 +973,7 @@ namespace SyreTra
                             if (DatabaseContext.DBTransaction != null)
                                 cmdAgentPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
                             cmdAgentPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
-                            cmdAgentPeriodPermissions.Parameters["@PeriodID"].Value = (int)r["PerID"];
+                            cmdAgentPeriodPermissions.Parameters["@PeriodID"].Value = (int)periodRow["PerID"];
                             check = DatabaseContext.ExecuteCommandScalar(cmdAgentPeriodPermissions);
                         }
                         // A null scalar means the agent has no entry for this period, so the group
@@ -986,27 +986,27 @@ namespace SyreTra
                                     cmdAgentGroupPeriodPermissions.Transaction = DatabaseContext.DBTransaction;
 
                                 cmdAgentGroupPeriodPermissions.Parameters["@AgentID"].Value = DatabaseContext.CurrentAgentID;
-                                cmdAgentGroupPeriodPermissions.Parameters["@PeriodID"].Value = (int)r["PerID"];
+                                cmdAgentGroupPeriodPermissions.Parameters["@PeriodID"].Value = (int)periodRow["PerID"];
                                 check = DatabaseContext.ExecuteCommandScalar(cmdAgentGroupPeriodPermissions);
                             }
 							// With no group rule either, the period's own blocked flag decides.
 							if (check == null)
-								check = r["Blocked"];
+								check = periodRow["Blocked"];
 						}
                         // True means blocked, because the permission queries return 1 where Allow
                         // = 0.
                         if ((bool)check)
                         {
-                            System.Diagnostics.Trace.WriteLine(tranDate.ToString() + " - Blocked Period: " + r["PerID"]?.ToString());
-                            throw new EvolutionException("The GL period ({0}) for transaction date '{1:d}' is blocked.", r["PerID"], tranDate);
+                            System.Diagnostics.Trace.WriteLine(tranDate.ToString() + " - Blocked Period: " + periodRow["PerID"]?.ToString());
+                            throw new EvolutionException("The GL period ({0}) for transaction date '{1:d}' is blocked.", periodRow["PerID"], tranDate);
                         }
                     }
                     else
                     {
-                        if ((bool)r["Blocked"])
+                        if ((bool)periodRow["Blocked"])
                         {
-                            System.Diagnostics.Trace.WriteLine(tranDate.ToString() + " - Blocked Period: " + r["PerID"]?.ToString());
-                            throw new EvolutionException("The GL period ({0}) for transaction date '{1:d}' is blocked.", r["PerID"], tranDate);
+                            System.Diagnostics.Trace.WriteLine(tranDate.ToString() + " - Blocked Period: " + periodRow["PerID"]?.ToString());
+                            throw new EvolutionException("The GL period ({0}) for transaction date '{1:d}' is blocked.", periodRow["PerID"], tranDate);
                         }
                     }
                     // The cache key is the full tranDate value, not tranDate.Date, so only a
@@ -1016,7 +1016,7 @@ namespace SyreTra
             }
 
             // The same period ID is returned whether or not errorIfBlocked was set.
-            return (int)r["PerID"];
+            return (int)periodRow["PerID"];
         }
 
         /// <summary>
