@@ -112,7 +112,7 @@ namespace SyreTra
 
 				// Ensures the account belongs to a compatible branch, then stores its ID and
 				// caches the object.
-				record.iGLAccountID = (int)value.ID;
+				record.iGLAccountID = value.ID;
 				glAccount = value;
 			}
 		}
@@ -513,7 +513,7 @@ namespace SyreTra
 			// The batch owner is read from the detail line, so both owners always come from the
 			// same line.
 			detailOwner = batchDetail;
-			batchOwner = (BatchBase)batchDetail.ReturnOwner();
+			batchOwner = batchDetail.ReturnOwner();
 		}
 
 		internal bool ValidOwner(Type type)

@@ -170,7 +170,7 @@ namespace SyreTra
         /// </summary>
         public override Int64 LongID
         {
-            get { return (long)this.record.IdCliClass; }
+            get { return this.record.IdCliClass; }
         }
 
         internal override int getBranchID()

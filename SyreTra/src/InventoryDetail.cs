@@ -238,7 +238,7 @@ namespace SyreTra
                     // Only a positive BuyingAgentID is loaded; zero or a negative value returns
                     // null without caching anything.
                     if (record.BuyingAgentID > 0)
-                        this.agent = new Agent((Int32)record.BuyingAgentID);
+                        this.agent = new Agent(record.BuyingAgentID);
                     else return null;
                 }
                 return agent;
@@ -265,7 +265,7 @@ namespace SyreTra
                     // Same pattern as Agent: a positive ID loads and caches the category, and any
                     // other value returns null.
                     if (record.ItemCategoryID > 0)
-                        this.itemCategory = new ItemCategory((Int32)record.ItemCategoryID);
+                        this.itemCategory = new ItemCategory(record.ItemCategoryID);
                     else return null;
                 }
 
