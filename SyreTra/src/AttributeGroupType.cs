@@ -277,7 +277,7 @@ namespace SyreTra
                 // Insert Type
                 this.recordGroups.cGroupCode = this._groupCode;
                 this.recordGroups.cGroupDescription = this._groupCode;
-                this.recordGroups.iModuleType = 1;
+                this.recordGroups.iModuleType = (int)AttributeModule.Inventory;
                 this.recordGroups.Insert();
             }
             else

@@ -519,7 +519,7 @@ namespace SyreTra
             newBatchPermission.BatchType = this == null ? string.Empty : "C";
             newBatchPermission.AgentPermCreated = OwnerID;
             newBatchPermission.AgentID = 0;
-            newBatchPermission.PermissionType = 0;
+            newBatchPermission.PermissionType = (int)BatchPermissionType.AllAgentsAndGroups;
             newBatchPermission.Execute();
             }
         }

@@ -265,7 +265,7 @@ namespace SyreTra
             newBatchPermission.BatchType = this != null ? "J" : string.Empty;
             newBatchPermission.AgentPermCreated = OwnerID;
             newBatchPermission.AgentID = 0;
-            newBatchPermission.PermissionType = 0;
+            newBatchPermission.PermissionType = (int)BatchPermissionType.AllAgentsAndGroups;
             newBatchPermission.Execute();
         }
 
