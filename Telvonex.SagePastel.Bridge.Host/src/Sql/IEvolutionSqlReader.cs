@@ -36,7 +36,7 @@ public interface IEvolutionSqlReader
     Task<ErrorOr<StatementsResponse>> GetStatementsAsync(StatementsQueryRequest filter, CancellationToken ct);
 
     /// <summary>
-    /// Lists per-debtor outstanding balances (the Pastel ASPNET_DebtorsStatements view) per the consumer-handover §7.10 contract.
+    /// Lists per-debtor outstanding balances (the Pastel ASPNET_DebtorsStatements view).
     /// </summary>
     /// <param name="filter">Query filter.</param>
     /// <param name="ct">Cancellation token.</param>
@@ -88,12 +88,12 @@ public interface IEvolutionSqlReader
 
     /// <summary>
     /// Returns the open Invoice / Debit Note / Credit Note transactions for one debtor, with remaining balance &gt; 0.005.
-    /// Backing query for consumer-handover §7.5 <c>vendor.sagepastel.openItems</c>.
+    /// Backing query for <c>vendor.sagepastel.openItems</c>.
     /// </summary>
     Task<ErrorOr<IReadOnlyList<OpenItem>>> GetOpenItemsAsync(string accountNumber, string currency, CancellationToken ct);
 
     /// <summary>
-    /// Returns the InvoiceDetails lines for one source transaction (the §3.5 audit trail).
+    /// Returns the InvoiceDetails lines for one source transaction (the audit trail).
     /// Used by <see cref="Rules.IAllocationRule.ResolveReceiptLines"/> for MatchedInvoice
     /// candidates and to check <c>IsDeposit</c> / <c>DepName</c>.
     /// </summary>
@@ -128,7 +128,7 @@ public interface IEvolutionSqlReader
 
     /// <summary>
     /// Returns the debtor billing-code lookup table for one currency's database. Used by the
-    /// §7.1 centre + §7.2 debtors projections to pivot raw payload to human labels.
+    /// centre and debtors projections to pivot raw payload to human labels.
     /// </summary>
     /// <param name="currency">USD or ZIG.</param>
     /// <param name="ct">Cancellation token.</param>
