@@ -761,27 +761,27 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                     // Rows come in date order with AutoIdx as the tie-break.
                     // A foreign row's outstanding amount is converted with the
                     // row's own exchange rate (0 when no rate is recorded).
-                    var foreignDate = reader.IsDBNull(1) ? DateTime.MinValue : reader.GetDateTime(1);
-                    var outCol = SafeDecimal(reader, 8);
+                    var date = reader.IsDBNull(1) ? DateTime.MinValue : reader.GetDateTime(1);
+                    var outstanding = SafeDecimal(reader, 8);
                     if (isForeign)
                     {
-                        var xr = SafeDecimal(reader, 9);
+                        var exchangeRate = SafeDecimal(reader, 9);
                         // Outstanding is divided by the rate only for foreign ledgers. For
                         // example, 1500 at rate 15 gives 100, and a missing or zero rate gives 0
                         // instead of failing on division by zero.
-                        outCol = xr > 0m ? outCol / xr : 0m;
+                        outstanding = exchangeRate > 0m ? outstanding / exchangeRate : 0m;
                     }
                     entries.Add(new LedgerEntry
                     {
                         TransactionId = Convert.ToInt64(reader.GetValue(0)),
-                        Date = new DateTimeOffset(DateTime.SpecifyKind(foreignDate, DateTimeKind.Utc), TimeSpan.Zero),
+                        Date = new DateTimeOffset(DateTime.SpecifyKind(date, DateTimeKind.Utc), TimeSpan.Zero),
                         Reference = SafeString(reader, 2),
                         Description = SafeString(reader, 3),
                         TransactionCode = SafeString(reader, 4),
                         TransactionCodeDescription = SafeString(reader, 5),
                         Debit = Math.Round(SafeDecimal(reader, 6), 2),
                         Credit = Math.Round(SafeDecimal(reader, 7), 2),
-                        Outstanding = Math.Round(outCol, 2),
+                        Outstanding = Math.Round(outstanding, 2),
                     });
                 }
             }
@@ -887,11 +887,11 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
                     if (isForeign)
                     {
                         currencyOut = requested!;
-                        var xr = SafeDecimal(reader, 5);
+                        var exchangeRate = SafeDecimal(reader, 5);
                         // Without a positive rate, the ExchangeRate and ForeignOutstanding of a
                         // foreign item stay null and are not set to 0. Outstanding keeps the row's
                         // stored value.
-                        if (xr > 0m) { exchangeRateOut = xr; foreignOut = outstanding / xr; }
+                        if (exchangeRate > 0m) { exchangeRateOut = exchangeRate; foreignOut = outstanding / exchangeRate; }
                     }
                     items.Add(new OpenItem
                     {
