@@ -80,17 +80,17 @@ public static class CounterReadEndpoints
     public static async Task ChangedAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
     {
         // An empty or absent body is not an error here, unlike the debtor balances call.
-        var q = await EndpointHelpers.ReadJsonBodyAsync<ChangedAccountsQueryRequest>(ctx.Request).ConfigureAwait(false)
+        var query = await EndpointHelpers.ReadJsonBodyAsync<ChangedAccountsQueryRequest>(ctx.Request).ConfigureAwait(false)
                 ?? new ChangedAccountsQueryRequest();
         // Both bounds are checked before any SQL runs; a missing body falls back to the request
         // defaults, which must themselves pass this check.
-        if (q.PageSize is <= 0 or > 50000 || q.AfterCursor < 0)
+        if (query.PageSize is <= 0 or > 50000 || query.AfterCursor < 0)
         {
             await EndpointHelpers.WriteValidationAsync(ctx, "PageSize must be 1–50000 and AfterCursor non-negative.").ConfigureAwait(false);
             return;
         }
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
-        var result = await reader.GetChangedAccountsAsync(q, CancellationToken.None).ConfigureAwait(false);
+        var result = await reader.GetChangedAccountsAsync(query, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false); return; }
         await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200, result.Value).ConfigureAwait(false);
     }
@@ -101,15 +101,15 @@ public static class CounterReadEndpoints
     public static async Task DebtorsAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
     {
         // A missing body means the default query, so a bare call still returns the first page.
-        var q = await EndpointHelpers.ReadJsonBodyAsync<DebtorsQueryRequest>(ctx.Request).ConfigureAwait(false) ?? new DebtorsQueryRequest();
-        if (q.PageSize is <= 0 or > 5000)
+        var query = await EndpointHelpers.ReadJsonBodyAsync<DebtorsQueryRequest>(ctx.Request).ConfigureAwait(false) ?? new DebtorsQueryRequest();
+        if (query.PageSize is <= 0 or > 5000)
         {
             await EndpointHelpers.WriteValidationAsync(ctx, "PageSize must be between 1 and 5000.").ConfigureAwait(false);
             return;
         }
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
         var config = sp.GetRequiredService<BridgeConfig>();
-        var page = await reader.GetDebtorsAsync(q, CancellationToken.None).ConfigureAwait(false);
+        var page = await reader.GetDebtorsAsync(query, CancellationToken.None).ConfigureAwait(false);
         if (page.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, page.FirstError).ConfigureAwait(false); return; }
 
         // Fund is stamped bridge-side, row by row, from each row's own account number.

@@ -37,20 +37,20 @@ public static class CurrencyRatesEndpoint
                 distinct.Add(x);
 
         // An empty list still reaches the adapter when nothing is discovered or mapped.
-        var r = await pastel.GetCurrencyRatesAsync(distinct, CancellationToken.None).ConfigureAwait(false);
+        var rates = await pastel.GetCurrencyRatesAsync(distinct, CancellationToken.None).ConfigureAwait(false);
         // Every adapter failure becomes 503, whatever its error type, unlike the other calls which
         // go through WriteErrorAsync.
-        if (r.IsError)
+        if (rates.IsError)
         {
             await ProblemDetailsWriter.WriteAsync(
                 ctx.Response,
                 StatusCodes.Status503ServiceUnavailable,
                 "about:blank",
                 "Currency rates unavailable",
-                r.FirstError.Description).ConfigureAwait(false);
+                rates.FirstError.Description).ConfigureAwait(false);
             return;
         }
 
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, r.Value).ConfigureAwait(false);
+        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, rates.Value).ConfigureAwait(false);
     }
 }

@@ -15,16 +15,16 @@ public static class DebtorBalancesEndpoint
 {
     public static async Task QueryAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
     {
-        var q = await EndpointHelpers.ReadJsonBodyAsync<DebtorBalancesQueryRequest>(ctx.Request).ConfigureAwait(false);
+        var query = await EndpointHelpers.ReadJsonBodyAsync<DebtorBalancesQueryRequest>(ctx.Request).ConfigureAwait(false);
         // This call, unlike debtors and changed accounts, has no default query: an absent or blank
         // body is rejected.
-        if (q is null)
+        if (query is null)
         {
             await EndpointHelpers.WriteValidationAsync(ctx, "Request body required.").ConfigureAwait(false);
             return;
         }
 
-        if (q.PageSize is <= 0 or > 5000)
+        if (query.PageSize is <= 0 or > 5000)
         {
             await EndpointHelpers.WriteValidationAsync(ctx, "PageSize must be between 1 and 5000.").ConfigureAwait(false);
             return;
@@ -32,7 +32,7 @@ public static class DebtorBalancesEndpoint
 
         // A half-open range is refused; either both ends bound the account numbers or neither
         // does.
-        if (string.IsNullOrWhiteSpace(q.StartAccountNumber) != string.IsNullOrWhiteSpace(q.EndAccountNumber))
+        if (string.IsNullOrWhiteSpace(query.StartAccountNumber) != string.IsNullOrWhiteSpace(query.EndAccountNumber))
         {
             await EndpointHelpers.WriteValidationAsync(
                 ctx,
@@ -41,7 +41,7 @@ public static class DebtorBalancesEndpoint
         }
 
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
-        var result = await reader.GetDebtorBalancesAsync(q, CancellationToken.None).ConfigureAwait(false);
+        var result = await reader.GetDebtorBalancesAsync(query, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError)
         {
             await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false);

@@ -15,8 +15,8 @@ public static class StatementsEndpoint
     /// <summary>One account's statement for PeriodYear/PeriodMonth, from a <see cref="StatementsQueryRequest"/> body.</summary>
     public static async Task GenerateAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
     {
-        var q = await EndpointHelpers.ReadJsonBodyAsync<StatementsQueryRequest>(ctx.Request).ConfigureAwait(false);
-        if (q is null || string.IsNullOrWhiteSpace(q.AccountNumber) || q.PeriodYear <= 0 || q.PeriodMonth is < 1 or > 12)
+        var query = await EndpointHelpers.ReadJsonBodyAsync<StatementsQueryRequest>(ctx.Request).ConfigureAwait(false);
+        if (query is null || string.IsNullOrWhiteSpace(query.AccountNumber) || query.PeriodYear <= 0 || query.PeriodMonth is < 1 or > 12)
         {
             await EndpointHelpers.WriteValidationAsync(ctx,
                 "Request body required with accountNumber, periodYear and periodMonth (1–12).").ConfigureAwait(false);
@@ -24,17 +24,17 @@ public static class StatementsEndpoint
         }
 
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
-        var result = await reader.GenerateStatementAsync(q.AccountNumber!.Trim(), q.PeriodYear, q.PeriodMonth, q.Currency, CancellationToken.None)
+        var result = await reader.GenerateStatementAsync(query.AccountNumber!.Trim(), query.PeriodYear, query.PeriodMonth, query.Currency, CancellationToken.None)
             .ConfigureAwait(false);
         await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 
     public static async Task QueryAsync(HttpListenerContext ctx, IServiceProvider sp, RouteValues _)
     {
-        var q = await EndpointHelpers.ReadJsonBodyAsync<StatementsQueryRequest>(ctx.Request).ConfigureAwait(false)
+        var query = await EndpointHelpers.ReadJsonBodyAsync<StatementsQueryRequest>(ctx.Request).ConfigureAwait(false)
                 ?? new StatementsQueryRequest();
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
-        var result = await reader.GetStatementsAsync(q, CancellationToken.None).ConfigureAwait(false);
+        var result = await reader.GetStatementsAsync(query, CancellationToken.None).ConfigureAwait(false);
         await EndpointHelpers.WriteResultAsync(ctx, result).ConfigureAwait(false);
     }
 }

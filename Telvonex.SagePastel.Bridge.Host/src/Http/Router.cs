@@ -40,8 +40,8 @@ public sealed class Router
 
     private static string[] Split(string path)
     {
-        var q = path.IndexOf('?');
-        if (q >= 0) path = path.Substring(0, q);
+        var queryStart = path.IndexOf('?');
+        if (queryStart >= 0) path = path.Substring(0, queryStart);
         return path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
     }
 
