@@ -40,7 +40,7 @@ public static class BillingPeriodsEndpoint
         // A successful list is returned as is, so an empty period table gives a 200 with an empty
         // array.
         await ProblemDetailsWriter
-            .WriteJsonAsync(ctx.Response, 200, periods.Value)
+            .WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, periods.Value)
             .ConfigureAwait(false);
     }
 
@@ -65,7 +65,7 @@ public static class BillingPeriodsEndpoint
         }
 
         await ProblemDetailsWriter
-            .WriteJsonAsync(ctx.Response, 200, period.Value)
+            .WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, period.Value)
             .ConfigureAwait(false);
     }
 }

@@ -92,7 +92,7 @@ public static class CounterReadEndpoints
         var reader = sp.GetRequiredService<IEvolutionSqlReader>();
         var result = await reader.GetChangedAccountsAsync(query, CancellationToken.None).ConfigureAwait(false);
         if (result.IsError) { await EndpointHelpers.WriteErrorAsync(ctx, result.FirstError).ConfigureAwait(false); return; }
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200, result.Value).ConfigureAwait(false);
+        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, result.Value).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ public static class CounterReadEndpoints
                 .Select(d => d with { Fund = config.Pastel.ExtractFund(d.AccountNumber) ?? string.Empty })
                 .ToList(),
         };
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200, stamped).ConfigureAwait(false);
+        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, stamped).ConfigureAwait(false);
     }
 
     /// <summary>Every billing code and its tax class.</summary>
@@ -138,7 +138,7 @@ public static class CounterReadEndpoints
             return c with { TaxClass = cls.ToString(), TaxRatePercent = rate };
         }).ToList();
 
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200,
+        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK,
             new BillingCodesResponse { Codes = classified }).ConfigureAwait(false);
     }
 
@@ -163,7 +163,7 @@ public static class CounterReadEndpoints
                 Description = (r.Description ?? string.Empty).Trim(),
             })
             .ToList();
-        return ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200,
+        return ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK,
             new ReceiptRoutesResponse { Routes = routes });
     }
 }

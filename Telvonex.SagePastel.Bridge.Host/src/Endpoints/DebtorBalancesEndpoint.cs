@@ -48,6 +48,6 @@ public static class DebtorBalancesEndpoint
             return;
         }
 
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200, result.Value).ConfigureAwait(false);
+        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, result.Value).ConfigureAwait(false);
     }
 }

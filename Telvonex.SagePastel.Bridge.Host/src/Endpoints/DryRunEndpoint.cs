@@ -44,6 +44,6 @@ public static class DryRunEndpoint
             return;
         }
 
-        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, 200, result.Value).ConfigureAwait(false);
+        await ProblemDetailsWriter.WriteJsonAsync(ctx.Response, StatusCodes.Status200OK, result.Value).ConfigureAwait(false);
     }
 }
