@@ -45,24 +45,24 @@ public static class DerivedOpenItems
         List<LedgerEntry> all = entries.ToList();
         // Every credit line, payment or credit note alike, goes into one pool before any bill is
         // visited, so the pool does not depend on which bill a receipt was meant for.
-        decimal pre = all.Where(e => e.Net < 0).Sum(e => -e.Net);
+        decimal creditPool = all.Where(e => e.Net < 0).Sum(e => -e.Net);
         List<OwedBill> bills = new();
         // Oldest first, with the transaction id breaking ties between same-day bills, so that
         // identical input always yields the same split.
-        foreach (LedgerEntry inv in all.Where(e => e.Net > 0).OrderBy(e => e.Date).ThenBy(e => e.TransactionId))
+        foreach (LedgerEntry bill in all.Where(e => e.Net > 0).OrderBy(e => e.Date).ThenBy(e => e.TransactionId))
         {
             // A bill takes at most its own net, so the pool never goes negative; once it reaches
             // zero, every later bill stays fully owed.
-            decimal paid = Math.Min(pre, inv.Net);
-            pre -= paid;
-            bills.Add(new OwedBill(inv, paid, inv.Net - paid));
+            decimal paid = Math.Min(creditPool, bill.Net);
+            creditPool -= paid;
+            bills.Add(new OwedBill(bill, paid, bill.Net - paid));
         }
 
         return new AccountStanding
         {
             Bills = bills,
             Balance = all.Sum(e => e.Net),
-            UnappliedCredit = pre,
+            UnappliedCredit = creditPool,
         };
     }
 
