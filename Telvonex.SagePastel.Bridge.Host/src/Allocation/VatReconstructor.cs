@@ -49,18 +49,18 @@ public static class VatReconstructor
         // Because of the check above, each line's own rate is zero here, so the rates always come
         // from configuration.
         var rates = services.Select(l => ResolveRate(l, tax)).ToList();
-        var baseAmounts = new decimal[services.Count];
+        var lineVat = new decimal[services.Count];
         // The per-line VAT is rounded away from zero to cents. For example, 99.99 at 15 gives
         // 14.9985, which rounds to 15.00.
         for (var i = 0; i < services.Count; i++)
-            baseAmounts[i] = Math.Round(services[i].Amount * rates[i] / 100m, 2, MidpointRounding.AwayFromZero);
+            lineVat[i] = Math.Round(services[i].Amount * rates[i] / 100m, 2, MidpointRounding.AwayFromZero);
 
-        var baseSum = baseAmounts.Sum();
-        var delta = vatTotal - baseSum;
+        var lineVatSum = lineVat.Sum();
+        var delta = vatTotal - lineVatSum;
         // The tolerance is inclusive, so a difference exactly equal to it is accepted.
         if (Math.Abs(delta) > tax.ReconciliationTolerance)
             return Error.Validation("Sage.Validation",
-                $"VAT reconstruction did not reconcile: configured service rates imply {baseSum:0.00} but the invoice's VAT line is {vatTotal:0.00} " +
+                $"VAT reconstruction did not reconcile: configured service rates imply {lineVatSum:0.00} but the invoice's VAT line is {vatTotal:0.00} " +
                 $"(difference {delta:0.00}, tolerance {tax.ReconciliationTolerance:0.00}). The service tax configuration does not match what was charged.");
 
         // Any remaining difference within tolerance is absorbed by the largest line, so the lines still sum to
@@ -70,13 +70,13 @@ public static class VatReconstructor
             var largest = 0;
             // On equal amounts the first line wins. Every line's VAT can be zero, for example when
             // all rates are zero, and then line 0 takes the delta.
-            for (var i = 1; i < baseAmounts.Length; i++) if (baseAmounts[i] > baseAmounts[largest]) largest = i;
-            baseAmounts[largest] += delta;
+            for (var i = 1; i < lineVat.Length; i++) if (lineVat[i] > lineVat[largest]) largest = i;
+            lineVat[largest] += delta;
         }
 
         var rewritten = new List<SourceInvoiceLine>(services.Count);
         for (var i = 0; i < services.Count; i++)
-            rewritten.Add(services[i] with { Amount = services[i].Amount + baseAmounts[i], TaxRate = rates[i] });
+            rewritten.Add(services[i] with { Amount = services[i].Amount + lineVat[i], TaxRate = rates[i] });
 
         return ErrorOrFactory.From<IReadOnlyList<SourceInvoiceLine>>(rewritten);
     }
