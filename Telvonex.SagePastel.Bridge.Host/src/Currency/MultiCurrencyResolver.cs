@@ -71,10 +71,10 @@ public static class MultiCurrencyResolver
 
         // Rate is home per foreign unit. Rounded to cents with halves away from zero, e.g. 150 ×
         // 18.4567 = 2768.505 → 2768.51.
-        var home2 = Math.Round(amount * exchangeRate.Value, 2, MidpointRounding.AwayFromZero);
-        return new Decision(home2, true, txn, amount, exchangeRate,
+        var homeAmount = Math.Round(amount * exchangeRate.Value, 2, MidpointRounding.AwayFromZero);
+        return new Decision(homeAmount, true, txn, amount, exchangeRate,
             $"Foreign receipt {amount} {txn} @ rate {exchangeRate} (home per foreign) " +
-            $"→ {home2} {home} in the home book.");
+            $"→ {homeAmount} {home} in the home book.");
     }
 
     private static string Normalize(string? s) => s?.Trim() ?? string.Empty;
