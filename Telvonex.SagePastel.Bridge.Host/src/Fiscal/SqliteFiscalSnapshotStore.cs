@@ -69,8 +69,7 @@ public sealed class SqliteFiscalSnapshotStore : IFiscalSnapshotStore
         cmd.CommandText = "SELECT snapshot_json FROM fiscal_snapshot WHERE unipay_payment_id = $id LIMIT 1;";
         cmd.Parameters.AddWithValue("$id", unipayPaymentId);
 
-        var result = await cmd.ExecuteScalarAsync(ct).ConfigureAwait(false);
-        return result as string;
+        return await cmd.ExecuteScalarAsync(ct).ConfigureAwait(false) as string;
     }
 
     public async Task<bool> TryPutAsync(string transactionId, string unipayPaymentId, string snapshotJson, CancellationToken ct)
