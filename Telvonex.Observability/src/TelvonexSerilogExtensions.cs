@@ -43,7 +43,7 @@ public static class TelvonexSerilogExtensions
             // of throwing.
             foreach (var header in TelvonexObservabilityResolver.Headers(options))
                 sink.Headers[header.Key] = header.Value;
-            sink.ResourceAttributes = (Dictionary<string, object>)TelvonexObservabilityResolver.ResourceAttributes(options);
+            sink.ResourceAttributes = TelvonexObservabilityResolver.ResourceAttributes(options);
         });
     }
 

@@ -98,7 +98,7 @@ internal static class Program
             Log.Information("Log export to the observability gateway: {LogExport}",
                 BridgeLogExport.Enabled(raw) ? "on" : "off (no client token on this machine, or disabled)");
         Log.Information("Machine observability identity: {ClientId} (from {Source})",
-            machine?.ClientId ?? "none", machine?.Source.ToString() ?? "-");
+            machine?.ClientId ?? "none", machine?.Source ?? "-");
 
         // ---- Startup preflight: environment, config, Pastel stack ---------
         var findings = new List<PreflightFinding>(
