@@ -180,8 +180,7 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                     .ConfigureAwait(true);
                 if (prepared.IsError)
                 {
-                    Error error = prepared.FirstError;
-                    failureReason = error.Description;
+                    failureReason = prepared.FirstError.Description;
                     resolution.Step("refused", false, failureReason);
                 }
             }
