@@ -29,4 +29,23 @@ public sealed class SqlReadPathTests
         Assert.Equal(new DateTime(2026, 12, 31), result.Value[0].EndDate);
         Assert.Equal("202601", result.Value[result.Value.Length - 1].Period);
     }
+
+    [Fact]
+    public async Task A_statement_lists_each_row_under_its_own_PostAR_id()
+    {
+        using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
+        var pastel = new BridgeConfig.PastelSection
+        {
+            SqlServer = sql.Server, CompanyDatabase = "SampleCo", SqlUser = "sa", SqlPassword = "standin",
+            CurrencyMode = CurrencyMode.SingleCurrency, HomeCurrencyCode = "ZAR",
+        };
+        var reader = new EvolutionSqlReader(new CompanyDatabaseResolver(pastel), NullLogger<EvolutionSqlReader>.Instance, pastel);
+
+        var statement = await reader.GenerateStatementAsync("SCH001", 2026, 10, null, CancellationToken.None);
+
+        // INV1002 is PostAR row 3 of account link 1.
+        Assert.False(statement.IsError, statement.IsError ? statement.FirstError.Description : "");
+        var row = Assert.Single(statement.Value.Transactions);
+        Assert.Equal(("3", "INV1002"), (row.ErpTransactionId, row.ErpReference));
+    }
 }

@@ -121,7 +121,7 @@ public sealed class EvolutionSqlReader : IEvolutionSqlReader
             var sql = $@"
                 DECLARE @periodStart date = DATEFROMPARTS(@year, @month, 1);
                 DECLARE @rangeEnd    date = DATEADD(MONTH, 1, @periodStart);
-                SELECT  p.AccountLink,
+                SELECT  p.AutoIdx,
                         p.TxDate,
                         p.Description,
                         p.Reference,
