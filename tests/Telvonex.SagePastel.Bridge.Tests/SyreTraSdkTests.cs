@@ -123,3 +123,13 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         Assert.Equal("s3cret!", EvolutionEncryption.Decrypt(stored));
     }
 }
+
+public sealed class SyreTraSdkSecurityAndVersionTests
+{
+    [Fact]
+    public void Quoted_text_with_quotes_inside_is_escaped_and_a_literal_is_kept()
+    {
+        Assert.Equal("'''Rock ''n'' roll'''", SyreTra.Internal.SqlQueryBuilder.Utils.quoteEscape("'Rock 'n' roll'"));
+        Assert.Equal("'it''s'", SyreTra.Internal.SqlQueryBuilder.Utils.quoteEscape("'it''s'"));
+    }
+}

@@ -606,9 +606,9 @@ namespace SyreTra.Internal {
                 return string.Format("{0}({1}, {2}, {3})", fnName, arg0, arg1, arg2);
             }
             internal static string quoteEscape(string input) {
-                // Input already wrapped in single quotes is returned unchanged, with nothing
-                // inside it escaped.
-                if (input.StartsWith("'") && input.EndsWith("'")) {
+                // Input already wrapped in single quotes, with every quote inside it doubled,
+                // is returned unchanged.
+                if (input.Length > 1 && input.StartsWith("'") && input.EndsWith("'") && !input.Substring(1, input.Length - 2).Replace("''", string.Empty).Contains("'")) {
                     return input;
                 }
                 return "'" + input.Replace("'", "''") + "'";

@@ -870,10 +870,9 @@ namespace SyreTra.Internal
 			/// </returns>
 			internal static string quoteEscape(string input)
 			{
-				// Only the first and last characters are checked, so any text wrapped in single
-				// quotes is returned as is; a lone ' counts as both and is also returned
-				// unchanged.
-				if (input.StartsWith("'") && input.EndsWith("'"))
+				// Text wrapped in single quotes is returned as is only when every quote inside
+				// it is already doubled; a lone ' is escaped like any other text.
+				if (input.Length > 1 && input.StartsWith("'") && input.EndsWith("'") && !input.Substring(1, input.Length - 2).Replace("''", string.Empty).Contains("'"))
 					return input;
 
 				// For it's this returns 'it''s'.
