@@ -79,16 +79,16 @@ namespace SyreTra
     /// Converts the various values in a version into a relative number showing which version is larger.
     /// </summary>
     /// <returns></returns>
-    private int getWeight()
+    private long getWeight()
     {
       //constants:
-      const int MINOR_MULTIPLIER = 1000;
-      // The weight follows field order only while Minor and Build stay below 100. Example:
-      // 12.1.100 with Special None gives 12*100000 + 1*1000 + 100*10 + 1 = 1202001; Special 0
-      // gives 1202000 and Special 1 gives 1201999, so a higher Special value ranks lower within
-      // the same build.
-      const int MAJOR_MULTIPLIER = MINOR_MULTIPLIER * 100;
-      const int BUILD_MULTIPLIER = 10;   //special build is in this position, which creates a min of 10 possibilities between each build
+      const long MINOR_MULTIPLIER = 100000000000;   //above any int build times 10, so no build reaches the next minor
+      // The weight follows field order only while Minor stays below 100. Example:
+      // 12.1.100 with Special None gives 12*10000000000000 + 1*100000000000 + 100*10 + 1 =
+      // 120100000001001; Special 0 gives 120100000001000 and Special 1 gives 120100000000999, so
+      // a higher Special value ranks lower within the same build.
+      const long MAJOR_MULTIPLIER = MINOR_MULTIPLIER * 100;
+      const long BUILD_MULTIPLIER = 10;   //special build is in this position, which creates a min of 10 possibilities between each build
 
       //get 'version' number.  This should never deviate from this formula
       return (Major * MAJOR_MULTIPLIER) +
@@ -128,7 +128,7 @@ namespace SyreTra
 
     public override int GetHashCode()
     {
-      return this.getWeight();
+      return this.getWeight().GetHashCode();
     }
 
     public override string ToString()

@@ -132,4 +132,14 @@ public sealed class SyreTraSdkSecurityAndVersionTests
         Assert.Equal("'''Rock ''n'' roll'''", SyreTra.Internal.SqlQueryBuilder.Utils.quoteEscape("'Rock 'n' roll'"));
         Assert.Equal("'it''s'", SyreTra.Internal.SqlQueryBuilder.Utils.quoteEscape("'it''s'"));
     }
+
+    [Fact]
+    public void A_build_number_of_100_or_more_stays_below_the_next_minor_version()
+    {
+        var build100 = new EvolutionVersion("12.1.100");
+        var minor2 = new EvolutionVersion("12.2.0");
+
+        Assert.True(build100 < minor2);
+        Assert.False(build100.Equals(minor2));
+    }
 }
