@@ -322,11 +322,11 @@ namespace SyreTra
         #region Attribute Inverse quantities
 
         /// <summary>
-        /// Builds a new object and negates it, but the result is not returned or stored; the
-        /// collection passed in is left unchanged. Unlike the ToXmlInverse variant, this one also
-        /// negates the job card fields.
+        /// Returns a new object with its quantities and totals negated; the collection passed in
+        /// is left unchanged. Unlike the ToXmlInverse variant, this one also negates the job card
+        /// fields.
         /// </summary>
-        internal static void AttributeTxQuantityGroupInverse(AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+        internal static AttributeGroup AttributeTxQuantityGroupInverse(AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
         {
             var attTxQtyGrpTyp = AttributeTxQuantityGroupToXml(attGroup, txQtyGrp, qtySource, qtyGrpType);
 
@@ -360,6 +360,8 @@ namespace SyreTra
 
             attTxQtyGrpTyp.AttributeTxQuantityGroup.TotalQtyJCTrans = -(attTxQtyGrpTyp.AttributeTxQuantityGroup.TotalQtyJCTrans);
             attTxQtyGrpTyp.AttributeTxQuantityGroup.TotalQtyJCWIPAvail = -(attTxQtyGrpTyp.AttributeTxQuantityGroup.TotalQtyJCWIPAvail);
+
+            return attTxQtyGrpTyp;
         }
 
         /// <summary>

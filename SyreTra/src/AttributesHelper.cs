@@ -358,7 +358,7 @@ namespace SyreTra
 
 		#region Internals
 
-		internal static void AttributeTxQuantityGroupInverse(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
+		internal static global::AttributeGroup AttributeTxQuantityGroupInverse(global::AttributeGroup attGroup, AttributeTxQuantityGroupCollection txQtyGrp, QuantitySource qtySource, QuantityGroupType qtyGrpType)
 		{
 			var inverseGrp = AttributeTxQuantityGroupToXml(attGroup, txQtyGrp, qtySource, qtyGrpType);
 
@@ -390,6 +390,8 @@ namespace SyreTra
 			inverseGrp.AttributeTxQuantityGroup.TotalQtyVariance = -inverseGrp.AttributeTxQuantityGroup.TotalQtyVariance;
 			inverseGrp.AttributeTxQuantityGroup.TotalQtyJCTrans = -inverseGrp.AttributeTxQuantityGroup.TotalQtyJCTrans;
 			inverseGrp.AttributeTxQuantityGroup.TotalQtyJCWIPAvail = -inverseGrp.AttributeTxQuantityGroup.TotalQtyJCWIPAvail;
+
+			return inverseGrp;
 		}
 
 		/// <summary>
