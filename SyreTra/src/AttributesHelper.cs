@@ -1157,8 +1157,10 @@ namespace SyreTra
 			var unsorted = ListItemAttributeQuantities(quantity);
 			var sorted = SortDataTable(unsorted, "AttributeQuantityID");
 
-			// Min and Max over no rows throw InvalidOperationException, so at least one attribute
-			// row is expected.
+			// With no attribute rows there is nothing to fold, so the empty table is returned.
+			if (sorted.Rows.Count == 0)
+				return dt;
+
 			var atMin = Convert.ToInt32(sorted.AsEnumerable().Min(row => row["AttributeQuantityID"]));
 			var atMax = Convert.ToInt32(sorted.AsEnumerable().Max(row => row["AttributeQuantityID"]));
 

@@ -123,3 +123,15 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         Assert.Equal("s3cret!", EvolutionEncryption.Decrypt(stored));
     }
 }
+
+public sealed class SyreTraSdkCollectionTests
+{
+    [Fact]
+    public void Grouping_the_attribute_quantities_of_no_stock_gives_an_empty_table()
+    {
+        var grouped = AttributesHelper.ListItemAttributeQuantitiesGrouped(null);
+
+        Assert.Empty(grouped.Rows);
+        Assert.True(grouped.Columns.Contains("QtyOnHand"));
+    }
+}
