@@ -84,7 +84,14 @@ namespace SyreTra
 		{
 			this.Module = Module.Inventory;
 			if (stockID != 0)
-				Load(); 
+			{
+				this.InventoryItem = new InventoryItem(stockID);
+				if (warehouseID != 0)
+					this.Warehouse = new Warehouse(warehouseID);
+				if (uomID != 0)
+					this.UnitOfMeasure = new Unit(uomID);
+				Load();
+			}
 		}
 		#endregion Constructor
 
