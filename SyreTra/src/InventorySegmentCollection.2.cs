@@ -216,10 +216,6 @@ namespace SyreTra
 		{
 			int id = 0;
 
-			// The slot is overwritten before the type check. If the check throws, the slot still
-			// holds the new value while the record keeps the old ID.
-			InnerList[index] = value;
-
 			if (value != null)
 			{
 				// A value's segment type must match the type configured for this position.
@@ -228,6 +224,10 @@ namespace SyreTra
 						value.SegmentGroup.SegmentType.Description, index + 1, this.getSegmentIndexType(index).Description);
 				id = value.ID;
 			}
+
+			// The slot is overwritten only after the type check, so a rejected value leaves both
+			// the slot and the record unchanged.
+			InnerList[index] = value;
 
 			switch (index)
 			{

@@ -237,7 +237,6 @@ namespace SyreTra
 		private void setItemSegmentByIndex(InventoryItem item, int index, InventorySegmentValue value)
 		{
 			int id = 0;
-			InnerList[index] = value;
 
 			if (value != null) // if explicitly clearing assignment, id should be 0
 			{
@@ -252,6 +251,8 @@ namespace SyreTra
 
 				id = value.ID;
 			}
+
+			InnerList[index] = value;
 
 			switch(index)
 			{
