@@ -143,3 +143,15 @@ public sealed class SyreTraSdkSecurityAndVersionTests
         Assert.False(build100.Equals(minor2));
     }
 }
+
+public sealed class SyreTraSdkCollectionTests
+{
+    [Fact]
+    public void Grouping_the_attribute_quantities_of_no_stock_gives_an_empty_table()
+    {
+        var grouped = AttributesHelper.ListItemAttributeQuantitiesGrouped(null);
+
+        Assert.Empty(grouped.Rows);
+        Assert.True(grouped.Columns.Contains("QtyOnHand"));
+    }
+}
