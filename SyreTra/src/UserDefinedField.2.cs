@@ -33,6 +33,7 @@ namespace SyreTra
 		{
 			record.Get(id);
 			loadValues(id, tableID);
+			TableID = tableID;
 		}
 
 		/// <summary>
@@ -333,10 +334,12 @@ namespace SyreTra
 
 		protected internal UserDefinedField Clone()
 		{
-			// MemberwiseClone shares histValue with the source, so resetting its link ID to 0
-			// below also changes the original's history value.
+			// The copy gets its own history value, whose link ID is reset to 0 so that saving the
+			// copy inserts a new value and leaves the original's stored value in place.
 			UserDefinedField udf = (UserDefinedField)MemberwiseClone();
 			udf.record = (DBUserDefinedField)record.Clone();
+			udf.histValue = new UserDefinedValue();
+			udf.histValue.record = (DBUserDefinedValue)histValue.record.Clone();
 			udf.histValue.record.idUserHistLink = 0;
 			return udf;
 		}

@@ -122,4 +122,50 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         Assert.False(CommonUtils.ValidatePassword("S3cret!", stored));
         Assert.Equal("s3cret!", EvolutionEncryption.Decrypt(stored));
     }
+
+    // Record wrappers and user fields
+
+    [Fact]
+    public void A_user_field_made_for_a_record_without_a_stored_value_saves_it_against_that_record()
+    {
+        _db.Open();
+        var id = NewUserField("ufTableID", 1);
+        var field = new UserDefinedField(id, 42);
+
+        field.Save();
+
+        Assert.Equal(42L, field.TableID);
+        Assert.Equal(42L, Convert.ToInt64(DatabaseContext.ExecuteCommandScalar($"select TableID from _etblUserHistLink where UserDictID = {id}")));
+    }
+
+    [Fact]
+    public void A_cloned_user_field_leaves_the_original_updating_its_stored_value()
+    {
+        _db.Open();
+        var id = NewUserField("ufClone", 1);
+        DatabaseContext.ExecuteCommandNonQuery($"INSERT INTO _etblUserHistLink (UserDictID, TableID, UserValue) VALUES ({id}, 7, 'a')");
+        var field = new UserDefinedField(id, 7);
+
+        field.Clone();
+        field.Value = "b";
+        field.Save();
+
+        Assert.Equal(1, Convert.ToInt32(DatabaseContext.ExecuteCommandScalar($"select count(*) from _etblUserHistLink where UserDictID = {id}")));
+        Assert.Equal("b", DatabaseContext.ExecuteCommandScalar($"select UserValue from _etblUserHistLink where UserDictID = {id}"));
+    }
+
+    /// <summary>Adds a string field on invoice lines with the given module option; makes the user field tables first.</summary>
+    static int NewUserField(string name, int moduleOptions)
+    {
+        DatabaseContext.ExecuteCommandNonQuery(@"
+IF OBJECT_ID('_rtblUserDict') IS NULL
+    CREATE TABLE _rtblUserDict (idUserDict int IDENTITY(1,1) PRIMARY KEY, cFieldName varchar(50), cFieldDescription varchar(50),
+        iFieldType int, cTableName varchar(50), cDefaultValue varchar(255), iModuleOptions int)
+IF OBJECT_ID('_etblUserHistLink') IS NULL
+    CREATE TABLE _etblUserHistLink (idUserHistLink bigint IDENTITY(1,1) PRIMARY KEY, UserDictID int, TableID bigint, UserValue varchar(1024),
+        LastModifiedDate datetime, _etblUserHistLink_iBranchID int, _etblUserHistLink_dCreatedDate datetime, _etblUserHistLink_dModifiedDate datetime,
+        _etblUserHistLink_iCreatedBranchID int, _etblUserHistLink_iModifiedBranchID int, _etblUserHistLink_iCreatedAgentID int, _etblUserHistLink_iModifiedAgentID int)");
+        return Convert.ToInt32(DatabaseContext.ExecuteCommandScalar(
+            $"INSERT INTO _rtblUserDict (cFieldName, iFieldType, cTableName, cDefaultValue, iModuleOptions) VALUES ('{name}', 0, '_btblInvoiceLines', '', {moduleOptions}) SELECT SCOPE_IDENTITY()"));
+    }
 }
