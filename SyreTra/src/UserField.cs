@@ -16,9 +16,9 @@ namespace SyreTra
 		[Description("General Ledger")]
 		GL = 1,
 		[Description("Payables")]
-		Payables = 2,
+		Payables = 5,
 		[Description("Inventory")]
-		Inventory = 3,
+		Inventory = 2,
 		[Description("Payroll")]
 		Workers = 4,
 	}

@@ -154,6 +154,18 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         Assert.Equal("b", DatabaseContext.ExecuteCommandScalar($"select UserValue from _etblUserHistLink where UserDictID = {id}"));
     }
 
+    [Fact]
+    public void An_inventory_user_field_reads_back_as_inventory_and_an_any_module_one_does_not()
+    {
+        _db.Open();
+        NewUserField("ufInventory", 2);
+        NewUserField("ufAnyModule", 3);
+
+        Assert.Equal(Module.Inventory, UserField.ReturnModule("ufInventory", UDFTableName.InvoiceLine));
+        Assert.NotEqual(-1, UserField.FindByNameModuleTableName("ufInventory", Module.Inventory, UDFTableName.InvoiceLine));
+        Assert.NotEqual(Module.Inventory, UserField.ReturnModule("ufAnyModule", UDFTableName.InvoiceLine));
+    }
+
     /// <summary>Adds a string field on invoice lines with the given module option; makes the user field tables first.</summary>
     static int NewUserField(string name, int moduleOptions)
     {
