@@ -248,7 +248,7 @@ namespace SyreTra.Internal.Database
             fieldManager.Declare(CACCESSAPGROUPCHKLSTIND, string.Empty);
             fieldManager.Declare(BINCLUDEAPNOGROUPS, false);
             fieldManager.Declare(BAPPLYAPGROUPSTOENQREP, false);
-            fieldManager.Declare(VBBIOMETRIC, string.Empty);
+            fieldManager.Declare(VBBIOMETRIC, new byte[0]);
             fieldManager.Declare(FDEFMAX_LDISC, 0d);
             fieldManager.Declare(FDEFMAX_DISC, 0d);
             fieldManager.Declare(BAPPLYACCESSREPSTOREPORTS, false);
@@ -2046,16 +2046,16 @@ namespace SyreTra.Internal.Database
             }
         }
 
-        public string vbBiometric
+        public byte[] vbBiometric
         {
             get
             {
-                return (string)this.fields[VBBIOMETRIC];
+                return (byte[])this.fields[VBBIOMETRIC];
             }
             set
             {
                 if (value == null)
-                    this.fields[VBBIOMETRIC] = string.Empty;
+                    this.fields[VBBIOMETRIC] = new byte[0];
                 else
                     if (value.Length > int.MaxValue)
                         throw new EvolutionDatabaseException("Property value could not be set. Database field 'vbBiometric' in table '_rtblAgents' accepts a maximum character length of 2147483647.");

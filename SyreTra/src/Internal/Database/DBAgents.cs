@@ -713,10 +713,10 @@ namespace SyreTra.Internal.Database
 			fieldManager.Declare( CACCESSAPGROUPCHKLSTIND, string.Empty);
 			fieldManager.Declare( BINCLUDEAPNOGROUPS, false);
 			fieldManager.Declare( BAPPLYAPGROUPSTOENQREP, false);
-			// vbBiometric is declared as text, and its property casts to string, so the default
-			// must be string.Empty, not a byte array. A non-string default would make the getter's
-			// cast throw.
-			fieldManager.Declare( VBBIOMETRIC, string.Empty);
+			// vbBiometric is an image column, and its property casts to byte[], so the default
+			// must be an empty byte array, not a string. A non-binary default would make the
+			// getter's cast throw.
+			fieldManager.Declare( VBBIOMETRIC, new byte[0]);
 			// fDefMax_LDisc and fDefMax_Disc are read through (double), so they are declared as
 			// 0.0, like Max_LDisc and Max_Disc.
 			fieldManager.Declare( FDEFMAX_LDISC, 0.0);
@@ -2194,7 +2194,7 @@ namespace SyreTra.Internal.Database
 		/// Access: Read/write
 		/// Validation rules:
 		/// </summary>
-        public string vbBiometric { get { return (string)fields[VBBIOMETRIC]; } set { if (value == null) { fields[VBBIOMETRIC] = string.Empty; return; } if (value.Length > 2147483647) throw new EvolutionDatabaseException(@"Property value could not be set. Database field 'vbBiometric' in table '_rtblAgents' accepts a maximum character length of 2147483647."); fields[VBBIOMETRIC] = value; }}
+        public byte[] vbBiometric { get { return (byte[])fields[VBBIOMETRIC]; } set { if (value == null) { fields[VBBIOMETRIC] = new byte[0]; return; } if (value.Length > 2147483647) throw new EvolutionDatabaseException(@"Property value could not be set. Database field 'vbBiometric' in table '_rtblAgents' accepts a maximum character length of 2147483647."); fields[VBBIOMETRIC] = value; }}
 		
         /// <summary>
 		/// Database field: fDefMax_LDisc
