@@ -135,7 +135,7 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         field.Save();
 
         Assert.Equal(42L, field.TableID);
-        Assert.Equal(42L, Convert.ToInt64(DatabaseContext.ExecuteCommandScalar($"select TableID from _etblUserHistLink where UserDictID = {id}")));
+        Assert.Equal(42L, Convert.ToInt64(Scalar("select TableID from _etblUserHistLink where UserDictID = @id", ("@id", id))));
     }
 
     [Fact]
@@ -143,15 +143,15 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
     {
         _db.Open();
         var id = NewUserField("ufClone", 1);
-        DatabaseContext.ExecuteCommandNonQuery($"INSERT INTO _etblUserHistLink (UserDictID, TableID, UserValue) VALUES ({id}, 7, 'a')");
+        Scalar("INSERT INTO _etblUserHistLink (UserDictID, TableID, UserValue) VALUES (@id, 7, 'a')", ("@id", id));
         var field = new UserDefinedField(id, 7);
 
         field.Clone();
         field.Value = "b";
         field.Save();
 
-        Assert.Equal(1, Convert.ToInt32(DatabaseContext.ExecuteCommandScalar($"select count(*) from _etblUserHistLink where UserDictID = {id}")));
-        Assert.Equal("b", DatabaseContext.ExecuteCommandScalar($"select UserValue from _etblUserHistLink where UserDictID = {id}"));
+        Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from _etblUserHistLink where UserDictID = @id", ("@id", id))));
+        Assert.Equal("b", Scalar("select UserValue from _etblUserHistLink where UserDictID = @id", ("@id", id)));
     }
 
     [Fact]
@@ -177,8 +177,18 @@ IF OBJECT_ID('_etblUserHistLink') IS NULL
     CREATE TABLE _etblUserHistLink (idUserHistLink bigint IDENTITY(1,1) PRIMARY KEY, UserDictID int, TableID bigint, UserValue varchar(1024),
         LastModifiedDate datetime, _etblUserHistLink_iBranchID int, _etblUserHistLink_dCreatedDate datetime, _etblUserHistLink_dModifiedDate datetime,
         _etblUserHistLink_iCreatedBranchID int, _etblUserHistLink_iModifiedBranchID int, _etblUserHistLink_iCreatedAgentID int, _etblUserHistLink_iModifiedAgentID int)");
-        return Convert.ToInt32(DatabaseContext.ExecuteCommandScalar(
-            $"INSERT INTO _rtblUserDict (cFieldName, iFieldType, cTableName, cDefaultValue, iModuleOptions) VALUES ('{name}', 0, '_btblInvoiceLines', '', {moduleOptions}) SELECT SCOPE_IDENTITY()"));
+        return Convert.ToInt32(Scalar(
+            "INSERT INTO _rtblUserDict (cFieldName, iFieldType, cTableName, cDefaultValue, iModuleOptions) VALUES (@name, 0, '_btblInvoiceLines', '', @module) SELECT SCOPE_IDENTITY()",
+            ("@name", name), ("@module", moduleOptions)));
+    }
+
+    /// <summary>Runs SQL on the SDK's connection with its values as parameters.</summary>
+    static object Scalar(string sql, params (string Name, object Value)[] parameters)
+    {
+        var cmd = DatabaseContext.DBConnection.CreateCommand();
+        cmd.CommandText = sql;
+        foreach (var (name, value) in parameters) cmd.Parameters.AddWithValue(name, value);
+        return DatabaseContext.ExecuteCommandScalar(cmd);
     }
 }
 
