@@ -969,8 +969,15 @@ namespace SyreTra
         public override bool Active
         {
             get { return Status == JobStatus.Active; }
-            // Any assignment sets the status to Active, even false.
-            set { Status = JobStatus.Active; }
+            // true makes the card Active; false turns an Active card back to Quote (Inactive) and
+            // leaves a Quote or Completed card as it is.
+            set
+            {
+                if (value)
+                    Status = JobStatus.Active;
+                else if (Status == JobStatus.Active)
+                    Status = JobStatus.Inactive;
+            }
         }
 
         /// <summary>

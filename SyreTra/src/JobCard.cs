@@ -1126,7 +1126,15 @@ namespace SyreTra
         {
             // Only Active counts as active; Quote and Completed both return false.
             get { return Status == JobStatus.Active; }
-            set { Status = JobStatus.Active; }
+            // true makes the card Active; false turns an Active card back to Quote and leaves a
+            // Quote or Completed card as it is.
+            set
+            {
+                if (value)
+                    Status = JobStatus.Active;
+                else if (Status == JobStatus.Active)
+                    Status = JobStatus.Quote;
+            }
         }
         /// <summary>
         /// Sets value of a user field
