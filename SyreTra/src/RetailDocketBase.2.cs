@@ -1112,7 +1112,7 @@ namespace SyreTra
 		
 		internal double InvTotRoundingForeign
 		{
-			get { return record.fOrdTotForeignRounding; }
+			get { return record.fInvTotForeignRounding; }
 		}
 		
 		/// <summary>
@@ -1569,13 +1569,13 @@ namespace SyreTra
                                             Defaults.ARDefaults.fMinRoundDenom,
                                             Defaults.ARDefaults.iRoundToOpt));
 
-                record.fOrdTotForeignRounding = Utils.CurrencyRound((this as RetailSalesDocketBase).CalcRounding(
+                record.fInvTotForeignRounding = Utils.CurrencyRound((this as RetailSalesDocketBase).CalcRounding(
                                             this.TotalToProcessInclForeignBeforeInvoiceRounding,
                                             Defaults.ARDefaults.fMinRoundDenom,
                                             Defaults.ARDefaults.iRoundToOpt));
             }
             else
-                  record.fOrdTotForeignRounding = record.fOrdTotForeignRounding = record.OrdTotRounding = record.InvTotRounding = 0;
+                  record.fInvTotForeignRounding = record.fOrdTotForeignRounding = record.OrdTotRounding = record.InvTotRounding = 0;
 
 
 		    

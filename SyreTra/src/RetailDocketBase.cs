@@ -1305,7 +1305,7 @@ namespace SyreTra
 
         internal double InvTotRoundingForeign
         {
-            get { return record.fOrdTotForeignRounding; }
+            get { return record.fInvTotForeignRounding; }
         }
 
         /// <summary>
@@ -1943,13 +1943,13 @@ namespace SyreTra
                 record.InvTotRounding = Utils.CurrencyRound(((RetailSalesDocketBase)this).CalcRounding(TotalToProcessInclBeforeInvoiceRounding, Defaults.ARDefaults.fMinRoundDenom, Defaults.ARDefaults.iRoundToOpt));
                 record.OrdTotRounding = Utils.CurrencyRound(((RetailSalesDocketBase)this).CalcRounding(TotalInclBeforeInvoiceRounding, Defaults.ARDefaults.fMinRoundDenom, Defaults.ARDefaults.iRoundToOpt));
                 record.fOrdTotForeignRounding = Utils.CurrencyRound(((RetailSalesDocketBase)this).CalcRounding(TotalInclForeignBeforeInvoiceRounding, Defaults.ARDefaults.fMinRoundDenom, Defaults.ARDefaults.iRoundToOpt));
-                record.fOrdTotForeignRounding = Utils.CurrencyRound(((RetailSalesDocketBase)this).CalcRounding(TotalToProcessInclForeignBeforeInvoiceRounding, Defaults.ARDefaults.fMinRoundDenom, Defaults.ARDefaults.iRoundToOpt));
+                record.fInvTotForeignRounding = Utils.CurrencyRound(((RetailSalesDocketBase)this).CalcRounding(TotalToProcessInclForeignBeforeInvoiceRounding, Defaults.ARDefaults.fMinRoundDenom, Defaults.ARDefaults.iRoundToOpt));
             }
             else
             {
                 // Without rounding, every rounding column is reset to zero, so totals read
                 // afterwards carry no rounding.
-                record.InvTotRounding = record.OrdTotRounding = record.fOrdTotForeignRounding = record.fOrdTotForeignRounding = 0;
+                record.InvTotRounding = record.OrdTotRounding = record.fOrdTotForeignRounding = record.fInvTotForeignRounding = 0;
             }
 
             // At save time both the invoice and the order columns hold full-document totals. Excl,
