@@ -135,12 +135,13 @@ namespace SyreTra
         }
 
         /// <summary>
-        /// The same object is returned after the archived state is set and the prospect link and
+        /// The same object is returned as an unprocessed sales invoice after the prospect link and
         /// the OrderNum and QuoteNo values are cleared; no invoice number is assigned here.
         /// </summary>
         public RetailSalesDocket ConvertToInvoice()
         {
-            State = DocumentState.Archived;
+            State = DocumentState.Unprocessed;
+            retailDocumentType = RetailDocumentType.Invoice;
             this.record.iProspectID = 0;
             this.prospect = null;
             // The chained assignment clears both OrderNum and InvNumber, the field behind QuoteNo.

@@ -112,10 +112,12 @@ namespace SyreTra
 
         public RetailSalesDocket ConvertToInvoice()
         {
-            // Changes this object rather than making a new one: the state moves on, the prospect
-            // link and cached prospect are cleared, and both the quote number and OrderNum are
-            // blanked. Once the state is no longer Quote, BeforeSave here assigns no number.
-            this.State = DocumentState.Archived;
+            // Changes this object rather than making a new one: it becomes an unprocessed sales
+            // invoice, the prospect link and cached prospect are cleared, and both the quote number
+            // and OrderNum are blanked. Once the state is no longer Quote, BeforeSave here assigns
+            // no number.
+            this.State = DocumentState.Unprocessed;
+            retailDocumentType = RetailDocumentType.Invoice;
 
             record.iProspectID = 0;
             prospect = null;
