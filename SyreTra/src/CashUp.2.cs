@@ -29,14 +29,18 @@ public class CashUp : CashUpBase
 	{ }
 
 	public CashUp(int id) : base(id)
-	{ }
+	{ 
+		this.cashupEntry = new CashUpCollection(this);
+	}
 
 	public CashUp(bool cashedUp) : base(cashedUp)
-	{ }
+	{ 
+		this.cashupEntry = new CashUpCollection(this);
+	}
 
 	public CashUp(bool cashedUp, Agent agent) : base(cashedUp, agent) 
 	{ 
-		// Only these constructors create the entry collection; a cash-up built any other way has a
+		// Every constructor that loads a session creates the entry collection; a new cash-up has a
 		// null CashUpEntry and Process would throw.
 		this.cashupEntry = new CashUpCollection(this);
 	}
@@ -147,6 +151,9 @@ public class CashUp : CashUpBase
 		// so a failure rolls everything back together.
 		this.cashupEntry.Process();
 		this.CashedUp = true;
+		// A session found without a till code is cashed up on its own till.
+		if (this.CashUpTill == null && this.RetailTill != null)
+			this.CashUpTill = this.RetailTill;
 		this.CashUpReference = reference = RetailTill.GetNextDocketNumber(this.CashUpTill,RetailTransactions.Cashup);
 		this.CashupDate = System.DateTime.Now;
 		// The counted float is taken from the entries after they have been processed.

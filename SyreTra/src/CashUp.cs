@@ -26,8 +26,8 @@ namespace SyreTra {
         private Agent agent=null;
         private Agent cashupAgent = null;
         /// <summary>
-        /// Created only by the constructors that take an agent or an agent name. The other
-        /// constructors leave it null, so Process needs an object built by one of those three.
+        /// Created by every constructor that loads a session. Only the default constructor leaves
+        /// it null, so Process needs an object built by one of the others.
         /// </summary>
         private CashUpCollection cashupEntry;
         private bool cashedUp=false;
@@ -50,6 +50,7 @@ namespace SyreTra {
         /// </summary>
         /// <param name="id">session id</param>
         public CashUp(int id) : base(id) {
+            cashupEntry = new CashUpCollection(this);
         }
 
         /// <summary>
@@ -58,6 +59,7 @@ namespace SyreTra {
         /// <param name="cashedUp">Cashed up status of the session</param>
         public CashUp(bool cashedUp)
             : base(cashedUp) {
+            cashupEntry = new CashUpCollection(this);
         }
 
         /// <summary>
@@ -205,8 +207,11 @@ namespace SyreTra {
             // with nothing marked.
             cashupEntry.Process();
             CashedUp = true;
-            // The docket number comes from CashUpTill, which must therefore be set. The number is
-            // both stored as the reference and returned.
+            // The docket number comes from CashUpTill. A session found without a till code is
+            // cashed up on its own till, as the agent-and-till form does. The number is both
+            // stored as the reference and returned.
+            if (CashUpTill == null && RetailTill != null)
+                CashUpTill = RetailTill;
             CashUpReference = cashupReference = RetailTill.GetNextDocketNumber(CashUpTill, RetailTransactions.Cashup);
             CashupDate = DateTime.Now;
             // The counted float is taken from the total the entry collection reports.
