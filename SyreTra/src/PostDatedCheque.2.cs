@@ -473,7 +473,7 @@ namespace SyreTra
 
         public double Tax
         {
-            get { return this.originalTax; }
+            get { return this.originalTax != 0.0 ? this.originalTax : this.record.fpdcTax; }
 
             set {
                 // Tax is kept as a positive value; the sign of the input is dropped.
@@ -488,7 +488,7 @@ namespace SyreTra
 
         public double ForeignTax
         {
-            get { return this.foreignOriginalTax; }
+            get { return this.foreignOriginalTax != 0 ? this.foreignOriginalTax : this.record.fpdcFCTax; }
 
             set {
                 this.foreignOriginalTax = Utils.CurrencyRound(Math.Abs(value));
@@ -500,7 +500,7 @@ namespace SyreTra
 
         public double DiscountTax
         {
-            get { return this.originalDiscountTax; }
+            get { return this.originalDiscountTax != 0.0 ? this.originalDiscountTax : this.record.fpdcDiscTax; }
 
             set {
                 this.originalDiscountTax = Utils.CurrencyRound(Math.Abs(value));
@@ -512,7 +512,7 @@ namespace SyreTra
 
         public double DiscountForeignTax
         {
-            get { return this.foreignOriginalDiscountTax; }
+            get { return this.foreignOriginalDiscountTax != 0 ? this.foreignOriginalDiscountTax : this.record.fpdcDiscFCTax; }
 
             set {
                 this.foreignOriginalDiscountTax = Utils.CurrencyRound(Math.Abs(value));
@@ -536,12 +536,12 @@ namespace SyreTra
             // Calculate exclusives.
             this.record.fpdcExclusive = Utils.CurrencyRound(this.amount);
 
-            // A non-zero tax entered by the caller wins; otherwise it is computed and cached, e.g.
-            // 100.00 at 15% gives 15.00.
+            // A non-zero tax entered by the caller wins; otherwise it is computed from the current
+            // amount, e.g. 100.00 at 15% gives 15.00.
             if (this.originalTax != 0.0) {
                 this.record.fpdcTax = Utils.CurrencyRound(this.originalTax);
             } else {
-                this.record.fpdcTax = this.originalTax = Utils.CurrencyRound(this.record.fpdcExclusive * this.TaxType.Rate / 100.0);
+                this.record.fpdcTax = Utils.CurrencyRound(this.record.fpdcExclusive * this.TaxType.Rate / 100.0);
             }
 
             this.record.fpdcInclusive = Utils.CurrencyRound(this.record.fpdcExclusive + this.record.fpdcTax);
@@ -557,7 +557,7 @@ namespace SyreTra
             if (this.foreignOriginalTax != 0) {
                 this.record.fpdcFCTax = Utils.CurrencyRound(this.foreignOriginalTax);
             } else {
-                this.record.fpdcFCTax = this.foreignOriginalTax = Utils.CurrencyRound(this.record.fpdcFCExclusive * this.TaxType.Rate / 100.0);
+                this.record.fpdcFCTax = Utils.CurrencyRound(this.record.fpdcFCExclusive * this.TaxType.Rate / 100.0);
             }
 
             // Calculate foreign inclusives.
@@ -582,7 +582,7 @@ namespace SyreTra
             if (this.originalDiscountTax != 0.0) {
                 this.record.fpdcDiscTax = Utils.CurrencyRound(this.originalDiscountTax);
             } else {
-                this.record.fpdcDiscTax = this.originalDiscountTax = Utils.CurrencyRound(this.record.fpdcDiscExclusive * this.DiscountTaxType.Rate / 100.0);
+                this.record.fpdcDiscTax = Utils.CurrencyRound(this.record.fpdcDiscExclusive * this.DiscountTaxType.Rate / 100.0);
             }
 
             this.record.fpdcDiscInclusive = Utils.CurrencyRound(this.record.fpdcDiscExclusive + this.record.fpdcDiscTax);
@@ -599,7 +599,7 @@ namespace SyreTra
             if (this.foreignOriginalDiscountTax != 0) {
                 this.record.fpdcDiscFCTax = Utils.CurrencyRound(this.foreignOriginalDiscountTax);
             } else {
-                this.record.fpdcDiscFCTax = this.foreignOriginalDiscountTax = Utils.CurrencyRound(this.record.fpdcDiscFCExclusive * this.DiscountTaxType.Rate / 100.0);
+                this.record.fpdcDiscFCTax = Utils.CurrencyRound(this.record.fpdcDiscFCExclusive * this.DiscountTaxType.Rate / 100.0);
             }
 
             // Calculate foreign inclusives.

@@ -42,8 +42,8 @@ namespace SyreTra
 		protected double discountTax;
 		protected double discountForeignTax;
 		/// <summary>
-		/// Tax figures the caller supplied or, while zero, figures computed from the rate and then
-		/// cached here, so zero means "derive from the tax rate".
+		/// Tax figures the caller supplied; zero means "derive from the tax rate" each time the
+		/// amounts change.
 		/// </summary>
 		protected double originalTax;
 		protected double foreignOriginalTax;
@@ -552,7 +552,7 @@ namespace SyreTra
 
 		public double Tax
 		{
-			get { return this.originalTax; }
+			get { return this.originalTax != 0.00 ? this.originalTax : this.record.fpdcTax; }
 			set
 			{
 				// Math.Abs stores a negative tax as positive; the foreign tax is converted at the
@@ -567,7 +567,7 @@ namespace SyreTra
 
 		public double ForeignTax
 		{
-			get { return this.foreignOriginalTax; }
+			get { return this.foreignOriginalTax != 0.00 ? this.foreignOriginalTax : this.record.fpdcFCTax; }
 			set
 			{
 				// Mirror of Tax: the foreign figure is given and the home tax is converted back
@@ -581,7 +581,7 @@ namespace SyreTra
 
 		public double DiscountTax
 		{
-			get { return this.originalDiscountTax; }
+			get { return this.originalDiscountTax != 0.00 ? this.originalDiscountTax : this.record.fpdcDiscTax; }
 			set
 			{
 				// Same rules as Tax, applied to the discount portion.
@@ -594,7 +594,7 @@ namespace SyreTra
 
 		public double DiscountForeignTax
 		{
-			get { return this.foreignOriginalDiscountTax; }
+			get { return this.foreignOriginalDiscountTax != 0.00 ? this.foreignOriginalDiscountTax : this.record.fpdcDiscFCTax; }
 			set
 			{
 				this.foreignOriginalDiscountTax = Utils.CurrencyRound(Math.Abs(value));
@@ -621,13 +621,12 @@ namespace SyreTra
 
 			this.record.fpdcExclusive = Utils.CurrencyRound(this.amount);
 			// A non-zero originalTax is used as given; otherwise tax is the rate percent of the
-			// exclusive amount and is cached back into originalTax, so amount 100.00 at rate 15
-			// gives tax 15.00 and inclusive 115.00, and later Amount changes keep that tax until
-			// TaxType is reassigned.
+			// exclusive amount, so amount 100.00 at rate 15 gives tax 15.00 and inclusive 115.00,
+			// and a later Amount of 200.00 gives 30.00 and 230.00.
 			if (this.originalTax != 0.00)
 				this.record.fpdcTax = Utils.CurrencyRound(this.originalTax);
 			else
-				this.record.fpdcTax = this.originalTax = Utils.CurrencyRound((this.record.fpdcExclusive * this.TaxType.Rate / 100.00));
+				this.record.fpdcTax = Utils.CurrencyRound((this.record.fpdcExclusive * this.TaxType.Rate / 100.00));
 			this.record.fpdcInclusive = Utils.CurrencyRound(this.record.fpdcExclusive + this.record.fpdcTax);
 
 			// When no foreign amount is known, the home amount serves as the foreign exclusive
@@ -639,7 +638,7 @@ namespace SyreTra
 			if (this.foreignOriginalTax != 0.00)
 				this.record.fpdcFCTax = Utils.CurrencyRound(this.foreignOriginalTax);
 			else
-				this.record.fpdcFCTax = this.foreignOriginalTax = Utils.CurrencyRound((this.record.fpdcFCExclusive * this.TaxType.Rate / 100.00));
+				this.record.fpdcFCTax = Utils.CurrencyRound((this.record.fpdcFCExclusive * this.TaxType.Rate / 100.00));
 			// Foreign inclusive is the foreign exclusive amount plus fpdcFCTax.
 			this.record.fpdcFCInclusive = Utils.CurrencyRound(this.record.fpdcFCExclusive + this.record.fpdcFCTax);
 		}
@@ -664,7 +663,7 @@ namespace SyreTra
 			if (this.originalDiscountTax != 0.00)
 				this.record.fpdcDiscTax = Utils.CurrencyRound(this.originalDiscountTax);
 			else
-				this.record.fpdcDiscTax = this.originalDiscountTax = Utils.CurrencyRound((this.record.fpdcDiscExclusive * this.DiscountTaxType.Rate) / 100.00);
+				this.record.fpdcDiscTax = Utils.CurrencyRound((this.record.fpdcDiscExclusive * this.DiscountTaxType.Rate) / 100.00);
 			this.record.fpdcDiscInclusive = Utils.CurrencyRound(this.record.fpdcDiscExclusive + this.record.fpdcDiscTax);
 
 			if (this.discountForeignAmount != 0.00)
@@ -674,7 +673,7 @@ namespace SyreTra
 			if (this.foreignOriginalDiscountTax != 0.00)
 				this.record.fpdcDiscFCTax = Utils.CurrencyRound(this.foreignOriginalDiscountTax);
 			else
-				this.record.fpdcDiscFCTax = this.foreignOriginalDiscountTax = Utils.CurrencyRound((this.record.fpdcDiscFCExclusive * this.DiscountTaxType.Rate) / 100.00);
+				this.record.fpdcDiscFCTax = Utils.CurrencyRound((this.record.fpdcDiscFCExclusive * this.DiscountTaxType.Rate) / 100.00);
 			this.record.fpdcDiscFCInclusive = Utils.CurrencyRound(this.record.fpdcDiscFCExclusive + this.record.fpdcDiscFCTax);
 		}
 
