@@ -123,6 +123,20 @@ public sealed class SyreTraSdkTests : IClassFixture<SyreTraSdkDatabase>
         Assert.Equal("s3cret!", EvolutionEncryption.Decrypt(stored));
     }
 
+    // Documents
+
+    [Fact]
+    public void A_post_dated_cheques_tax_follows_a_changed_amount_at_its_tax_rate()
+    {
+        _db.Open();
+        var cheque = new PostDatedCheque { TaxType = new TaxRate(1) };
+
+        cheque.Amount = 100;
+        cheque.Amount = 200;
+
+        Assert.Equal(30, cheque.Tax);
+    }
+
     // Record wrappers and user fields
 
     [Fact]
@@ -221,26 +235,5 @@ public sealed class SyreTraSdkCollectionTests
 
         Assert.Empty(grouped.Rows);
         Assert.True(grouped.Columns.Contains("QtyOnHand"));
-    }
-}
-
-// Documents of the SDK worked through its own classes against the stand-in's sample company.
-[Collection("SyreTra SDK posting")]
-public sealed class SyreTraSdkDocumentTests : IClassFixture<SyreTraSdkDatabase>
-{
-    readonly SyreTraSdkDatabase _db;
-
-    public SyreTraSdkDocumentTests(SyreTraSdkDatabase db) => _db = db;
-
-    [Fact]
-    public void A_post_dated_cheques_tax_follows_a_changed_amount_at_its_tax_rate()
-    {
-        _db.Open();
-        var cheque = new PostDatedCheque { TaxType = new TaxRate(1) };
-
-        cheque.Amount = 100;
-        cheque.Amount = 200;
-
-        Assert.Equal(30, cheque.Tax);
     }
 }
