@@ -10,16 +10,21 @@ namespace Telvonex.SagePastel.Bridge.Tests;
 
 public sealed class SqlReadPathTests
 {
-    [Fact]
-    public async Task Billing_periods_come_from_the_company_database_newest_first()
+    static EvolutionSqlReader Reader(SqlStandIn sql)
     {
-        using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
         var pastel = new BridgeConfig.PastelSection
         {
             SqlServer = sql.Server, CompanyDatabase = "SampleCo", SqlUser = "sa", SqlPassword = "standin",
             CurrencyMode = CurrencyMode.SingleCurrency, HomeCurrencyCode = "ZAR",
         };
-        var reader = new EvolutionSqlReader(new CompanyDatabaseResolver(pastel), NullLogger<EvolutionSqlReader>.Instance, pastel);
+        return new EvolutionSqlReader(new CompanyDatabaseResolver(pastel), NullLogger<EvolutionSqlReader>.Instance, pastel);
+    }
+
+    [Fact]
+    public async Task Billing_periods_come_from_the_company_database_newest_first()
+    {
+        using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
+        var reader = Reader(sql);
 
         var result = await reader.GetBillingPeriodsAsync(null, CancellationToken.None);
 
@@ -34,12 +39,7 @@ public sealed class SqlReadPathTests
     public async Task A_statement_lists_each_row_under_its_own_PostAR_id()
     {
         using var sql = new SqlStandIn(SqlStandIn.SampleCompanyScript);
-        var pastel = new BridgeConfig.PastelSection
-        {
-            SqlServer = sql.Server, CompanyDatabase = "SampleCo", SqlUser = "sa", SqlPassword = "standin",
-            CurrencyMode = CurrencyMode.SingleCurrency, HomeCurrencyCode = "ZAR",
-        };
-        var reader = new EvolutionSqlReader(new CompanyDatabaseResolver(pastel), NullLogger<EvolutionSqlReader>.Instance, pastel);
+        var reader = Reader(sql);
 
         var statement = await reader.GenerateStatementAsync("SCH001", 2026, 10, null, CancellationToken.None);
 
