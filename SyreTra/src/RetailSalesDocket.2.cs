@@ -142,8 +142,9 @@ namespace SyreTra
 			{
 				// Each line gets the lesser of its outstanding quantity and free stock, taken from
 				// the warehouse when one is set, else from the item; with 5 outstanding and 3
-				// free, 3 is processed.
-				i.ToProcess = 
+				// free, 3 is processed. A line without an inventory item processes its full
+				// outstanding quantity.
+				i.ToProcess = (i.InventoryItem == null) ? i.Outstanding :
 					Math.Min(i.Outstanding, 
 						((i.WarehouseContext == null) ? 
 						i.InventoryItem.QtyFree : i.WarehouseContext.QtyFree));

@@ -133,8 +133,9 @@ namespace SyreTra
             {
                 // Each line is capped at its outstanding quantity and at free stock, read from the
                 // warehouse context when there is one and otherwise from the item: Outstanding 10
-                // with 4 free gives 4.
-                line.ToProcess = Math.Min(line.Outstanding, line.WarehouseContext == null ? line.InventoryItem.QtyFree : line.WarehouseContext.QtyFree);
+                // with 4 free gives 4. A line without an inventory item processes its full
+                // outstanding quantity.
+                line.ToProcess = line.InventoryItem == null ? line.Outstanding : Math.Min(line.Outstanding, line.WarehouseContext == null ? line.InventoryItem.QtyFree : line.WarehouseContext.QtyFree);
             }
             // Throws when no line ended up with anything to process, so CompleteMax never calls
             // Process in that case.

@@ -347,9 +347,15 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
 
             // --- Multi-currency: resolve the comparison currency.
             // Request > Customer.Currency (iCurrencyID -> Currency table) > home currency. ---
-            string customerCcy = string.IsNullOrWhiteSpace(request.CustomerCurrency)
+            ErrorOr<string> customerRead = string.IsNullOrWhiteSpace(request.CustomerCurrency)
                 ? await ResolveCustomerCurrencyAsync(customer, request.Currency, database.HomeCurrencyCode, ct)
                 : request.CustomerCurrency;
+            if (customerRead.IsError)
+            {
+                return customerRead.Errors;
+            }
+
+            string customerCcy = customerRead.Value;
 
             // A blank customer currency falls back to the home currency. A null home code becomes
             // empty, so string comparisons below never see null.
@@ -1008,9 +1014,10 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
 
         /// <summary>
         /// Resolves the customer's own currency from its iCurrencyID through the SQL
-        /// gateway; the home currency when none is assigned or the code cannot be read.
+        /// gateway; the home currency when none is assigned. A code that cannot be read is
+        /// returned as the error, so the receipt is refused rather than booked in home currency.
         /// </summary>
-        private async Task<string> ResolveCustomerCurrencyAsync(
+        private async Task<ErrorOr<string>> ResolveCustomerCurrencyAsync(
             SyreTra.Customer customer,
             string requestCurrency,
             string homeCurrency,
@@ -1024,11 +1031,9 @@ namespace Telvonex.SagePastel.Bridge.Adapters.V10_1
                 return homeCurrency;
             }
 
-            ErrorOr<string> codeResult = await _sqlReader
+            return await _sqlReader
                 .GetCurrencyCodeAsync(idCurrency, requestCurrency, ct)
                 .ConfigureAwait(true);
-            // An unreadable currency code falls back to home rather than failing the receipt.
-            return codeResult.IsError ? homeCurrency : codeResult.Value;
         }
 
         /// <summary>

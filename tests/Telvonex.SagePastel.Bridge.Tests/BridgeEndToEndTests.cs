@@ -283,6 +283,12 @@ public sealed class BridgeEndToEndTests : IDisposable
         Assert.Equal(HttpStatusCode.OK, dryRun.Status);
         Assert.False(dryRun.Body.GetProperty("wouldPost").GetBoolean());
         Assert.Contains("customer account's currency 'USD'", dryRun.Body.GetProperty("failureReason").GetString());
+
+        // A customer whose currency code cannot be read is refused, not taken as a home-currency account.
+        Execute("INSERT INTO Client (Account, Name, BFOpenType, iCurrencyID) VALUES (N'SCH009', N'Unread Currency Trust', 0, 9)");
+        var unread = await Send(cfg, HttpMethod.Post, "/dry-run", new { accountNumber = "SCH009", amount = 100m, currency = "ZAR" });
+        Assert.False(unread.Body.GetProperty("wouldPost").GetBoolean(), unread.Body.ToString());
+        Assert.Contains("CurrencyLink=9", unread.Body.GetProperty("failureReason").GetString());
     }
 
     [Fact]
